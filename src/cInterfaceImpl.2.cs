@@ -670,14 +670,14 @@ namespace WelleRa
                         }
                         else
                         {
-                            FileManager.frmDownloadFrmRmtServer oDwn = new FileManager.frmDownloadFrmRmtServer(ref this.oTools);
+                            WelleRa.frmDownloadFrmRmtServer oDwn = new WelleRa.frmDownloadFrmRmtServer(ref this.oTools);
                             oDwn.ShowDialog();
                             iFetch = oDwn.FetchFromServer;
                         }
                     }
                     else
                     {
-                        FileManager.frmDownloadFrmRmtServer oDwn = new FileManager.frmDownloadFrmRmtServer(ref this.oTools);
+                        WelleRa.frmDownloadFrmRmtServer oDwn = new WelleRa.frmDownloadFrmRmtServer(ref this.oTools);
                         oDwn.ShowDialog();
                         iFetch = oDwn.FetchFromServer;
                     }

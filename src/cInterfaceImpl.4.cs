@@ -31,7 +31,7 @@ namespace WelleRa
                 // builds a fresh one bound to the current oTools.
                 if (oFileMgr == null)
                     oFileMgr = new FileManager.FileManager(ref oTools);
-                if (oFileMgr.Copy(iFileID, sDestinationFileName, out ErrorOnFailure) == 1)
+                if (oFileMgr.Copy(iFileID, sDestinationFileName, ref ErrorOnFailure) == 1)
                     functionReturnValue = 1;
             }
             catch (Exception ex)
@@ -319,7 +319,7 @@ namespace WelleRa
             try
             {
 
-                iReturn = oDocumentTools.Get_DocumentDetails(iDocID, ref oDsList, out sMessage);
+                iReturn = oDocumentTools.Get_DocumentDetails(iDocID, ref oDsList, ref sMessage);
 
                 // When the details cannot be loaded, the method returns with no message.
                 if (iReturn != 1)
@@ -327,7 +327,7 @@ namespace WelleRa
                     return;
                 }
 
-                iReturn = oDocumentTools.IsDocumentExists(iDocID, out bPathExist, out sMessage);
+                iReturn = oDocumentTools.IsDocumentExists(iDocID, ref bPathExist, ref sMessage);
 
                 if (iReturn != 1)
                 {
@@ -395,7 +395,7 @@ namespace WelleRa
                 // caller instead of showing a message box. It is reached only after a successful
                 // checkout, because every failure path above returns first.
                 arrSQLQuery[0] = "*,select FILE_ID from DOC_INFO where IDOC_ID=" + iDocID;
-                if (oTools.GetData(oTools.Native,arrSQLQuery, out oDsFile,out sMessage) < 0) throw new Exception(sMessage);
+                if (oTools.GetData(oTools.Native,arrSQLQuery, ref oDsFile,ref sMessage) < 0) throw new Exception(sMessage);
                     int iFileId = -1;
                 if (oDsFile != null && oDsFile.Tables != null && oDsFile.Tables.Count > 0 && oDsFile.Tables[0].Rows.Count > 0)
                 {
@@ -424,7 +424,7 @@ namespace WelleRa
                 string sErr = string.Empty;
                 arrSQLQuery[0] = "*,SELECT COUT_BY FROM DOC_INFO INNER JOIN FILE_INDEX FI " +
                     " ON FI.FILE_ID = DOC_INFO.FILE_ID  WHERE IDOC_ID=" + iDocId;
-                result = oTools.GetData(oTools.Native, arrSQLQuery, out oDs, out sErr);
+                result = oTools.GetData(oTools.Native, arrSQLQuery, ref oDs, ref sErr);
                 if (oDs != null && oDs.Tables.Count > 0 && oDs.Tables[0].Rows.Count > 0)
                 {
                     sCheckoutby = oDs.Tables[0].Rows[0]["COUT_BY"].ToString();
@@ -482,7 +482,7 @@ namespace WelleRa
             {
                 if (oDocTools == null)
                     oDocTools = new Document.DocumentTools(ref oTools);
-                functionReturnValue = oDocTools.PromptAndSentDocTask(iDocId, bPrompt, out sErr);
+                functionReturnValue = oDocTools.PromptAndSentDocTask(iDocId, bPrompt, ref sErr);
                 // The finally still runs after this return, so oDocTools is cleared on success as
                 // well.
                 return functionReturnValue;
@@ -761,7 +761,7 @@ namespace WelleRa
             try
             {
                 Workflow.CommonSearch oCommonSearch = new Workflow.CommonSearch(ref this.oTools);
-                functionReturnValue = oCommonSearch.BulkRoute(out oDsRoutingData, "TSK", out oDsErrors_Route, out sErr_RouteTask);
+                functionReturnValue = oCommonSearch.BulkRoute(ref oDsRoutingData, "TSK", ref oDsErrors_Route, ref sErr_RouteTask);
                 return functionReturnValue;
             }
             catch (Exception ex)

@@ -729,7 +729,7 @@ namespace WelleRa
                         sMsg = string.Empty;
                         // Fills iBom_Category and iGeno_Key. iGeno_Key starts at 1, so that value
                         // stays when the lookup leaves it unchanged.
-                        oBomLogic.GetBOMCategoryGenoKey(iBOMId, out iBom_Category, out iGeno_Key, ref sMsg);
+                        oBomLogic.GetBOMCategoryGenoKey(iBOMId, ref iBom_Category, ref iGeno_Key, ref sMsg);
                         WSecurity.CSecurity oSec = new WSecurity.CSecurity(ref oTools);
                         // View rights on the BOM are checked before any part lookup. A user
                         // without access gets only the M_4813 notice.

@@ -4,7 +4,7 @@ using System.ComponentModel;
 using System.Data;
 using System.Windows.Forms;
 using Shared;
-using Shared.NucleusEnumerators;
+using static Shared.NucleusEnumerators;
 using Nucleus_GateWay;
 
 

@@ -20,7 +20,7 @@ using DevExpress.XtraEditors.Controls;
 using DevExpress.PivotGrid;
 using DevExpress.XtraPivotGrid;
 using Search;
-using Shared.NucleusEnumerators;
+using static Shared.NucleusEnumerators;
 using DevExpress.XtraEditors.Filtering;
 using DevExpress.Data.Linq;
 using DevExpress.Data.Linq.Helpers;

@@ -6,7 +6,6 @@ using System.Windows.Forms;
 using System.IO;
 using System.Reflection;
 using Shared;
-using WSecurity;
 using WorkSpace;
 
 using DevExpress.XtraBars;

@@ -4,6 +4,7 @@ using System.Data;
 using System.Windows.Forms;
 using Shared;
 using WSecurity;
+using Tools = Shared.Tools;
 
 namespace WelleRa
 {

@@ -415,7 +415,7 @@ namespace WelleRa
                         gvObjects.SaveLayoutToXml(sCurrentSearchGridViewFile);
                     }
                 }
-                Utilities.frmCustomView oFrmCustomView = new WelleRa.Utilities.frmCustomView(ref oTools);
+                Utilities.frmCustomView oFrmCustomView = new Utilities.frmCustomView(ref oTools);
                 // ViewType 1 stands for the small-icon explorer style. Every other style gives
                 // ViewType 0.
                 if (iViewStyle == (int)Shared.Enumerators.ExplorerView.GeneralSmallIcon) oFrmCustomView.ViewType = 1;
@@ -563,7 +563,7 @@ namespace WelleRa
                 int iObjectKey, iObjId;
                 string strObjectCode;
                 int iOut;
-                Search.CommomSearch oComSearch = new WelleRa.Search.CommomSearch(ref oTools);
+                Search.CommomSearch oComSearch = new Search.CommomSearch(ref oTools);
                 // With no row selected, the first order returned by Get_Order is opened instead.
                 // It is treated as a project enquiry with key -999, so it goes down the
                 // file-explorer branch.

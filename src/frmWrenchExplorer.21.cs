@@ -28,7 +28,7 @@ namespace WelleRa
                 // A result below 1 counts as failure, and the message from sErr is rethrown. The
                 // catch block shows it only when it is non-empty, so a failure with no message
                 // passes silently.
-                if (objDoc.Replace_Doc(iDocID, ref dsAttrFBTypes, ref sErr) < 1)
+                if (objDoc.Replace_Doc(iDocID, out dsAttrFBTypes, out sErr) < 1)
                     throw new Exception(sErr);
 
                 RefreshRightClick();

@@ -5,7 +5,7 @@ using WBizLogics;
 using Shared;
 
 using System.IO;
-using Shared.NucleusEnumerators;
+using static Shared.NucleusEnumerators;
 
 
 using DevExpress.XtraTreeList;
@@ -232,7 +232,7 @@ namespace WelleRa
                                     // The mail choice dialog appears only when PROMPT_MAIL_CHOICE
                                     // is exactly "1" after trimming. Otherwise iDragDropOption
                                     // keeps its default of 2.
-                                    oTools.GetFieldValue("PROMPT_MAIL_CHOICE", "CONFIG_DOC", "", out DocNumberingMode, out sErr);
+                                    oTools.GetFieldValue("PROMPT_MAIL_CHOICE", "CONFIG_DOC", "", ref DocNumberingMode, ref sErr);
                                     if (DocNumberingMode.Trim().Equals("1"))
                                     {
                                         Document.frmPromptMailChoice pmc = new Document.frmPromptMailChoice(ref oTools, isCheckAccess);
@@ -251,7 +251,7 @@ namespace WelleRa
                                                 // If will go here when user has selected both or attachments only
                                                 DataSet dsTemp = new DataSet();
                                                 docTools = new DocumentTools(ref oTools);
-                                                iRet = docTools.AddMailAttachmentAsSeperateDocs(this, DocGenKey, iDragDropOption, oDsMails, out dsTemp, WBizLogics.CEnum.MultipleDocumentAccessMode.NORMALPROCESS, out sErr);
+                                                iRet = docTools.AddMailAttachmentAsSeperateDocs(this, DocGenKey, iDragDropOption, oDsMails, ref dsTemp, WBizLogics.CEnum.MultipleDocumentAccessMode.NORMALPROCESS, ref sErr);
                                                 return iRet;
                                             }
                                             else if (!isCheckAccess)
@@ -401,7 +401,7 @@ namespace WelleRa
                                             // is passed as 2, and an empty or unparsable value
                                             // becomes -2.
                                             iColIndex--;
-                                            oTools.oIShowObj.Prepare_PFPropertiesToInherit_New(iFolderID, iColIndex, out oDsPFProperties2Inherit, out DocGenKey, out iOrderId, out sOrderNo);
+                                            oTools.oIShowObj.Prepare_PFPropertiesToInherit_New(iFolderID, iColIndex, ref oDsPFProperties2Inherit, ref DocGenKey, ref iOrderId, ref sOrderNo);
                                             // Genealogy and order from the folder are applied only
                                             // when the lookup returned positive ids.
                                             if (DocGenKey > 0)
@@ -471,7 +471,7 @@ namespace WelleRa
                                         string sOrderNo = string.Empty;
                                         int.TryParse(xtlExplorer.Selection[0]["IMAGE_INDEX"].ToString(), out iColIndex);
                                         iColIndex--;
-                                        oTools.oIShowObj.Prepare_PFPropertiesToInherit_New(iFolderID, iColIndex, out oDsPFProperties2Inherit, out DocGenKey, out iOrderId, out sOrderNo);
+                                        oTools.oIShowObj.Prepare_PFPropertiesToInherit_New(iFolderID, iColIndex, ref oDsPFProperties2Inherit, ref DocGenKey, ref iOrderId, ref sOrderNo);
                                         oFDoc.FolderID = iFolderID;
                                         if (DocGenKey > 0)
                                         {
@@ -552,7 +552,7 @@ namespace WelleRa
                 DataSet oDs = new DataSet();
                 int iParentId = iDocID;
                 DocumentTools oDocumentTools = new DocumentTools(ref oTools);
-                iRet = oDocumentTools.Get_DocumentDetails(iParentId, ref oDs, out sErr);
+                iRet = oDocumentTools.Get_DocumentDetails(iParentId, ref oDs, ref sErr);
 
                 oDtDocDetails = new System.Data.DataTable();
                 Shared.Enumerators.AddFileType oFileAddType = 0;

@@ -17,14 +17,6 @@ namespace WelleRa
 {
     public partial class frmWrenchExplorer :  Form, Shared.IExplorer
     {
-        private Shared.Tools oTools = null;
-        private DevExpress.XtraTreeList.TreeList xtlExplorer;
-        private DataSet oDsSmartFolderList = null;
-        int iAutoPublish = 0;
-        private bool bPublishPF=false;
-        int RN_FolderId = 0;
-        int ioObjectID = 0;
-        public Shared.Enumerators.Objects Object { get; set; }
         /// <summary>
         /// Loads the current sharing list of the selected personal folder, lets the user edit it in
         /// frmPublishPF, then posts the additions and kept entries to PersonalFolderPublish and the

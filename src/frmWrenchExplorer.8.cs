@@ -715,7 +715,7 @@ namespace WelleRa
 
                 // Copy the GridCustomView XML File from DB Server to Client Application path o 
                 // Startup Path
-                DocumentTools oDocTools = new DocumentTools(ref oTools);
+                Utilities.DocumentTools oDocTools = new Utilities.DocumentTools(ref oTools);
                 returncode = oDocTools.Copy_File(iFileID, ref sUserViewXMLFilePath, ref strErrorMessage);
                 if (returncode != 1)
                 {

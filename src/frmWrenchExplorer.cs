@@ -97,7 +97,7 @@ namespace WelleRa
         /// <summary>
         /// t os
         /// </summary>
-        private Tools oTools = new Tools();
+        private Shared.Tools oTools = new Shared.Tools();
 
         /// <summary>
         /// Screen for bulk attaching, opened from nbiBulkAttachSpector. It is kept in a field so

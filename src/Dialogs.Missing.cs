@@ -1,0 +1,395 @@
+// Small windows and types of the program that its files use and that the first commit does not hold,
+// written from their callers: the start splash (CDisplaySplash), the loading and processing windows,
+// the start-up messages (frmMessage), notifications, the About box's credits and licence windows,
+// view-group customisation (frmCustomizedGroup), the new-mail window and the start-up delegates.
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.Drawing;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using Shared;
+
+namespace WelleRa
+{
+    /// <summary>frmMain.SetExplorerProperties, marshalled to the UI thread.</summary>
+    public delegate void delExplorer();
+    /// <summary>frmMain.SetSplashWindow, started on a pool thread while the explorer is built.</summary>
+    public delegate void delShowSplash();
+    /// <summary>frmMain.eventStartExplorer.</summary>
+    public delegate void delegateStartExplorer();
+
+    /// <summary>Kind of rule picked in frmSystemCriteria (its iRuleType): 0 system rule, 1 custom rule.</summary>
+    public enum AddCriteria { SYS_CRITERIA = 0, CUST_CRITERIA = 1 }
+
+    /// <summary>Object types of the modules' root levels (GENEALOGY.OBJECT, HIDDEN_EXPLORER_MODULES.MODULE_OBJ_TYPE) that frmUnhidePF leaves out when the module is not installed.</summary>
+    public static class NativeClientRouter
+    {
+        public enum GateWay
+        {
+            Parts = (int)Enumerators.Objects.PartMaster,
+            BOM = (int)Enumerators.Objects.BOM,
+            CertificationBreakdown = (int)Enumerators.Objects.WorkBreakDownCertificationStructure
+        }
+    }
+
+    /// <summary>A value wrapped for Distinct (frmPersonalFolderArchive's revision list): equal when the ids are equal.</summary>
+    public class c<T>
+    {
+        public T id;
+        public c(T vId) { id = vId; }
+        public override bool Equals(object obj) { return obj is c<T> && EqualityComparer<T>.Default.Equals(id, ((c<T>)obj).id); }
+        public override int GetHashCode() { return EqualityComparer<T>.Default.GetHashCode(id); }
+    }
+
+    /// <summary>Database calls of these windows (new SQL, values bound as @p0, @p1...).</summary>
+    internal static class DlgDb
+    {
+        internal static ServerCore.AppServer Srv(Tools oTools) { return ServerCore.AppServer.Connect(oTools.ServerURL); }
+    }
+
+    /// <summary>
+    /// Start-up splash on its own thread: DisplaySplashScreen runs the window's message loop until
+    /// RequestForStopThreading is called from the main thread.
+    /// </summary>
+    public class CDisplaySplash
+    {
+        private volatile bool bStop = false;
+
+        public void DisplaySplashScreen()
+        {
+            Form oSplash = new Form();
+            oSplash.FormBorderStyle = FormBorderStyle.None;
+            oSplash.StartPosition = FormStartPosition.CenterScreen;
+            oSplash.ShowInTaskbar = false;
+            oSplash.Name = "frmSplash";
+            Image oImg = null;
+            try { oImg = Properties.Resources.splash; } catch { }
+            oSplash.ClientSize = (oImg != null && oImg.Width > 50) ? oImg.Size : new Size(420, 200);
+            oSplash.BackgroundImage = oImg;
+            oSplash.BackgroundImageLayout = ImageLayout.Stretch;
+            oSplash.Controls.Add(new Label { Text = Application.ProductName + Environment.NewLine + "Loading...", Dock = DockStyle.Bottom, Height = 40, TextAlign = ContentAlignment.MiddleCenter, BackColor = Color.Transparent });
+            System.Windows.Forms.Timer oTimer = new System.Windows.Forms.Timer { Interval = 100 };
+            oTimer.Tick += (s, e) => { if (bStop) { oTimer.Stop(); oSplash.Close(); } };
+            oTimer.Start();
+            if (!bStop)
+                Application.Run(oSplash);
+            oSplash.Dispose();
+        }
+
+        public void RequestForStopThreading()
+        {
+            bStop = true;
+        }
+    }
+
+    /// <summary>Shown modally on a pool thread while the explorer loads; the main form closes it through Invoke.</summary>
+    public class frmLoadingSplash : Form
+    {
+        public frmLoadingSplash()
+        {
+            Name = "frmLoadingSplash";
+            Text = Application.ProductName;
+            FormBorderStyle = FormBorderStyle.FixedToolWindow;
+            ControlBox = false;
+            ShowInTaskbar = false;
+            StartPosition = FormStartPosition.CenterScreen;
+            ClientSize = new Size(300, 70);
+            Controls.Add(new ProgressBar { Style = ProgressBarStyle.Marquee, Dock = DockStyle.Bottom, Height = 18 });
+            Controls.Add(new Label { Text = "Loading, please wait...", Dock = DockStyle.Fill, TextAlign = ContentAlignment.MiddleCenter });
+        }
+    }
+
+    /// <summary>"Processing" window shown (modeless) while a long call runs on the UI thread.</summary>
+    public class frmProcessing : Form
+    {
+        public frmProcessing()
+        {
+            Name = "frmProcessing";
+            FormBorderStyle = FormBorderStyle.None;
+            ShowInTaskbar = false;
+            TopMost = true;
+            StartPosition = FormStartPosition.CenterScreen;
+            ClientSize = new Size(260, 60);
+            Panel pnl = new Panel { Dock = DockStyle.Fill, BorderStyle = BorderStyle.FixedSingle };
+            pnl.Controls.Add(new Label { Text = "Processing, please wait...", Dock = DockStyle.Fill, TextAlign = ContentAlignment.MiddleCenter });
+            Controls.Add(pnl);
+        }
+    }
+
+    /// <summary>
+    /// Start-up messages: the user's welcome text (USER_MSTR.MESSAGE_TO_POP) and the unread popups of
+    /// MESSAGE_QUEUE (table "Popupmsg", or the table holding POPUP_MESSAGE). Each popup shown is
+    /// marked read (POPUP_STATUS = 1) so that it does not come back at the next start.
+    /// </summary>
+    public class frmMessage : Form
+    {
+        private Tools oTools;
+        private DataTable oDtPopups;
+        private int iIndex = 0;
+        private Label lblSubject;
+        private TextBox txtMessage;
+        private Button btnNext;
+
+        public frmMessage(ref Tools roTools, string sWelcomeMessage, DataSet oDsMessages)
+        {
+            oTools = roTools;
+            Name = "frmMessage";
+            Text = oTools.ApplicationName;
+            StartPosition = FormStartPosition.CenterScreen;
+            FormBorderStyle = FormBorderStyle.FixedDialog;
+            MaximizeBox = MinimizeBox = false;
+            ClientSize = new Size(460, 300);
+            if (oDsMessages != null)
+            {
+                oDtPopups = oDsMessages.Tables.Contains("Popupmsg") ? oDsMessages.Tables["Popupmsg"]
+                    : oDsMessages.Tables.Cast<DataTable>().LastOrDefault(t => t.Columns.Contains("POPUP_MESSAGE"));
+            }
+            FlowLayoutPanel pnlButtons = new FlowLayoutPanel { Dock = DockStyle.Bottom, Height = 36, FlowDirection = FlowDirection.RightToLeft, Padding = new Padding(4) };
+            Button btnClose = new Button { Text = "&Close", DialogResult = DialogResult.OK, Size = new Size(78, 23) };
+            btnNext = new Button { Text = "&Next", Size = new Size(78, 23), Visible = false };
+            btnNext.Click += (s, e) => { iIndex++; ShowPopup(); };
+            pnlButtons.Controls.Add(btnClose);
+            pnlButtons.Controls.Add(btnNext);
+            lblSubject = new Label { Dock = DockStyle.Top, Height = 24, Font = new Font(Font, FontStyle.Bold), TextAlign = ContentAlignment.MiddleLeft };
+            txtMessage = new TextBox { Dock = DockStyle.Fill, Multiline = true, ReadOnly = true, ScrollBars = ScrollBars.Vertical };
+            Controls.Add(txtMessage);
+            Controls.Add(lblSubject);
+            Controls.Add(pnlButtons);
+            AcceptButton = CancelButton = btnClose;
+            if (sWelcomeMessage != null && sWelcomeMessage.Trim().Length > 0)
+            {
+                lblSubject.Text = "Welcome " + oTools.UserName;
+                txtMessage.Text = sWelcomeMessage;
+                iIndex = -1;
+                btnNext.Visible = oDtPopups != null && oDtPopups.Rows.Count > 0;
+            }
+            else
+                ShowPopup();
+        }
+
+        /// <summary>Shows popup iIndex and marks it read.</summary>
+        private void ShowPopup()
+        {
+            if (oDtPopups == null || iIndex < 0 || iIndex >= oDtPopups.Rows.Count)
+                return;
+            DataRow oDr = oDtPopups.Rows[iIndex];
+            lblSubject.Text = oDtPopups.Columns.Contains("SUBJECT") ? oDr["SUBJECT"].ToString() : string.Empty;
+            txtMessage.Text = oDr["POPUP_MESSAGE"].ToString();
+            btnNext.Visible = iIndex < oDtPopups.Rows.Count - 1;
+            try
+            {
+                if (oDtPopups.Columns.Contains("MESSAGE_ID"))
+                    DlgDb.Srv(oTools).Execute("UPDATE MESSAGE_QUEUE SET POPUP_STATUS=1 WHERE MESSAGE_ID=@p0", oTools.ConvertToInt(oDr["MESSAGE_ID"].ToString()));
+            }
+            catch (Exception ex)
+            {
+                try { oTools.ErrorLog(ex.ToString(), ex.Message, "ShowPopup", Name, "Framework"); } catch { }
+            }
+        }
+    }
+
+    /// <summary>
+    /// Pop-up notification at the explorer's lower right corner: the message and the first column of
+    /// the details' first table. The explorer fades it in through Animate; a click closes it.
+    /// </summary>
+    public class frmNotifications : Form
+    {
+        private Tools oTools;
+
+        public frmNotifications(ref Tools roTools, string sMessage, DataSet oDsDetails)
+        {
+            oTools = roTools;
+            Name = "frmNotifications";
+            FormBorderStyle = FormBorderStyle.FixedToolWindow;
+            Text = oTools.ApplicationName;
+            ShowInTaskbar = false;
+            TopMost = true;
+            StartPosition = FormStartPosition.Manual;
+            ClientSize = new Size(300, 120);
+            Label lblMsg = new Label { Text = sMessage, Dock = DockStyle.Top, Height = 36, Padding = new Padding(4) };
+            ListBox lstDetails = new ListBox { Dock = DockStyle.Fill, IntegralHeight = false };
+            if (oDsDetails != null && oDsDetails.Tables.Count > 0 && oDsDetails.Tables[0].Columns.Count > 0)
+                foreach (DataRow oDr in oDsDetails.Tables[0].Rows)
+                    lstDetails.Items.Add(oDr[0].ToString());
+            Controls.Add(lstDetails);
+            Controls.Add(lblMsg);
+            lblMsg.Click += (s, e) => Close();
+            lstDetails.DoubleClick += (s, e) => Close();
+        }
+
+        /// <summary>Sets the opacity (0 to 1) for the explorer's fade-in.</summary>
+        public void Animate(double dOpacity)
+        {
+            if (!IsDisposed)
+                Opacity = Math.Max(0, Math.Min(1, dOpacity));
+        }
+    }
+
+    /// <summary>Credits of the About box (F12): the program's assemblies and their versions, placed at the About box's corner.</summary>
+    public class frmCredits : Form
+    {
+        public frmCredits(int iTop, int iLeft)
+        {
+            Name = "frmCredits";
+            Text = "Credits";
+            FormBorderStyle = FormBorderStyle.FixedToolWindow;
+            StartPosition = FormStartPosition.Manual;
+            Location = new Point(iLeft + 20, iTop + 20);
+            ClientSize = new Size(360, 220);
+            ListBox lst = new ListBox { Dock = DockStyle.Fill };
+            lst.Items.Add(Application.ProductName + " " + Application.ProductVersion + "  " + Application.CompanyName);
+            foreach (var oRef in typeof(frmCredits).Assembly.GetReferencedAssemblies().OrderBy(a => a.Name))
+                lst.Items.Add(oRef.Name + " " + oRef.Version);
+            Controls.Add(lst);
+            lst.DoubleClick += (s, e) => Close();
+        }
+    }
+
+    /// <summary>The end-user licence agreement: the licence file shipped beside the program (EULA.rtf, EULA.txt or License.txt).</summary>
+    public class frmLicenseAgreement : Form
+    {
+        public frmLicenseAgreement()
+        {
+            Name = "frmLicenseAgreement";
+            Text = "End User License Agreement";
+            StartPosition = FormStartPosition.CenterParent;
+            ClientSize = new Size(560, 420);
+            RichTextBox rtb = new RichTextBox { Dock = DockStyle.Fill, ReadOnly = true };
+            Button btnClose = new Button { Text = "&Close", Dock = DockStyle.Bottom, DialogResult = DialogResult.OK };
+            Controls.Add(rtb);
+            Controls.Add(btnClose);
+            CancelButton = btnClose;
+            string sFile = new[] { "EULA.rtf", "EULA.txt", "License.txt" }.Select(f => System.IO.Path.Combine(Application.StartupPath, f)).FirstOrDefault(System.IO.File.Exists);
+            if (sFile == null)
+                rtb.Text = "The licence agreement file (EULA.rtf) was not found in " + Application.StartupPath + ".";
+            else if (sFile.EndsWith(".rtf", StringComparison.OrdinalIgnoreCase))
+                rtb.LoadFile(sFile, RichTextBoxStreamType.RichText);
+            else
+                rtb.Text = System.IO.File.ReadAllText(sFile);
+        }
+    }
+
+    /// <summary>
+    /// Rename or delete the groups of a view (IShowObjects.CustomizeGenoGroups). oDsGroupDetails's
+    /// first table lists the groups (column GROUP_NAME, else its first text column); the caller reads
+    /// iGroupUpdated (1 when something changed), sDeletedGroups ("name,name") and sRenamedGroups
+    /// ("old=new,old=new") after the dialog closes. The table itself is updated in place.
+    /// </summary>
+    public class frmCustomizedGroup : Form
+    {
+        private Tools oTools;
+        public DataSet oDsGroupDetails = null;
+        public int ObjectType = -1;
+        public int iGroupUpdated = 0;
+        public string sDeletedGroups = string.Empty;
+        public string sRenamedGroups = string.Empty;
+        private ListBox lstGroups;
+        private DataTable oDtGroups;
+        private string sColumn;
+        private readonly List<string> lDeleted = new List<string>();
+        private readonly List<string> lRenamed = new List<string>();
+
+        public frmCustomizedGroup(ref Tools roTools)
+        {
+            oTools = roTools;
+            Name = "frmCustomizedGroup";
+            Text = "Customize Groups";
+            StartPosition = FormStartPosition.CenterParent;
+            FormBorderStyle = FormBorderStyle.FixedDialog;
+            MaximizeBox = MinimizeBox = false;
+            ClientSize = new Size(360, 300);
+            lstGroups = new ListBox { Location = new Point(8, 8), Size = new Size(256, 284), Anchor = AnchorStyles.Top | AnchorStyles.Left | AnchorStyles.Bottom };
+            Button btnRename = new Button { Text = "&Rename...", Location = new Point(272, 8), Size = new Size(80, 23) };
+            Button btnDelete = new Button { Text = "&Delete", Location = new Point(272, 37), Size = new Size(80, 23) };
+            Button btnOK = new Button { Text = "&OK", Location = new Point(272, 240), Size = new Size(80, 23), DialogResult = DialogResult.OK };
+            Button btnCancel = new Button { Text = "&Cancel", Location = new Point(272, 269), Size = new Size(80, 23), DialogResult = DialogResult.Cancel };
+            btnRename.Click += (s, e) => RenameGroup();
+            btnDelete.Click += (s, e) => DeleteGroup();
+            btnOK.Click += (s, e) => SaveChanges();
+            Controls.AddRange(new Control[] { lstGroups, btnRename, btnDelete, btnOK, btnCancel });
+            AcceptButton = btnOK;
+            CancelButton = btnCancel;
+            Load += (s, e) => FillGroups();
+        }
+
+        private void FillGroups()
+        {
+            lstGroups.Items.Clear();
+            if (oDsGroupDetails == null || oDsGroupDetails.Tables.Count == 0)
+                return;
+            oDtGroups = oDsGroupDetails.Tables[0];
+            DataColumn oCol = oDtGroups.Columns.Contains("GROUP_NAME") ? oDtGroups.Columns["GROUP_NAME"]
+                : oDtGroups.Columns.Cast<DataColumn>().FirstOrDefault(c => c.DataType == typeof(string));
+            if (oCol == null)
+                return;
+            sColumn = oCol.ColumnName;
+            foreach (DataRow oDr in oDtGroups.Rows)
+                if (oDr.RowState != DataRowState.Deleted)
+                    lstGroups.Items.Add(oDr[sColumn].ToString());
+        }
+
+        private void RenameGroup()
+        {
+            if (lstGroups.SelectedItem == null) return;
+            string sOld = lstGroups.SelectedItem.ToString();
+            string sNew = Microsoft.VisualBasic.Interaction.InputBox("New name of the group '" + sOld + "':", Text, sOld).Trim();
+            if (sNew.Length == 0 || sNew == sOld) return;
+            if (lstGroups.Items.Cast<object>().Any(o => o.ToString().Equals(sNew, StringComparison.OrdinalIgnoreCase)))
+            {
+                MessageBox.Show("A group named '" + sNew + "' already exists.", oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                return;
+            }
+            lRenamed.Add(sOld + "=" + sNew);
+            lstGroups.Items[lstGroups.SelectedIndex] = sNew;
+        }
+
+        private void DeleteGroup()
+        {
+            if (lstGroups.SelectedItem == null) return;
+            string sName = lstGroups.SelectedItem.ToString();
+            if (MessageBox.Show("Delete the group '" + sName + "'?", oTools.ApplicationName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
+                return;
+            lDeleted.Add(sName);
+            lstGroups.Items.RemoveAt(lstGroups.SelectedIndex);
+        }
+
+        /// <summary>Applies the renames and deletions to the group table and hands them to the caller.</summary>
+        private void SaveChanges()
+        {
+            if (oDtGroups == null || sColumn == null || (lDeleted.Count == 0 && lRenamed.Count == 0))
+                return;
+            foreach (string sPair in lRenamed)
+            {
+                string[] a = sPair.Split(new[] { '=' }, 2);
+                foreach (DataRow oDr in oDtGroups.Rows)
+                    if (oDr.RowState != DataRowState.Deleted && oDr[sColumn].ToString() == a[0])
+                        oDr[sColumn] = a[1];
+            }
+            foreach (string sName in lDeleted)
+                foreach (DataRow oDr in oDtGroups.Rows.Cast<DataRow>().ToList())
+                    if (oDr.RowState != DataRowState.Deleted && oDr[sColumn].ToString() == sName)
+                        oDr.Delete();
+            oDtGroups.AcceptChanges();
+            sDeletedGroups = string.Join(",", lDeleted);
+            sRenamedGroups = string.Join(",", lRenamed);
+            iGroupUpdated = 1;
+        }
+    }
+
+    /// <summary>
+    /// New mail with documents attached (IShowObjects.SendDocsByMail): a window of the Mail module,
+    /// which is a stand-in here, so it shows what it was given (subject, message, attached documents).
+    /// </summary>
+    public class frmNewMail : Modules.StandInForm
+    {
+        public frmNewMail(ref Tools roTools, DataSet oDsAttachments, string sSubject, string sMessage)
+            : base("New Mail", "Subject: " + sSubject, "Message: " + sMessage, "Attached documents: " +
+                   (oDsAttachments == null || oDsAttachments.Tables.Count == 0 ? string.Empty
+                   : string.Join("; ", oDsAttachments.Tables[0].Rows.Cast<DataRow>().Select(r => r["DOC_NO"] + " Rev " + r["REV_NO"] + " - " + r["DOC_DESCRIPTION"]))))
+        {
+            Name = "frmNewMail";
+        }
+    }
+}

@@ -1,0 +1,57 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+
+namespace WMsg
+{
+    /// <summary>
+    /// The program's message texts by id ("M_825"): read from MessageMap.xml beside the program, the
+    /// cache that the main window builds from LOC_MESSAGE_MASTER (MESSAGE_ID, MESSAGE); an id missing
+    /// there is read from LOC_MESSAGE_MASTER on the server last connected to. An unknown id is
+    /// returned as it is.
+    /// </summary>
+    public static class MsgManager
+    {
+        static readonly Dictionary<string, string> dMessages = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+        static DateTime dtLoaded = DateTime.MinValue;
+        /// <summary>The server the last Tools connected to (set by Shared.Tools).</summary>
+        internal static ServerCore.AppServer oServer;
+
+        static string MapFile { get { return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "MessageMap.xml"); } }
+
+        public static string GetMessage(string sMessageID)
+        {
+            if (string.IsNullOrEmpty(sMessageID)) return string.Empty;
+            string sText;
+            lock (dMessages)
+            {
+                Load();
+                if (dMessages.TryGetValue(sMessageID.Trim(), out sText)) return sText;
+                try
+                {
+                    object o = oServer == null ? null : oServer.Scalar("SELECT MESSAGE FROM LOC_MESSAGE_MASTER WHERE MESSAGE_ID = @p0", sMessageID.Trim());
+                    if (o != null && o != DBNull.Value) { dMessages[sMessageID.Trim()] = o.ToString(); return o.ToString(); }
+                }
+                catch { }
+            }
+            return sMessageID;
+        }
+
+        static void Load()
+        {
+            try
+            {
+                if (!File.Exists(MapFile) || File.GetLastWriteTimeUtc(MapFile) == dtLoaded) return;
+                DataSet oDs = new DataSet();
+                oDs.ReadXml(MapFile);
+                dtLoaded = File.GetLastWriteTimeUtc(MapFile);
+                dMessages.Clear();
+                if (oDs.Tables.Count == 0 || !oDs.Tables[0].Columns.Contains("MESSAGE_ID") || !oDs.Tables[0].Columns.Contains("MESSAGE")) return;
+                foreach (DataRow dr in oDs.Tables[0].Rows)
+                    dMessages[dr["MESSAGE_ID"].ToString().Trim()] = dr["MESSAGE"].ToString();
+            }
+            catch { }
+        }
+    }
+}

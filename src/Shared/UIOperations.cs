@@ -1,0 +1,132 @@
+using System;
+using System.Linq;
+using System.Windows.Forms;
+
+namespace Shared
+{
+    /// <summary>
+    /// The module windows that are open and the requests the main window and the explorer serve:
+    /// task-bar buttons (EO_UIOperations, sender = the operation's name: "Load", "Close", ...),
+    /// task-bar messages, show desktop, and the explorer's refreshes (EO_ExplorerViewOperations).
+    /// </summary>
+    public class UIOperations
+    {
+        public class UIEventArgs : EventArgs
+        {
+            /// <summary>The window's code (its caption).</summary>
+            public object ObjectCode;
+            public object CurrentForm;
+            /// <summary>Set to false by the main window when a window with this code was already open.</summary>
+            public bool IsNewForm = true;
+            public string CloseReason = string.Empty;
+        }
+
+        /// <summary>
+        /// The explorer's operations. The explorer handles RefreshDeskTop, FillExplorer and
+        /// RefreshSelectedItems by name; the others are passed on as one of these.
+        /// </summary>
+        public enum ExpViewOprTypes { RefreshDeskTop, FillExplorer, RefreshSelectedItems, Refresh, REFRESH, RefreshData, RefreshExplorer, REG_ALL, ExpViewFolderGridRefresh, Cut, HandleViewChanges, ClearTaskbar, DestoryAll }
+
+        public delegate void EH_UIOperations(object sender, ref UIEventArgs e);
+        public delegate void EH_ShowDesktop(object sender, EventArgs e);
+        public delegate void EH_ExplorerViewOperations(ExpViewOprTypes eOperation);
+        public delegate void ShowTaskBarMessage(string sMessage, Enumerators.Mail.MailOperation eOperation);
+        public delegate void ShowMessageOnTaskBar(string sMessage, Enumerators.TaskBarMessage eTaskBarMessage);
+        public delegate void ShowOutBoxPendingItem(bool isHide);
+        public delegate void CheckMinimizedUIName(string sFormName, ref int iRet);
+
+        public static event EH_UIOperations EO_UIOperations;
+        /// <summary>Raised (by the modules' show-desktop buttons) to minimise every window.</summary>
+        public static EH_ShowDesktop EO_ShowDesktop;
+        public static event EH_ExplorerViewOperations EO_ExplorerViewOperations;
+        public static event ShowTaskBarMessage eShowTaskBarMessage;
+        public static event ShowMessageOnTaskBar eShowMessageOnTaskBar;
+        /// <summary>Raised (by the outbox) to show or hide the pending-items button.</summary>
+        public static ShowOutBoxPendingItem eShowOutBoxPendingItem;
+        public static event CheckMinimizedUIName eCheckMinimizedUIName;
+
+        static void Raise(string sOperation, UIEventArgs e)
+        {
+            if (EO_UIOperations != null) EO_UIOperations(sOperation, ref e);
+        }
+
+        /// <summary>
+        /// A module window opens: the main window adds its task-bar button, or, when a window with
+        /// this code is open already, brings that one forward and bIsNewForm becomes false.
+        /// </summary>
+        public static void Load(object oObjectCode, Form oForm, ref bool bIsNewForm)
+        {
+            UIEventArgs e = new UIEventArgs { ObjectCode = oObjectCode, CurrentForm = oForm };
+            Raise("Load", e);
+            bIsNewForm = e.IsNewForm;
+            if (oForm != null)
+                oForm.FormClosed += (s, a) => Raise("Close", new UIEventArgs { ObjectCode = oForm.Text, CurrentForm = oForm, CloseReason = a.CloseReason.ToString() });
+        }
+
+        /// <summary>A module window closes: its task-bar button goes (sCloseReason: "" or "UserClosing" removes it).</summary>
+        public static void Close(string sObjectCode, Form oForm, string sCloseReason = "")
+        {
+            Raise("Close", new UIEventArgs { ObjectCode = sObjectCode, CurrentForm = oForm, CloseReason = sCloseReason ?? string.Empty });
+        }
+
+        public static void showTaskBarMessage(string sMessage, Enumerators.Mail.MailOperation eOperation)
+        {
+            if (eShowTaskBarMessage != null) eShowTaskBarMessage(sMessage, eOperation);
+        }
+
+        /// <summary>Asks the main window whether the named window is open minimised (iRet 1: it was restored).</summary>
+        public static void CheckMinimizedFormName(string sFormName, ref int iRet)
+        {
+            if (eCheckMinimizedUIName != null) eCheckMinimizedUIName(sFormName, ref iRet);
+        }
+
+        /// <summary>Passes an operation to the explorer (or, for the task bar, to the main window).</summary>
+        public static void ExplorerViewOperations(ExpViewOprTypes eOperation)
+        {
+            switch (eOperation)
+            {
+                case ExpViewOprTypes.ClearTaskbar: Raise("ClearTaskBar", new UIEventArgs { ObjectCode = string.Empty }); return;
+                case ExpViewOprTypes.DestoryAll:
+                    foreach (Form oFrm in Application.OpenForms.Cast<Form>().Where(f => f.IsMdiChild).ToList()) oFrm.Close();
+                    return;
+                case ExpViewOprTypes.Refresh:
+                case ExpViewOprTypes.REFRESH:
+                case ExpViewOprTypes.RefreshExplorer:
+                case ExpViewOprTypes.REG_ALL:
+                case ExpViewOprTypes.ExpViewFolderGridRefresh: eOperation = ExpViewOprTypes.FillExplorer; break;
+                case ExpViewOprTypes.RefreshData:
+                case ExpViewOprTypes.Cut: eOperation = ExpViewOprTypes.RefreshSelectedItems; break;
+                case ExpViewOprTypes.HandleViewChanges: eOperation = ExpViewOprTypes.RefreshDeskTop; break;
+            }
+            if (EO_ExplorerViewOperations != null) EO_ExplorerViewOperations(eOperation);
+        }
+
+        /// <summary>The open window whose caption (or tag) is sCode, or null.</summary>
+        public Form GetExistingFormObject(string sCode)
+        {
+            return Application.OpenForms.Cast<Form>().FirstOrDefault(f => !f.IsDisposed && (f.Text == sCode || (f.Tag != null && f.Tag.ToString() == sCode)));
+        }
+
+        /// <summary>Brings forward the open window with this caption: 1 when one was found, 0 when none.</summary>
+        public int ShowExistingForm(string sCode)
+        {
+            Form oFrm = GetExistingFormObject(sCode);
+            if (oFrm == null) return 0;
+            if (oFrm.WindowState == FormWindowState.Minimized) oFrm.WindowState = FormWindowState.Normal;
+            oFrm.Show();
+            oFrm.BringToFront();
+            oFrm.Activate();
+            return 1;
+        }
+
+        /// <summary>Closes and disposes the open window with this caption (a transmittal window reopened fresh).</summary>
+        public void DisposeExistingTransForm(string sCode)
+        {
+            Form oFrm = GetExistingFormObject(sCode);
+            if (oFrm == null) return;
+            Close(sCode, oFrm);
+            oFrm.Close();
+            oFrm.Dispose();
+        }
+    }
+}

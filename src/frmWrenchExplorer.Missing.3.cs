@@ -1,0 +1,1123 @@
+// frmWrenchExplorer's missing handlers: the menu items, toolbar buttons, navigation items and grid
+// editors that its designer code wires and no piece holds. Each hands on to the piece (or the
+// module) that does the work.
+namespace WelleRa
+{
+    using System;
+    using System.Collections.Generic;
+    using System.Data;
+    using System.Diagnostics;
+    using System.IO;
+    using System.Windows.Forms;
+    using DevExpress.Utils;
+    using DevExpress.XtraNavBar;
+    using DevExpress.XtraTreeList.Nodes;
+    using DevExpress.XtraGrid.Views.Grid;
+    using DevExpress.XtraGrid.Views.Grid.ViewInfo;
+    using Shared;
+    using WMsg;
+
+    public partial class frmWrenchExplorer
+    {
+        #region Helpers
+
+        /// <summary>The selected grid rows (or the focused one).</summary>
+        private List<DataRow> SelectedGridRows()
+        {
+            List<DataRow> lst = new List<DataRow>();
+            GridView oView = gcObjets.DefaultView as GridView;
+            if (oView == null) return lst;
+            foreach (int iRow in oView.GetSelectedRows())
+                if (iRow >= 0 && oView.GetDataRow(iRow) != null) lst.Add(oView.GetDataRow(iRow));
+            if (lst.Count == 0 && SelectedGridRow() != null) lst.Add(SelectedGridRow());
+            return lst;
+        }
+
+        /// <summary>The ITEM_IDs of the selected document rows; a message and an empty list when none is selected.</summary>
+        private List<int> SelectedDocIds()
+        {
+            List<int> lst = new List<int>();
+            foreach (DataRow dr in SelectedGridRows())
+                if (oTools.ConvertToInt(dr["LEVEL_NUMBER"].ToString()) == -999) lst.Add(oTools.ConvertToInt(dr["ITEM_ID"].ToString()));
+            if (lst.Count == 0)
+                MessageBox.Show(MsgManager.GetMessage("M_2815"), oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
+            return lst;
+        }
+
+        /// <summary>The focused personal folder's id (or -1, with a message, when the node is no personal folder).</summary>
+        private int FocusedFolderId()
+        {
+            if (NodeInt("IS_P_FOLDER_ITEM") == 1) return NodeInt("GENO_KEY");
+            MessageBox.Show(MsgManager.GetMessage("M_8119"), oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
+            return -1;
+        }
+
+        private DateTime dtLastLink = DateTime.MinValue;
+        private int iLastLinkRow = int.MinValue;
+
+        /// <summary>Runs a grid link's action once per click (the editor raises click, link and button events for one click).</summary>
+        private void OnGridLink(Action fnAction)
+        {
+            int iRow = gvObjects.FocusedRowHandle;
+            if (iRow == iLastLinkRow && (DateTime.Now - dtLastLink).TotalMilliseconds < 700) return;
+            iLastLinkRow = iRow;
+            dtLastLink = DateTime.Now;
+            fnAction();
+        }
+
+        /// <summary>Asks for a text with the program's input box; null when the user gave none.</summary>
+        private string AskText(string sCaption, string sPrompt)
+        {
+            Utilities.frmInputBox objInput = new Utilities.frmInputBox(ref oTools, true);
+            objInput.lblPrompt.Text = sPrompt;
+            objInput.Text = sCaption;
+            objInput.StartPosition = FormStartPosition.CenterScreen;
+            objInput.ShowDialog();
+            string sText = (string)objInput.PropInputText;
+            return string.IsNullOrEmpty(sText) || sText.Trim().Length == 0 ? null : sText.Trim();
+        }
+
+        #endregion
+
+        #region New items
+
+        private void newEnquiryToolStripMenuItem_Click(object sender, EventArgs e) { navNewProject_LinkClicked(sender, null); }
+        private void newEnquiryToolStripMenuItem1_Click(object sender, EventArgs e) { nabiNewEnquiry_LinkClicked(sender, null); }
+        private void smProject_Click(object sender, EventArgs e) { navNewProject_LinkClicked(sender, null); }
+        private void smEnquiry_Click(object sender, EventArgs e) { nabiNewEnquiry_LinkClicked(sender, null); }
+        private void tsmsbProject_Click(object sender, EventArgs e) { navNewProject_LinkClicked(sender, null); }
+        private void tsmsbEnquiry_Click(object sender, EventArgs e) { nabiNewEnquiry_LinkClicked(sender, null); }
+        private void tsmsbSingleDoc_Click(object sender, EventArgs e) { smSingleDocument_Click(sender, e); }
+        private void tsmsbMultiDocs_Click(object sender, EventArgs e) { smMultipleDocument_Click(sender, e); }
+        private void smStandard_Click(object sender, EventArgs e) { createStandardBOM(); }
+        private void smMeterial_Click(object sender, EventArgs e) { createMaterialBOM(); }
+        private void tsmiStdBOM_Click(object sender, EventArgs e) { createStandardBOM(); }
+        private void tsmiMaterialBOM_Click(object sender, EventArgs e) { createMaterialBOM(); }
+        private void tsmsbStandardBOM_Click(object sender, EventArgs e) { createStandardBOM(); }
+        private void tsmsbMaterialBOM_Click(object sender, EventArgs e) { createMaterialBOM(); }
+
+        /// <summary>The split button's own part opens its list of new items.</summary>
+        private void tsmsbNewItems_Click(object sender, EventArgs e) { tsmsbNewItems.ShowDropDown(); }
+
+        /// <summary>Adds several documents to the focused level (the files the user picks).</summary>
+        private void AddMultipleDocs()
+        {
+            if (xtlExplorer.Selection.Count == 0) return;
+            AddMultipleDocumentFromDoc(NodeInt("GENO_KEY"));
+        }
+
+        /// <summary>
+        /// Asks for the files and adds them to the focused level or personal folder through the
+        /// multiple-document screen (AddObjectsByDragAndDrop: security check, then
+        /// ShowMultpleDocumnetAddUI); the grid is refreshed there. iGenoKey is the focused level the callers read.
+        /// </summary>
+        private void AddMultipleDocumentFromDoc(int iGenoKey)
+        {
+            using (OpenFileDialog ofd = new OpenFileDialog())
+            {
+                ofd.Multiselect = true;
+                ofd.Title = smMultipleDocument.Text;
+                if (ofd.ShowDialog() != DialogResult.OK || ofd.FileNames.Length == 0) return;
+                Enumerators.Objects eTarget = NodeInt("IS_P_FOLDER_ITEM") == 1 ? Enumerators.Objects.Object_Folder : Enumerators.Objects.Object_Document;
+                string sErrAdd = string.Empty;
+                if (AddObjectsByDragAndDrop(NodeInt("LEVEL_NUMBER"), eTarget, ofd.FileNames, ref sErrAdd, null, Shared.Enumerators.AddFileType.Document) == 1)
+                    SaveUserCacheSettings(2);
+                else if (sErrAdd.Length > 0)
+                    MessageBox.Show(sErrAdd, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            }
+        }
+
+        /// <summary>
+        /// A dropped file becomes a reference of the selected object (a link to an existing file of
+        /// kind iObjectType); 1 when it was added, with the result in sErrOut.
+        /// </summary>
+        private int AddReference(int iObjectType, string sFilePath, out string sErrOut)
+        {
+            sErrOut = string.Empty;
+            bool bAdded = false;
+            DataRow dr = SelectedGridRow();
+            if (dr == null || !File.Exists(sFilePath))
+            {
+                sErrOut = MsgManager.GetMessage("M_2815");
+                return -1;
+            }
+            DataSet oDs = new DataSet();
+            DataTable dt = dr.Table.Clone();
+            dt.ImportRow(dr);
+            if (!dt.Columns.Contains("FILE_PATH")) dt.Columns.Add("FILE_PATH", typeof(string));
+            dt.Rows[0]["FILE_PATH"] = sFilePath;
+            oDs.Tables.Add(dt);
+            int iResult = new Document.DocumentTools(ref oTools).AddReference(oDs, (Document.DocumentTools.ReferenceAddType)iObjectType, ref bAdded, ref sErrOut);
+            if (iResult == 1 && sErrOut.Length == 0) sErrOut = bAdded ? "Reference added." : "No reference was added.";
+            return iResult;
+        }
+
+        private void tsmAddSingleRefDoc_Click(object sender, EventArgs e) { NewSingleDoc(); }
+        private void tsmAddMultipleRedDoc_Click(object sender, EventArgs e) { AddMultipleDocs(); }
+
+        /// <summary>Adds existing documents as references of the selected document.</summary>
+        private void tsmExisDocReference_Click(object sender, EventArgs e)
+        {
+            DataRow dr = SelectedGridRow();
+            if (dr == null) return;
+            DataSet oDs = new DataSet();
+            DataTable dt = dr.Table.Clone();
+            dt.ImportRow(dr);
+            oDs.Tables.Add(dt);
+            bool bAdded = false;
+            if (new Document.DocumentTools(ref oTools).AddReference(oDs, (Document.DocumentTools.ReferenceAddType)0, ref bAdded, ref sErr) != 1)
+                MessageBox.Show(sErr, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            else if (bAdded) RefreshRightClick();
+        }
+
+        #endregion
+
+        #region Document menu
+
+        /// <summary>The selected object's properties (its details screen).</summary>
+        private void tsmObjectProperties_Click(object sender, EventArgs e) { ShowDetails(); }
+
+        /// <summary>
+        /// Releases the selected documents: each checked-in document gets the "Released" status of
+        /// DOC_STATUS_MSTR with the releasing user and time.
+        /// </summary>
+        private void tsmRelease_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                List<int> lstDocs = SelectedDocIds();
+                if (lstDocs.Count == 0) return;
+                DataTable dtStatus = Qry("SELECT DOC_STATUS_ID FROM DOC_STATUS_MSTR WHERE UPPER(DOC_STATUS_DESC) = 'RELEASED'");
+                if (dtStatus.Rows.Count == 0) throw new Exception("No 'Released' document status is configured.");
+                int iReleased = oTools.ConvertToInt(dtStatus.Rows[0][0].ToString());
+                int iCount = 0;
+                foreach (int iDocId in lstDocs)
+                    iCount += Exec("UPDATE DOC_INFO SET DOC_STATUS = @p0, RELEASED_BY = @p1, RELEASED_ON = GETDATE() WHERE IDOC_ID = @p2"
+                        + " AND NOT EXISTS (SELECT 1 FROM FILE_INDEX FI WHERE FI.FILE_ID = DOC_INFO.FILE_ID AND ISNULL(FI.COUT_BY, '') <> '')", iReleased, oTools.LoginName, iDocId);
+                if (iCount < lstDocs.Count)
+                    MessageBox.Show((lstDocs.Count - iCount) + " checked-out document(s) were not released.", oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                RefreshRightClick();
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            }
+        }
+
+        /// <summary>
+        /// The documents with the ids given (comma-separated) with their current file details, for
+        /// the bulk replace: oDs gets one table DOCUMENTS; 1 on success, -1 with sErrOut on failure.
+        /// </summary>
+        private int GetData(ref DataSet oDs, string sDocIds, ref string sErrOut)
+        {
+            try
+            {
+                string[] aIds = sDocIds.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+                object[] aValues = new object[aIds.Length];
+                string[] aParams = new string[aIds.Length];
+                for (int i = 0; i < aIds.Length; i++) { aValues[i] = oTools.ConvertToInt(aIds[i]); aParams[i] = "@p" + i; }
+                DataTable dt = Qry("SELECT DI.IDOC_ID, DI.DOC_NO, DI.DOC_DESCRIPTION, DI.REV_NO_VALUE, DI.VERSION_NO, DI.GENO_KEY, FI.FILE_ID,"
+                    + " FI.ORIGINAL_F_NAME, FI.FILE_TYPE, FI.COUT_BY FROM DOC_INFO DI LEFT JOIN FILE_INDEX FI ON FI.FILE_ID = DI.FILE_ID"
+                    + " WHERE DI.IDOC_ID IN (" + string.Join(",", aParams) + ")", aValues);
+                dt.TableName = "DOCUMENTS";
+                oDs = new DataSet();
+                oDs.Tables.Add(dt);
+                return 1;
+            }
+            catch (Exception ex)
+            {
+                sErrOut = ex.Message;
+                return -1;
+            }
+        }
+
+        /// <summary>Cut: records the document (after the remove check) for a later paste into another level.</summary>
+        private void tsmCutDocument_Click(object sender, EventArgs e)
+        {
+            DataRow dr = SelectedGridRow();
+            if (dr == null) return;
+            int iDocId = oTools.ConvertToInt(dr["ITEM_ID"].ToString());
+            ValidateForCutDocument(iDocId);
+            if (oTools.iDOCID_COPY != iDocId) return;
+            oTools.DOC_OPERATION = "CUT";
+            oTools.DOC_GENOKEY = NodeInt("GENO_KEY");
+            sDocmtName = dr["ITEM_NO"].ToString();
+        }
+
+        /// <summary>Copy: records the document for a later paste.</summary>
+        private void tsmCopyDocument_Click(object sender, EventArgs e)
+        {
+            DataRow dr = SelectedGridRow();
+            if (dr == null) return;
+            oTools.iDOCID_COPY = oTools.ConvertToInt(dr["ITEM_ID"].ToString());
+            oTools.DOC_OPERATION = "COPY";
+            oTools.DOC_GENOKEY = NodeInt("GENO_KEY");
+            sDocmtName = dr["ITEM_NO"].ToString();
+        }
+
+        /// <summary>Paste: moves the cut document here, or adds a copy of the copied one, then refreshes.</summary>
+        private void tsmPasteDocument_Click(object sender, EventArgs e)
+        {
+            if (oTools.iDOCID_COPY <= 0)
+            {
+                MessageBox.Show(MsgManager.GetMessage("M_2815"), oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                return;
+            }
+            if (oTools.DOC_OPERATION == "CUT") PasteDocumentFromCut();
+            else pasteDocument(oTools.iDOCID_COPY, NodeInt("LEVEL_NUMBER"), 0);
+            RefreshRightClick();
+        }
+
+        /// <summary>Fetches mail into the explorer (the mail viewer).</summary>
+        private void tsmFetchMail_Click(object sender, EventArgs e) { ShowModule(ref omails, () => new Mail.frmViewMail(ref oTools, 0)); }
+        private void nbiObjFetchMail_LinkClicked(object sender, NavBarLinkEventArgs e) { tsmFetchMail_Click(sender, e); }
+        private void tsmUpdateDocDetails_Click(object sender, EventArgs e) { UpdateDocDtails(); }
+        private void nbiUpdateDocDetails_LinkClicked(object sender, NavBarLinkEventArgs e) { UpdateDocDtails(); }
+        private void nbiRelease_LinkClicked(object sender, NavBarLinkEventArgs e) { tsmRelease_Click(sender, e); }
+        private void tsmRemoveFromPersonalFolder_Click(object sender, EventArgs e) { RemovePFObject(sender, e); }
+
+        /// <summary>Sends each selected document on to its task (the document tools ask first).</summary>
+        private void tsmSendDoc_Click(object sender, EventArgs e)
+        {
+            Document.DocumentTools oDocTools = new Document.DocumentTools(ref oTools);
+            foreach (int iDocId in SelectedDocIds())
+                if (oDocTools.PromptAndSentDocTask(iDocId, true, ref sErr) < 0 && sErr.Length > 0)
+                    MessageBox.Show(sErr, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            RefreshRightClick();
+        }
+
+        /// <summary>Assigns a workflow to each selected document that has none.</summary>
+        private void tsmAssignWorkflow_Click(object sender, EventArgs e)
+        {
+            Document.DocumentTools oDocTools = new Document.DocumentTools(ref oTools);
+            string sErrWf = string.Empty;
+            foreach (int iDocId in SelectedDocIds())
+                if (oDocTools.AssignWorkflow(iDocId, true, out sErrWf) != 1 && sErrWf.Length > 0)
+                    MessageBox.Show(sErrWf, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            RefreshRightClick();
+        }
+
+        /// <summary>Re-assigns the selected documents' workflow stages to another user.</summary>
+        private void tsmReAssignDoc_Click(object sender, EventArgs e)
+        {
+            if (SelectedDocIds().Count == 0) return;
+            ShowReAssignUser();
+        }
+
+        /// <summary>Cancels commenting or review of the selected documents.</summary>
+        private void tsmCancelCommentinReview_Click(object sender, EventArgs e)
+        {
+            List<int> lstDocs = SelectedDocIds();
+            if (lstDocs.Count == 0) return;
+            new Document.DocumentTools(ref oTools).CancelCommentingOrReview(lstDocs);
+            RefreshRightClick();
+        }
+
+        /// <summary>
+        /// An expiring web link for the selected documents: the services' CreateAtomDownloadLink
+        /// (frmCreateDocumentWebURL, then mail) with their file and document ids.
+        /// </summary>
+        private void tsmCreateDocumentLink_Click(object sender, EventArgs e)
+        {
+            List<DataRow> lstRows = SelectedGridRows();
+            if (lstRows.Count == 0 || !lstRows[0].Table.Columns.Contains("FILE_ID")) return;
+            DataTable dt = lstRows[0].Table.Clone();
+            List<string> lstFiles = new List<string>(), lstIds = new List<string>();
+            foreach (DataRow dr in lstRows)
+            {
+                dt.ImportRow(dr);
+                lstFiles.Add(dr["FILE_ID"].ToString());
+                lstIds.Add(dr["ITEM_ID"].ToString());
+            }
+            DataSet oDs = new DataSet();
+            oDs.Tables.Add(dt);
+            oTools.oIShowObj.CreateAtomDownloadLink(string.Join(",", lstFiles.ToArray()), string.Empty,
+                (int)Enumerators.Objects.Document, string.Join(",", lstIds.ToArray()), oDs);
+        }
+
+        /// <summary>Adds a comment (iComment 1) or a markup (2) to the document through its details screen.</summary>
+        private void AddComment(int iComment, int iDocId)
+        {
+            try
+            {
+                Document.frmDocDetails oDetails = new Document.frmDocDetails(ref oTools);
+                oDetails.AddComment(iComment, iDocId);
+                RefreshRightClick();
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            }
+        }
+
+        /// <summary>Opens one document for commenting (its details screen in commenting mode).</summary>
+        private void OpenDocumentForCommenting(int iDocId)
+        {
+            List<int> lstDoc = new List<int>();
+            lstDoc.Add(iDocId);
+            Document.frmMultipleOpenforComenting oForm = new Document.frmMultipleOpenforComenting(ref oTools, ref lstDoc);
+            oForm.StartPosition = FormStartPosition.CenterScreen;
+            oForm.ShowDialog();
+            RefreshRightClick();
+        }
+
+        /// <summary>Copies out the specters of the selected documents (and of tasks for the task menu) into a folder.</summary>
+        private void BulkCopyDocSpecter() { BulkCopyDocAssoDoc((int)NucleusEnumerators.Document.AssociationType.Document); }
+
+        private void BulkCopyTaskSpecter()
+        {
+            DataSet oDs = new DataSet();
+            GetTaskIdDocument(ref oDs, ref sErr);
+            if (oDs.Tables.Count == 0 || oDs.Tables[0].Rows.Count == 0) return;
+            List<int> lstDocs = new List<int>();
+            foreach (DataRow dr in oDs.Tables[0].Rows) lstDocs.Add(oTools.ConvertToInt(dr["IDOC_ID"].ToString()));
+            CopyOutAssociated(lstDocs, (int)NucleusEnumerators.Document.AssociationType.Document);
+        }
+
+        /// <summary>Copies out the documents associated (iRelationDef: related files, comments, ...) with the selected documents.</summary>
+        private void BulkCopyDocAssoDoc(int iRelationDef)
+        {
+            List<int> lstDocs = SelectedDocIds();
+            if (lstDocs.Count > 0) CopyOutAssociated(lstDocs, iRelationDef);
+        }
+
+        /// <summary>
+        /// Copies out the files associated (DOC_INFO_ASSO of type iRelationDef) with the documents
+        /// given, into a folder the user picks.
+        /// </summary>
+        private void CopyOutAssociated(List<int> lstDocs, int iRelationDef)
+        {
+            DataTable dtFiles = new DataTable();
+            foreach (int iDocId in lstDocs)
+                dtFiles.Merge(Qry("SELECT FI.FILE_ID, FI.ORIGINAL_F_NAME, FI.VAULT_PATH FROM DOC_INFO_ASSO DIA INNER JOIN FILE_INDEX FI ON FI.FILE_ID = DIA.FILE_ID"
+                    + " WHERE DIA.LINK_OBJECT_ID = @p0 AND DIA.ASSOCIATION_TYPE = @p1", iDocId, iRelationDef));
+            if (dtFiles.Rows.Count == 0)
+            {
+                MessageBox.Show(MsgManager.GetMessage("M_2815"), oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                return;
+            }
+            using (FolderBrowserDialog fbd = new FolderBrowserDialog())
+            {
+                if (fbd.ShowDialog() != DialogResult.OK) return;
+                ServerCore.AppServer oServer = ServerCore.AppServer.Connect(oTools.ServerURL);
+                int iCopied = 0;
+                foreach (DataRow dr in dtFiles.Rows)
+                    if (oServer.GetFile(dr["VAULT_PATH"].ToString(), Path.Combine(fbd.SelectedPath, dr["ORIGINAL_F_NAME"].ToString()))) iCopied++;
+                MessageBox.Show(iCopied + " of " + dtFiles.Rows.Count + " file(s) copied out.", oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
+            }
+        }
+
+        private void tsmiCopyOutReferDocument_Click(object sender, EventArgs e) { BulkCopyDocAssoDoc((int)NucleusEnumerators.Document.AssociationType.RELATIONAL); }
+
+        /// <summary>Opens the local file of the selected document that the user has checked out.</summary>
+        private void tsmOpenCheckoutFile_Click(object sender, EventArgs e)
+        {
+            DataRow dr = SelectedGridRow();
+            if (dr == null || !dr.Table.Columns.Contains("COUT_PATH")) return;
+            string sFile = Path.Combine(dr["COUT_PATH"].ToString(), dr.Table.Columns.Contains("ORIGINAL_F_NAME") ? dr["ORIGINAL_F_NAME"].ToString() : string.Empty);
+            if (dr["COUT_BY"].ToString() != oTools.LoginName || !File.Exists(sFile))
+            {
+                MessageBox.Show(MsgManager.GetMessage("M_1402"), oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                return;
+            }
+            Process.Start(sFile);
+        }
+
+        /// <summary>Sets the internal response (status code) of the selected documents, picked in frmSelectInternalStatusCode.</summary>
+        private void tsmUpdateIntResponse_Click(object sender, EventArgs e)
+        {
+            List<int> lstDocs = SelectedDocIds();
+            if (lstDocs.Count == 0) return;
+            Search.frmSelectInternalStatusCode oCode = new Search.frmSelectInternalStatusCode(ref oTools);
+            oCode.ShowDialog();
+            DataSet ds = oCode.coDs;
+            oCode.Dispose();
+            if (ds == null || ds.Tables.Count == 0 || ds.Tables[0].Rows.Count == 0) return;
+            foreach (int iDocId in lstDocs)
+                Exec("UPDATE DOC_INFO SET INT_APPR_STATUS_CODE = @p0 WHERE IDOC_ID = @p1", ds.Tables[0].Rows[0]["INTR_STAT_CODE"].ToString(), iDocId);
+            RefreshRightClick();
+        }
+
+        /// <summary>Sets the approval status code: tasks through the WBS tools, documents with the code the user gives.</summary>
+        private void tsmUpdateAppStatusCode_Click(object sender, EventArgs e)
+        {
+            DataRow dr = SelectedGridRow();
+            if (dr == null) return;
+            if (oTools.ConvertToInt(dr["OBJECT"].ToString()) == (int)Enumerators.Objects.Task) { tsmUpdateApprovalStatusCode_Click(sender, e); return; }
+            List<int> lstDocs = SelectedDocIds();
+            string sCode = lstDocs.Count > 0 ? AskText(tsmUpdateAppStatusCode.Text, "Approval status code") : null;
+            if (sCode == null) return;
+            foreach (int iDocId in lstDocs)
+                Exec("UPDATE DOC_INFO SET APP_STAT_CODE = @p0 WHERE IDOC_ID = @p1", sCode, iDocId);
+            RefreshRightClick();
+        }
+
+        private void tsmReAssignTask_Click(object sender, EventArgs e) { ShowReAssignUser(); }
+        private void tsmComplete_Click(object sender, EventArgs e) { tsmCompleteTask_Click(sender, e); }
+        private void nbiComplete_LinkClicked(object sender, NavBarLinkEventArgs e) { tsmCompleteTask_Click(sender, e); }
+        private void tsmPartProperties_Click(object sender, EventArgs e) { nbiPartProperties_LinkClicked(sender, null); }
+        private void tsmBOMComparison_Click(object sender, EventArgs e) { nbiBOMComparison_LinkClicked(sender, null); }
+
+        /// <summary>Compares BOMs in the BOM explorer (comparison view).</summary>
+        private void nbiBOMComparison_LinkClicked(object sender, NavBarLinkEventArgs e)
+        {
+            bool bClose = true;
+            BOM.frmBOMExplorerComprehensiveView oBOMExplorer = new BOM.frmBOMExplorerComprehensiveView(2, ref oTools);
+            UIOperations.Load(oBOMExplorer.Text, oBOMExplorer, ref bClose);
+            oBOMExplorer.MdiParent = this.MdiParent;
+            oBOMExplorer.Show();
+        }
+
+        private void nbiBOMDataLoader_LinkClicked(object sender, NavBarLinkEventArgs e) { OpenBOMImportWizard(); }
+
+        /// <summary>Replaces the files of several documents at once.</summary>
+        private void nbiBulkReaplceFiles_LinkClicked(object sender, NavBarLinkEventArgs e)
+        {
+            ShowModule(ref ofrmReplaceFiles, () => new Document.frmMultipleReplace(ref oTools));
+        }
+
+        private void nbiWrenchBlog_LinkClicked(object sender, NavBarLinkEventArgs e) { ShowModule(ref pBlog, () => new WrenchBlog.frmBLOGMain(ref oTools)); }
+        private void nbiDashBoard_LinkClicked(object sender, NavBarLinkEventArgs e) { ShowDashboard(); }
+        private void nbiSearchObject_LinkClicked(object sender, NavBarLinkEventArgs e) { ShowDocSearch(); }
+
+        /// <summary>Opens the focused row's folder (a level or personal folder row) in the tree.</summary>
+        private void nbiOpenFolder_LinkClicked(object sender, NavBarLinkEventArgs e) { OpenObjectDetails(); }
+
+        /// <summary>Searches change requests (or change notes on a change-note level) and opens the one picked.</summary>
+        private void tsmSearchDCR_DCN_Click(object sender, EventArgs e)
+        {
+            DataSet oDs = null;
+            string sErrSearch = string.Empty;
+            oSearch = new Search.CommomSearch(ref oTools);
+            bool bCN = NodeInt("OBJECT") == (int)Enumerators.Objects.ChangeNote;
+            int iResult = bCN ? oSearch.Get_DCN(ref oDs, false, ref sErrSearch) : oSearch.Get_DCR(ref oDs, MdiParent, 0, ref sErrSearch);
+            if (iResult != 1 || oDs == null || oDs.Tables.Count == 0 || oDs.Tables[0].Rows.Count == 0)
+            {
+                if (sErrSearch.Length > 0) MessageBox.Show(sErrSearch, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                return;
+            }
+            DataRow dr = oDs.Tables[0].Rows[0];
+            if (bCN) OpenScreens(Enumerators.Objects.ChangeNote, oTools.ConvertToInt(dr["DCN_ID"].ToString()), -999, dr["DCN_REF_NO"].ToString());
+            else OpenCR(oTools.ConvertToInt(dr["CR_ID"].ToString()), -999, dr["CR_REF_NO"].ToString());
+        }
+
+        #endregion
+
+        #region Attachments and correspondence menus (act on the selected row)
+
+        private void tsmiAView_Click(object sender, EventArgs e) { tsmView_Click(sender, e); }
+        private void tsmiAOpenWith_Click(object sender, EventArgs e) { tsmOpenWith_Click(sender, e); }
+        private void tsmiAShowDetails_Click(object sender, EventArgs e) { tsmShowDetails_Click(sender, e); }
+        private void tsmiACheckOut_Click(object sender, EventArgs e) { tsmCheckOut_Click(sender, e); }
+        private void tsmiACheckIn_Click(object sender, EventArgs e) { tsmCheckIn_Click(sender, e); }
+        private void tsmiACopyOut_Click(object sender, EventArgs e) { tsmCopyOut_Click(sender, e); }
+        private void tsmiAReplace_Click(object sender, EventArgs e) { tsmnuReplace_Click(sender, e); }
+        private void tsmiARemove_Click(object sender, EventArgs e) { tsmRemove_Click(sender, e); }
+        private void tsmiADelete_Click(object sender, EventArgs e) { tsmRemove_Click(sender, e); }
+        private void tsmiARemoveFromPF_Click(object sender, EventArgs e) { RemovePFObject(sender, e); }
+        private void tsmiASendMail_Click(object sender, EventArgs e) { tsmSendMail_Click(sender, e); }
+        private void tsmiASendNotification_Click(object sender, EventArgs e) { tsmSendNotification_Click(sender, e); }
+        private void tsmiAAttach_Click(object sender, EventArgs e) { tsmAttachments_Click(sender, e); }
+
+        /// <summary>Adds an external markup to the selected document.</summary>
+        private void tsmiAAddExternalMarkup_Click(object sender, EventArgs e)
+        {
+            List<int> lstDocs = SelectedDocIds();
+            if (lstDocs.Count > 0) AddComment(2, lstDocs[0]);
+        }
+
+        private void tsmCorresReply_Click(object sender, EventArgs e) { tsmAddNewReply_Click(sender, e); }
+        private void tsmCorresReplyAll_Click(object sender, EventArgs e) { tsmAddNewReply_Click(sender, e); }
+        private void tsmCorresForward_Click(object sender, EventArgs e) { tsmSendMail_Click(sender, e); }
+        private void tsmCorresCopy_Click(object sender, EventArgs e) { tsmCopyOut_Click(sender, e); }
+        private void tsmCorresPrint_Click(object sender, EventArgs e) { tsmPrint_Click(sender, e); }
+        private void tsmCorresRemove_Click(object sender, EventArgs e) { tsmRemove_Click(sender, e); }
+        private void tsmCorresRefresh_Click(object sender, EventArgs e) { RefreshRightClick(); }
+
+        #endregion
+
+        #region Grid editors and grid events
+
+        private void RPIView_OpenLink(object sender, DevExpress.XtraEditors.Controls.OpenLinkEventArgs e) { OnGridLink(() => tsmView_Click(sender, e)); }
+        private void RPIView_ButtonClick(object sender, DevExpress.XtraEditors.Controls.ButtonPressedEventArgs e) { OnGridLink(() => tsmView_Click(sender, e)); }
+        private void RPIView_ButtonPressed(object sender, DevExpress.XtraEditors.Controls.ButtonPressedEventArgs e) { OnGridLink(() => tsmView_Click(sender, e)); }
+        private void RPIView_Click(object sender, EventArgs e) { OnGridLink(() => tsmView_Click(sender, e)); }
+        private void RPIView_DoubleClick(object sender, EventArgs e) { OnGridLink(() => tsmView_Click(sender, e)); }
+
+        /// <summary>A press on the view link selects its row first, so that the view acts on it.</summary>
+        private void RPIView_MouseDown(object sender, MouseEventArgs e)
+        {
+            GridHitInfo hi = gvObjects.CalcHitInfo(gcObjets.PointToClient(Control.MousePosition));
+            if (hi.RowHandle < 0) return;
+            gvObjects.FocusedRowHandle = hi.RowHandle;
+            gvObjects.ClearSelection();
+            gvObjects.SelectRow(hi.RowHandle);
+        }
+
+        private void RPIShowDetails_OpenLink(object sender, DevExpress.XtraEditors.Controls.OpenLinkEventArgs e) { OnGridLink(ShowDetails); }
+        private void RPIShowDetails_ButtonClick(object sender, DevExpress.XtraEditors.Controls.ButtonPressedEventArgs e) { OnGridLink(ShowDetails); }
+        private void RPIShowDetails_ButtonPressed(object sender, DevExpress.XtraEditors.Controls.ButtonPressedEventArgs e) { OnGridLink(ShowDetails); }
+        private void RPIShowDetails_Click(object sender, EventArgs e) { OnGridLink(ShowDetails); }
+
+        /// <summary>Entering the details link keeps the row it belongs to selected.</summary>
+        private void RPIShowDetails_Enter(object sender, EventArgs e)
+        {
+            if (gvObjects.FocusedRowHandle < 0) return;
+            gvObjects.ClearSelection();
+            gvObjects.SelectRow(gvObjects.FocusedRowHandle);
+        }
+
+        private void RPIShowDetails_KeyDown(object sender, KeyEventArgs e)
+        {
+            if (e.KeyCode == Keys.Enter) { ShowDetails(); e.Handled = true; }
+        }
+
+        /// <summary>Shows the focused object's number, description and last edit in the header.</summary>
+        private void gvObjects_Click(object sender, EventArgs e)
+        {
+            DataRow dr = SelectedGridRow();
+            if (dr == null) return;
+            lblObjectNo.Text = dr.Table.Columns.Contains("ITEM_NO") ? dr["ITEM_NO"].ToString() : string.Empty;
+            lblObjectDesc.Text = dr.Table.Columns.Contains("ITEM_DESCR") ? dr["ITEM_DESCR"].ToString() : string.Empty;
+            lblLastEditedOn.Text = dr.Table.Columns.Contains("LAST_EDITED_ON") ? dr["LAST_EDITED_ON"].ToString() : string.Empty;
+            lblCaptionLastEditedOn.Visible = lblLastEditedOn.Text.Length > 0;
+        }
+
+        /// <summary>Keeps the header on the selection and shows how many objects are selected.</summary>
+        private void gvObjects_SelectionChanged(object sender, DevExpress.Data.SelectionChangedEventArgs e)
+        {
+            gvObjects_Click(sender, e);
+            GridView oView = gcObjets.DefaultView as GridView;
+            if (oView != null && oView.SelectedRowsCount > 1)
+                lblObjectCount.Text = oView.SelectedRowsCount + " of " + oView.RowCount + " Items selected";
+            else
+                ShowItemCount();
+        }
+
+        /// <summary>Export: the grid as an Excel file where the user chooses.</summary>
+        private void tsbExport_Click(object sender, EventArgs e)
+        {
+            if (gcObjets.DataSource == null) return;
+            using (SaveFileDialog sfd = new SaveFileDialog())
+            {
+                sfd.Filter = "Excel files (*.xls)|*.xls";
+                sfd.FileName = lblObject.Text;
+                if (sfd.ShowDialog() == DialogResult.OK) gcObjets.ExportToXls(sfd.FileName);
+            }
+        }
+
+        /// <summary>Search in the folder's content: the grid's filter row.</summary>
+        private void tsmSearchItems_Click(object sender, EventArgs e)
+        {
+            gvObjects.OptionsView.ShowAutoFilterRow = !gvObjects.OptionsView.ShowAutoFilterRow;
+            tsmSearchItems.Checked = gvObjects.OptionsView.ShowAutoFilterRow;
+        }
+
+        private void tsSearch_Click(object sender, EventArgs e) { ShowDocSearch(); }
+
+        /// <summary>Arranges the objects by name.</summary>
+        private void tsmArrangeByName_Click(object sender, EventArgs e)
+        {
+            DataView dv = gcObjets.DataSource as DataView;
+            if (dv == null || !dv.Table.Columns.Contains("ITEM_NO")) return;
+            dv.Sort = "ITEM_NO";
+            gcObjets.RefreshDataSource();
+            tsmArrangeByName.Checked = true;
+            tsmArrangeByModified.Checked = false;
+        }
+
+        /// <summary>Arranges the objects by their last modification.</summary>
+        private void tsmArrangeByModified_Click(object sender, EventArgs e) { ModifiedListView(); }
+
+        #endregion
+
+        #region Views
+
+        /// <summary>The details (default) view.</summary>
+        private void tsmiDetails_Click(object sender, EventArgs e)
+        {
+            IsViewToolStripClicked_Explicitly = true;
+            SetExplorerView(((int)Enumerators.EnumExplorerView.Details).ToString());
+            RefreshRightClick();
+        }
+
+        /// <summary>The normal view of the focused level's objects (its saved normal layout).</summary>
+        private void tsmiNormalView_Click(object sender, EventArgs e)
+        {
+            IsViewToolStripClicked_Explicitly = true;
+            SetExplorerView(((int)Enumerators.EnumExplorerView.Details).ToString());
+            RefreshRightClick();
+            SetNormalView(NodeInt("OBJECT"), bIsLastSetLeafLeval ? -999 : NodeInt("LEVEL_NUMBER"));
+            ToolStrip_ChangeImage(tsmiNormalView.Text);
+        }
+
+        /// <summary>The advanced view of the grid.</summary>
+        private void tsbAdvanced_Click(object sender, EventArgs e)
+        {
+            IsViewToolStripClicked_Explicitly = true;
+            SetExplorerView(((int)Enumerators.EnumExplorerView.Advanced).ToString());
+            RefreshRightClick();
+        }
+
+        /// <summary>The level's default view (the view saved as default for this object type and level).</summary>
+        private void tsmiGenealogyDefaultView_Click(object sender, EventArgs e)
+        {
+            int iDefaultViewId = 0;
+            IsViewToolStripClicked_Explicitly = true;
+            SetDefaultView(NodeInt("OBJECT"), NodeInt("LEVEL_NUMBER"), ref iDefaultViewId);
+            FillGridNew(NodeInt("GENO_KEY"), iDefaultViewId);
+            ToolStrip_ChangeImage("Default View");
+        }
+
+        /// <summary>The view button itself shows its list of views.</summary>
+        private void toolStripDropDownButton2_Click(object sender, EventArgs e) { toolStripDropDownButton2.ShowDropDown(); }
+
+        /// <summary>Before the list opens: custom views only for leaf levels, the current view ticked.</summary>
+        private void toolStripDropDownButton2_DropDownOpening(object sender, EventArgs e)
+        {
+            tsmiCustomView.Enabled = bIsLastSetLeafLeval;
+            tsmiGenealogyDefaultView.Enabled = bIsLastSetLeafLeval;
+            tsmiDetails.Checked = iViewStyle == (int)Enumerators.EnumExplorerView.Details;
+        }
+
+        #endregion
+
+        #region Navigation pane and tooltips
+
+        /// <summary>Activating a navigation group shows its content (recent items are read again).</summary>
+        private void nbcOptions_ActiveGroupChanged(object sender, NavBarGroupEventArgs e)
+        {
+            if (e.Group == nbgRecentItems) LoadRecentItems();
+            else if (e.Group == nbgFolders && xtlExplorer.FocusedNode != null) ShowAddress();
+        }
+
+        /// <summary>A click on the navigation pane puts the focus on the tree when the folders group is active.</summary>
+        private void nbcOptions_Click_1(object sender, EventArgs e)
+        {
+            if (nbcOptions.ActiveGroup == nbgFolders) xtlExplorer.Focus();
+        }
+
+        /// <summary>The document search group follows its item's visibility.</summary>
+        private void nbgDocumentSearch_ItemChanged(object sender, EventArgs e)
+        {
+            nbgDocumentSearch.Visible = nbiSearch.Visible;
+        }
+
+        /// <summary>Tooltips of the recent list: the object and when it was last used.</summary>
+        private void toolTipController_GetActiveObjectInfo(object sender, ToolTipControllerGetActiveObjectInfoEventArgs e)
+        {
+            if (e.SelectedControl != grdResentList) return;
+            GridHitInfo hi = gridView1.CalcHitInfo(e.ControlMousePosition);
+            if (hi.RowHandle < 0) return;
+            DataRow dr = gridView1.GetDataRow(hi.RowHandle);
+            if (dr == null) return;
+            e.Info = new ToolTipControlInfo(hi.RowHandle.ToString(), dr["OBJECT_NAME"] + "\n" + dr["LAST_USED_DATE"]);
+        }
+
+        /// <summary>Tooltips of the object grid in the secondary controller: the object's number and description.</summary>
+        private void toolTipController1_GetActiveObjectInfo(object sender, ToolTipControllerGetActiveObjectInfoEventArgs e)
+        {
+            if (e.SelectedControl != gcObjets) return;
+            GridHitInfo hi = gvObjects.CalcHitInfo(e.ControlMousePosition);
+            if (hi.RowHandle < 0) return;
+            DataRow dr = gvObjects.GetDataRow(hi.RowHandle);
+            if (dr != null && dr.Table.Columns.Contains("ITEM_DESCR"))
+                e.Info = new ToolTipControlInfo(hi.RowHandle.ToString(), dr["ITEM_NO"] + "\n" + dr["ITEM_DESCR"]);
+        }
+
+        #endregion
+
+        #region Folder search
+
+        /// <summary>Finds the next level whose code (or name, per "search in") contains the text, and focuses it.</summary>
+        private void btnFolderSearch_Click(object sender, EventArgs e)
+        {
+            string sFind = cboFindText.Text.Trim();
+            if (sFind.Length == 0 || oDtFolder == null) return;
+            string sColumn = cboSearchIn.SelectedIndex == 0 ? "LEVEL_CODE" : "LVL_CODE_DISP_STRING";
+            DataRow[] drFound = oDtFolder.Select(sColumn + " LIKE '%" + oTools.CompileSQL(sFind).Replace("[", "[[]").Replace("%", "[%]").Replace("*", "[*]") + "%'");
+            if (sFind != sPrevSearchWord || sColumn != sPrevSearchKey) iSearchCurrentRow = -1;
+            sPrevSearchWord = sFind;
+            sPrevSearchKey = sColumn;
+            iSearchRowCount = drFound.Length;
+            if (drFound.Length == 0)
+            {
+                MessageBox.Show(MsgManager.GetMessage("M_8119"), oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                return;
+            }
+            iSearchCurrentRow = (iSearchCurrentRow + 1) % drFound.Length;
+            if (!cboFindText.Items.Contains(sFind)) cboFindText.Items.Insert(0, sFind);
+            GotoFolder(oTools.ConvertToInt(drFound[iSearchCurrentRow]["GENO_KEY"].ToString()));
+        }
+
+        /// <summary>Closes the folder search.</summary>
+        private void pbSearchClose_Click(object sender, EventArgs e)
+        {
+            pnlFolderSearch.Visible = false;
+            iSearchCurrentRow = -1;
+        }
+
+        #endregion
+
+        #region Personal folders
+
+        /// <summary>
+        /// The personal-folder menu: on the Smart Folders root only "add", "paste" and "unhide"; on a
+        /// folder the folder actions (delete and rules for the owner's folders), paste only after a copy.
+        /// </summary>
+        private void cmnuPersonalFolder_Opening(object sender, System.ComponentModel.CancelEventArgs e)
+        {
+            bool bRoot = NodeInt("GENO_KEY") == iPersonalFoderId;
+            bool bFolder = NodeInt("IS_P_FOLDER_ITEM") == 1;
+            if (!bRoot && !bFolder) { e.Cancel = true; return; }
+            foreach (ToolStripItem oItem in cmnuPersonalFolder.Items) oItem.Visible = bFolder;
+            tsmAddFolder.Visible = true;
+            tsmUnhidePF.Visible = true;
+            tsmPastePF.Visible = true;
+            tsmPastePF.Enabled = iCopiedFolderId > 0;
+            // Renaming a folder published to the user is checked by RenamePersonalFolders; the rest is the owner's.
+            tsmDeleteFolder.Enabled = tsmCreateRule.Enabled = tsmInheritRule.Enabled = bFolder && IsFolderOwner(NodeInt("GENO_KEY"));
+        }
+
+        /// <summary>True when the user created the folder.</summary>
+        private bool IsFolderOwner(int iFolderId)
+        {
+            DataTable dt = Qry("SELECT COUNT(1) FROM EXPLORER_FOLDER WHERE FOLDER_ID = @p0 AND LOGIN_NAME = @p1", iFolderId, oTools.LoginName);
+            return oTools.ConvertToInt(dt.Rows[0][0].ToString()) > 0;
+        }
+
+        /// <summary>"Add folder" opens its list (single folder, template, import).</summary>
+        private void tsmAddFolder_Click(object sender, EventArgs e) { tsmAddFolder.ShowDropDown(); }
+
+        /// <summary>Creates one folder under the focused folder (or the Smart Folders root), named by the user.</summary>
+        private void tsmSingleFolder_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                string sName = AskText(tsmSingleFolder.Text, "Folder name");
+                if (sName == null) return;
+                int iParent = NodeInt("IS_P_FOLDER_ITEM") == 1 ? NodeInt("GENO_KEY") : 0;
+                int iNewId = CreatePersonalFolder(iParent, sName);
+                RefreshExplorerTree();
+                GotoFolder(iNewId);
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            }
+        }
+
+        /// <summary>
+        /// Creates a personal folder (an EXPLORER_FOLDER row) under iParent (0: the
+        /// root) with the parent's folder type; a name already used beside it is refused. Returns the id.
+        /// </summary>
+        private int CreatePersonalFolder(int iParent, string sName)
+        {
+            if (sName.Length > 300) throw new Exception(MsgManager.GetMessage("M_1766"));
+            DataTable dtDup = Qry("SELECT COUNT(1) FROM EXPLORER_FOLDER WHERE LOGIN_NAME = @p0 AND PARENT_FOLDER_ID = @p1 AND FOLDER_NAME = @p2", oTools.LoginName, iParent, sName);
+            if (oTools.ConvertToInt(dtDup.Rows[0][0].ToString()) > 0) throw new Exception(MsgManager.GetMessage("M_17333"));
+            int iType = 0, iSubType = 0;
+            string sPath = sName;
+            if (iParent > 0)
+            {
+                DataTable dtParent = Qry("SELECT ISNULL(FOLDER_TYPE, 0), ISNULL(FOLDER_SUB_TYPE, 0), ISNULL(FOLDER_STRING, FOLDER_NAME) FROM EXPLORER_FOLDER WHERE FOLDER_ID = @p0", iParent);
+                if (dtParent.Rows.Count > 0)
+                {
+                    iType = oTools.ConvertToInt(dtParent.Rows[0][0].ToString());
+                    iSubType = oTools.ConvertToInt(dtParent.Rows[0][1].ToString());
+                    sPath = dtParent.Rows[0][2] + "-->" + sName;
+                }
+            }
+            int iNewId = -1;
+            if (oTools.GetNextID("NEXT_FOLDER_ID", "SYS_COUNTERS", ref iNewId, ref sErr) < 1) throw new Exception(sErr);
+            Exec("INSERT INTO EXPLORER_FOLDER (FOLDER_ID, PARENT_FOLDER_ID, FOLDER_NAME, LOGIN_NAME, FOLDER_STRING, FOLDER_TYPE, FOLDER_SUB_TYPE,"
+                + " IS_PUBLISHED_FOLDER, DISPLAY_COUNT, MANUALY_ADDED_ONLY) VALUES (@p0, @p1, @p2, @p3, @p4, @p5, @p6, 0, 0, 0)", iNewId, iParent, sName, oTools.LoginName, sPath, iType, iSubType);
+            CachDirty();
+            return iNewId;
+        }
+
+        /// <summary>Renames the focused folder: the new name goes through RenamePersonalFolders' checks and update.</summary>
+        private void tsmRenameFolder_Click(object sender, EventArgs e)
+        {
+            int iFolderId = FocusedFolderId();
+            if (iFolderId < 0 || xtlExplorer.FocusedNode == null) return;
+            sFolderNameOld = xtlExplorer.FocusedNode.GetValue("LVL_CODE_DISP_STRING").ToString();
+            string sName = AskText(tsmRenameFolder.Text, "New folder name");
+            if (sName == null || sName == sFolderNameOld) return;
+            RN_FolderId = iFolderId;
+            string sErrRename = string.Empty;
+            xtlExplorer.FocusedNode.SetValue("LVL_CODE_DISP_STRING", sName);
+            RenamePersonalFolders(ref sErrRename);
+            RN_FolderId = 0;
+            if (sErrRename.Length > 0) MessageBox.Show(sErrRename, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            RefreshExplorerTree();
+        }
+
+        /// <summary>Deletes the focused folder and its sub-folders (the owner's only) after confirmation.</summary>
+        private void tsmDeleteFolder_Click(object sender, EventArgs e)
+        {
+            int iFolderId = FocusedFolderId();
+            if (iFolderId < 0) return;
+            if (!IsFolderOwner(iFolderId))
+            {
+                MessageBox.Show(MsgManager.GetMessage("M_17329"), oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                return;
+            }
+            if (MessageBox.Show(MsgManager.GetMessage("M_8084"), oTools.ApplicationName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes) return;
+            bIsFromDeletePersonalFolder = true;
+            try
+            {
+                List<int> lstIds = new List<int>();
+                CollectFolderBranch(iFolderId, lstIds);
+                foreach (int iId in lstIds)
+                {
+                    Exec("DELETE FROM PRSNL_FLDR_INHERIT_RULE WHERE FOLDER_ID = @p0", iId);
+                    Exec("DELETE FROM PUBLISH_FOLDER_USER WHERE FOLDER_ID = @p0", iId);
+                    Exec("DELETE FROM PUBLISH_FOLDER_GROUP WHERE FOLDER_ID = @p0", iId);
+                    Exec("DELETE FROM PUBLISH_FOLDER_PROJECT WHERE FOLDER_ID = @p0", iId);
+                    Exec("DELETE FROM WS_HIDDEN_DETAILS WHERE WS_FOLDER_ID = @p0", iId);
+                    Exec("DELETE FROM EXPLORER_FOLDER WHERE FOLDER_ID = @p0", iId);
+                }
+                CachDirty();
+                RefreshExplorerTree();
+                GotoFolder(iPersonalFoderId);
+            }
+            finally { bIsFromDeletePersonalFolder = false; }
+        }
+
+        /// <summary>The folder and all folders below it (from the tree's rows).</summary>
+        private void CollectFolderBranch(int iFolderId, List<int> lstIds)
+        {
+            lstIds.Add(iFolderId);
+            foreach (DataRow dr in oDtFolder.Select("IS_P_FOLDER_ITEM = 1 AND PARENT_GENO_KEY = " + iFolderId))
+                CollectFolderBranch(oTools.ConvertToInt(dr["GENO_KEY"].ToString()), lstIds);
+        }
+
+        /// <summary>Copy: remembers the folder whose structure a paste copies.</summary>
+        private void tsmCopyPF_Click(object sender, EventArgs e)
+        {
+            int iFolderId = FocusedFolderId();
+            if (iFolderId > 0) iCopiedFolderId = iFolderId;
+        }
+
+        /// <summary>Paste: copies the copied folder and its sub-folders under the focused folder (or the root).</summary>
+        private void tsmPastePF_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                if (iCopiedFolderId <= 0) return;
+                int iTarget = NodeInt("IS_P_FOLDER_ITEM") == 1 ? NodeInt("GENO_KEY") : 0;
+                List<int> lstBranch = new List<int>();
+                CollectFolderBranch(iCopiedFolderId, lstBranch);
+                if (lstBranch.Contains(iTarget)) throw new Exception("A folder cannot be pasted into itself.");
+                int iNewId = CopyFolderBranch(iCopiedFolderId, iTarget);
+                RefreshExplorerTree();
+                GotoFolder(iNewId);
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(ex.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            }
+        }
+
+        /// <summary>Copies a folder (by name) under iParent, then its sub-folders; returns the new folder's id.</summary>
+        private int CopyFolderBranch(int iFolderId, int iParent)
+        {
+            DataRow[] dr = oDtFolder.Select("IS_P_FOLDER_ITEM = 1 AND GENO_KEY = " + iFolderId);
+            if (dr.Length == 0) return -1;
+            string sName = dr[0]["LEVEL_DESCRIPTION"].ToString();
+            DataTable dtDup = Qry("SELECT COUNT(1) FROM EXPLORER_FOLDER WHERE LOGIN_NAME = @p0 AND PARENT_FOLDER_ID = @p1 AND FOLDER_NAME = @p2", oTools.LoginName, iParent, sName);
+            if (oTools.ConvertToInt(dtDup.Rows[0][0].ToString()) > 0) sName = sName + " - Copy";
+            int iNewId = CreatePersonalFolder(iParent, sName);
+            foreach (DataRow drChild in oDtFolder.Select("IS_P_FOLDER_ITEM = 1 AND PARENT_GENO_KEY = " + iFolderId))
+                CopyFolderBranch(oTools.ConvertToInt(drChild["GENO_KEY"].ToString()), iNewId);
+            return iNewId;
+        }
+
+        /// <summary>Publishes the folder to users, groups and projects (frmPublishPF).</summary>
+        private void tsmPublishFolder_Click(object sender, EventArgs e)
+        {
+            if (FocusedFolderId() < 0) return;
+            publishPF();
+            RefreshExplorerTree();
+        }
+
+        /// <summary>Hides the focused folder (and what is below it) for the user; unhide brings it back.</summary>
+        private void tsmHidePF_Click(object sender, EventArgs e)
+        {
+            int iFolderId = FocusedFolderId();
+            if (iFolderId < 0) return;
+            bIsFromHidePF = true;
+            try
+            {
+                int iParent = oTools.ConvertToInt(xtlExplorer.Selection[0]["PARENT_GENO_KEY"].ToString());
+                Exec("INSERT INTO WS_HIDDEN_DETAILS (WS_FOLDER_ID, WS_PARENT_FOLDER_ID, LOGIN_NAME) VALUES (@p0, @p1, @p2)",
+                    iFolderId, iParent == iPersonalFoderId ? 0 : iParent, oTools.LoginName);
+                RefreshExplorerTree();
+                GotoFolder(iPersonalFoderId);
+            }
+            finally { bIsFromHidePF = false; }
+        }
+
+        /// <summary>Lists the user's hidden folders to unhide (frmUnhidePF, mode 0).</summary>
+        private void tsmUnhidePF_Click(object sender, EventArgs e)
+        {
+            frmUnhidePF ofrmUnhide = new frmUnhidePF(ref oTools, 0);
+            if (!ofrmUnhide.HiddenObj_Exists) return;
+            ofrmUnhide.ShowDialog();
+            if (ofrmUnhide.Updated == 1) RefreshExplorerTree();
+        }
+
+        /// <summary>Hides or shows the folder's content in WrenchENT (view mode 3, MANUALY_ADDED_ONLY: content only on the web).</summary>
+        private void tsmPHideWrenchEnt_Click(object sender, EventArgs e)
+        {
+            int iFolderId = FocusedFolderId();
+            if (iFolderId < 0) return;
+            DataTable dt = Qry("SELECT ISNULL(MANUALY_ADDED_ONLY, 0) FROM EXPLORER_FOLDER WHERE FOLDER_ID = @p0", iFolderId);
+            int iMode = dt.Rows.Count > 0 && oTools.ConvertToInt(dt.Rows[0][0].ToString()) == 3 ? 0 : 3;
+            Exec("UPDATE EXPLORER_FOLDER SET MANUALY_ADDED_ONLY = @p0 WHERE FOLDER_ID = @p1", iMode, iFolderId);
+            tsmPHideWrenchEnt.Checked = iMode == 3;
+            RefreshRightClick();
+        }
+
+        private void tsmHideWrenchEnt_Click(object sender, EventArgs e) { tsmPHideWrenchEnt_Click(sender, e); }
+
+        /// <summary>A shortcut on My Desktop to the focused folder or level.</summary>
+        private void tsmiPCreateShortcut_Click(object sender, EventArgs e) { CreateShortcut(0); }
+
+        /// <summary>The folder's rule (frmCreateRuleExplorer); the folder then shows what the rule selects.</summary>
+        private void tsmCreateRule_Click(object sender, EventArgs e)
+        {
+            int iFolderId = FocusedFolderId();
+            if (iFolderId < 0) return;
+            using (frmCreateRuleExplorer oRule = new frmCreateRuleExplorer(ref oTools, iFolderId, NodeInt("OBJECT_CATEGORY")))
+            {
+                oRule.iFolderSubType = NodeInt("OBJECT_SUB_CATEGORY");
+                oRule.iManage = IsFolderOwner(iFolderId) ? 0 : 1;
+                oRule.ShowDialog(this);
+            }
+            RefreshExplorerTree();
+            RefreshRightClick();
+        }
+
+        /// <summary>The properties the folder hands to documents added into it (frmInheritRule).</summary>
+        private void tsmInheritRule_Click(object sender, EventArgs e)
+        {
+            int iFolderId = FocusedFolderId();
+            if (iFolderId < 0) return;
+            using (frmInheritRule oInherit = new frmInheritRule(ref oTools, iFolderId, NodeInt("OBJECT_CATEGORY"), -1))
+                oInherit.ShowDialog(this);
+        }
+
+        /// <summary>The folder's custom list values (frmCustomPersonalFolderLOV).</summary>
+        private void tsmAssignCustomPropertyLOVToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            int iFolderId = FocusedFolderId();
+            if (iFolderId < 0) return;
+            using (frmCustomPersonalFolderLOV oLov = new frmCustomPersonalFolderLOV(ref oTools, iFolderId))
+                oLov.ShowDialog(this);
+        }
+
+        /// <summary>Archives the folder tree with its files and an Excel index (frmPersonalFolderArchive).</summary>
+        private void tsmBulkCopyOut_Click(object sender, EventArgs e)
+        {
+            int iFolderId = FocusedFolderId();
+            if (iFolderId < 0) return;
+            using (frmPersonalFolderArchive oArchive = new frmPersonalFolderArchive(ref oTools, iFolderId))
+                oArchive.ShowDialog(this);
+        }
+
+        /// <summary>Adds several documents at once into the focused folder.</summary>
+        private void tsmBulkImportPersonalFolder_Click(object sender, EventArgs e)
+        {
+            if (FocusedFolderId() > 0) AddMultipleDocs();
+        }
+
+        /// <summary>Writes an Excel template for a folder structure (FOLDER_NAME, PARENT_FOLDER_NAME).</summary>
+        private void tsmGenerateTemplate_Click(object sender, EventArgs e)
+        {
+            using (SaveFileDialog sfd = new SaveFileDialog())
+            {
+                sfd.Filter = "Excel files (*.xlsx)|*.xlsx";
+                sfd.FileName = "FolderTemplate.xlsx";
+                if (sfd.ShowDialog() != DialogResult.OK) return;
+                DataTable dt = new DataTable("FOLDERS");
+                dt.Columns.Add("FOLDER_NAME", typeof(string));
+                dt.Columns.Add("PARENT_FOLDER_NAME", typeof(string));
+                SpreadsheetGear.IWorkbook oWB = SpreadsheetGear.Factory.GetWorkbook();
+                oWB.Worksheets["Sheet1"].Cells["A1"].CopyFromDataTable(dt, SpreadsheetGear.Data.SetDataFlags.None);
+                oWB.SaveAs(sfd.FileName, SpreadsheetGear.FileFormat.OpenXMLWorkbook);
+            }
+        }
+
+        /// <summary>
+        /// Creates folders from an Excel file of the template's form under the focused folder (or the
+        /// root): each row a FOLDER_NAME under PARENT_FOLDER_NAME (empty: the target; else a folder of
+        /// an earlier row).
+        /// </summary>
+        private void tsmImportFromExcel_Click(object sender, EventArgs e)
+        {
+            using (OpenFileDialog ofd = new OpenFileDialog())
+            {
+                ofd.Filter = "Excel files (*.xlsx)|*.xlsx";
+                if (ofd.ShowDialog() != DialogResult.OK) return;
+                try
+                {
+                    int iTarget = NodeInt("IS_P_FOLDER_ITEM") == 1 ? NodeInt("GENO_KEY") : 0;
+                    Dictionary<string, int> dicCreated = new Dictionary<string, int>(StringComparer.OrdinalIgnoreCase);
+                    foreach (string[] aRow in ReadFirstSheet(ofd.FileName))
+                    {
+                        string sName = aRow[0].Trim();
+                        if (sName.Length == 0 || sName == "FOLDER_NAME") continue;
+                        string sParentName = aRow[1].Trim();
+                        int iParent = sParentName.Length > 0 && dicCreated.ContainsKey(sParentName) ? dicCreated[sParentName] : iTarget;
+                        dicCreated[sName] = CreatePersonalFolder(iParent, sName);
+                    }
+                    RefreshExplorerTree();
+                    MessageBox.Show(dicCreated.Count + " folder(s) created.", oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                }
+                catch (Exception ex)
+                {
+                    MessageBox.Show(ex.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                }
+            }
+        }
+
+
+        /// <summary>The first two columns of the rows of an .xlsx file's first sheet (cell texts, shared strings resolved).</summary>
+        private static List<string[]> ReadFirstSheet(string sFile)
+        {
+            List<string[]> lstRows = new List<string[]>();
+            using (System.IO.Packaging.Package oPkg = System.IO.Packaging.Package.Open(sFile, FileMode.Open, FileAccess.Read))
+            {
+                List<string> lstShared = new List<string>();
+                Uri uShared = new Uri("/xl/sharedStrings.xml", UriKind.Relative);
+                if (oPkg.PartExists(uShared))
+                {
+                    System.Xml.XmlDocument xShared = new System.Xml.XmlDocument();
+                    xShared.Load(oPkg.GetPart(uShared).GetStream());
+                    foreach (System.Xml.XmlNode si in xShared.DocumentElement.ChildNodes) lstShared.Add(si.InnerText);
+                }
+                System.Xml.XmlDocument xSheet = new System.Xml.XmlDocument();
+                xSheet.Load(oPkg.GetPart(new Uri("/xl/worksheets/sheet1.xml", UriKind.Relative)).GetStream());
+                foreach (System.Xml.XmlNode xRow in xSheet.GetElementsByTagName("row"))
+                {
+                    string[] aRow = new string[] { string.Empty, string.Empty };
+                    foreach (System.Xml.XmlNode xCell in xRow.ChildNodes)
+                    {
+                        string sRef = xCell.Attributes["r"] == null ? string.Empty : xCell.Attributes["r"].Value;
+                        int iCol = sRef.StartsWith("A") ? 0 : sRef.StartsWith("B") ? 1 : -1;
+                        if (iCol < 0) continue;
+                        string sValue = xCell.InnerText;
+                        if (xCell.Attributes["t"] != null && xCell.Attributes["t"].Value == "s") sValue = lstShared[int.Parse(sValue)];
+                        aRow[iCol] = sValue;
+                    }
+                    lstRows.Add(aRow);
+                }
+            }
+            return lstRows;
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,41 @@
+// Stand-in helper shared by the module stand-ins: the database and the vault of the server replacement
+// (ServerCore.AppServer at the session's SERVER_URL), with the SQL values passed as parameters.
+using System;
+using System.Data;
+using ServerCore;
+using Shared;
+
+namespace Modules
+{
+    internal static class Db
+    {
+        /// <summary>The session last used by a stand-in (for the few classes the program makes without a Tools).</summary>
+        internal static Tools Last;
+        internal static AppServer Srv(Tools oTools) { Last = oTools; return AppServer.Connect(oTools.ServerURL); }
+        internal static DataTable Q(Tools oTools, string sSql, params object[] aValues) { return Srv(oTools).Query(sSql, aValues); }
+        internal static int X(Tools oTools, string sSql, params object[] aValues) { return Srv(oTools).Execute(sSql, aValues); }
+        internal static object S(Tools oTools, string sSql, params object[] aValues) { return Srv(oTools).Scalar(sSql, aValues); }
+        internal static int I(Tools oTools, string sSql, params object[] aValues)
+        {
+            object o = S(oTools, sSql, aValues);
+            int i;
+            return o == null || o == DBNull.Value || !int.TryParse(o.ToString(), out i) ? -1 : i;
+        }
+
+        /// <summary>A DataSet holding the table (renamed "Table" when it has no name).</summary>
+        internal static DataSet Ds(DataTable dt)
+        {
+            var oDs = new DataSet();
+            if (dt != null) { if (string.IsNullOrEmpty(dt.TableName)) dt.TableName = "Table"; oDs.Tables.Add(dt); }
+            return oDs;
+        }
+
+        /// <summary>Logs an exception, hands its message back in rsErr and returns -1.</summary>
+        internal static int Fail(Tools oTools, Exception ex, ref string rsErr, string sFunction, string sModule)
+        {
+            rsErr = ex.Message;
+            try { oTools.ErrorLog(ex.ToString(), ex.Message, sFunction, sModule, sModule); } catch { }
+            return -1;
+        }
+    }
+}

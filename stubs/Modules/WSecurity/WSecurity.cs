@@ -1,0 +1,101 @@
+// Stand-in for the maker's WSecurity module assembly (namespace WSecurity): the security checks, answered
+// from the database. A login that USER_MSTR doesn't know has no access. An object that belongs to a project
+// (ORDER_MASTER) is open to the project's resources (ORDER_RESOURCES) and, for reading, to its view resources
+// (ORDER_VIEW_RESOURCES) or to all when ORDER_VIEW_ALL_RESOURCES = 1; a project with no resources is open to all.
+using System;
+using System.Data;
+using Shared;
+using Modules;
+using NO = Shared.NucleusEnumerators.Nucleus_Objects;
+
+namespace WSecurity
+{
+    public class CSecurity
+    {
+        public enum SecurityAccess
+        {
+            READ, Read, eRead, Access_Read, VIEW, View, ViewPart, VIEW_BOM, Access_ViewBOMParts, SECURITY_VIEW, OPEN, OPENREPORT, Use,
+            CorrespondenceMailLogHistoryDocumentSearch_Execute, ATTACHMENTACCESS, GETSTPARTOWNER,
+            ADD, Add, Insert, AddingFiles, Modify, WRITE, DELUPDATE, Revise, ManageLevel, PublishPersonalFolder, Security_Edit
+        }
+
+        Shared.Tools oTools;
+
+        public CSecurity(ref Shared.Tools roTools) { oTools = roTools; }
+
+        static bool IsRead(SecurityAccess e) { return e <= SecurityAccess.GETSTPARTOWNER; }
+
+        public bool SM_CheckSecurity(int iObject, int iObjectId, string sLoginName, int iAccess, ref string sErr) { return SM_CheckSecurity((NO)iObject, iObjectId, sLoginName, (SecurityAccess)iAccess, ref sErr); }
+
+        /// <summary>Whether the login may use the object (by id) with the access.</summary>
+        public bool SM_CheckSecurity(NO eObject, int iObjectId, string sLoginName, SecurityAccess eAccess, ref string sErr)
+        {
+            string sSql;
+            switch (eObject)
+            {
+                case NO.Document: case NO.CORR: sSql = "SELECT ORDER_ID FROM DOC_INFO WHERE IDOC_ID = @p0"; break;
+                case NO.Project: sSql = "SELECT @p0"; break;
+                case NO.WorkBreakDown: sSql = "SELECT ORDER_ID FROM WBS_HEADER WHERE WBS_ID = @p0"; break;
+                case NO.Transmittal: sSql = "SELECT PROJECT_ID FROM TRANSMITTAL_MST WHERE TRANS_ID = @p0"; break;
+                default: sSql = null; break;
+            }
+            return Check(sSql, iObjectId, sLoginName, eAccess, ref sErr);
+        }
+
+        /// <summary>Whether the login may use the objects under the genealogy key with the access (the key's project decides).</summary>
+        public bool SM_CheckGenealogySecurity(NO eObject, int iGenoKey, string sLoginName, SecurityAccess eAccess, ref string sErr)
+        {
+            return Check("SELECT ORDER_ID FROM ORDER_MASTER WHERE GENO_KEY = @p0", iGenoKey, sLoginName, eAccess, ref sErr);
+        }
+
+        bool Check(string sProjectSql, int iId, string sLoginName, SecurityAccess eAccess, ref string sErr)
+        {
+            try
+            {
+                if (SrvDb.I(SrvDb.S(oTools, "SELECT COUNT(*) FROM USER_MSTR WHERE LOGIN_NAME = @p0", sLoginName ?? string.Empty)) < 1)
+                {
+                    sErr = "The user " + sLoginName + " is not known.";
+                    return false;
+                }
+                int iOrderId = sProjectSql == null ? -1 : SrvDb.I(SrvDb.S(oTools, sProjectSql, iId));
+                if (iOrderId <= 0) return true;
+                DataTable oDt = SrvDb.Q(oTools, "SELECT (SELECT COUNT(*) FROM ORDER_RESOURCES WHERE ORDER_ID = @p0) AS N_RES, "
+                    + "(SELECT COUNT(*) FROM ORDER_RESOURCES WHERE ORDER_ID = @p0 AND LOGIN_NAME = @p1) AS IS_RES, "
+                    + "(SELECT COUNT(*) FROM ORDER_VIEW_RESOURCES WHERE ORDER_ID = @p0 AND LOGIN_NAME = @p1) AS IS_VIEW, "
+                    + "(SELECT COUNT(*) FROM ORDER_MASTER WHERE ORDER_ID = @p0 AND ORDER_VIEW_ALL_RESOURCES = 1) AS VIEW_ALL", iOrderId, sLoginName);
+                DataRow r = oDt.Rows[0];
+                bool bOk = SrvDb.I(r["N_RES"]) == 0 || SrvDb.I(r["IS_RES"]) > 0
+                    || (IsRead(eAccess) && (SrvDb.I(r["IS_VIEW"]) > 0 || SrvDb.I(r["VIEW_ALL"]) > 0));
+                if (!bOk) sErr = "You have no " + eAccess + " access to this project's objects.";
+                return bOk;
+            }
+            catch (Exception ex) { sErr = ex.Message; return false; }
+        }
+
+        /// <summary>The SQL that lets a project's view resources (and all, when the project says so) see its objects:
+        /// a join on ORDER_VIEW_RESOURCES and an " OR ..." condition, for the project table's alias.</summary>
+        public void ProjectViewResourcesSecurity(ref string sJoins, ref string sWhere, string sJoinType, string sLoginName, string sAlias)
+        {
+            sJoins += " " + sJoinType + " ORDER_VIEW_RESOURCES OVR_SEC ON OVR_SEC.ORDER_ID = " + sAlias + ".ORDER_ID AND OVR_SEC.LOGIN_NAME = N'" + oTools.CompileSQL(sLoginName) + "' ";
+            sWhere += " OR OVR_SEC.LOGIN_NAME IS NOT NULL OR " + sAlias + ".ORDER_VIEW_ALL_RESOURCES = 1 ";
+        }
+    }
+
+    /// <summary>The security module's tools: administrator rights, i.e. membership of the group ADMIN
+    /// (USERS_IN_GROUP).</summary>
+    public class Tools
+    {
+        Shared.Tools oTools;
+        public Tools(ref Shared.Tools roTools) { oTools = roTools; }
+
+        /// <summary>1 when the login is an administrator, 0 when not, -1 on error.</summary>
+        public int GetAdminAccess(string sLoginName, ref string sErr)
+        {
+            try
+            {
+                return SrvDb.I(SrvDb.S(oTools, "SELECT COUNT(*) FROM USERS_IN_GROUP WHERE GROUP_CODE = 'ADMIN' AND LOGIN_NAME = @p0", sLoginName ?? string.Empty)) > 0 ? 1 : 0;
+            }
+            catch (Exception ex) { sErr = ex.Message; return -1; }
+        }
+    }
+}

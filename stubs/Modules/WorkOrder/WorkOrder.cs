@@ -1,0 +1,34 @@
+// Stand-in for the maker's WorkOrder (project) module assembly (namespaces WorkOrder, WorkOrder.BackWorkorder):
+// windows the program only opens; the project window raises ChangNameOnOpen / ChangNameOnClose when shown and closed.
+using System;
+using System.Data;
+using Shared;
+using Modules;
+
+namespace WorkOrder
+{
+    public class frmOrder : StandInForm
+    {
+        public event EventHandler ChangNameOnOpen, ChangNameOnClose;
+        public int iProjectId, iPrjGenKey, FolderID, PROJECT_ENQUIRY, iCallFromWBS;
+
+        public frmOrder(ref Tools oTools) : base("Project") { }
+        public frmOrder(ref Tools oTools, string sCalledFrom) : base("Project", sCalledFrom) { }
+
+        protected override void OnShown(EventArgs e)
+        {
+            SetArgs("Project " + iProjectId, "Genealogy " + iPrjGenKey, "Folder " + FolderID, "Type " + PROJECT_ENQUIRY);
+            base.OnShown(e);
+            ChangNameOnOpen?.Invoke(this, e);
+        }
+
+        protected override void OnFormClosed(System.Windows.Forms.FormClosedEventArgs e)
+        {
+            base.OnFormClosed(e);
+            ChangNameOnClose?.Invoke(this, e);
+        }
+    }
+
+    public class Reopen : StandInForm { public Reopen(int iObjectId, bool bOnlyHistory, string sObjectType, DataSet oDsDetails, ref Tools oTools) : base("Revise History", sObjectType + " " + iObjectId, bOnlyHistory, oDsDetails) { } }
+    public class frmScheduling : StandInForm { public frmScheduling(ref Tools oTools, int iRuleSetId, int iTaskId, int iOrderId, string sCalledFrom) : base("Scheduling", iRuleSetId, iTaskId, iOrderId, sCalledFrom) { } }
+}
