@@ -160,6 +160,8 @@ namespace WelleRa
                 chkAlwaysContent.Checked = dt.Rows.Count > 0 && oTools.ConvertToInt(dt.Rows[0][0].ToString()) == 1;
                 chkAlwaysContent.CheckedChanged += new EventHandler(chkAlwaysContent_CheckedChanged);
                 bShowContents = chkAlwaysContent.Checked;
+                // The "show content" link lies over the (empty) grid, as HideContent puts it.
+                lblShowContent.BringToFront();
             }
             catch (Exception ex)
             {

@@ -9,7 +9,7 @@ cp "$(dirname "$RUNNER")"/xunit.console.exe* "$(dirname "$RUNNER")"/xunit.runner
 export MONO_IOMAP=all
 LOG=$(mktemp)
 rc=0
-xvfb-run -a -s "-screen 0 1280x1024x24" mono "$RUNNER" tests/bin/Release/WrenchENT.Tests.dll -parallel none -noshadow 2>&1 | tee "$LOG" || rc=$?
+timeout 1500 xvfb-run -a -s "-screen 0 1280x1024x24" mono "$RUNNER" tests/bin/Release/WrenchENT.Tests.dll -parallel none -noshadow 2>&1 | tee "$LOG" || rc=$?
 # The plain closing line: "tests: N passed, N failed".
 sed -n 's/.*Total: \([0-9]*\), Errors: \([0-9]*\), Failed: \([0-9]*\), Skipped: \([0-9]*\).*/\1 \2 \3 \4/p' "$LOG" | tail -1 |
   { read -r t e f s && echo "tests: $((t - f - s)) passed, $((f + e)) failed, $s skipped"; }

@@ -112,3 +112,28 @@ INSERT INTO MENU_ITEM_DETAILS (MENU_ID, MENU_ITEM_NAME, VISIBLE, SL_NO, MENU_ORD
   (1, 'Separator 4', 1, 45, 45, 0),
   (1, 'Hide in WrenchENT', 0, 46, 46, 0),
   (1, 'Arrange Icons By', 0, 47, 47, 0);
+
+-- Fields a document folder rule (frmCreateRuleExplorer) offers, as the rule SQL names them (DOC_INFO.<column>);
+-- FIELD_TYPE 0 text, 2 date, 3 list (values in EXPLORER_RULE_FIELDS_LOV).
+INSERT INTO EXPLORER_RULE_FIELDS (FIELD_ID, OBJECT_TYPE, CONFIG_OBJECT, DESCRIPTION, TABLE_NAME, TABLE_ALIAS, FIELD_NAME, FIELD_TYPE) VALUES
+  (1, 0, 0, 'Document Number', 'DOC_INFO', 'DOC_INFO', 'DOC_NO', 0),
+  (2, 0, 0, 'Description', 'DOC_INFO', 'DOC_INFO', 'DOC_DESCRIPTION', 0),
+  (3, 0, 0, 'Status', 'DOC_INFO', 'DOC_INFO', 'DOC_STATUS', 3),
+  (4, 0, 0, 'Created By', 'DOC_INFO', 'DOC_INFO', 'CREATED_BY', 0),
+  (5, 0, 0, 'Created On', 'DOC_INFO', 'DOC_INFO', 'CREATED_ON', 2);
+INSERT INTO EXPLORER_RULE_FIELDS_LOV (FIELD_ID, OBJECT_TYPE, LOV_VALUE, LOV_INT_VALUE) VALUES
+  (3, 0, 'Checked In', 1), (3, 0, 'Checked Out', 2), (3, 0, 'Released', 3), (3, 0, 'Obsolete', 4);
+
+-- Document properties a personal folder can hand on to documents added into it (frmInheritRule).
+INSERT INTO OBJECT_FIELD_MSTR (CUSTOMIZE_OBJECT, FIELD_NAME, FIELD_DESCRIPTION, DATA_TYPE, GROUP_ID, IS_CORRESPONDENCE, IS_MANDATORY, DOC_BASIC, CORR_BASIC) VALUES
+  (0, 'DOC_DESCRIPTION', 'Description', 0, 1, 0, 0, 1, 0),
+  (0, 'CLIENT_DOC_NO', 'Client Document No', 0, 1, 0, 0, 1, 0),
+  (0, 'VENDOR_DOC_NO', 'Vendor Document No', 0, 1, 0, 0, 1, 0),
+  (0, 'GENO_KEY', 'Genealogy', 0, 1, 0, 0, 1, 0);
+INSERT INTO OBJECT_GENO_GROUP (GROUP_ID, GROUP_DESCRIPTION) VALUES (1, 'General');
+
+-- The document properties offered as columns (the archive's Excel index, frmPersonalFolderArchive): the five fixed ones and others.
+INSERT INTO DOC_PROPERTIES_DISPLAY (FIELD_NAME, FIELD_DESC, GROUP_SEQUENCE, IS_FOR_CORRESPONDENCE, IS_LOV, IS_VISIBLE, SORT_NO) VALUES
+  ('DOC_NO', 'Document Number', 1, 0, 0, 1, 1), ('DOC_DESCRIPTION', 'Description', 1, 0, 0, 1, 2), ('REV_NO_VALUE', 'Revision', 1, 0, 0, 1, 3),
+  ('SHEET_NO', 'Sheet Number', 1, 0, 0, 1, 4), ('ORDER_ID', 'Project', 1, 0, 1, 1, 5), ('CLIENT_DOC_NO', 'Client Document No', 2, 0, 0, 1, 6),
+  ('VENDOR_DOC_NO', 'Vendor Document No', 2, 0, 0, 1, 7), ('CREATED_BY', 'Created By', 3, 0, 0, 1, 8);

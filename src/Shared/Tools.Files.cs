@@ -119,7 +119,7 @@ namespace Shared
             dt.Columns.Add("ICON_TYPE", typeof(string));
             dt.Columns.Add("LOGIN_NAME", typeof(string));
             dt.Columns.Add("LAST_USED_DATE", typeof(DateTime));
-            dt.Columns.Add("PINNED", typeof(int));
+            dt.Columns.Add("GROUP_TYPE", typeof(int)); // the explorer's recent-list groups: 0 pinned, 1 recent
             return dt;
         }
 
@@ -149,8 +149,11 @@ namespace Shared
             catch (Exception ex) { rsErr = ex.Message; return -1; }
         }
 
-        /// <summary>Records that the user opened an object (moves it to the top of the recent items).</summary>
-        public int saveRecentItems(int iObjectID, int iObjectType, int iPinned, string sObjectName, string sIconType, string sLoginName, ref string rsErr)
+        /// <summary>
+        /// Records that the user opened an object (moves it to the top of the recent items) in the
+        /// group iGroupType: 0 pinned (the explorer's tsmPin_Click), 1 recent.
+        /// </summary>
+        public int saveRecentItems(int iObjectID, int iObjectType, int iGroupType, string sObjectName, string sIconType, string sLoginName, ref string rsErr)
         {
             try
             {
@@ -158,7 +161,7 @@ namespace Shared
                 {
                     DataTable dt = ReadRecent();
                     foreach (DataRow dr in dt.Select("LOGIN_NAME = '" + CompileSQL(sLoginName) + "' AND OBJECT_ID = " + iObjectID + " AND OBJECT_TYPE = " + iObjectType)) dr.Delete();
-                    dt.Rows.Add(iObjectID, iObjectType, sObjectName, sIconType, sLoginName, DateTime.Now, iPinned);
+                    dt.Rows.Add(iObjectID, iObjectType, sObjectName, sIconType, sLoginName, DateTime.Now, iGroupType);
                     DataRow[] aUser = dt.Select("LOGIN_NAME = '" + CompileSQL(sLoginName) + "'", "LAST_USED_DATE DESC");
                     foreach (DataRow dr in aUser.Skip(MAX_RECENT_ITEMS)) dr.Delete();
                     dt.AcceptChanges();

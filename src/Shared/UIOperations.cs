@@ -59,8 +59,9 @@ namespace Shared
             UIEventArgs e = new UIEventArgs { ObjectCode = oObjectCode, CurrentForm = oForm };
             Raise("Load", e);
             bIsNewForm = e.IsNewForm;
+            // On closing (not closed): the main window finds the window among its MDI children only until then.
             if (oForm != null)
-                oForm.FormClosed += (s, a) => Raise("Close", new UIEventArgs { ObjectCode = oForm.Text, CurrentForm = oForm, CloseReason = a.CloseReason.ToString() });
+                oForm.FormClosing += (s, a) => { if (!a.Cancel) Raise("Close", new UIEventArgs { ObjectCode = oForm.Text, CurrentForm = oForm, CloseReason = a.CloseReason.ToString() }); };
         }
 
         /// <summary>A module window closes: its task-bar button goes (sCloseReason: "" or "UserClosing" removes it).</summary>

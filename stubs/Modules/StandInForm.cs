@@ -18,6 +18,7 @@ namespace Modules
 
         public StandInForm(string sTitle, params object[] aArgs)
         {
+            Name = GetType().Name; // as a designer names a form (help topics are found by it)
             Text = string.IsNullOrEmpty(sTitle) ? GetType().Name : sTitle;
             Size = new Size(520, 300);
             StartPosition = FormStartPosition.CenterParent;

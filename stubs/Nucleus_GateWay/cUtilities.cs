@@ -91,19 +91,19 @@ namespace Nucleus_GateWay
         #region Personal folders
         /// <summary>
         /// The contents of a personal folder: the objects sent to it by hand (ADDED_BY_USER 1) and, unless the folder
-        /// shows manual items only, those its rule (EXPLORER_FOLDER.ORG_CONDITION) selects; iPageNumber below 1 means all.
+        /// shows manual items only, those its rule (EXPLORER_FOLDER.RULE_DESC, the SQL the rule editor validated, else ORG_CONDITION) selects; iPageNumber below 1 means all.
         /// </summary>
         public RC GetObjectPersonalFolderDetails(int iFolderID, string sFiltercondition, int iRowCount, int iPageNumber, bool bGetCount, string sFieldList, ref DataSet oDsExplorer, ref string sError)
         {
             try
             {
-                DataTable oDtF = Gw.Q(oTools, "SELECT FOLDER_TYPE, ORG_CONDITION, MANUALY_ADDED_ONLY FROM EXPLORER_FOLDER WHERE FOLDER_ID = @p0", iFolderID);
+                DataTable oDtF = Gw.Q(oTools, "SELECT FOLDER_TYPE, ORG_CONDITION, RULE_DESC, MANUALY_ADDED_ONLY FROM EXPLORER_FOLDER WHERE FOLDER_ID = @p0", iFolderID);
                 if (oDtF.Rows.Count == 0) { sError = "Personal folder " + iFolderID + " does not exist."; return RC.NoRecords; }
                 int iType = Gw.I(oDtF.Rows[0]["FOLDER_TYPE"]);
                 string sBase = Explorer.Base(iType < 0 ? (int)Shared.Enumerators.Objects.Document : iType);
                 if (sBase == null) { sError = "Personal folders of object type " + iType + " have no list."; return RC.Failure; }
                 string sWhere = "T.ITEM_ID IN (SELECT OBJECT_ID FROM EXPLORER_FOLDER_OBJECTS WHERE FOLDER_ID = @p0)";
-                string sRule = RuleSql(Explorer.Condition(oTools, Gw.Str(oDtF.Rows[0]["ORG_CONDITION"])));
+                string sRule = RuleWhere(iType, RuleSql(Explorer.Condition(oTools, Gw.Str(oDtF.Rows[0][Gw.Str(oDtF.Rows[0]["RULE_DESC"]).Trim().Length > 0 ? "RULE_DESC" : "ORG_CONDITION"]))));
                 if (sRule.Length > 0 && Gw.I(oDtF.Rows[0]["MANUALY_ADDED_ONLY"]) != 1) sWhere = "(" + sWhere + " OR (" + sRule + "))";
                 string sCond = Explorer.Condition(oTools, sFiltercondition);
                 if (sCond.Length > 0) sWhere += " AND (" + sCond + ")";
@@ -132,7 +132,7 @@ namespace Nucleus_GateWay
                 int iType = Gw.I(Gw.S(oTools, "SELECT FOLDER_TYPE FROM EXPLORER_FOLDER WHERE FOLDER_ID = @p0", iFolderID));
                 string sBase = Explorer.Base(iType < 0 ? (int)Shared.Enumerators.Objects.Document : iType);
                 if (sBase == null) { bSuccess = false; sError = "Personal folders of object type " + iType + " have no list."; return RC.Success; }
-                string sWhere = RuleSql(Explorer.Condition(oTools, sRuleCriteria));
+                string sWhere = RuleWhere(iType, RuleSql(Explorer.Condition(oTools, sRuleCriteria)));
                 try
                 {
                     Gw.Q(oTools, "SELECT COUNT(*) FROM (" + sBase + ") T" + (sWhere.Length > 0 ? " WHERE " + sWhere : string.Empty));
@@ -144,13 +144,22 @@ namespace Nucleus_GateWay
             catch (Exception ex) { bSuccess = false; sError = ex.Message; return RC.Failure; }
         }
 
+        /// <summary>A document rule names its fields by table (DOC_INFO.DOC_NO, FILE_INDEX..., G.GENEALOGY_STRING): it selects from those tables.</summary>
+        static string RuleWhere(int iType, string sRule)
+        {
+            if (sRule.Length == 0 || iType > 0) return sRule;
+            return "T.ITEM_ID IN (SELECT DOC_INFO.IDOC_ID FROM DOC_INFO LEFT JOIN FILE_INDEX ON FILE_INDEX.FILE_ID = DOC_INFO.FILE_ID" +
+                " LEFT JOIN GENEALOGY G ON G.GENO_KEY = DOC_INFO.GENO_KEY WHERE " + sRule + ")";
+        }
+
         /// <summary>A stored folder rule in SQL: the filter editor's functions become LIKE tests, #dates# quoted.</summary>
         internal static string RuleSql(string sRule)
         {
             if (string.IsNullOrWhiteSpace(sRule)) return string.Empty;
-            string s = Regex.Replace(sRule, @"\b(Contains|StartsWith|EndsWith)\(\s*(\[?\w+\]?)\s*,\s*'((?:[^']|'')*)'\s*\)", m =>
+            string s = Regex.Replace(sRule, @"\[(\w+\.\w+)\]", "$1");
+            s = Regex.Replace(s, @"\b(Contains|StartsWith|EndsWith)\(\s*(\[?[\w.]+\]?)\s*,\s*'((?:[^']|'')*)'\s*\)", m =>
                 m.Groups[2].Value + " LIKE '" + (m.Groups[1].Value == "StartsWith" ? "" : "%") + m.Groups[3].Value + (m.Groups[1].Value == "EndsWith" ? "" : "%") + "'", RegexOptions.IgnoreCase);
-            s = Regex.Replace(s, @"\bIsNullOrEmpty\(\s*(\[?\w+\]?)\s*\)", "IFNULL($1,'') = ''", RegexOptions.IgnoreCase);
+            s = Regex.Replace(s, @"\bIsNullOrEmpty\(\s*(\[?[\w.]+\]?)\s*\)", "IFNULL($1,'') = ''", RegexOptions.IgnoreCase);
             return Regex.Replace(s, @"#([0-9][^#]*)#", "'$1'");
         }
         #endregion

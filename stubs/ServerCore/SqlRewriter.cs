@@ -81,7 +81,7 @@ namespace ServerCore
         static readonly string[] DateFormats =
         {
             "d-MMM-yyyy", "d-MMM-yyyy h:mm tt", "d-MMM-yyyy hh:mm tt", "d-MMM-yyyy HH:mm", "d-MMM-yyyy HH:mm:ss", "d MMM yyyy", "d MMM yyyy HH:mm:ss",
-            "yyyy/M/d", "yyyy/M/d HH:mm:ss", "M/d/yyyy", "M/d/yyyy h:mm:ss tt", "M/d/yyyy HH:mm:ss", "MMM d yyyy h:mmtt", "yyyy-MM-dd HH:mm:ss:fff",
+            "yyyy/M/d", "yyyy/M/d HH:mm", "yyyy/M/d HH:mm:ss", "M/d/yyyy", "M/d/yyyy h:mm:ss tt", "M/d/yyyy HH:mm:ss", "MMM d yyyy h:mmtt", "yyyy-MM-dd HH:mm:ss:fff",
             "yyyy-MM-ddTHH:mm:ss", "yyyy-MM-dd HH:mm:ss.fff", "yyyy-MM-dd HH:mm", "d-MMM-yyyy HH:mm tt"
         };
 
@@ -170,6 +170,8 @@ namespace ServerCore
             s = Regex.Replace(s, @"\bdbo\s*\.\s*", "", RI);
             s = Regex.Replace(s, @"\bWITH\s*\(\s*NOLOCK\s*\)|\(\s*NOLOCK\s*\)", " ", RI);
             s = Regex.Replace(s, @"(?<![\w\u0002])#(\w+)", "tmp_$1");
+            // A number glued to a keyword (FOLDER_ID=5AND ...): SQL Server reads it, SQLite does not.
+            s = Regex.Replace(s, @"(?<![\w.\u0001])(\d+)(?=(AND|OR|ORDER|GROUP|UNION|WHERE|THEN|ELSE|END)\b)", "$1 ", RI);
             return Regex.Replace(s, @"\[([^\]\u0001]*)\]", "\"$1\"");
         }
 

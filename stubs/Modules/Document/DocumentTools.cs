@@ -125,10 +125,11 @@ namespace Document
                 Process.Start(new ProcessStartInfo(sPath) { UseShellExecute = true });
         }
 
-        private void Log(int iDocID, DataRow dr)
+        /// <summary>An OPERATION_LOG row of a document (OBJECT_TYPE 0) as the operation log report reads it: 6 check in, 7 check out.</summary>
+        private void Log(int iDocID, DataRow dr, int iOperation)
         {
-            Db.X(oTools, "INSERT INTO OPERATION_LOG (LOGIN_NAME, OBJECT_ID, REVISION_NO, VERSION_NO) VALUES (@p0, @p1, @p2, @p3)",
-                oTools.LoginName, iDocID, Int(dr["INT_REV_NO"], 0), Int(dr["VERSION_NO"], 1));
+            Db.X(oTools, "INSERT INTO OPERATION_LOG (LOGIN_NAME, OBJECT_ID, OBJECT_TYPE, OPERATION_TYPE, LOG_TIME, DESCRIPTION, REVISION_NO, VERSION_NO) VALUES (@p0, @p1, 0, @p2, @p3, @p4, @p5, @p6)",
+                oTools.LoginName, iDocID, iOperation, DateTime.Now, Str(dr["ORIGINAL_F_NAME"]), Int(dr["INT_REV_NO"], 0), Int(dr["VERSION_NO"], 1));
         }
 
         /// <summary>
@@ -334,7 +335,7 @@ namespace Document
                 string sLocal = GetFileTo(Int(dr["FILE_ID"]), WorkFolder(iDocID) + Path.DirectorySeparatorChar);
                 Db.X(oTools, "UPDATE FILE_INDEX SET COUT_BY = @p0 WHERE FILE_ID = @p1", oTools.LoginName, Int(dr["FILE_ID"]));
                 Db.X(oTools, "UPDATE DOC_INFO SET DOC_STATUS = @p0, LAST_EDITED_BY = @p1, LAST_EDITED_ON = @p2 WHERE IDOC_ID = @p3", (int)DocumentStatus.Checked_Out, oTools.LoginName, DateTime.Now, iDocID);
-                Log(iDocID, dr);
+                Log(iDocID, dr, 7);
                 roDsWS = Db.Ds(Db.Q(oTools, SelDoc + "WHERE DI.IDOC_ID = @p0", iDocID));
                 try { Open(sLocal, false); } catch { }
                 return 1;
@@ -395,7 +396,7 @@ namespace Document
             Db.X(oTools, "UPDATE FILE_INDEX SET COUT_BY = NULL, FILE_UPLOADED_ON = @p0 WHERE FILE_ID = @p1", DateTime.Now, iFileID);
             Db.X(oTools, "UPDATE DOC_INFO SET DOC_STATUS = @p0, VERSION_NO = IFNULL(VERSION_NO, 0) + 1, LAST_EDITED_BY = @p1, LAST_EDITED_ON = @p2 WHERE IDOC_ID = @p3",
                 (int)DocumentStatus.Checked_In, oTools.LoginName, DateTime.Now, iDocID);
-            Log(iDocID, DocRow(iDocID));
+            Log(iDocID, DocRow(iDocID), 6);
             return 1;
         }
 

@@ -38,8 +38,9 @@ namespace Search
         public int Get_PE(ref DataSet oDs, ref string sErr) { return Pick("Project Engineers", true, ref oDs, ref sErr, "SELECT LOGIN_NAME, USER_NAME AS NAME FROM USER_MSTR ORDER BY LOGIN_NAME"); }
         public int Get_Part_Group(ref DataSet oDs, ref string sErr) { return Pick("Part Groups", true, ref oDs, ref sErr, "SELECT GROUP_CODE, GROUP_DESC FROM PART_GROUP_MSTR ORDER BY GROUP_CODE"); }
         public int Get_ProjectArea(ref DataSet oDs, ref string sErr) { return Pick("Project Areas", true, ref oDs, ref sErr, "SELECT ORD_AREA_ID, AREA_DESCRIPTION AS AREA_CODE, AREA_DESCRIPTION AS GROUP_CODE FROM ORDER_AREA"); }
-        public int Get_SelectGroups(ref DataSet oDs, ref string sErr) { return Pick("Groups", true, ref oDs, ref sErr, "SELECT DISTINCT GROUP_CODE, GROUP_DESC, GROUP_DESC AS VALUE FROM USER_GROUP_MSTR ORDER BY GROUP_CODE"); }
-        public int Get_SelectUsers(ref DataSet oDs, ref string sErr, bool bMulti, string sGroup) { return Pick("Users", true, ref oDs, ref sErr, sUsers); }
+        // The log reports read GROUP_CODE/GROUP_DESC and LOGIN_NAME/USER_NAME, drop ROW_STATUS and rename the pair to CODE/DESCRIPTION.
+        public int Get_SelectGroups(ref DataSet oDs, ref string sErr) { return Pick("Groups", true, ref oDs, ref sErr, "SELECT DISTINCT GROUP_CODE, GROUP_DESC, 'O' AS ROW_STATUS FROM USER_GROUP_MSTR ORDER BY GROUP_CODE"); }
+        public int Get_SelectUsers(ref DataSet oDs, ref string sErr, bool bMulti, string sGroup) { return Pick("Users", true, ref oDs, ref sErr, "SELECT LOGIN_NAME, USER_NAME, DISPLN_CODE, 'O' AS ROW_STATUS FROM USER_MSTR ORDER BY LOGIN_NAME"); }
         public int Get_GroupUsers(ref DataSet oDs, ref string sErr) { return Pick("Users", true, ref oDs, ref sErr, sUsers); }
         public int Get_GroupUsers(ref DataSet oDs, ref DataSet oDsGroups, ref string sErr, string sGroup)
         {

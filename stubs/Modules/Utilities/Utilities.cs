@@ -438,10 +438,15 @@ namespace Utilities
             oDs.Tables.Add(oDt);
         }
 
-        /// <summary>The personal folder's row and, with bInherit, the values it hands on (PRSNL_FLDR_INHERIT_RULE).</summary>
+        /// <summary>
+        /// The personal folder's row or, with bInherit, the values it hands on (PRSNL_FLDR_INHERIT_RULE rows with a value) as
+        /// PROPERTY_NAME (GENO_KEY as GENEALOGY_STRING, ORDER_ID as ORDER_NO), PROPERTY_KEY_VALUE (the internal value) and PROPERTY_VALUE_DESC.
+        /// </summary>
         public int GetPersonalFolderDetails(int iFolderID, bool bInherit, ref DataSet oDs, ref string rsErr)
         {
-            return SrvDb.Fill(oTools, ref oDs, ref rsErr, bInherit ? "SELECT * FROM PRSNL_FLDR_INHERIT_RULE WHERE FOLDER_ID = @p0" : "SELECT * FROM PERSONAL_FOLDER WHERE FOLDER_ID = @p0", iFolderID);
+            return SrvDb.Fill(oTools, ref oDs, ref rsErr, bInherit ? "SELECT CASE FIELD_NAME WHEN 'GENO_KEY' THEN 'GENEALOGY_STRING' WHEN 'ORDER_ID' THEN 'ORDER_NO' ELSE FIELD_NAME END AS PROPERTY_NAME, " +
+                "CASE WHEN IFNULL(DEFAULT_VALUE_INTERNAL, '') = '' THEN DEFAULT_VALUE ELSE DEFAULT_VALUE_INTERNAL END AS PROPERTY_KEY_VALUE, DEFAULT_VALUE AS PROPERTY_VALUE_DESC, * " +
+                "FROM PRSNL_FLDR_INHERIT_RULE WHERE FOLDER_ID = @p0 AND IFNULL(DEFAULT_VALUE, '') <> ''" : "SELECT * FROM PERSONAL_FOLDER WHERE FOLDER_ID = @p0", iFolderID);
         }
 
         /// <summary>1 in riStatus when the genealogy is a document level (DP_LEVEL_DOC), whose documents may be converted; 0 when not.</summary>
