@@ -10,17 +10,12 @@ namespace Modules
     internal static class Db
     {
         /// <summary>The session last used by a stand-in (for the few classes the program makes without a Tools).</summary>
-        internal static Tools Last;
-        internal static AppServer Srv(Tools oTools) { Last = oTools; return AppServer.Connect(oTools.ServerURL); }
-        internal static DataTable Q(Tools oTools, string sSql, params object[] aValues) { return Srv(oTools).Query(sSql, aValues); }
-        internal static int X(Tools oTools, string sSql, params object[] aValues) { return Srv(oTools).Execute(sSql, aValues); }
-        internal static object S(Tools oTools, string sSql, params object[] aValues) { return Srv(oTools).Scalar(sSql, aValues); }
-        internal static int I(Tools oTools, string sSql, params object[] aValues)
-        {
-            object o = S(oTools, sSql, aValues);
-            int i;
-            return o == null || o == DBNull.Value || !int.TryParse(o.ToString(), out i) ? -1 : i;
-        }
+        internal static Tools Last { get { return SrvDb.Session; } }
+        internal static AppServer Srv(Tools oTools) { return SrvDb.Srv(oTools); }
+        internal static DataTable Q(Tools oTools, string sSql, params object[] aValues) { return SrvDb.Q(oTools, sSql, aValues); }
+        internal static int X(Tools oTools, string sSql, params object[] aValues) { return SrvDb.X(oTools, sSql, aValues); }
+        internal static object S(Tools oTools, string sSql, params object[] aValues) { return SrvDb.S(oTools, sSql, aValues); }
+        internal static int I(Tools oTools, string sSql, params object[] aValues) { return SrvDb.I(SrvDb.S(oTools, sSql, aValues)); }
 
         /// <summary>A DataSet holding the table (renamed "Table" when it has no name).</summary>
         internal static DataSet Ds(DataTable dt)

@@ -13,6 +13,7 @@ namespace Modules
     internal static class SrvDb
     {
         static Tools oSession;
+        internal static Tools Session { get { return oSession; } }
 
         /// <summary>The session's server; classes made without a Tools use the session's last one.</summary>
         internal static AppServer Srv(Tools oTools)

@@ -73,23 +73,8 @@ namespace Modules
         /// </summary>
         public static DataTable Pick(string sTitle, DataTable dt, bool bMulti)
         {
-            using (var frm = new Form { Text = sTitle, Size = new Size(700, 450), StartPosition = FormStartPosition.CenterParent })
-            {
-                var grd = new DataGridView { Dock = DockStyle.Fill, DataSource = dt, ReadOnly = true, AllowUserToAddRows = false,
-                    MultiSelect = bMulti, SelectionMode = DataGridViewSelectionMode.FullRowSelect };
-                var pnl = new FlowLayoutPanel { Dock = DockStyle.Bottom, Height = 34, FlowDirection = FlowDirection.RightToLeft };
-                var btnCancel = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel };
-                var btnOk = new Button { Text = "OK", DialogResult = DialogResult.OK };
-                pnl.Controls.AddRange(new Control[] { btnCancel, btnOk });
-                grd.CellDoubleClick += (s, e) => { if (e.RowIndex >= 0) frm.DialogResult = DialogResult.OK; };
-                frm.Controls.Add(grd); frm.Controls.Add(pnl);
-                frm.AcceptButton = btnOk; frm.CancelButton = btnCancel;
-                if (frm.ShowDialog() != DialogResult.OK || grd.SelectedRows.Count == 0) return null;
-                DataTable dtPick = dt.Clone();
-                foreach (DataGridViewRow r in grd.SelectedRows.Cast<DataGridViewRow>().OrderBy(r => r.Index))
-                    dtPick.ImportRow(((DataRowView)r.DataBoundItem).Row);
-                return dtPick;
-            }
+            DataTable dtPick = PickList.Show(sTitle, dt, bMulti);
+            return dtPick == null || dtPick.Rows.Count == 0 ? null : dtPick;
         }
     }
 }
