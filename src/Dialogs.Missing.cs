@@ -50,32 +50,51 @@ namespace WelleRa
     }
 
     /// <summary>
-    /// Start-up splash on its own thread: DisplaySplashScreen runs the window's message loop until
-    /// RequestForStopThreading is called from the main thread.
+    /// Start-up splash: DisplaySplashScreen runs on its own thread and keeps the window up until
+    /// RequestForStopThreading is called from the main thread. Mono's X11 layer is not safe for two threads
+    /// making windows at once, so the window itself is made, shown and closed through the main thread's
+    /// message loop (the context this object was created on).
     /// </summary>
     public class CDisplaySplash
     {
         private volatile bool bStop = false;
+        private readonly SynchronizationContext oUi = SynchronizationContext.Current;
+        private Form oSplash;
 
         public void DisplaySplashScreen()
         {
-            Form oSplash = new Form();
-            oSplash.FormBorderStyle = FormBorderStyle.None;
-            oSplash.StartPosition = FormStartPosition.CenterScreen;
-            oSplash.ShowInTaskbar = false;
-            oSplash.Name = "frmSplash";
+            if (oUi == null) return;
+            oUi.Post(o =>
+            {
+                if (bStop) return;
+                oSplash = CreateSplash();
+                oSplash.Show();
+                RaiseDialogs();
+            }, null);
+            while (!bStop) Thread.Sleep(50);
+            oUi.Post(o => { if (oSplash != null) { oSplash.Close(); oSplash.Dispose(); } }, null);
+        }
+
+        /// <summary>Keeps the open dialogs (the login, ...) above a splash shown after them.</summary>
+        internal static void RaiseDialogs()
+        {
+            foreach (Form oForm in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList()) oForm.BringToFront();
+        }
+
+        private static Form CreateSplash()
+        {
+            Form oForm = new Form();
+            oForm.FormBorderStyle = FormBorderStyle.None;
+            oForm.StartPosition = FormStartPosition.CenterScreen;
+            oForm.ShowInTaskbar = false;
+            oForm.Name = "frmSplash";
             Image oImg = null;
             try { oImg = Properties.Resources.splash; } catch { }
-            oSplash.ClientSize = (oImg != null && oImg.Width > 50) ? oImg.Size : new Size(420, 200);
-            oSplash.BackgroundImage = oImg;
-            oSplash.BackgroundImageLayout = ImageLayout.Stretch;
-            oSplash.Controls.Add(new Label { Text = Application.ProductName + Environment.NewLine + "Loading...", Dock = DockStyle.Bottom, Height = 40, TextAlign = ContentAlignment.MiddleCenter, BackColor = Color.Transparent });
-            System.Windows.Forms.Timer oTimer = new System.Windows.Forms.Timer { Interval = 100 };
-            oTimer.Tick += (s, e) => { if (bStop) { oTimer.Stop(); oSplash.Close(); } };
-            oTimer.Start();
-            if (!bStop)
-                Application.Run(oSplash);
-            oSplash.Dispose();
+            oForm.ClientSize = (oImg != null && oImg.Width > 50) ? oImg.Size : new Size(420, 200);
+            oForm.BackgroundImage = oImg;
+            oForm.BackgroundImageLayout = ImageLayout.Stretch;
+            oForm.Controls.Add(new Label { Text = Application.ProductName + Environment.NewLine + "Loading...", Dock = DockStyle.Bottom, Height = 40, TextAlign = ContentAlignment.MiddleCenter, BackColor = Color.Transparent });
+            return oForm;
         }
 
         public void RequestForStopThreading()
@@ -98,6 +117,22 @@ namespace WelleRa
             ClientSize = new Size(300, 70);
             Controls.Add(new ProgressBar { Style = ProgressBarStyle.Marquee, Dock = DockStyle.Bottom, Height = 18 });
             Controls.Add(new Label { Text = "Loading, please wait...", Dock = DockStyle.Fill, TextAlign = ContentAlignment.MiddleCenter });
+        }
+
+        /// <summary>
+        /// Waits, as a dialog does, until the window is closed and disposed. Mono's X11 layer is not safe for
+        /// two threads making windows at once, so the main window's thread shows it (unless it is already
+        /// disposed by then) while the calling pool thread waits.
+        /// </summary>
+        public new DialogResult ShowDialog()
+        {
+            Form oMain = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Name == "frmMain" && f.IsHandleCreated);
+            if (oMain == null) return base.ShowDialog();
+            ManualResetEvent oDone = new ManualResetEvent(false);
+            Disposed += (s, e) => oDone.Set();
+            oMain.BeginInvoke(new MethodInvoker(() => { if (!IsDisposed) { Show(); CDisplaySplash.RaiseDialogs(); } }));
+            oDone.WaitOne();
+            return DialogResult;
         }
     }
 

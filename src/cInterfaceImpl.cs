@@ -488,7 +488,7 @@ namespace WelleRa
                     // The guest user is required because the generated links are built with the
                     // guest credentials. The check also fails when table 1 is missing or its login
                     // value is blank.
-                    if (!(oDs.Tables.Count >= 2 && oDs.Tables[1].Rows[0]["GUEST_USER_LOGIN_NAME"] != System.DBNull.Value) || oDs.Tables[1].Rows[0]["GUEST_USER_LOGIN_NAME"].ToString().Trim().Length == 0)
+                    if (!(oDs.Tables.Count >= 2 && oDs.Tables[1].Rows.Count > 0 && oDs.Tables[1].Rows[0]["GUEST_USER_LOGIN_NAME"] != System.DBNull.Value) || oDs.Tables[1].Rows[0]["GUEST_USER_LOGIN_NAME"].ToString().Trim().Length == 0)
                     {
                         throw (new System.ApplicationException("Guest User is not configured."));
                     }

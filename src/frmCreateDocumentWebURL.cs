@@ -236,7 +236,7 @@ namespace WelleRa
                 // being picked.
                 dtpLinkExpire.Value = DateTime.Now.AddDays(15);
                 dtpLinkExpire.Format = DateTimePickerFormat.Short;
-                dtpLinkExpire.Text = dtpLinkExpire.Value.ToString();
+                dtpLinkExpire.Text = dtpLinkExpire.Value.ToShortDateString();
             }
             catch (Exception ex)
             {

@@ -963,7 +963,10 @@ namespace WelleRa
         private void tsmUnhidePF_Click(object sender, EventArgs e)
         {
             frmUnhidePF ofrmUnhide = new frmUnhidePF(ref oTools, 0);
-            if (!ofrmUnhide.HiddenObj_Exists) return;
+            // Mode 0 lists the folders it is handed (GENO_KEY, LEVEL_CODE): the user's hidden ones.
+            ofrmUnhide.oDtHiddenModule = Qry("SELECT EF.FOLDER_ID GENO_KEY, EF.FOLDER_NAME LEVEL_CODE FROM EXPLORER_FOLDER EF INNER JOIN WS_HIDDEN_DETAILS WHD"
+                + " ON WHD.WS_FOLDER_ID = EF.FOLDER_ID WHERE WHD.LOGIN_NAME = @p0 ORDER BY EF.FOLDER_NAME", oTools.LoginName).Copy();
+            if (ofrmUnhide.oDtHiddenModule.Rows.Count == 0) return;
             ofrmUnhide.ShowDialog();
             if (ofrmUnhide.Updated == 1) RefreshExplorerTree();
         }

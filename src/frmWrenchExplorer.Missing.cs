@@ -76,6 +76,9 @@ namespace WelleRa
                 tsPageBar.Visible = false;
                 tsBack.Enabled = false;
                 tsForeward.Enabled = false;
+                // Modules ask the explorer to refresh through UIOperations.ExplorerViewOperations.
+                UIOperations.EO_ExplorerViewOperations += ExplorerViewOperations;
+                Disposed += (s, a) => UIOperations.EO_ExplorerViewOperations -= ExplorerViewOperations;
                 if (_LoadType != 0 && _LoadType != 1)
                 {
                     ExplorerFormLoad();

@@ -33,9 +33,10 @@ INSERT INTO USER_MSTR (USER_ID, LOGIN_NAME, USER_NAME, PASSWORD, TEMP_PASSWORD, 
   DESKTOP_VIEW_STYLE, EXPLORER_SHOWCONTENT, ALLOW_EXTERNAL_MAIL, ALLOW_SMS, USE_COMMA_SEPERATD_FOR_NUMERIC_VALUES)
   VALUES (1, 'admin', 'Administrator', '8c6976e5b5410415bde908bd4dee15dfb167a9c873fc4bb8a81f6f2ab448a918', NULL, 0, NULL, 0, 0, 0, 0, 0, 0);
 
--- The administrator is a member of the administrators' group (WSecurity's admin check).
-INSERT INTO USER_GROUP_MSTR (GROUP_CODE, GROUP_DESC) VALUES ('ADMIN', 'Administrators');
-INSERT INTO USERS_IN_GROUP (GROUP_CODE, LOGIN_NAME) VALUES ('ADMIN', 'admin');
+-- The administrator is a member of the administrators' group (WSecurity's admin check); group codes are numbers
+-- (the user log report and the publish dialog read them as such).
+INSERT INTO USER_GROUP_MSTR (GROUP_CODE, GROUP_DESC) VALUES ('1', 'Administrators');
+INSERT INTO USERS_IN_GROUP (GROUP_CODE, LOGIN_NAME) VALUES ('1', 'admin');
 
 -- Document states (Document.DocumentStatus) that the explorer's document list joins to.
 INSERT INTO DOC_STATUS_MSTR (DOC_STATUS_ID, DOC_STATUS_DESC) VALUES (1, 'Checked In'), (2, 'Checked Out'), (3, 'Released'), (4, 'Obsolete');
@@ -55,11 +56,11 @@ INSERT INTO GENEALOGY (GENO_KEY, PARENT_GENO_KEY, OBJECT, LEVEL_NUMBER, LEVEL_CO
 INSERT INTO DP_LEVEL_DOC (GENO_KEY, GENO_CORRES, REVISION_SERIES_ID, START_WORKFLOW, ADD_AS_RELEASED, INC_REV_NO_ON_REPLACE)
   VALUES (1, 0, 1, 0, 0, 0), (2, 0, 1, 0, 0, 0);
 
--- The root of the personal ("smart") folders (OBJECT 71 = Enumerators.Objects.PersonalFoldersRoot);
--- folder ids (SYS_COUNTERS.NEXT_FOLDER_ID) start above the levels' GENO_KEYs.
+-- The root of the personal ("smart") folders (OBJECT 27 = Enumerators.Objects.PersonalFolder: the explorer gives it the
+-- personal-folder menu, whose Add Folder makes the first folder); folder ids (SYS_COUNTERS.NEXT_FOLDER_ID) start above the levels' GENO_KEYs.
 INSERT INTO GENEALOGY (GENO_KEY, PARENT_GENO_KEY, OBJECT, LEVEL_NUMBER, LEVEL_CODE, LEVEL_DESCRIPTION, GENEALOGY_STRING,
   GEN_STR_DISP_STYLE_CODE, GEN_STR_DISP_STYLE_DESCR, GEN_STR_DISP_STYLE_CODE_DESCR, GEN_STR_DISP_STYLE_DESCR_CODE, LVL_STR_CODE_DESC, LVL_STR_DESC_CODE)
-  VALUES (3, NULL, 71, 1, 'Smart Folders', 'Smart Folders', 'Smart Folders', 'Smart Folders', 'Smart Folders', 'Smart Folders', 'Smart Folders', 'Smart Folders', 'Smart Folders');
+  VALUES (3, NULL, 27, 1, 'Smart Folders', 'Smart Folders', 'Smart Folders', 'Smart Folders', 'Smart Folders', 'Smart Folders', 'Smart Folders', 'Smart Folders', 'Smart Folders');
 
 -- The default document menu of the explorer's grid (cmnuProjs): its items, in the order of the menu.
 INSERT INTO FORM_MENU_MSTR (MENU_ID, LOGIN_NAME, FORM_NAME, MENU_NAME, OBJECT, PROJECT) VALUES (1, 'WRENCH', 'frmWrenchExplorer', 'cmnuProjs', 2, 'FrameWork');

@@ -86,9 +86,13 @@ namespace Shared
         {
             switch (eOperation)
             {
-                case ExpViewOprTypes.ClearTaskbar: Raise("ClearTaskBar", new UIEventArgs { ObjectCode = string.Empty }); return;
+                // Both follow Show Desktop (the task-bar button and the menu entry): the windows are
+                // minimised, their task-bar buttons go; nothing is closed (closing the explorer ends the program).
+                // The main window clears the buttons and the separator of the window named, so each open window is named.
+                case ExpViewOprTypes.ClearTaskbar:
                 case ExpViewOprTypes.DestoryAll:
-                    foreach (Form oFrm in Application.OpenForms.Cast<Form>().Where(f => f.IsMdiChild).ToList()) oFrm.Close();
+                    foreach (string sCode in Application.OpenForms.Cast<Form>().Where(f => f.IsMdiChild).Select(f => f.Text).DefaultIfEmpty(string.Empty).Distinct().ToList())
+                        Raise("ClearTaskBar", new UIEventArgs { ObjectCode = sCode });
                     return;
                 case ExpViewOprTypes.Refresh:
                 case ExpViewOprTypes.REFRESH:

@@ -91,8 +91,17 @@ namespace SpreadsheetGear
         public IFont Font { get { return this; } }
         public IInterior Interior { get { return this; } }
 
-        /// <summary>Writes the table (column names first) from the range's top-left cell.</summary>
-        public void CopyFromDataTable(DataTable oDt, Data.SetDataFlags eFlags) { R.LoadFromDataTable(oDt, true); }
+        /// <summary>
+        /// Writes the table (column names first) from the range's top-left cell; values are entered as typed, so a text
+        /// starting with "=" becomes a formula (the archive index's HYPERLINK cells).
+        /// </summary>
+        public void CopyFromDataTable(DataTable oDt, Data.SetDataFlags eFlags)
+        {
+            R.LoadFromDataTable(oDt, true);
+            if (oDt.Rows.Count == 0 || oDt.Columns.Count == 0) return;
+            foreach (ExcelRangeBase c in oWs.Cells[R.Start.Row + 1, R.Start.Column, R.Start.Row + oDt.Rows.Count, R.Start.Column + oDt.Columns.Count - 1])
+                if (c.Value is string && ((string)c.Value).StartsWith("=")) c.Formula = ((string)c.Value).Substring(1);
+        }
 
         public void AutoFit()
         {

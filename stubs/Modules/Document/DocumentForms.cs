@@ -133,6 +133,8 @@ namespace Document
                 }
                 catch (Exception ex) { iRet = -1; rsErr += s + ": " + ex.Message + Environment.NewLine; }
             }
+            // The explorer that opened the window shows the new documents.
+            UIOperations.ExplorerViewOperations(UIOperations.ExpViewOprTypes.RefreshData);
             if (iRet == 1) { DialogResult = DialogResult.OK; Close(); }
             return iRet;
         }

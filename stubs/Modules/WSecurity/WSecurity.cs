@@ -93,7 +93,7 @@ namespace WSecurity
         {
             try
             {
-                return SrvDb.I(SrvDb.S(oTools, "SELECT COUNT(*) FROM USERS_IN_GROUP WHERE GROUP_CODE = 'ADMIN' AND LOGIN_NAME = @p0", sLoginName ?? string.Empty)) > 0 ? 1 : 0;
+                return SrvDb.I(SrvDb.S(oTools, "SELECT COUNT(*) FROM USERS_IN_GROUP WHERE GROUP_CODE = '1' AND LOGIN_NAME = @p0", sLoginName ?? string.Empty)) > 0 ? 1 : 0;
             }
             catch (Exception ex) { sErr = ex.Message; return -1; }
         }

@@ -1,0 +1,386 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using ServerCore;
+using Shared;
+using WelleRa;
+using Xunit;
+using Xunit.Abstractions;
+
+namespace WrenchENT.Tests
+{
+    /// <summary>Jobs 10 to 13: document lifecycle, personal folders, folder rules and inherited properties, on a fresh server.</summary>
+    public class DocumentJobTests : IDisposable
+    {
+        readonly List<string> lstModals = new List<string>();
+        readonly Timer tmrModal = new Timer { Interval = 40 };
+        readonly string sAppDir = Path.Combine(Path.GetTempPath(), "wrench-docs-" + Guid.NewGuid().ToString("N"));
+        readonly ITestOutputHelper oOut;
+        /// <summary>The button a message box is answered with (OK or Yes when it has one), else it is closed.</summary>
+        static readonly string[] aAnswer = { "OK", "Yes" };
+        /// <summary>The folder a folder dialog is answered with.</summary>
+        string sPickFolder;
+        /// <summary>A test's own answer to a modal window (true when it handled it).</summary>
+        Func<Form, bool> fnModal;
+        /// <summary>The text an input box is answered with.</summary>
+        string sInput;
+
+        public DocumentJobTests(ITestOutputHelper o)
+        {
+            oOut = o;
+            tmrModal.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                {
+                    if (fnModal != null && fnModal(f)) continue;   // (it acts through BeginInvoke, so that this tick returns)
+                    object oDlg = f.GetType().GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(f);
+                    if (oDlg is FolderBrowserDialog && sPickFolder != null)
+                    {
+                        lstModals.Add("folder: " + sPickFolder);
+                        typeof(FolderBrowserDialog).GetField("selectedPath", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(oDlg, sPickFolder);
+                        f.DialogResult = DialogResult.OK;
+                        continue;
+                    }
+                    TextBox txt = f.Controls.OfType<TextBox>().FirstOrDefault();
+                    if (txt != null && sInput != null) txt.Text = sInput;
+                    FieldInfo fi = f.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+                    lstModals.Add(f.Text + ": " + (fi != null ? fi.GetValue(f) : Shown(f)));
+                    Button b = Buttons(f).FirstOrDefault(x => aAnswer.Contains(x.Text.Replace("&", "")));
+                    if (b != null) b.PerformClick(); else { f.DialogResult = DialogResult.Cancel; f.Close(); }
+                }
+            };
+            tmrModal.Start();
+            Directory.CreateDirectory(sAppDir);
+        }
+
+        public void Dispose()
+        {
+            tmrModal.Stop();
+            foreach (Form f in Application.OpenForms.Cast<Form>().ToList()) f.Dispose();
+            oOut.WriteLine("modals: " + string.Join(" || ", lstModals));
+            string sLog = Path.Combine(sAppDir, "ErrorLog.txt");
+            if (File.Exists(sLog)) oOut.WriteLine(File.ReadAllText(sLog));
+            try { Directory.Delete(sAppDir, true); } catch { }
+        }
+
+        static IEnumerable<Button> Buttons(Control c) { return c.Controls.OfType<Button>().Concat(c.Controls.Cast<Control>().SelectMany(Buttons)); }
+        static string Shown(Control c) { return c.Text + " " + string.Join(" ", c.Controls.Cast<Control>().Select(Shown)); }
+
+        static object Call(object o, string sMethod, params object[] aArgs)
+        {
+            return o.GetType().GetMethods(BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance)
+                .First(m => m.Name == sMethod && m.GetParameters().Length == aArgs.Length).Invoke(o, aArgs);
+        }
+
+        static T Get<T>(object o, string sField)
+        {
+            return (T)o.GetType().GetField(sField, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(o);
+        }
+
+        Tools NewTools()
+        {
+            Tools oTools = new Tools { ServerURL = TestServer.NewUrl(), LoginName = "admin", UserName = "admin", ApplicationName = "Wrench Enterprise" };
+            oTools.ApplicationPath = AppDomain.CurrentDomain.BaseDirectory.TrimEnd(Path.DirectorySeparatorChar);   // DefaultView/ is beside the program
+            oTools.LocalUserAppDataPath = sAppDir;
+            oTools.oIShowObj = (IShowObjects)Internal("WelleRa.cInterfaceImpl", oTools);
+            oTools.oICorrObj = (ICorrespondence)Internal("WelleRa.cCorrInterImpl", oTools);
+            string sToken = "", sLoginId = "", sLang = "", sErr = "";   // a live session, as the login gives it
+            int iFlag = -1;
+            Assert.Equal(1, oTools.oIShowObj.Login(1, "admin", "admin", "ws", "host", ref sToken, ref sLoginId, ref iFlag, ref sLang, ref sErr));
+            oTools.sToken = sToken;
+            return oTools;
+        }
+
+        /// <summary>The program's internal services as frmMain makes them (new X(ref oTools)).</summary>
+        static object Internal(string sType, Tools oTools)
+        {
+            return typeof(frmWrenchExplorer).Assembly.GetType(sType).GetConstructors(BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance)
+                .First(c => c.GetParameters().Length == 1).Invoke(new object[] { oTools });
+        }
+
+        static AppServer Srv(Tools oTools) { return AppServer.Connect(oTools.ServerURL); }
+
+        static string Rows(Tools oTools, string sSql, params object[] a) { return TestServer.Rows(Srv(oTools).Query(sSql, a)); }
+
+        /// <summary>A personal folder of the user (document type unless given).</summary>
+        static void Folder(Tools oTools, int iId, string sName, int iParent = 0, int iType = 0)
+        {
+            Srv(oTools).Execute("INSERT INTO EXPLORER_FOLDER (FOLDER_ID, PARENT_FOLDER_ID, FOLDER_NAME, LOGIN_NAME, FOLDER_STRING, FOLDER_TYPE, FOLDER_SUB_TYPE, IS_PUBLISHED_FOLDER, DISPLAY_COUNT, MANUALY_ADDED_ONLY) " +
+                "VALUES (@p0, @p1, @p2, 'admin', @p2, @p3, 0, 0, 0, 0)", iId, iParent, sName, iType);
+        }
+
+        /// <summary>A document with a file in the vault (through the Document module's add), its id.</summary>
+        int NewDocument(Tools oTools, string sNo, string sText, int iFolder = -1, DataSet oDsInherit = null, int iGenoKey = -1)
+        {
+            string sFile = Path.Combine(sAppDir, sNo + ".txt");
+            File.WriteAllText(sFile, sText);
+            var frm = new Document.frmAddDocument(ref oTools) { FolderID = iFolder, FilePath = sFile, DocumentNo = sNo, PFProperties2Inherit = oDsInherit, iGENOKEY_ADD = iGenoKey };
+            frm.Show();
+            Call(frm, "AddDocument");
+            frm.Dispose();
+            return Convert.ToInt32(Srv(oTools).Scalar("SELECT IDOC_ID FROM DOC_INFO WHERE DOC_NO = @p0", sNo));
+        }
+
+        /// <summary>The explorer as frmMain makes it for the logged-in user, shown, with the node of the key focused and its grid filled.</summary>
+        frmWrenchExplorer Explorer(Tools oTools, int iGenoKey)
+        {
+            frmWrenchExplorer frm = new frmWrenchExplorer(ref oTools, 2);   // the full load at once (0 waits for the first activation)
+            frm.Show();
+            Application.DoEvents();
+            Get<CheckBox>(frm, "chkAlwaysContent").Checked = true;   // "always show content": a level's node lists its objects
+            Focus(frm, iGenoKey);
+            return frm;
+        }
+
+        /// <summary>Focuses (and selects) the tree node of the key, as a click does, and waits for its list.</summary>
+        static void Focus(frmWrenchExplorer frm, int iGenoKey)
+        {
+            var tl = Get<DevExpress.XtraTreeList.TreeList>(frm, "xtlExplorer");
+            var n = tl.FindNodeByFieldValue("GENO_KEY", iGenoKey);
+            Assert.NotNull(n);
+            tl.Selection.Clear();
+            n.Selected = true;
+            tl.FocusedNode = n;
+            for (DateTime dtEnd = DateTime.Now.AddSeconds(3); Grid(frm).RowCount == 0 && DateTime.Now < dtEnd; ) Application.DoEvents();
+        }
+
+        static DevExpress.XtraGrid.Views.Grid.GridView Grid(frmWrenchExplorer frm)
+        {
+            return (DevExpress.XtraGrid.Views.Grid.GridView)Get<DevExpress.XtraGrid.GridControl>(frm, "gcObjets").DefaultView;
+        }
+
+        /// <summary>Selects the grid row of the document (alone).</summary>
+        static void Select(frmWrenchExplorer frm, int iDocId)
+        {
+            var gv = Grid(frm);
+            gv.ClearSelection();
+            for (int i = 0; i < gv.RowCount; i++)
+                if (Convert.ToString(gv.GetDataRow(i)["ITEM_ID"]) == iDocId.ToString()) { gv.FocusedRowHandle = i; gv.SelectRow(i); return; }
+            throw new Exception("The grid has no row of document " + iDocId);
+        }
+
+        // ---- Job 10: document lifecycle ----------------------------------------------------------------------------
+
+        [Fact]
+        public void Check_out_then_check_in_from_the_explorer_makes_the_edited_work_copy_the_next_version()
+        {
+            Tools oTools = NewTools();
+            int iDoc = NewDocument(oTools, "L-1", "first", -1, null, 2);
+            frmWrenchExplorer frm = Explorer(oTools, 2);
+            Select(frm, iDoc);
+            Call(frm, "tsmCheckOut_Click", null, EventArgs.Empty);
+            Assert.Equal("ADMIN;2;1", Rows(oTools, "SELECT UPPER(FI.COUT_BY), DI.DOC_STATUS, DI.VERSION_NO FROM DOC_INFO DI JOIN FILE_INDEX FI ON FI.FILE_ID = DI.FILE_ID WHERE IDOC_ID = @p0", iDoc));
+            string sWork = Path.Combine(sAppDir, "CheckOut", iDoc.ToString(), "L-1.txt");
+            Assert.Equal("first", File.ReadAllText(sWork));
+            File.WriteAllText(sWork, "second");
+
+            Select(frm, iDoc);
+            Call(frm, "tsmCheckIn_Click", null, EventArgs.Empty);
+            Assert.Equal(";1;2", Rows(oTools, "SELECT FI.COUT_BY, DI.DOC_STATUS, DI.VERSION_NO FROM DOC_INFO DI JOIN FILE_INDEX FI ON FI.FILE_ID = DI.FILE_ID WHERE IDOC_ID = @p0", iDoc));
+            string sOut = Path.Combine(sAppDir, "out.txt");
+            Srv(oTools).GetFile(Convert.ToString(Srv(oTools).Scalar("SELECT VAULT_PATH FROM FILE_INDEX FI JOIN DOC_INFO DI ON FI.FILE_ID = DI.FILE_ID WHERE IDOC_ID = @p0", iDoc)), sOut);
+            Assert.Equal("second", File.ReadAllText(sOut));
+        }
+
+        [Fact]
+        public void Remove_from_the_explorer_deletes_the_selected_document_only()
+        {
+            Tools oTools = NewTools();
+            int iDoc1 = NewDocument(oTools, "R-1", "1", -1, null, 2), iDoc2 = NewDocument(oTools, "R-2", "2", -1, null, 2);
+            frmWrenchExplorer frm = Explorer(oTools, 2);
+            Select(frm, iDoc1);
+            Call(frm, "tsmRemove_Click", null, EventArgs.Empty);   // its confirmation answered Yes
+            Assert.Equal("R-2", Rows(oTools, "SELECT DOC_NO FROM DOC_INFO"));
+        }
+
+        [Fact]
+        public void Cut_in_one_level_and_paste_in_another_moves_the_document()
+        {
+            Tools oTools = NewTools();
+            int iDoc = NewDocument(oTools, "M-1", "m", -1, null, 2);
+            frmWrenchExplorer frm = Explorer(oTools, 2);
+            Select(frm, iDoc);
+            Call(frm, "tsmCutDocument_Click", null, EventArgs.Empty);
+            Focus(frm, 1);
+            Call(frm, "tsmPasteDocument_Click", null, EventArgs.Empty);
+            Assert.Equal("1", Rows(oTools, "SELECT GENO_KEY FROM DOC_INFO WHERE IDOC_ID = @p0", iDoc));
+            Assert.Equal("1", Rows(oTools, "SELECT COUNT(*) FROM DOC_INFO"));
+        }
+
+        [Fact]
+        public void Copy_out_from_the_explorer_copies_the_selected_documents_files_into_the_folder_picked()
+        {
+            Tools oTools = NewTools();
+            int iDoc1 = NewDocument(oTools, "C-1", "one", -1, null, 2), iDoc2 = NewDocument(oTools, "C-2", "two", -1, null, 2);
+            frmWrenchExplorer frm = Explorer(oTools, 2);
+            sPickFolder = Path.Combine(sAppDir, "picked");
+            Directory.CreateDirectory(sPickFolder);
+            for (int i = 0; i < Grid(frm).RowCount; i++) Grid(frm).SelectRow(i);
+            Call(frm, "tsmCopyOut_Click", null, EventArgs.Empty);
+            Assert.Equal("C-1.txt=one,C-2.txt=two", string.Join(",", Directory.GetFiles(sPickFolder).OrderBy(x => x).Select(x => Path.GetFileName(x) + "=" + File.ReadAllText(x))));
+        }
+
+        // ---- Job 11: personal folders ------------------------------------------------------------------------------
+
+        [Fact]
+        public void Personal_folder_made_renamed_filled_emptied_and_deleted_from_the_explorer()
+        {
+            Tools oTools = NewTools();
+            int iDoc = NewDocument(oTools, "P-1", "p", -1, null, 2);
+            frmWrenchExplorer frm = Explorer(oTools, 3);   // Smart Folders
+            Call(frm, "setContextMenu");   // a right click on the root offers the personal-folder menu (Add Folder)
+            Assert.Same(Get<ContextMenuStrip>(frm, "cmnuPersonalFolder"), Get<DevExpress.XtraTreeList.TreeList>(frm, "xtlExplorer").ContextMenuStrip);
+            sInput = "Mine";
+            Call(frm, "tsmSingleFolder_Click", null, EventArgs.Empty);
+            int iFolder = Convert.ToInt32(Srv(oTools).Scalar("SELECT FOLDER_ID FROM EXPLORER_FOLDER WHERE FOLDER_NAME = 'Mine' AND LOGIN_NAME = 'admin' AND PARENT_FOLDER_ID = 0"));
+            Focus(frm, iFolder);
+            sInput = "Ours";
+            Call(frm, "tsmRenameFolder_Click", null, EventArgs.Empty);
+            Assert.Equal("Ours", Rows(oTools, "SELECT FOLDER_NAME FROM EXPLORER_FOLDER WHERE FOLDER_ID = @p0", iFolder));
+
+            Focus(frm, 2);
+            Select(frm, iDoc);
+            Call(frm, "tsmISendToPFolder_Click", null, EventArgs.Empty);   // the folder list's only folder is picked
+            Assert.Equal(iDoc + ";0", Rows(oTools, "SELECT OBJECT_ID, OBJECT_TYPE FROM EXPLORER_FOLDER_OBJECTS WHERE FOLDER_ID = @p0", iFolder));
+            Focus(frm, iFolder);
+            Select(frm, iDoc);
+            Call(frm, "RemovePFObject", null, EventArgs.Empty);
+            Assert.Equal("", Rows(oTools, "SELECT OBJECT_ID FROM EXPLORER_FOLDER_OBJECTS WHERE FOLDER_ID = @p0", iFolder));
+
+            Call(frm, "tsmDeleteFolder_Click", null, EventArgs.Empty);
+            Assert.Equal("", Rows(oTools, "SELECT FOLDER_ID FROM EXPLORER_FOLDER WHERE FOLDER_ID = @p0", iFolder));
+        }
+
+        [Fact]
+        public void Hidden_personal_folder_leaves_the_tree_until_it_is_unhidden()
+        {
+            Tools oTools = NewTools();
+            Folder(oTools, 5, "Hidden one");
+            frmWrenchExplorer frm = Explorer(oTools, 5);
+            var tl = Get<DevExpress.XtraTreeList.TreeList>(frm, "xtlExplorer");
+            Call(frm, "tsmHidePF_Click", null, EventArgs.Empty);
+            Assert.Equal("5;0", Rows(oTools, "SELECT WS_FOLDER_ID, WS_PARENT_FOLDER_ID FROM WS_HIDDEN_DETAILS WHERE LOGIN_NAME = 'admin'"));
+            Assert.Null(tl.FindNodeByFieldValue("GENO_KEY", 5));
+
+            fnModal = f =>   // frmUnhidePF: the user ticks the folder and clicks OK
+            {
+                if (!(f is frmUnhidePF)) return false;
+                if (f.Tag != null) return true;
+                f.Tag = "answered";
+                foreach (DataRow dr in ((frmUnhidePF)f).oDtHiddenModule.Rows) dr["IS_CHKD"] = 1;
+                f.BeginInvoke(new Action(() => Call(f, "btnOK_Click", null, EventArgs.Empty)));
+                return true;
+            };
+            Call(frm, "tsmUnhidePF_Click", null, EventArgs.Empty);
+            Assert.Equal("", Rows(oTools, "SELECT WS_FOLDER_ID FROM WS_HIDDEN_DETAILS"));
+            Assert.NotNull(tl.FindNodeByFieldValue("GENO_KEY", 5));
+        }
+
+        // ---- Job 12: folder rules ----------------------------------------------------------------------------------
+
+        [Fact]
+        public void Folder_rule_saved_in_the_rule_editor_makes_the_folder_list_what_it_selects()
+        {
+            Tools oTools = NewTools();
+            Folder(oTools, 5, "A documents");
+            NewDocument(oTools, "A-100", "a");
+            NewDocument(oTools, "B-200", "b");
+
+            var frm = new frmCreateRuleExplorer(ref oTools, 5, 0);
+            frm.Show();
+            Application.DoEvents();
+            var fltr = Get<DevExpress.XtraEditors.FilterControl>(frm, "fltrRule");
+            Assert.NotNull(fltr.FilterColumns["DOC_INFO.DOC_NO"]);   // the seeded rule fields are offered
+            fltr.FilterString = "[DOC_INFO.DOC_NO] Like 'A%'";
+            Call(frm, "btnOK_Click", null, EventArgs.Empty);
+
+            Assert.Equal("[DOC_INFO.DOC_NO] Like 'A%';DOC_INFO.DOC_NO Like 'A%'", Rows(oTools, "SELECT ORG_CONDITION, RULE_DESC FROM EXPLORER_FOLDER WHERE FOLDER_ID = 5"));
+            Assert.Equal(DialogResult.OK, frm.DialogResult);
+            string sFields = string.Empty, sErr = string.Empty;
+            int iRows = 100;
+            DataSet oDs = null;
+            Assert.Equal(1, new FrameworkTools(ref oTools).GetObjectPersonalFolderDetails(5, NucleusEnumerators.Nucleus_Objects.Document, "", ref sFields, 1, ref iRows, "", ref oDs, ref sErr));
+            Assert.Equal("A-100", string.Join(",", oDs.Tables[0].Rows.Cast<DataRow>().Select(r => r["ITEM_NO"])));
+        }
+
+        /// <summary>The rule editor on the folder, shown, with the rule typed into its filter.</summary>
+        static frmCreateRuleExplorer RuleEditor(Tools oTools, int iFolder, string sRule)
+        {
+            var frm = new frmCreateRuleExplorer(ref oTools, iFolder, 0);
+            frm.Show();
+            Application.DoEvents();
+            Get<DevExpress.XtraEditors.FilterControl>(frm, "fltrRule").FilterString = sRule;
+            return frm;
+        }
+
+        [Fact]
+        public void Folder_rule_the_database_cannot_run_is_refused_and_not_saved()
+        {
+            Tools oTools = NewTools();
+            Folder(oTools, 5, "Broken");
+            var frm = RuleEditor(oTools, 5, "[DOC_INFO.NO_SUCH_FIELD] = 'x'");
+            Call(frm, "btnOK_Click", null, EventArgs.Empty);
+            Assert.Contains(lstModals, s => s.Contains("NO_SUCH_FIELD"));
+            Assert.Equal(";", Rows(oTools, "SELECT ORG_CONDITION, RULE_DESC FROM EXPLORER_FOLDER WHERE FOLDER_ID = 5"));
+            Assert.NotEqual(DialogResult.OK, frm.DialogResult);
+        }
+
+        [Fact]
+        public void Folder_rule_changed_with_apply_to_subfolders_changes_the_subfolders_rule_too()
+        {
+            Tools oTools = NewTools();
+            Folder(oTools, 5, "Parent");
+            Folder(oTools, 6, "Child", 5);
+            Call(RuleEditor(oTools, 5, "[DOC_INFO.DOC_NO] Like 'A%'"), "btnOK_Click", null, EventArgs.Empty);
+            Call(RuleEditor(oTools, 6, "[DOC_INFO.DOC_NO] Like 'A%'"), "btnOK_Click", null, EventArgs.Empty);
+
+            var frm = RuleEditor(oTools, 5, "[DOC_INFO.DOC_NO] Like 'B%'");
+            Assert.True(Get<CheckBox>(frm, "chkExtend").Visible);   // offered because the folder has a subfolder
+            Get<CheckBox>(frm, "chkExtend").Checked = true;
+            Call(frm, "btnOK_Click", null, EventArgs.Empty);
+            Assert.Equal("[DOC_INFO.DOC_NO] Like 'B%'|[DOC_INFO.DOC_NO] Like 'B%'", Rows(oTools, "SELECT ORG_CONDITION FROM EXPLORER_FOLDER ORDER BY FOLDER_ID"));
+        }
+
+        [Fact]
+        public void Sql_with_a_number_glued_to_a_keyword_runs_as_on_SQL_Server()
+        {
+            // frmCreateRuleExplorer.LoadFilterCriteria writes "FOLDER_ID=" + id + "AND LOGIN_NAME=...".
+            Tools oTools = NewTools();
+            Folder(oTools, 5, "F");
+            Assert.Equal("1", Rows(oTools, "SELECT COUNT(*) FROM EXPLORER_FOLDER WHERE FOLDER_ID=5AND LOGIN_NAME=N'admin'"));
+        }
+
+        // ---- Job 13: inherited properties --------------------------------------------------------------------------
+
+        [Fact]
+        public void Values_saved_in_the_inherit_rule_fill_a_document_added_into_the_folder()
+        {
+            Tools oTools = NewTools();
+            Folder(oTools, 6, "Client docs");
+            var frm = new frmInheritRule(ref oTools, 6, 0, -1);
+            frm.Show();
+            Application.DoEvents();
+            DataTable dt = Get<DataSet>(frm, "oDsDocProp").Tables[0];
+            dt.Select("FIELD_NAME = 'CLIENT_DOC_NO'")[0]["DEFAULT_VALUE"] = "CL-7";
+            DataRow drGeno = dt.Select("FIELD_NAME = 'GENO_KEY'")[0];
+            drGeno["DEFAULT_VALUE"] = "PRJ-->DOC";
+            drGeno["DEFAULT_VALUE_INTERNAL"] = "2";
+            Call(frm, "btnOk_Click", null, EventArgs.Empty);
+            Assert.Equal("CL-7", Rows(oTools, "SELECT DEFAULT_VALUE FROM PRSNL_FLDR_INHERIT_RULE WHERE FOLDER_ID = 6 AND FIELD_NAME = 'CLIENT_DOC_NO'"));
+
+            // The explorer's add into a personal folder: the folder's values, then the add window with them.
+            DataSet oDsInherit = null;
+            int iGeno = -1, iOrder = -1;
+            string sOrderNo = string.Empty;
+            oTools.oIShowObj.Prepare_PFPropertiesToInherit_New(6, 0, ref oDsInherit, ref iGeno, ref iOrder, ref sOrderNo);
+            Assert.Equal(2, iGeno);
+            int iDoc = NewDocument(oTools, "D-1", "d", 6, oDsInherit);
+            Assert.Equal("CL-7;2", Rows(oTools, "SELECT CLIENT_DOC_NO, GENO_KEY FROM DOC_INFO WHERE IDOC_ID = @p0", iDoc));
+            Assert.Equal("6", Rows(oTools, "SELECT FOLDER_ID FROM EXPLORER_FOLDER_OBJECTS WHERE OBJECT_ID = @p0", iDoc));
+        }
+    }
+}

@@ -1,0 +1,288 @@
+using System;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using DevExpress.XtraTreeList.Nodes;
+using Shared;
+using WelleRa;
+using Xunit;
+
+namespace WrenchENT.Tests
+{
+    /// <summary>Jobs 7, 8 and 9: the explorer (frmWrenchExplorer) browsing, opening and creating, on a fresh server.</summary>
+    public class ExplorerJobTests : IDisposable
+    {
+        readonly List<string> lstModals = new List<string>();
+        readonly Timer tmrModal = new Timer { Interval = 50 };
+        readonly string sAppDir = Path.Combine(Path.GetTempPath(), "wrench-expl-" + Guid.NewGuid().ToString("N"));
+        /// <summary>Answers a modal window the test expects (true when handled); others are noted and cancelled.</summary>
+        Func<Form, bool> fnModal;
+
+        public ExplorerJobTests()
+        {
+            tmrModal.Tick += (s, e) =>
+            {
+                foreach (Form f in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList())
+                {
+                    if (fnModal != null && fnModal(f)) { lstModals.Add("handled " + f.Text); continue; }
+                    lstModals.Add(Shown(f));
+                    f.DialogResult = DialogResult.Cancel;
+                    f.Close();
+                }
+            };
+            tmrModal.Start();
+            Directory.CreateDirectory(sAppDir);
+        }
+
+        public void Dispose()
+        {
+            tmrModal.Stop();
+            foreach (Form f in Application.OpenForms.Cast<Form>().ToList()) f.Dispose();
+            try { Directory.Delete(sAppDir, true); } catch { }
+        }
+
+        /// <summary>A window's title and texts (a message box's text on Mono is its field msgbox_text).</summary>
+        static string Shown(Control c)
+        {
+            FieldInfo fi = c.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
+            return c.Text + (fi != null ? ": " + fi.GetValue(c) : "") + string.Concat(c.Controls.Cast<Control>().Select(x => "\n" + Shown(x)));
+        }
+
+        static object Call(object o, string sMethod, params object[] aArgs)
+        {
+            return o.GetType().GetMethods(BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance)
+                .First(m => m.Name == sMethod && m.GetParameters().Length == aArgs.Length).Invoke(o, aArgs);
+        }
+
+        static T Get<T>(object o, string sField)
+        {
+            return (T)o.GetType().GetField(sField, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(o);
+        }
+
+        /// <summary>The explorer as frmMain makes it for a logged-in user, shown and loaded.</summary>
+        frmWrenchExplorer NewExplorer(out Tools oTools, string sUrl = null)
+        {
+            oTools = new Tools { ServerURL = sUrl ?? TestServer.NewUrl(), LoginName = "admin", UserName = "admin", ApplicationName = "Wrench Enterprise" };
+            oTools.ApplicationPath = AppDomain.CurrentDomain.BaseDirectory.TrimEnd('/', '\\');
+            oTools.LocalUserAppDataPath = sAppDir;
+            oTools.oIShowObj = (IShowObjects)Impl("WelleRa.cInterfaceImpl", oTools);
+            oTools.oICorrObj = (ICorrespondence)Impl("WelleRa.cCorrInterImpl", oTools);
+            frmWrenchExplorer frm = new frmWrenchExplorer(ref oTools, 0);
+            frm.Show();
+            // frmMain activates it; the first activation (load type 0) loads the tree.
+            Call(frm, "frmWrenchExplorer_Activated", frm, EventArgs.Empty);
+            Application.DoEvents();
+            return frm;
+        }
+
+        static object Impl(string sType, Tools oTools)
+        {
+            return Activator.CreateInstance(typeof(frmWrenchExplorer).Assembly.GetType(sType), BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance, null, new object[] { oTools }, null);
+        }
+
+        static IEnumerable<TreeListNode> AllNodes(DevExpress.XtraTreeList.TreeList tl)
+        {
+            var st = new Stack<TreeListNode>(tl.Nodes.Cast<TreeListNode>());
+            while (st.Count > 0) { var n = st.Pop(); yield return n; foreach (TreeListNode c in n.Nodes) st.Push(c); }
+        }
+
+        DevExpress.XtraTreeList.TreeList Tree(frmWrenchExplorer frm) { return Get<DevExpress.XtraTreeList.TreeList>(frm, "xtlExplorer"); }
+        DevExpress.XtraGrid.Views.Grid.GridView Grid(frmWrenchExplorer frm) { return Get<DevExpress.XtraGrid.Views.Grid.GridView>(frm, "gvObjects"); }
+        string Address(frmWrenchExplorer frm) { return Get<ToolStripComboBox>(frm, "tsComboAddress").Text; }
+
+        /// <summary>Clicks the level's node in the tree (with "Always show content" ticked, as a user does for a document level).</summary>
+        void Focus(frmWrenchExplorer frm, int iGenoKey)
+        {
+            var tl = Tree(frm);
+            tl.FocusedNode = AllNodes(tl).First(n => n["GENO_KEY"].ToString() == iGenoKey.ToString());
+            Get<CheckBox>(frm, "chkAlwaysContent").Checked = true;
+            Application.DoEvents();
+        }
+
+        /// <summary>A file on disk, added to a level through the Document module's add path (DocumentTools.Add); its IDOC_ID.</summary>
+        int AddDocument(Tools oTools, int iGenoKey, string sName)
+        {
+            string sFile = Path.Combine(sAppDir, sName);
+            File.WriteAllText(sFile, "content of " + sName);
+            int iDocID = -1, iWF = 0, iMailID = -1;
+            string sCaption = "", sErr = "";
+            DataSet oDs = null;
+            Assert.Equal(1, new Document.DocumentTools(ref oTools).Add(-1, ref iDocID, ref iWF, false, ref oDs, -1, -1, ref sCaption, 0, iGenoKey, ref iMailID, -1, null,
+                ref sErr, new System.Collections.Specialized.StringCollection { sFile }));
+            return iDocID;
+        }
+
+        static DataTable Rows(DevExpress.XtraGrid.Views.Grid.GridView gv) { return gv.DataSource == null ? new DataTable() : ((DataView)gv.DataSource).ToTable(); }
+
+        [Fact]
+        public void Browse_focusing_levels_fills_the_grid_and_back_forward_home_follow_the_address()
+        {
+            Tools oTools;
+            frmWrenchExplorer frm = NewExplorer(out oTools);
+            AddDocument(oTools, 2, "Pump layout.txt");
+            var tl = Tree(frm);
+            var gv = Grid(frm);
+            // The load focuses the project; its grid lists its sub-level.
+            Assert.Equal(1, Convert.ToInt32(tl.FocusedNode["GENO_KEY"]));
+            Assert.Equal("DOC", TestServer.Rows(Rows(gv).DefaultView.ToTable(false, "ITEM_NO")));
+            // A document level shows nothing until its content is asked for.
+            tl.FocusedNode = AllNodes(tl).First(n => n["GENO_KEY"].ToString() == "2");
+            Assert.Null(gv.DataSource);
+            Assert.True(Get<Label>(frm, "lblShowContent").Visible);
+            Get<CheckBox>(frm, "chkAlwaysContent").Checked = true;
+            Assert.Equal("Pump layout.txt", gv.GetRowCellValue(0, "ORIGINAL_F_NAME"));
+            Assert.Equal(1, gv.RowCount);
+            Assert.Equal("PRJ\\DOC", Address(frm));
+            Call(frm, "tsBack_Click", frm, EventArgs.Empty);
+            Assert.Equal("PRJ", Address(frm));
+            Assert.Equal(1, Convert.ToInt32(tl.FocusedNode["GENO_KEY"]));
+            Call(frm, "tsForeward_Click", frm, EventArgs.Empty);
+            Assert.Equal("PRJ\\DOC", Address(frm));
+            Assert.Equal(1, gv.RowCount);
+            Call(frm, "tsHome_Click", frm, EventArgs.Empty);
+            Assert.Equal(1, Convert.ToInt32(tl.FocusedNode["GENO_KEY"]));
+            Assert.Empty(lstModals);
+        }
+
+        [Fact]
+        public void Browse_a_level_of_more_than_a_page_shows_the_page_bar_and_pages_through_the_gateway()
+        {
+            Tools oTools;
+            frmWrenchExplorer frm = NewExplorer(out oTools);
+            string[] aRes = null;
+            string sErr = "";
+            Assert.Equal(1, oTools.ExecuteSQL(oTools.Native, "*,INSERT INTO DOC_INFO (IDOC_ID, DOC_NO, DOC_DESCRIPTION, GENO_KEY, INT_REV_NO, VERSION_NO) VALUES "
+                + string.Join(",", Enumerable.Range(1, 501).Select(i => "(" + i + ", 'D-" + i.ToString("0000") + "', 'Sheet', 2, 0, 1)")), ref aRes, ref sErr));
+            Focus(frm, 2);
+            var gv = Grid(frm);
+            Assert.True(Get<ToolStrip>(frm, "tsPageBar").Visible);
+            Assert.Equal(new[] { "1", "2" }, Get<ToolStripComboBox>(frm, "tscPage").Items.Cast<string>());
+            Assert.Equal(500, gv.RowCount);
+            Call(frm, "tsbNext_Click", frm, EventArgs.Empty);
+            Assert.Equal(1, gv.RowCount);
+            Call(frm, "tsbFirst_Click", frm, EventArgs.Empty);
+            Assert.Equal(500, gv.RowCount);
+            Assert.Empty(lstModals);
+        }
+
+        [Fact]
+        public void Open_double_clicking_a_document_for_editing_opens_its_details_window()
+        {
+            Tools oTools;
+            frmWrenchExplorer frm = NewExplorer(out oTools);
+            int iDocID = AddDocument(oTools, 2, "Pump layout.txt");
+            Focus(frm, 2);
+            var gv = Grid(frm);
+            gv.FocusedRowHandle = 0;
+            gv.SelectRow(0);
+            // A new session has no remembered double-click choice; "Open the document for editing?" is answered Yes.
+            FieldInfo fiCached = typeof(Utilities.DocumentTools).GetField("iCachedDoubleClick", BindingFlags.NonPublic | BindingFlags.Static);
+            fiCached.SetValue(null, 0);
+            fnModal = f => { if (!Shown(f).Contains("for editing")) return false; f.DialogResult = DialogResult.Yes; return true; };
+            Call(frm, "gcObjets_DoubleClick", frm, EventArgs.Empty);
+            Application.DoEvents();
+            Assert.Single(lstModals);
+            Document.frmDocDetails frmDetails = Application.OpenForms.OfType<Document.frmDocDetails>().Single();
+            Assert.Equal(iDocID, frmDetails.DocumentID);
+            Assert.True(frmDetails.WS_CalledFromExplorer);
+            fiCached.SetValue(null, 0);
+        }
+
+        [Fact]
+        public void Create_single_document_from_the_new_menu_adds_it_to_the_level_and_the_grid()
+        {
+            Tools oTools;
+            frmWrenchExplorer frm = NewExplorer(out oTools);
+            Focus(frm, 2);
+            string sFile = Path.Combine(sAppDir, "Valve.txt");
+            File.WriteAllText(sFile, "valve");
+            fnModal = f =>
+            {
+                if (!(f is Document.frmAddDocument)) return false;
+                Get<TextBox>(f, "txtFile").Text = sFile;
+                Call(f, "AddDocument");
+                return true;
+            };
+            Call(frm, "smSingleDocument_Click", frm, EventArgs.Empty);
+            Application.DoEvents();
+            Assert.Equal(new[] { "handled Add Document" }, lstModals);
+            DataSet oDs = null;
+            string sErr = "";
+            Assert.Equal(1, oTools.GetData(oTools.Native, "*,SELECT DI.DOC_NO, DI.GENO_KEY, FI.ORIGINAL_F_NAME FROM DOC_INFO DI JOIN FILE_INDEX FI ON FI.FILE_ID = DI.FILE_ID", ref oDs, ref sErr));
+            Assert.Equal("DOC-00001;2;Valve.txt", TestServer.Rows(oDs.Tables[0]));
+            Assert.Equal(1, Grid(frm).RowCount);
+            Assert.Equal("DOC-00001", Grid(frm).GetRowCellValue(0, "ITEM_NO"));
+        }
+
+        [Fact]
+        public void Create_several_documents_by_dropping_files_on_the_grid_lists_them_once_the_bulk_window_adds_them()
+        {
+            Tools oTools;
+            frmWrenchExplorer frm = NewExplorer(out oTools);
+            AddDocument(oTools, 2, "Pump layout.txt");
+            Focus(frm, 2);
+            string[] aFiles = { Path.Combine(sAppDir, "Valve.txt"), Path.Combine(sAppDir, "Motor.txt") };
+            foreach (string sFile in aFiles) File.WriteAllText(sFile, sFile);
+            var oData = new DataObject(DataFormats.FileDrop, aFiles);
+            Call(frm, "gcObjets_DragDrop", Get<Control>(frm, "gcObjets"), new DragEventArgs(oData, 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy));
+            Application.DoEvents();
+            Document.frmBulkDocumentHandling frmBulk = Application.OpenForms.OfType<Document.frmBulkDocumentHandling>().Single();
+            Assert.Equal(2, frmBulk.iExGenoKey);
+            Assert.Equal(1, Call(frmBulk, "AddAll", ""));
+            Application.DoEvents();
+            Assert.Empty(lstModals);
+            Assert.Equal("Motor.txt|Pump layout.txt|Valve.txt", string.Join("|", Rows(Grid(frm)).Rows.Cast<DataRow>().Select(r => r["ORIGINAL_F_NAME"].ToString()).OrderBy(x => x)));
+        }
+
+        [Fact]
+        public void Create_level_under_the_focused_level_shows_and_focuses_the_new_node()
+        {
+            Tools oTools;
+            frmWrenchExplorer frm = NewExplorer(out oTools);
+            fnModal = f =>
+            {
+                if (!(f is LevelManager.frmListofValuesDetails)) return false;
+                Get<NumericUpDown>(f, "numCode").Value = 7;
+                Get<TextBox>(f, "txtDesc").Text = "Drawings";
+                Call(f, "AddLevel");
+                return true;
+            };
+            Call(frm, "tsmCreateGenealogy_Click", frm, EventArgs.Empty);
+            Application.DoEvents();
+            Assert.Equal(new[] { "handled Add Level" }, lstModals);
+            TreeListNode oNew = Tree(frm).FocusedNode;
+            Assert.Equal("Drawings", oNew["LEVEL_DESCRIPTION"]);
+            Assert.Equal(1, Convert.ToInt32(oNew["PARENT_GENO_KEY"]));
+            Assert.Equal("PRJ\\7", Address(frm));
+            // The project now lists both its levels.
+            Focus(frm, 1);
+            Assert.Equal("7|DOC", TestServer.Rows(Rows(Grid(frm)).DefaultView.ToTable(false, "ITEM_NO")));
+        }
+
+        /// <summary>
+        /// A level of each object type the explorer lists with a default view: focusing it loads the type's default view and the
+        /// gateway's list for the view's columns (no "default view is not available", no "failed to retrieve").
+        /// </summary>
+        [Theory]
+        [InlineData(0)]   // Document
+        [InlineData(1)]   // Task
+        [InlineData(5)]   // Project
+        [InlineData(13)]  // Transmittal
+        public void Level_of_each_listed_type_loads_its_default_view_and_its_list(int iObject)
+        {
+            Tools oTools = new Tools { ServerURL = TestServer.NewUrl(), LoginName = "admin" };
+            string[] aRes = null;
+            string sErr = "";
+            Assert.Equal(1, oTools.ExecuteSQL(oTools.Native, "*,INSERT INTO GENEALOGY (GENO_KEY, PARENT_GENO_KEY, OBJECT, LEVEL_NUMBER, LEVEL_CODE, LEVEL_DESCRIPTION, GENEALOGY_STRING, GEN_STR_DISP_STYLE_CODE)"
+                + " VALUES (10, 1, " + iObject + ", 2, 'L', 'Level', 'PRJ-->L', 'PRJ-->L')", ref aRes, ref sErr));
+            frmWrenchExplorer frm = NewExplorer(out oTools, oTools.ServerURL);
+            Focus(frm, 10);
+            Assert.Empty(lstModals);
+            Assert.NotNull(Grid(frm).DataSource);
+            Assert.NotEmpty(Grid(frm).VisibleColumns);
+        }
+    }
+}
