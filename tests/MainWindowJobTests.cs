@@ -54,7 +54,7 @@ namespace WrenchENT.Tests
         {
             string sPath = Path.Combine(Application.StartupPath, sName);
             dicStartupFiles[sPath] = File.Exists(sPath) ? File.ReadAllText(sPath) : null;
-            if (sCopyFrom != null) File.Copy(sCopyFrom, sPath, true);
+            if (sCopyFrom != null && Path.GetFullPath(sCopyFrom) != Path.GetFullPath(sPath)) File.Copy(sCopyFrom, sPath, true);
             return sPath;
         }
 
