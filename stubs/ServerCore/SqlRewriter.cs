@@ -137,7 +137,7 @@ namespace ServerCore
             {
                 if (s[i] == '(') d++;
                 else if (s[i] == ')') d--;
-                else if (d == 0 && string.Compare(s, i, sWord, 0, sWord.Length, true) == 0
+                else if (d == 0 && string.Compare(s, i, sWord, 0, sWord.Length, StringComparison.OrdinalIgnoreCase) == 0
                     && (i == 0 || !IsWord(s[i - 1])) && (i + sWord.Length >= s.Length || !IsWord(s[i + sWord.Length]))) return i;
             }
             return -1;
