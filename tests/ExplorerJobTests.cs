@@ -284,5 +284,44 @@ namespace WrenchENT.Tests
             Assert.NotNull(Grid(frm).DataSource);
             Assert.NotEmpty(Grid(frm).VisibleColumns);
         }
+
+        /// <summary>
+        /// Issue 5: FrameworkTools' explorer SQL (GetObjectTypeSQL) and the gateway's lists of a level (GetFieldstoDisplay, then
+        /// GetExplorerObjectDetailsNucleus) run for every object type the explorer lists and every view, on a fresh database.
+        /// </summary>
+        [Fact]
+        public void Explorer_queries_of_each_object_type_and_view_run_through_the_gateway()
+        {
+            Tools oTools = TestServer.NewTools();
+            FrameworkTools oFT = new FrameworkTools(ref oTools);
+            var lFailed = new List<string>();
+            string[] aRes = null;
+            string sErr = "";
+            foreach (Enumerators.Objects eType in new[] { Enumerators.Objects.Document, Enumerators.Objects.Task, Enumerators.Objects.Part, Enumerators.Objects.ChangeRequest,
+                Enumerators.Objects.ChangeNote, Enumerators.Objects.Project, Enumerators.Objects.WBS, Enumerators.Objects.BOM, Enumerators.Objects.CBS,
+                Enumerators.Objects.FactoryOrder, Enumerators.Objects.Transmittal, Enumerators.Objects.ReportView })
+            {
+                int iLevel = 100 + (int)eType;
+                Assert.Equal(1, oTools.ExecuteSQL(oTools.Native, "*,INSERT INTO GENEALOGY (GENO_KEY, PARENT_GENO_KEY, OBJECT, LEVEL_NUMBER, LEVEL_CODE, LEVEL_DESCRIPTION, GENEALOGY_STRING, GEN_STR_DISP_STYLE_CODE)"
+                    + " VALUES (" + iLevel + ", 1, " + (int)eType + ", 2, 'L', 'Level', 'PRJ-->L', 'PRJ-->L')", ref aRes, ref sErr));
+                foreach (Enumerators.EnumExplorerView eView in System.Enum.GetValues(typeof(Enumerators.EnumExplorerView)))
+                {
+                    string sFields = "", sJoins = "", sWhere = "", sOrderBy = "";
+                    DataSet oDs = new DataSet();
+                    sErr = "";
+                    if (oFT.GetObjectTypeSQL(eType, 2, eView, "", ref sFields, ref sJoins, ref sWhere, ref sOrderBy, ref sErr) != 1
+                        || oTools.GetData(oTools.Native, sFields + sJoins + sWhere + sOrderBy, ref oDs, ref sErr) != 1)
+                        lFailed.Add("SQL " + eType + "/" + eView + ": " + sErr);
+                    // Documents list the view's columns; the other types build their own list.
+                    string sList = eType == Enumerators.Objects.Document ? "ITEM_NO,ITEM_DESCR,REV_NO_VALUE,COUT_STATUS,COUT_BY,FILE_TYPE,ORIGINAL_F_NAME,LAST_EDITED_ON" : "";
+                    int iRows = 0;
+                    sErr = "";
+                    oFT.GetFieldstoDisplay(ref sList, (NucleusEnumerators.Nucleus_Objects)(int)eType, (int)eView, ref iRows, "");
+                    if (oFT.GetExplorerObjectDetailsNucleus(iLevel, (NucleusEnumerators.Nucleus_Objects)(int)eType, "", ref sList, (int)eView, ref iRows, "", ref oDs, ref sErr) < 0)
+                        lFailed.Add("Gateway " + eType + "/" + eView + ": " + sErr);
+                }
+            }
+            Assert.Empty(lFailed);
+        }
     }
 }

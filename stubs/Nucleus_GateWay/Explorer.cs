@@ -157,7 +157,7 @@ namespace Nucleus.Model
                 {
                     // A field expression on a column the database lacks comes back empty under its name.
                     Match m = Regex.Match(ex.Message, @"no such column: (?:\w+\.)?(\w+)");
-                    int i = m.Success ? lFields.FindIndex(f => !f.StartsWith("T.") && Alias(f) != null && Regex.IsMatch(f, @"\b" + m.Groups[1].Value + @"\b", RegexOptions.IgnoreCase)) : -1;
+                    int i = m.Success ? lFields.FindIndex(f => !f.StartsWith("T.") && !f.StartsWith("NULL AS [") && Alias(f) != null && Regex.IsMatch(f, @"\b" + m.Groups[1].Value + @"\b", RegexOptions.IgnoreCase)) : -1;
                     if (i < 0) throw;
                     lFields[i] = "NULL AS [" + Alias(lFields[i]) + "]";
                 }
