@@ -66,7 +66,7 @@ namespace WelleRa
 
                 switch (oObjects)
                 {
-                    case Enumerators.Objects.File:
+                    case Enumerators.Objects.Object_Document:
                         if (oCsecurity == null)
                             oCsecurity = new WSecurity.CSecurity(ref oTools);
 
@@ -333,7 +333,7 @@ namespace WelleRa
 
                         GotoFolder();
                         break;
-                    case Enumerators.Objects.LinkToExistingFile:
+                    case Enumerators.Objects.Object_Folder:
                         int ifolobj = -1;
                         int.TryParse(xtlExplorer.Selection[0]["OBJECT_SUB_CATEGORY"].ToString().Trim(), out ifolobj);
                         // A positive OBJECT_SUB_CATEGORY adds a reference to that object instead

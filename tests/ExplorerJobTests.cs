@@ -238,6 +238,22 @@ namespace WrenchENT.Tests
         }
 
         [Fact]
+        public void Create_a_document_by_dropping_one_file_on_the_grid_adds_it_to_the_focused_level()
+        {
+            Tools oTools;
+            frmWrenchExplorer frm = NewExplorer(out oTools);
+            Focus(frm, 2);
+            string sFile = Path.Combine(sAppDir, "Valve.txt");
+            File.WriteAllText(sFile, "valve");
+            fnModal = f => { if (f.Text != oTools.ApplicationName || !Shown(f).Contains("Add Valve.txt")) return false; f.DialogResult = DialogResult.OK; f.Close(); return true; };
+            var oData = new DataObject(DataFormats.FileDrop, new[] { sFile });
+            Call(frm, "gcObjets_DragDrop", Get<Control>(frm, "gcObjets"), new DragEventArgs(oData, 0, 0, 0, DragDropEffects.Copy, DragDropEffects.Copy));
+            Application.DoEvents();
+            Assert.Equal("handled " + oTools.ApplicationName, lstModals.First());
+            Assert.Equal("DOC-00001|Valve.txt", string.Join("|", Rows(Grid(frm)).Rows.Cast<DataRow>().Select(r => r["ITEM_NO"] + "|" + r["ORIGINAL_F_NAME"])));
+        }
+
+        [Fact]
         public void Create_level_under_the_focused_level_shows_and_focuses_the_new_node()
         {
             Tools oTools;

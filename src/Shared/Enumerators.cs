@@ -72,7 +72,7 @@ namespace Shared
         public static partial class ToolSettings { }
         public static partial class Workflow { }
         public enum BOM_Actions { }
-        public enum AddFileType { AddLinkedDocuments = 5, File = 0, Email = 3, PFFile = 4, Document = 2, FOLDER = 1, FILE = 0, MAIL_AS_ATTACHMENT = 6, MAIL_AS_SEPARATE_DOCS = 7 }
+        public enum AddFileType { AddLinkedDocuments = 5, File = 1, Email = 3, PFFile = 4, Document = 2, FOLDER = 1, FILE = 0, MAIL_AS_ATTACHMENT = 6, MAIL_AS_SEPARATE_DOCS = 7 }
         public enum FileOperationType { CHECKOUT = 0, CheckIn = 1, COUT = 0, CIN = 1 }
         public static partial class Transmittal
         {

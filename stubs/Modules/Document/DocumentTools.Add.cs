@@ -92,15 +92,16 @@ namespace Document
 
         /// <summary>
         /// Adds a dropped file or folder (zipped first) as a document under the level: riDocID is the new document.
-        /// Returns 1 when added, -2 when the user cancelled, -1 on failure.
+        /// Returns 1 when added, 0 when there is no file (a pasted document) or the user cancelled (the caller then opens its
+        /// add form; -2 would tell it the document was added but its workflow did not start), -1 on failure.
         /// </summary>
         public int AssignDocumentProperties(int iGenoKey, ref int riDocID, string sGenoName, string sFilePath, Enumerators.AddFileType eAddFileType, DataSet oDsGeno, out string rsErr)
         {
             rsErr = string.Empty;
             try
             {
-                if (MessageBox.Show("Add " + Path.GetFileName(sFilePath) + " to " + sGenoName + "?", oTools.ApplicationName, MessageBoxButtons.OKCancel, MessageBoxIcon.Question) != DialogResult.OK)
-                    return -2;
+                if (string.IsNullOrEmpty(sFilePath) || MessageBox.Show("Add " + Path.GetFileName(sFilePath) + " to " + sGenoName + "?", oTools.ApplicationName, MessageBoxButtons.OKCancel, MessageBoxIcon.Question) != DialogResult.OK)
+                    return 0;
                 int iOrderID = oDsGeno != null && oDsGeno.Tables.Count > 0 && oDsGeno.Tables[0].Rows.Count > 0 && oDsGeno.Tables[0].Columns.Contains("ORDER_ID") ? Int(oDsGeno.Tables[0].Rows[0]["ORDER_ID"]) : -1;
                 riDocID = NewDocument(sFilePath, iGenoKey, iOrderID, null, null, -1, null);
                 return 1;
