@@ -813,6 +813,7 @@ namespace WelleRa
         private void tsHome_Click(object sender, EventArgs e)
         {
             IsGotoFolderExplicit = true;
+            nbgFolders.Expanded = true;
             GotoFolder(1);
         }
 

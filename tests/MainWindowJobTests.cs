@@ -319,6 +319,29 @@ namespace WrenchENT.Tests
         }
 
         [Fact]
+        public void Explorer_My_Wrench_group_opens_the_desktop_and_home_or_a_module_brings_the_folders_back()
+        {
+            frmMain frm = NewMain();
+            frmWrenchExplorer frmExp = WithExplorer(frm);
+            var nbcOptions = Get<DevExpress.XtraNavBar.NavBarControl>(frmExp, "nbcOptions");
+            var nbgFolders = Get<DevExpress.XtraNavBar.NavBarGroup>(frmExp, "nbgFolders");
+            Action fnClickMyWrench = () =>
+            {
+                Application.DoEvents();
+                Button btn = nbcOptions.Controls.OfType<Button>().Single(b => b.Tag == Get<object>(frmExp, "nbgMyWrench"));
+                Call(btn, "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 2, 2, 0));
+                Assert.Single(frm.MdiChildren.OfType<WorkSpace.frmWorkspaceMainUI>());
+                Assert.Equal("nbgMyWrench", nbcOptions.ActiveGroup.Name);
+            };
+            fnClickMyWrench();
+            Call(frmExp, "tsHome_Click", frmExp, EventArgs.Empty);
+            Assert.Same(nbgFolders, nbcOptions.ActiveGroup);
+            fnClickMyWrench();
+            frmExp.SetActivegroup(1);
+            Assert.Same(nbgFolders, nbcOptions.ActiveGroup);
+        }
+
+        [Fact]
         public void About_shows_organisation_version_and_licence_and_its_components_list_compares_versions()
         {
             frmMain frm = NewMain();

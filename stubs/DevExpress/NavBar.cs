@@ -102,7 +102,8 @@ namespace DevExpress.XtraNavBar
         public int GroupClientHeight { get; set; } = 100;
         public bool NavigationPaneVisible { get; set; } = true;
         public int TopVisibleLinkIndex { get; set; }
-        public bool Expanded { get => bExpanded; set { if (bExpanded == value) return; bExpanded = value; Changed(); } }
+        /// <summary>In the navigation pane only the active group is expanded: expanding a shown group activates it.</summary>
+        public bool Expanded { get => bExpanded; set { if (bExpanded == value) return; bExpanded = value; Changed(); if (value && Visible && oNavBar != null && oNavBar.IsPane) oNavBar.ActiveGroup = this; } }
         public event EventHandler ItemChanged;
         internal void RaiseItemChanged() => ItemChanged?.Invoke(this, EventArgs.Empty);
     }
@@ -185,7 +186,7 @@ namespace DevExpress.XtraNavBar
         /// <summary>The paint style: a NavigationPaneViewInfoRegistrator shows one group at a time.</summary>
         ViewInfo.BaseViewInfoRegistrator oView = new ViewInfo.ExplorerBarViewInfoRegistrator();
         public ViewInfo.BaseViewInfoRegistrator View { get => oView; set { oView = value; RequestLayout(); } }
-        bool IsPane => View is ViewInfo.NavigationPaneViewInfoRegistrator;
+        internal bool IsPane => View is ViewInfo.NavigationPaneViewInfoRegistrator;
         public NavBarGroup ActiveGroup
         {
             get => oActive ?? Groups.FirstOrDefault(g => g.Visible);
@@ -193,7 +194,7 @@ namespace DevExpress.XtraNavBar
             {
                 if (oActive == value) return;
                 oActive = value;
-                if (value != null && !value.Expanded && IsPane) value.Expanded = true;
+                if (IsPane) foreach (var g in Groups) g.Expanded = g == value;
                 RequestLayout();
                 if (iInit == 0) ActiveGroupChanged?.Invoke(this, new NavBarGroupEventArgs(value));
             }
