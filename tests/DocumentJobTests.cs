@@ -307,6 +307,25 @@ namespace WrenchENT.Tests
             Assert.Equal("A-100", string.Join(",", oDs.Tables[0].Rows.Cast<DataRow>().Select(r => r["ITEM_NO"])));
         }
 
+        [Fact]
+        public void Folder_rule_on_a_list_field_is_saved_and_the_folder_lists_what_it_selects()
+        {
+            Tools oTools = NewTools();
+            Folder(oTools, 5, "Released");
+            NewDocument(oTools, "A-100", "a");
+            Srv(oTools).Execute("UPDATE DOC_INFO SET DOC_STATUS = 3 WHERE IDOC_ID = @p0", NewDocument(oTools, "B-200", "b"));
+
+            var frm = RuleEditor(oTools, 5, "[DOC_INFO.DOC_STATUS] = 'Released'");
+            Call(frm, "btnOK_Click", null, EventArgs.Empty);
+            Assert.Equal(DialogResult.OK, frm.DialogResult);
+            Assert.Equal("[DOC_INFO.DOC_STATUS] = N'Released';DOC_INFO.DOC_STATUS = 3", Rows(oTools, "SELECT ORG_CONDITION, RULE_DESC FROM EXPLORER_FOLDER WHERE FOLDER_ID = 5"));
+            string sFields = string.Empty, sErr = string.Empty;
+            int iRows = 100;
+            DataSet oDs = null;
+            Assert.Equal(1, new FrameworkTools(ref oTools).GetObjectPersonalFolderDetails(5, NucleusEnumerators.Nucleus_Objects.Document, "", ref sFields, 1, ref iRows, "", ref oDs, ref sErr));
+            Assert.Equal("B-200", string.Join(",", oDs.Tables[0].Rows.Cast<DataRow>().Select(r => r["ITEM_NO"])));
+        }
+
         /// <summary>The rule editor on the folder, shown, with the rule typed into its filter.</summary>
         static frmCreateRuleExplorer RuleEditor(Tools oTools, int iFolder, string sRule)
         {

@@ -1,8 +1,10 @@
 // Stand-in for DevExpress.XtraEditors.FilterControl and XtraEditors.Filtering: a rule editor
 // whose conditions ([field] operation value) are rows of Windows Forms combo boxes and a value
 // box, joined by And / Or, read and written as a criteria string such as
-// "[A.B] = 'x' And [C.D] In ('1', '2')". While a value is edited, its editor (made from the
-// column's repository item, or the one BeforeShowValueEditor picks) is Controls[2].
+// "[A.B] = 'x' And [C.D] In ('1', '2')"; a value of a field picked from a list (a combo box
+// column) is written N'x', the form the rule editor's list check looks for. While a value is
+// edited, its editor (made from the column's repository item, or the one BeforeShowValueEditor
+// picks) is Controls[2].
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -108,7 +110,10 @@ namespace DevExpress.XtraEditors
             cboGroup.SelectedIndex = 0;
             btnAdd.Click += (s, e) => AddRow(null, ClauseType.Equals, "");
             pnlTop.Controls.Add(cboGroup); pnlTop.Controls.Add(btnAdd);
-            Controls.Add(pnlRows); Controls.Add(pnlTop); Controls.Add(txtIdle);
+            var pnlBody = new Panel { Dock = DockStyle.Fill };
+            pnlBody.Controls.Add(pnlRows); pnlBody.Controls.Add(pnlTop);
+            // Controls[0] and [1] are hidden, so that the value editor at Controls[2] lies over the rows.
+            Controls.Add(new Control { Visible = false }); Controls.Add(new Control { Visible = false }); Controls.Add(txtIdle); Controls.Add(pnlBody);
             FilterColumns.Changed = () => { foreach (var r in lstRows) FillFields(r); };
             Size = new Size(400, 200);
         }
@@ -211,9 +216,10 @@ namespace DevExpress.XtraEditors
                     if (m.Groups[1].Success && type == ClauseType.AnyOf) type = ClauseType.NoneOf;
                     if (m.Groups[1].Success && type == ClauseType.Like) type = ClauseType.NotLike;
                     while (val.EndsWith(")") && val.Count(c => c == ')') > val.Count(c => c == '(')) val = val.Substring(0, val.Length - 1).TrimEnd();
-                    if (type == ClauseType.AnyOf || type == ClauseType.NoneOf) val = string.Join(",", Regex.Matches(val, @"'((?:[^']|'')*)'|([^,()\s]+)").Cast<Match>().Select(x => x.Groups[1].Success ? x.Groups[1].Value.Replace("''", "'") : x.Groups[2].Value));
+                    if (type == ClauseType.AnyOf || type == ClauseType.NoneOf) val = string.Join(",", Regex.Matches(val, @"N?'((?:[^']|'')*)'|([^,()\s]+)").Cast<Match>().Select(x => x.Groups[1].Success ? x.Groups[1].Value.Replace("''", "'") : x.Groups[2].Value));
                     else if (val == "?") val = "";
                     else if (val.StartsWith("'") && val.EndsWith("'") && val.Length >= 2) val = val.Substring(1, val.Length - 2).Replace("''", "'");
+                    else if (val.StartsWith("N'") && val.EndsWith("'") && val.Length >= 3) val = val.Substring(2, val.Length - 3).Replace("''", "'");
                     else if (val.StartsWith("#") && val.EndsWith("#")) val = val.Trim('#');
                     var col = FilterColumns[sFld];
                     var r = AddRow(col, type, val);
@@ -242,7 +248,8 @@ namespace DevExpress.XtraEditors
             if (n.sField.Length == 0) return "";
             string f = "[" + n.sField + "]";
             bool num = n.oColumn != null && (n.oColumn.ColumnType == typeof(int) || n.oColumn.ColumnType == typeof(decimal) || n.oColumn.ColumnType == typeof(double) || n.oColumn.ColumnType == typeof(long));
-            string Val(string v) => v.Length == 0 ? "?" : num && decimal.TryParse(v, out _) ? v : "'" + v.Replace("'", "''") + "'";
+            string q = n.oColumn?.ColumnEditor is RepositoryItemComboBox ? "N'" : "'";
+            string Val(string v) => v.Length == 0 ? "?" : num && decimal.TryParse(v, out _) ? v : q + v.Replace("'", "''") + "'";
             switch (n.Operation)
             {
                 case ClauseType.IsNull: return f + " Is Null";
