@@ -377,6 +377,42 @@ namespace WrenchENT.Tests
         }
 
         [Fact]
+        public void Related_item_links_the_picked_document_and_copied_tasks_paste_into_the_picked_work_breakdown()
+        {
+            Tools oTools = Session();
+            int[] aDocs = AddDocs(oTools, "a.txt", "b.txt");
+            string[] aRes = null;
+            string sErr = "";
+            Assert.Equal(1, oTools.ExecuteSQL(oTools.Native, new[] { "*,UPDATE DOC_INFO SET ORDER_ID = 1", "*,INSERT INTO WBS_HEADER (WBS_ID, ORDER_ID, WBS_NAME, STATUS) VALUES (2, 1, 'Build', 0)" }, ref aRes, ref sErr));
+            Func<string, string, Action<Form>> pick = (sCol, sVal) => f =>
+            {
+                DataGridView grd = All(f).OfType<DataGridView>().FirstOrDefault();
+                if (grd == null) { f.Close(); return; }
+                grd.ClearSelection();
+                grd.Rows.Cast<DataGridViewRow>().First(r => r.Cells[sCol].Value.ToString() == sVal).Selected = true;
+                f.DialogResult = DialogResult.OK;
+            };
+            var lstBoxes = new List<string>();
+            File.Delete(Path.Combine(Application.StartupPath, "WRENCH TEMP", "ExplorerWbs_ClipBoard.XML"));   // the copy's clipboard file
+            using (frmWrenchExplorer oExplorer = TaskGrid(oTools))
+            {
+                // the explorer lists the tasks' level itself, as a click on its node does
+                oExplorer.Show();
+                Call(oExplorer, "frmWrenchExplorer_Activated", oExplorer, EventArgs.Empty);
+                Field<CheckBox>(oExplorer, "chkAlwaysContent").Checked = true;
+                var tl = Field<DevExpress.XtraTreeList.TreeList>(oExplorer, "xtlExplorer");
+                tl.FocusedNode = tl.FindNodeByFieldValue("GENO_KEY", 10);
+                tl.FocusedNode.Selected = true;
+                lstBoxes.AddRange(Menu(oExplorer, "tsmAddRelatedItem_Click", pick("IDOC_ID", aDocs[1].ToString()), 2));
+                lstBoxes.AddRange(Menu(oExplorer, "tsmCopyTask_Click", 1, 3));
+                lstBoxes.AddRange(Menu(oExplorer, "tsmPasteTask_Click", pick("WBS_ID", "2"), 1));
+            }
+            Assert.Equal(new[] { "Related Item: P1 Plant one", "Work Breakdowns" }, lstBoxes.ToArray());
+            Assert.Equal("2;" + aDocs[1] + ";0;1", TestServer.Rows(Q(oTools, "SELECT TASK_ID, OBJECT_ID, OBJECT_TYPE, LINK_TYPE FROM WBS_OBJECTS")));
+            Assert.Equal("1;Layout|1;Model|1;Survey|2;Model|2;Survey", TestServer.Rows(Q(oTools, "SELECT WBS_ID, TASK_NAME FROM WBS_DETAILS ORDER BY WBS_ID, TASK_NAME")));
+        }
+
+        [Fact]
         public void Approval_status_is_set_from_the_pick_and_refused_for_tasks_of_two_work_breakdowns()
         {
             Tools oTools = Session();

@@ -11,7 +11,7 @@ namespace Shared
         public const int CR = (int)Enumerators.Objects.ChangeRequest;
         public const int CN = (int)Enumerators.Objects.ChangeNote;
         public const int WBS = (int)Enumerators.Objects.WBS;
-        public const int Wbs = (int)Enumerators.Objects.WBS;
+        public const int Wbs = (int)Enumerators.Objects.Task;   // the task list (CheckMandatoryColsAvailability gives it WBS_ID, WBS_STATUS, ITEM_SLNO, ...)
         public const int WPart = (int)Enumerators.Objects.Part;
         public const int WBOM = (int)Enumerators.Objects.BOM;
         public const int Report = (int)Enumerators.Objects.ReportView;

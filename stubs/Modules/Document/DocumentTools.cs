@@ -502,11 +502,13 @@ namespace Document
             catch (Exception ex) { return Db.Fail(oTools, ex, ref rsErr, "Remove", "Document"); }
         }
 
-        /// <summary>Removes a document; rdCount receives the number removed.</summary>
+        /// <summary>Removes a document; rdCount receives the number removed; the explorer is refreshed.</summary>
         public int Remove(int iDocID, bool bPrompt, bool bShowResult, ref decimal rdCount, ref string rsErr, string sMode)
         {
             int iRet = Remove(iDocID, bPrompt, ref rsErr, sMode);
             rdCount = iRet == 1 ? 1 : 0;
+            // The explorer that removed it reloads its list (it kept its layout in refreshView.xml for that).
+            if (iRet == 1 && sMode != "check") UIOperations.ExplorerViewOperations(UIOperations.ExpViewOprTypes.Refresh);
             return iRet;
         }
 

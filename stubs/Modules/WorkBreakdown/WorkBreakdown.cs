@@ -131,18 +131,15 @@ namespace WorkBreakdown
             catch (Exception ex) { sErr = ex.Message; return -1; }
         }
 
-        /// <summary>Links the related item (the rows' ITEM_ID / OBJECT) to the tasks of the project.</summary>
+        /// <summary>Links the item the user picks from the project's documents (iOrderId; the title names the project) to the tasks as a referred item (LINK_TYPE 1).</summary>
         public int AddRelatedItem(DataSet oDs, int iOrderId, string sItemDesc, string sOrderDesc, ref string sErr)
         {
-            try
-            {
-                DataTable oDt = oDs.Tables[0];
-                foreach (DataRow r in oDt.Rows)
-                    SrvDb.X(oTools, "INSERT INTO WBS_OBJECTS (TASK_ID, OBJECT_ID, OBJECT_TYPE, LINK_TYPE) VALUES (@p0, @p1, @p2, 1)",
-                        SrvDb.I(oDt.Columns.Contains("TASK_ID") ? r["TASK_ID"] : null), SrvDb.I(oDt.Columns.Contains("ITEM_ID") ? r["ITEM_ID"] : null), SrvDb.I(oDt.Columns.Contains("OBJECT") ? r["OBJECT"] : null));
-                return 1;
-            }
-            catch (Exception ex) { sErr = ex.Message; return -1; }
+            DataSet oPick = null;
+            int iRet = SrvDb.Pick(oTools, "Related Item: " + sItemDesc + " " + sOrderDesc, true, ref oPick, ref sErr, "SELECT IDOC_ID, DOC_NO, DOC_DESCRIPTION FROM DOC_INFO WHERE ORDER_ID = @p0 ORDER BY DOC_NO", iOrderId);
+            if (iRet != 1) return iRet;
+            foreach (DataRow r in oPick.Tables[0].Rows)
+                if (Each(oDs, ref sErr, "INSERT INTO WBS_OBJECTS (TASK_ID, OBJECT_ID, OBJECT_TYPE, LINK_TYPE) VALUES (@p0, @p1, @p2, 1)", SrvDb.I(r["IDOC_ID"]), (int)Enumerators.Objects.Document) != 1) return -1;
+            return 1;
         }
 
         /// <summary>The SQL that adds the resources (LOGIN_NAME rows) to the task (WBS_TASK_RESOURCE_DUR).</summary>
@@ -204,7 +201,7 @@ namespace WorkBreakdown
         public void ViewDocuments(int iMode, int iTaskId)
         {
             DataSet oOut = null; string sErr = string.Empty;
-            SrvDb.Fill(oTools, ref oOut, ref sErr, "SELECT D.IDOC_ID, D.DOC_NO, D.DOC_DESCRIPTION FROM WBS_OBJECTS O INNER JOIN DOC_INFO D ON D.IDOC_ID = O.OBJECT_ID WHERE O.TASK_ID = @p0 AND O.OBJECT_TYPE = 0", iTaskId);
+            SrvDb.Fill(oTools, ref oOut, ref sErr, "SELECT D.IDOC_ID, D.DOC_NO, D.DOC_DESCRIPTION FROM WBS_OBJECTS O INNER JOIN DOC_INFO D ON D.IDOC_ID = O.OBJECT_ID WHERE O.TASK_ID = @p0 AND O.OBJECT_TYPE = 0 AND O.LINK_TYPE = @p1", iTaskId, iMode);
             new StandInForm("Documents of task " + iTaskId, (object)oOut ?? sErr).ShowDialog();
         }
 
