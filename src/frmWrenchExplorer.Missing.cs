@@ -510,6 +510,8 @@ namespace WelleRa
                     NoofPages = Math.Max(1, (TotalRecords + PAGE_ROWS - 1) / PAGE_ROWS);
                     if (NoofPages > 1 && NodeInt("IS_P_FOLDER_ITEM") != 1) FetchPageDetails();
                 }
+                // A level (or personal folder) of tasks gets the task menu (cmnuTask), any other the grid's own menu.
+                gcObjets.ContextMenuStrip = iLastSelObjType == (int)Enumerators.Objects.Task ? cmnuTask : cmnuProjs;
                 SetPageBar();
                 ShowItemCount();
             }

@@ -403,6 +403,7 @@ namespace WrenchENT.Tests
                 var tl = Field<DevExpress.XtraTreeList.TreeList>(oExplorer, "xtlExplorer");
                 tl.FocusedNode = tl.FindNodeByFieldValue("GENO_KEY", 10);
                 tl.FocusedNode.Selected = true;
+                Assert.Same(Field<ContextMenuStrip>(oExplorer, "cmnuTask"), Field<DevExpress.XtraGrid.GridControl>(oExplorer, "gcObjets").ContextMenuStrip);   // a task row's right-click opens the task menu
                 lstBoxes.AddRange(Menu(oExplorer, "tsmAddRelatedItem_Click", pick("IDOC_ID", aDocs[1].ToString()), 2));
                 lstBoxes.AddRange(Menu(oExplorer, "tsmCopyTask_Click", 1, 3));
                 lstBoxes.AddRange(Menu(oExplorer, "tsmPasteTask_Click", pick("WBS_ID", "2"), 1));
