@@ -220,7 +220,16 @@ namespace WrenchENT.Tests
             sPickFolder = Path.Combine(sAppDir, "picked");
             Directory.CreateDirectory(sPickFolder);
             for (int i = 0; i < Grid(frm).RowCount; i++) Grid(frm).SelectRow(i);
+            fnModal = f => f is frmDownloadManager;   // the download manager copies the files (and stays open)
+            int iDone = 0;   // its reports of finished copies (each refreshes the explorer)
+            UIOperations.EH_ExplorerViewOperations fnDone = e => System.Threading.Interlocked.Increment(ref iDone);
+            UIOperations.EO_ExplorerViewOperations += fnDone;
             Call(frm, "tsmCopyOut_Click", null, EventArgs.Empty);
+            for (DateTime dtEnd = DateTime.Now.AddSeconds(10); iDone < 2 && DateTime.Now < dtEnd; ) System.Threading.Thread.Sleep(50);   // (no DoEvents: Mono's X11 queues are not safe with two UI threads busy)
+            UIOperations.EO_ExplorerViewOperations -= fnDone;
+            Assert.Equal(2, iDone);
+            frmWrenchExplorer.ofrmDownloadManager.CloseDownloadWIndow();
+            Application.DoEvents();   // the explorer's refreshes
             Assert.Equal("C-1.txt=one,C-2.txt=two", string.Join(",", Directory.GetFiles(sPickFolder).OrderBy(x => x).Select(x => Path.GetFileName(x) + "=" + File.ReadAllText(x))));
         }
 

@@ -103,7 +103,10 @@ namespace Shared
                 case ExpViewOprTypes.Cut: eOperation = ExpViewOprTypes.RefreshSelectedItems; break;
                 case ExpViewOprTypes.HandleViewChanges: eOperation = ExpViewOprTypes.RefreshDeskTop; break;
             }
-            if (EO_ExplorerViewOperations != null) EO_ExplorerViewOperations(eOperation);
+            // A request from another thread (the download manager's) is run on the explorer's own thread.
+            if (EO_ExplorerViewOperations != null)
+                foreach (EH_ExplorerViewOperations d in EO_ExplorerViewOperations.GetInvocationList())
+                    if (d.Target is Control c && c.InvokeRequired) c.BeginInvoke(d, eOperation); else d(eOperation);
         }
 
         /// <summary>The open window whose caption (or tag) is sCode, or null.</summary>

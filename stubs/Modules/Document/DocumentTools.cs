@@ -412,11 +412,15 @@ namespace Document
                     if (dlg.ShowDialog() != DialogResult.OK) return 0;
                     sFolder = dlg.SelectedPath;
                 }
+                // The program's download manager (IShowObjects.ShowDownload) copies the files: one job per file,
+                // FILE_OPERATION_TYPE 2 (a copy out: no check-out or add follow-up).
+                DataTable dtJobs = new DataTable();
                 foreach (DataRow dr in oDs.Tables[0].Rows)
                 {
                     int iFileID = dr.Table.Columns.Contains("FILE_ID") ? Int(dr["FILE_ID"]) : Int(DocRowOrThrow(RowDocID(dr))["FILE_ID"]);
-                    GetFileTo(iFileID, sFolder + Path.DirectorySeparatorChar);
+                    dtJobs.Merge(Db.Q(oTools, "SELECT FILE_ID, ORIGINAL_F_NAME, @p0 AS CLIENT_FILE_PATH, 2 AS FILE_OPERATION_TYPE, 0 AS TO_BE_WATCHED FROM FILE_INDEX WHERE FILE_ID = @p1", sFolder, iFileID));
                 }
+                oTools.oIShowObj.ShowDownload(ref oTools, Db.Ds(dtJobs));
                 return 1;
             }
             catch (Exception ex) { return Db.Fail(oTools, ex, ref rsErr, "CopyOut", "Document"); }

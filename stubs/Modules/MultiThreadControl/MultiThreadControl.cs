@@ -35,6 +35,9 @@ namespace MultiThreadControl
         public void Start(DataSet oDsInfo)
         {
             if (oDsInfo == null || oDsInfo.Tables.Count == 0) return;
+            // The jobs start once the window is up (the download manager shows it after this call), so that
+            // their reports reach the window's own thread.
+            if (!IsHandleCreated) { EventHandler h = null; h = (s, e) => { HandleCreated -= h; Start(oDsInfo); }; HandleCreated += h; return; }
             foreach (DataRow r in oDsInfo.Tables[0].Rows)
             {
                 DataRow oRow = r;
