@@ -478,6 +478,7 @@ namespace WelleRa
                         foreach (DataRow dr in oDsGenealogy.Tables[2].Rows)
                             dt.Rows.Add(dr["OBJECT_ID"], dr["OBJECT_NO"], dr["SHORTCUT_NAME"], dr["OBJECT"], -999, 1, dr["SHORTCUT_TYPE"], dr["OBJECT_NO"], dr["PROJECT_ENQUIRY"], dt.Rows.Count + 1);
                     dt.Columns.Add("IMAGE_INDEX", typeof(int), "OBJECT + 1");
+                    dt.Columns.Add("OBJECT_KEY", typeof(int), "-999");
                     bIsLastSetLeafLeval = false;
                     iLastSelObject = iLastSelObjType = iLastSelObjSubtype = iLastCriteriaID = iLastCorrSource = -1;
                     oDsObjectItems = new DataSet();
@@ -486,7 +487,7 @@ namespace WelleRa
                     gvObjects.Columns.Clear();
                     gcObjets.DataSource = dt.DefaultView;
                     if (gvObjects.Columns.Count == 0) gvObjects.PopulateColumns();
-                    foreach (string sCol in new string[] { "ITEM_ID", "OBJECT", "LEVEL_NUMBER", "SHORTCUT", "SHORTCUT_TYPE", "OBJECT_NO", "PROJECT_ENQUIRY", "ROWNUM", "IMAGE_INDEX" })
+                    foreach (string sCol in new string[] { "ITEM_ID", "OBJECT", "LEVEL_NUMBER", "SHORTCUT", "SHORTCUT_TYPE", "OBJECT_NO", "PROJECT_ENQUIRY", "ROWNUM", "IMAGE_INDEX", "OBJECT_KEY" })
                         if (gvObjects.Columns[sCol] != null) gvObjects.Columns[sCol].Visible = false;
                     if (gvObjects.Columns["ITEM_NO"] != null) gvObjects.Columns["ITEM_NO"].Caption = "Name";
                     if (gvObjects.Columns["ITEM_DESCR"] != null) gvObjects.Columns["ITEM_DESCR"].Caption = "Description";

@@ -192,6 +192,21 @@ namespace WrenchENT.Tests
         }
 
         [Fact]
+        public void Open_double_clicking_a_level_row_of_the_project_focuses_that_level()
+        {
+            Tools oTools;
+            frmWrenchExplorer frm = NewExplorer(out oTools);
+            var gv = Grid(frm);
+            Assert.Equal("DOC", gv.GetRowCellValue(0, "ITEM_NO"));
+            gv.FocusedRowHandle = 0;
+            gv.SelectRow(0);
+            Call(frm, "gcObjets_DoubleClick", frm, EventArgs.Empty);
+            Application.DoEvents();
+            Assert.Empty(lstModals);
+            Assert.Equal(2, Convert.ToInt32(Tree(frm).FocusedNode["GENO_KEY"]));
+        }
+
+        [Fact]
         public void Create_single_document_from_the_new_menu_adds_it_to_the_level_and_the_grid()
         {
             Tools oTools;
