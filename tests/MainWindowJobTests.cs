@@ -376,12 +376,21 @@ namespace WrenchENT.Tests
             StartupFile("Version.xml", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Version.xml"));
             string[] aRes = null;
             string sErr = "";
-            oTools.ExecuteSQL(oTools.Native, new[] { "*,INSERT INTO HELP_CONTEXTS (MODULE_NAME, FORM_NAME, CONTEXT_ID, FILE_NAME) VALUES (N'" + frmTop.ProductName + "', N'" + frmTop.Name + "', 41, N'Mail.chm'), (N'" + frmTop.ProductName + "', N'" + frmTop.Name + "', 42, N'Mail.chm'), (N'Other', N'frmOther', 43, N'Other.chm')" }, ref aRes, ref sErr);
+            oTools.ExecuteSQL(oTools.Native, new[] { "*,INSERT INTO HELP_CONTEXTS (ID, MODULE_NAME, FORM_NAME, CONTEXT_ID, FILE_NAME, HELP_DESC) VALUES (1, N'" + frmTop.ProductName + "', N'" + frmTop.Name + "', 41, N'Mail.chm', N'Sending mail'), (2, N'" + frmTop.ProductName + "', N'" + frmTop.Name + "', 42, N'Mail.chm', N'Mail folders'), (3, N'Other', N'frmOther', 43, N'Other.chm', N'Other')" }, ref aRes, ref sErr);
             DataTable dtTopics = null;
-            fnModal = f => { if (f is frmHelpContext) dtTopics = Get<DataSet>(f, "oDsHelp").Tables[0]; return false; };
+            string sTopics = null;
+            fnModal = f =>
+            {
+                if (!(f is frmHelpContext)) return false;
+                dtTopics = Get<DataSet>(f, "oDsHelp").Tables[0];
+                // The topics the dialog lists (its Topic column).
+                sTopics = string.Join("|", Get<DevExpress.XtraTreeList.TreeList>(f, "xtlHelp").Nodes.Cast<DevExpress.XtraTreeList.Nodes.TreeListNode>().Select(n => n.GetValue(Get<object>(f, "tcHelpDesc"))));
+                return false;
+            };
             Call(frm, "GetHelp", frm, new HelpEventArgs(Point.Empty));
             Assert.IsType<frmHelpContext>(lstSeen.Single());
             Assert.Equal("41|42", TestServer.Rows(dtTopics.DefaultView.ToTable(false, "CONTEXT_ID")));
+            Assert.Equal("Sending mail|Mail folders", sTopics);
         }
 
         [Fact]
