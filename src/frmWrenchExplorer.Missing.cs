@@ -221,10 +221,12 @@ namespace WelleRa
                 + ", " + (int)Enumerators.Objects.PersonalFolder + ")");
             if (drRoot.Length > 0) iPersonalFoderId = oTools.ConvertToInt(drRoot[0]["GENO_KEY"].ToString());
             DataTable dtFolders = Qry("SELECT EF.FOLDER_ID, EF.PARENT_FOLDER_ID, EF.FOLDER_NAME, ISNULL(EF.FOLDER_TYPE, 0) FOLDER_TYPE,"
-                + " ISNULL(EF.FOLDER_SUB_TYPE, 0) FOLDER_SUB_TYPE, ISNULL(EF.IS_PUBLISHED_FOLDER, 0) IS_PUBLISHED_FOLDER, ISNULL(EF.CRITERIA_ID, 0) CRITERIA_ID"
-                + " FROM EXPLORER_FOLDER EF"
+                + " ISNULL(EF.FOLDER_SUB_TYPE, 0) FOLDER_SUB_TYPE, ISNULL(EF.IS_PUBLISHED_FOLDER, 0) IS_PUBLISHED_FOLDER, ISNULL(EF.CRITERIA_ID, 0) CRITERIA_ID,"
+                + " CASE WHEN EXISTS (SELECT 1 FROM EXPLORER_FOLDER EC WHERE EC.PARENT_FOLDER_ID = EF.FOLDER_ID) THEN 1 ELSE 0 END CHILD_EXISTS FROM EXPLORER_FOLDER EF"
                 + " WHERE (EF.LOGIN_NAME = @p0 OR EF.FOLDER_ID IN (SELECT FOLDER_ID FROM PUBLISH_FOLDER_USER WHERE LOGIN_NAME = @p0))"
                 + " AND EF.FOLDER_ID NOT IN (SELECT WS_FOLDER_ID FROM WS_HIDDEN_DETAILS WHERE LOGIN_NAME = @p0) ORDER BY EF.FOLDER_NAME", oTools.LoginName);
+            oDsSmartFolderList = new DataSet();   // the folders with CHILD_EXISTS (publishPF: subfolders are published too)
+            oDsSmartFolderList.Tables.Add(dtFolders);
             string sRootPath = drRoot.Length > 0 ? drRoot[0]["GEN_STR_DISP_STYLE_CODE"].ToString() : "Smart Folders";
             // A folder whose parent the user does not see (a published sub-folder) hangs under the root.
             Hashtable htVisible = new Hashtable();

@@ -290,6 +290,33 @@ namespace WrenchENT.Tests
             Assert.NotNull(tl.FindNodeByFieldValue("GENO_KEY", 5));
         }
 
+        [Fact]
+        public void Personal_folder_published_to_a_user_picked_in_the_publish_window()
+        {
+            Tools oTools = NewTools();
+            Folder(oTools, 5, "Shared");
+            Srv(oTools).Execute("INSERT INTO USER_MSTR (USER_ID, LOGIN_NAME, USER_NAME) VALUES (2, 'bob', 'Bob')");
+            frmWrenchExplorer frm = Explorer(oTools, 5);
+            fnModal = f =>   // frmPublishPF: Users..., bob picked, then OK
+            {
+                if (f.GetType().Name == "PickList")
+                {
+                    var grd = Get<DataGridView>(f, "grd");
+                    grd.ClearSelection();
+                    foreach (DataGridViewRow r in grd.Rows) r.Selected = r.Cells["LOGIN_NAME"].Value.ToString() == "bob";
+                    f.DialogResult = DialogResult.OK;
+                    return true;
+                }
+                if (!(f is frmPublishPF)) return false;
+                if (f.Tag != null) return true;
+                f.Tag = "answered";
+                f.BeginInvoke(new Action(() => { Call(f, "btnUser_Click", null, EventArgs.Empty); Call(f, "btnOk_Click", null, EventArgs.Empty); }));
+                return true;
+            };
+            Call(frm, "tsmPublishFolder_Click", null, EventArgs.Empty);
+            Assert.Equal("bob;1", Rows(oTools, "SELECT PU.LOGIN_NAME, EF.IS_PUBLISHED_FOLDER FROM PUBLISH_FOLDER_USER PU INNER JOIN EXPLORER_FOLDER EF ON EF.FOLDER_ID = PU.FOLDER_ID WHERE PU.FOLDER_ID = 5"));
+        }
+
         // ---- Job 12: folder rules ----------------------------------------------------------------------------------
 
         [Fact]

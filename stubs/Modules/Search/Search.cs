@@ -205,13 +205,30 @@ namespace Search
         protected override void Picked(DataSet oDs) { coDs = oDs; }
     }
 
-    /// <summary>Picks users; coDs gets the pick.</summary>
+    /// <summary>Picks the users a folder is published to: coDs is the list handed in (USER_ID, LOGIN_NAME, USER_NAME, CAN_MANAGE,
+    /// ROW_STATUS) with the users not picked marked 'D' and the new picks added as 'A'.</summary>
     public class frmUserList : SearchForm
     {
         public DataSet coDs;
         public frmUserList(ref Tools roTools, ref DataSet oDsUsers, int iMode) : base(roTools, "Users") { coDs = oDsUsers; bMulti = true; }
-        protected override string Sql { get { return "SELECT LOGIN_NAME, USER_NAME FROM USER_MSTR ORDER BY LOGIN_NAME"; } }
-        protected override void Picked(DataSet oDs) { coDs = oDs; }
+        protected override string Sql { get { return "SELECT USER_ID, LOGIN_NAME, USER_NAME FROM USER_MSTR ORDER BY LOGIN_NAME"; } }
+        protected override void Picked(DataSet oDs)
+        {
+            DataTable oDt = coDs != null && coDs.Tables.Count > 0 ? coDs.Tables[0].Copy() : new DataTable();
+            foreach (string c in new[] { "USER_ID", "LOGIN_NAME", "USER_NAME", "CAN_MANAGE", "ROW_STATUS" })
+                if (!oDt.Columns.Contains(c)) oDt.Columns.Add(c, c == "USER_ID" || c == "CAN_MANAGE" ? typeof(int) : typeof(string));
+            var lPicked = oDs.Tables[0].AsEnumerable().Select(r => SrvDb.I(r["USER_ID"])).ToList();
+            foreach (DataRow r in oDt.Rows) r["ROW_STATUS"] = !lPicked.Contains(SrvDb.I(r["USER_ID"])) ? "D" : SrvDb.Str(r["ROW_STATUS"]) == "D" ? "O" : r["ROW_STATUS"];
+            foreach (DataRow p in oDs.Tables[0].Rows)
+                if (!oDt.AsEnumerable().Any(r => SrvDb.I(r["USER_ID"]) == SrvDb.I(p["USER_ID"])))
+                {
+                    DataRow n = oDt.NewRow();
+                    n["USER_ID"] = p["USER_ID"]; n["LOGIN_NAME"] = p["LOGIN_NAME"]; n["USER_NAME"] = p["USER_NAME"]; n["CAN_MANAGE"] = 0; n["ROW_STATUS"] = "A";
+                    oDt.Rows.Add(n);
+                }
+            coDs = new DataSet();
+            coDs.Tables.Add(oDt);
+        }
     }
 
     /// <summary>Picks the groups a folder is published to: oDsGroups lists them with CHK=1 for the picked and ROW_STATUS='D' for those
