@@ -317,6 +317,26 @@ namespace WrenchENT.Tests
             Assert.Equal("bob;1", Rows(oTools, "SELECT PU.LOGIN_NAME, EF.IS_PUBLISHED_FOLDER FROM PUBLISH_FOLDER_USER PU INNER JOIN EXPLORER_FOLDER EF ON EF.FOLDER_ID = PU.FOLDER_ID WHERE PU.FOLDER_ID = 5"));
         }
 
+        [Fact]
+        public void Custom_list_value_ticked_for_a_folder_is_linked_to_it_on_OK()
+        {
+            Tools oTools = NewTools();
+            Folder(oTools, 5, "F");
+            foreach (string sSql in new[] { "INSERT INTO CUSTOM_CLASS_MSTR (CLASS_ID, CLASS_NAME) VALUES (1, 'C')", "INSERT INTO CUSTOM_CHAR_MSTR (CHAR_ID, CHAR_NAME, LOV_TYPE) VALUES (1, 'Colour', 1)",
+                "INSERT INTO CUSTOM_CLASS_CHAR_MSTR (CLASS_ID, CHAR_ID) VALUES (1, 1)", "INSERT INTO CUSTOM_OBJ_TYPE_CLASS_LINK (OBJ_TYPE, CLASS_ID) VALUES (0, 1)",
+                "INSERT INTO CUSTOM_LOV_MSTR (LOV_ID, CLASS_ID, CHAR_ID, LOV_VALUE, LOV_DESCRIPTION) VALUES (7, 1, 1, 'Red', 'red')" })
+                Srv(oTools).Execute(sSql);
+            var frm = new frmCustomPersonalFolderLOV(ref oTools, 5);
+            frm.Show();
+            Application.DoEvents();
+            Get<DevExpress.XtraGrid.Views.Grid.GridView>(frm, "gvdata").FocusedRowHandle = 0;   // the property: its values are listed
+            DataRow dr = Get<DataSet>(frm, "odsCustopProperty").Tables[1].Rows[0];   // the user ticks Red
+            dr["SELECTED"] = 1;
+            dr["ROW_STATUS"] = "A";
+            Call(frm, "btnOK_Click", null, EventArgs.Empty);
+            Assert.Equal("7", Rows(oTools, "SELECT LOV_ID FROM PF_CUSTOM_LOV_LINK WHERE FOLDER_ID = 5"));
+        }
+
         // ---- Job 12: folder rules ----------------------------------------------------------------------------------
 
         [Fact]

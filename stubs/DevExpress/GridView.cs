@@ -315,7 +315,8 @@ namespace DevExpress.XtraGrid.Views.Base
             if (dgv == null) return;
             Quiet(() => { dgv.DataSource = oList; ApplySort(); ApplyFilter(); LayoutChanged(); }, true);
         }
-        public override object DataSource { get => base.DataSource; protected set => base.DataSource = value; }
+        /// <summary>The list the view shows: a bound table's (or data set's first table's) DataView.</summary>
+        public override object DataSource { get => (object)oDataView ?? base.DataSource; protected set => base.DataSource = value; }
         /// <summary>Creates a column for each field of the data source.</summary>
         public void PopulateColumns()
         {
