@@ -217,6 +217,10 @@ namespace WelleRa
                 + " ORDER BY G.LEVEL_NUMBER, G.LEVEL_CODE");
             dtLevels.TableName = "GENEALOGY";
             foreach (DataColumn oCol in dtLevels.Columns) oCol.ReadOnly = false;
+            // The levels also make the cached list of values (table "LOV") that remove and paste look up and keep in step.
+            oDsLOVs = new DataSet();
+            oDsLOVs.Tables.Add(dtLevels.Copy());
+            oDsLOVs.Tables[0].TableName = "LOV";
             DataRow[] drRoot = dtLevels.Select("OBJECT IN (" + (int)Enumerators.Objects.PersonalFoldersRoot + ", " + (int)Enumerators.Objects.Personal_Folders
                 + ", " + (int)Enumerators.Objects.PersonalFolder + ")");
             if (drRoot.Length > 0) iPersonalFoderId = oTools.ConvertToInt(drRoot[0]["GENO_KEY"].ToString());
@@ -434,6 +438,10 @@ namespace WelleRa
                 string sNewName = (string)objInput.PropInputText;
                 if (string.IsNullOrEmpty(sNewName) || sNewName.Trim() == sFolderNameOld) return;
                 Exec("UPDATE GENEALOGY SET LEVEL_DESCRIPTION = @p0 WHERE GENO_KEY = @p1", sNewName.Trim(), this.sGenoKey);
+                // The level's path strings (and its sub-levels') carry the description too.
+                int iPattern = 0;
+                oTools.GetFieldValue("GEN_STR_DISP_PATTERN", "GENEALOGY_VIEW_SETTINGS", " OBJECT = " + NodeInt("OBJECT"), ref iPattern, ref sFillErr);
+                Exec("EXEC UPDATE_OBJ_GENO_STR " + NodeInt("OBJECT") + "," + this.sGenoKey + "," + Math.Max(iPattern, 0));
                 CachDirty();
                 DisplayGenealogyDetails();
             }

@@ -278,6 +278,26 @@ namespace WrenchENT.Tests
             Assert.Equal("7|DOC", TestServer.Rows(Rows(Grid(frm)).DefaultView.ToTable(false, "ITEM_NO")));
         }
 
+        [Fact]
+        public void Copy_a_level_and_paste_it_under_another_level_adds_it_there_without_an_error()
+        {
+            Tools oTools = TestServer.NewTools();
+            string[] aRes = null;
+            string sErr = "";
+            Assert.Equal(1, oTools.ExecuteSQL(oTools.Native, "*,INSERT INTO GENEALOGY (GENO_KEY, PARENT_GENO_KEY, OBJECT, LEVEL_NUMBER, LEVEL_CODE, LEVEL_DESCRIPTION, GENEALOGY_STRING, GEN_STR_DISP_STYLE_CODE)"
+                + " VALUES (10, 1, 0, 2, '7', 'Drawings', 'PRJ-->7', 'PRJ-->7')", ref aRes, ref sErr));
+            frmWrenchExplorer frm = NewExplorer(out oTools, oTools.ServerURL);
+            Focus(frm, 10);
+            Call(frm, "tsmCopyGenealogy_Click", frm, EventArgs.Empty);
+            Focus(frm, 2);
+            Call(frm, "tsmPasteGenealogy_Click", frm, EventArgs.Empty);
+            Application.DoEvents();
+            Assert.Empty(lstModals);
+            TreeListNode oNew = AllNodes(Tree(frm)).Single(n => n["PARENT_GENO_KEY"].ToString() == "2");
+            Assert.Equal("Drawings", oNew["LEVEL_DESCRIPTION"]);
+            Assert.Equal("PRJ-->DOC-->7", oNew["GENEALOGY_STRING"]);
+        }
+
         /// <summary>
         /// A level of each object type the explorer lists with a default view: focusing it loads the type's default view and the
         /// gateway's list for the view's columns (no "default view is not available", no "failed to retrieve").

@@ -10,10 +10,10 @@ namespace ServerCore
 {
     public sealed partial class AppServer
     {
-        /// <summary>Runs "EXEC NAME arg, arg, ..." (numbers or quoted texts).</summary>
+        /// <summary>Runs "EXEC NAME arg, arg, ..." (numbers or quoted texts; EXEC may be left out, as T-SQL allows first in a batch).</summary>
         DataTable RunProcedure(string sExec)
         {
-            var m = Regex.Match(sExec, @"^EXEC(?:UTE)?\s+(?:[\[""]?dbo[\]""]?\.)?[\[""]?(\w+)[\]""]?\s*(.*)$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
+            var m = Regex.Match(sExec, @"^(?:EXEC(?:UTE)?\s+)?(?:[\[""]?dbo[\]""]?\.)?[\[""]?(\w+)[\]""]?\s*(.*)$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
             string sName = m.Groups[1].Value.ToUpperInvariant();
             var aArgs = Regex.Matches(m.Groups[2].Value, @"N?'((?:[^']|'')*)'|[^,\s]+").Cast<Match>()
                 .Select(a => a.Groups[1].Success ? a.Groups[1].Value.Replace("''", "'") : a.Value).ToList();
@@ -24,6 +24,16 @@ namespace ServerCore
                     return null;
                 case "UPDATE_OBJ_GENO_STR":
                     UpdateGenoStrings(ToInt(aArgs, 1), ToInt(aArgs, 2));
+                    return null;
+                case "CREATE_SHORTCUT":
+                    // CREATE_SHORTCUT object, id, login, N'Shortcut to <number>', descr, type: the user's desktop shortcut; OBJECT_NO is the number the name ends with.
+                    RunText("INSERT INTO SHORTCUTS (LOGIN_NAME, OBJECT, OBJECT_ID, OBJECT_NO, SHORTCUT_NAME, SHORTCUT_DESCR, SHORTCUT_TYPE) VALUES (@p0, @p1, @p2, @p3, @p4, @p5, @p6)",
+                        new object[] { aArgs[2], ToInt(aArgs, 0), ToInt(aArgs, 1), aArgs[3].StartsWith("Shortcut to ") ? aArgs[3].Substring(12) : aArgs[3], aArgs[3], aArgs[4], ToInt(aArgs, 5) });
+                    return null;
+                case "DELETE_LEVEL_LOV":
+                    // DELETE_LEVEL_LOV object, genoKey: removes the level (one without sub-levels) and its settings rows.
+                    foreach (string sTable in RunText("SELECT name FROM sqlite_master WHERE type='table' AND (name LIKE 'DP_LEVEL_%' OR name = 'GENEALOGY')", null).Rows.Cast<DataRow>().Select(r => r[0].ToString()).Where(t => Columns(t).Contains("GENO_KEY")))
+                        RunText("DELETE FROM " + sTable + " WHERE GENO_KEY=@p0", new object[] { ToInt(aArgs, 1) });
                     return null;
                 default:
                     throw new Exception("no procedure named " + m.Groups[1].Value);
