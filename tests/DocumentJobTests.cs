@@ -258,6 +258,8 @@ namespace WrenchENT.Tests
             Assert.Equal(iDoc + ";0", Rows(oTools, "SELECT OBJECT_ID, OBJECT_TYPE FROM EXPLORER_FOLDER_OBJECTS WHERE FOLDER_ID = @p0", iFolder));
             Focus(frm, iFolder);
             Select(frm, iDoc);
+            Call(frm, "cmnuProjs_Opening", null, new System.ComponentModel.CancelEventArgs());   // the document's menu in a folder offers Remove From Smart Folder
+            Assert.True(Get<ToolStripMenuItem>(frm, "tsmRemoveFromPersonalFolder").Available);
             Call(frm, "RemovePFObject", null, EventArgs.Empty);
             Assert.Equal("", Rows(oTools, "SELECT OBJECT_ID FROM EXPLORER_FOLDER_OBJECTS WHERE FOLDER_ID = @p0", iFolder));
 
