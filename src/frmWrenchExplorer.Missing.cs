@@ -275,7 +275,8 @@ namespace WelleRa
             dtShortcuts.TableName = "SHORTCUTS";
             foreach (DataColumn oCol in dtShortcuts.Columns) oCol.ReadOnly = false;
             oDs.Tables.Add(dtShortcuts);
-            DataTable dtLeaf = Qry("SELECT OBJECT, MAX(LEVEL_NUMBER) LEAF_LEVEL FROM GENEALOGY GROUP BY OBJECT");
+            // The personal folders (level -1) are the leaves of the personal-folder object, so a refresh refills a focused folder.
+            DataTable dtLeaf = Qry("SELECT OBJECT, MAX(LEVEL_NUMBER) LEAF_LEVEL FROM GENEALOGY WHERE OBJECT <> @p0 GROUP BY OBJECT UNION ALL SELECT @p0, -1", (int)Enumerators.Objects.PersonalFolder);
             dtLeaf.TableName = "LEAF_LEVELS";
             oDs.Tables.Add(dtLeaf);
             oDsGenealogy = oDs;

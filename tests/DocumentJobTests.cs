@@ -262,6 +262,7 @@ namespace WrenchENT.Tests
             Assert.True(Get<ToolStripMenuItem>(frm, "tsmRemoveFromPersonalFolder").Available);
             Call(frm, "RemovePFObject", null, EventArgs.Empty);
             Assert.Equal("", Rows(oTools, "SELECT OBJECT_ID FROM EXPLORER_FOLDER_OBJECTS WHERE FOLDER_ID = @p0", iFolder));
+            Assert.Equal(0, Grid(frm).RowCount);   // the folder's list shows it gone
 
             Call(frm, "tsmDeleteFolder_Click", null, EventArgs.Empty);
             Assert.Equal("", Rows(oTools, "SELECT FOLDER_ID FROM EXPLORER_FOLDER WHERE FOLDER_ID = @p0", iFolder));

@@ -477,7 +477,7 @@ namespace Utilities
             return -1;
         }
 
-        /// <summary>Removes (DELINK) the objects of the table (OBJECT_ID) from the personal folder's own objects (EXPLORER_FOLDER_OBJECTS).</summary>
+        /// <summary>Removes (DELINK) the objects of the table (OBJECT_ID) from the personal folder's own objects (EXPLORER_FOLDER_OBJECTS), then refreshes the explorer.</summary>
         public int Object_Link_Delink_To_SmartFolder(int iFolderKey, DataTable oDt, int iOperation, ref string rsErr, bool b1, bool b2)
         {
             try
@@ -485,6 +485,7 @@ namespace Utilities
                 if (iOperation == (int)Shared.PFObjects.DELINK)
                     foreach (DataRow r in oDt.Rows)
                         SrvDb.X(oTools, "DELETE FROM EXPLORER_FOLDER_OBJECTS WHERE FOLDER_ID = @p0 AND OBJECT_ID = @p1", iFolderKey, SrvDb.I(r["OBJECT_ID"]));
+                Shared.UIOperations.ExplorerViewOperations(Shared.UIOperations.ExpViewOprTypes.Refresh);   // the folder's list shows the change
                 return 1;
             }
             catch (Exception ex) { rsErr = ex.Message; return -1; }
