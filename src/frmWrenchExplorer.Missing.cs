@@ -416,6 +416,7 @@ namespace WelleRa
             FillExplorerTree();
             TreeListNode oNode = xtlExplorer.FindNodeByFieldValue("GENO_KEY", this.sGenoKey);
             if (oNode != null) xtlExplorer.FocusedNode = oNode;
+            ShowAddress();
         }
 
         /// <summary>
@@ -436,6 +437,7 @@ namespace WelleRa
                 Utilities.frmInputBox objInput = new Utilities.frmInputBox(ref oTools, true);
                 objInput.lblPrompt.Text = "New description of " + xtlExplorer.Selection[0]["LEVEL_CODE"];
                 objInput.Text = tsmRenameGenealogy.Text;
+                objInput.PropInputText = sFolderNameOld;
                 objInput.StartPosition = FormStartPosition.CenterScreen;
                 objInput.ShowDialog();
                 string sNewName = (string)objInput.PropInputText;

@@ -288,6 +288,12 @@ namespace WrenchENT.Tests
             Assert.Equal("Drawings", oNew["LEVEL_DESCRIPTION"]);
             Assert.Equal(1, Convert.ToInt32(oNew["PARENT_GENO_KEY"]));
             Assert.Equal("PRJ\\7", Address(frm));
+            // Renaming it starts from its description, and the header shows the new one.
+            string sShown = null;
+            fnModal = f => { TextBox t = f.Controls.OfType<TextBox>().FirstOrDefault(); if (t == null) return false; sShown = t.Text; t.Text = "Plans"; f.DialogResult = DialogResult.OK; return true; };
+            Call(frm, "tsmRenameGenealogy_Click", frm, EventArgs.Empty);
+            Assert.Equal("Drawings", sShown);
+            Assert.Equal("Plans", Get<Label>(frm, "lblObject").Text);
             // The project now lists both its levels.
             Focus(frm, 1);
             Assert.Equal("7|DOC", TestServer.Rows(Rows(Grid(frm)).DefaultView.ToTable(false, "ITEM_NO")));

@@ -115,7 +115,7 @@ namespace Utilities
         }
     }
 
-    /// <summary>Asks for a line of text; PropInputText is what was typed (empty when cancelled).</summary>
+    /// <summary>Asks for a line of text, starting from PropInputText; PropInputText is what was typed (empty when cancelled).</summary>
     public class frmInputBox : Form
     {
         public Label lblPrompt = new Label { Left = 12, Top = 12, Width = 360 };
@@ -128,6 +128,7 @@ namespace Utilities
             StartPosition = FormStartPosition.CenterParent;
             var btnOk = new Button { Text = "OK", Left = 216, Top = 66, DialogResult = DialogResult.OK };
             var btnCancel = new Button { Text = "Cancel", Left = 297, Top = 66, DialogResult = DialogResult.Cancel };
+            Load += (s, e) => txtInput.Text = (string)PropInputText;
             FormClosing += (s, e) =>
             {
                 if (DialogResult == DialogResult.OK && bMandatory && txtInput.Text.Trim().Length == 0) { e.Cancel = true; return; }
