@@ -287,7 +287,8 @@ namespace WelleRa
                 foreach (DataRow dr in dtTree.Select("IS_P_FOLDER_ITEM = 0 AND PARENT_GENO_KEY = 1 AND OBJECT = " + oTools.ConvertToInt(drH[0].ToString())))
                     RemoveTreeBranch(dtTree, oTools.ConvertToInt(dr["GENO_KEY"].ToString()));
             dtTree.AcceptChanges();
-            dtTree.Columns.Add("IMAGE_INDEX", typeof(int), "OBJECT + 1");
+            // A personal folder's image index is its folder type (the type of object it holds) + 1, as the menus and inheritance read it.
+            dtTree.Columns.Add("IMAGE_INDEX", typeof(int), "IIF(IS_P_FOLDER_ITEM = 1, OBJECT_CATEGORY, OBJECT) + 1");
             oDsFolderList = new DataSet();
             oDsFolderList.Tables.Add(dtTree);
             oDtFolder = dtTree;

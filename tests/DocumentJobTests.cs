@@ -450,6 +450,8 @@ namespace WrenchENT.Tests
             drGeno["DEFAULT_VALUE_INTERNAL"] = "2";
             Call(frm, "btnOk_Click", null, EventArgs.Empty);
             Assert.Equal("CL-7", Rows(oTools, "SELECT DEFAULT_VALUE FROM PRSNL_FLDR_INHERIT_RULE WHERE FOLDER_ID = 6 AND FIELD_NAME = 'CLIENT_DOC_NO'"));
+            // Picking a genealogy reads its custom properties (GET_CUSTOM_CHAR_DETAILS).
+            Assert.True((bool)Call(frm, "GetCustomFields", 2, false, string.Empty));
 
             // The explorer's add into a personal folder: the folder's values, then the add window with them.
             DataSet oDsInherit = null;

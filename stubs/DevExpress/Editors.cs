@@ -48,7 +48,9 @@ namespace DevExpress.XtraEditors.Controls
     public class EditorButtonCollection : List<EditorButton>
     {
         public new void Add(EditorButton b) { b.Index = Count; base.Add(b); }
-        public new void AddRange(IEnumerable<EditorButton> bs) { foreach (var b in bs) Add(b); }
+        /// <summary>Set while the owner initialises: the designer's list replaces the default button.</summary>
+        internal bool bReplaceDefault;
+        public new void AddRange(IEnumerable<EditorButton> bs) { if (bReplaceDefault) Clear(); bReplaceDefault = false; foreach (var b in bs) Add(b); }
     }
 
     public class ButtonPressedEventArgs : EventArgs

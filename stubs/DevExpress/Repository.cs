@@ -65,6 +65,8 @@ namespace DevExpress.XtraEditors.Repository
         public TextEditStyles TextEditStyle { get; set; }
         protected override BaseEdit NewEditor() => new ButtonEdit();
         public event ButtonPressedEventHandler ButtonClick, ButtonPressed;
+        public override void BeginInit() { Buttons.bReplaceDefault = true; }
+        public override void EndInit() { Buttons.bReplaceDefault = false; }
         public void RaiseButtonClick(object s, ButtonPressedEventArgs e) => ButtonClick?.Invoke(s, e);
         public void RaiseButtonPressed(object s, ButtonPressedEventArgs e) => ButtonPressed?.Invoke(s, e);
     }

@@ -107,6 +107,7 @@ namespace DevExpress.XtraWizard
             if (p.Parent != pnlPages) pnlPages.Controls.Add(p);
             p.Visible = p == oSelected;
             if (oSelected == null && Pages.Count > 0 && Pages[0] == p) Show(p);
+            UpdateButtons();   // a page added after the shown one makes it no longer the last
         }
         public BaseWizardPage SelectedPage
         {

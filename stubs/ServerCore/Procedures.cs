@@ -35,6 +35,16 @@ namespace ServerCore
                     foreach (string sTable in RunText("SELECT name FROM sqlite_master WHERE type='table' AND (name LIKE 'DP_LEVEL_%' OR name = 'GENEALOGY')", null).Rows.Cast<DataRow>().Select(r => r[0].ToString()).Where(t => Columns(t).Contains("GENO_KEY")))
                         RunText("DELETE FROM " + sTable + " WHERE GENO_KEY=@p0", new object[] { ToInt(aArgs, 1) });
                     return null;
+                case "GET_CUSTOM_CHAR_DETAILS":
+                    // GET_CUSTOM_CHAR_DETAILS genoKey, objectType, login: the custom properties of the classes linked to the level, with the
+                    // user's rights on them (a known user may view and add them).
+                    return RunText("SELECT DISTINCT CCM.CHAR_ID, CCM.CHAR_NAME, COT.FIELD_NAME, CCM.DATA_TYPE, CCM.FIELD_SIZE, CCM.DECIMAL_SIZE, CCM.LOV_TYPE, CCM.TABLE_ID,"
+                        + " CCCM.CLASS_ID, IFNULL(CCCM.IS_OBSOLETE, 0) AS IS_OBSOLETE, U.KNOWN AS CAN_ADD, U.KNOWN AS CAN_VIEW FROM CUSTOM_CHAR_MSTR CCM"
+                        + " INNER JOIN CUSTOM_CLASS_CHAR_MSTR CCCM ON CCM.CHAR_ID = CCCM.CHAR_ID INNER JOIN CUSTOM_OBJ_TYPE_CLASS_LINK COTCL ON COTCL.CLASS_ID = CCCM.CLASS_ID"
+                        + " INNER JOIN CUSTOM_OBJECT_TYPE_CHAR_LINK COT ON COT.CHAR_ID = CCM.CHAR_ID AND COT.OBJECT_TYPE = @p1"
+                        + " CROSS JOIN (SELECT CASE WHEN COUNT(*) > 0 THEN 1 ELSE 0 END AS KNOWN FROM USER_MSTR WHERE LOGIN_NAME = @p2) U"
+                        + " WHERE COTCL.OBJ_TYPE = @p1 AND COTCL.OBJ_TYPE_ID = @p0 ORDER BY CCM.CHAR_NAME",
+                        new object[] { ToInt(aArgs, 0), ToInt(aArgs, 1), aArgs.Count > 2 ? aArgs[2] : "" });
                 default:
                     throw new Exception("no procedure named " + m.Groups[1].Value);
             }
