@@ -284,8 +284,13 @@ namespace DevExpress.XtraGrid.Views.Base
             d.CellPainting += (s, e) => { OnCellPainting(s, e); if (!e.Handled) PaintCheck(e); };
             d.RowPrePaint += OnRowPrePaint;
             d.CellBeginEdit += OnCellBeginEdit;
-            // The column's options may have changed since the columns were built (an editor set per focused row).
-            d.CellClick += (s, e) => { if (e.RowIndex >= 0 && e.ColumnIndex >= 0 && ColumnOf(e.ColumnIndex) is GridColumn c) d.Columns[e.ColumnIndex].ReadOnly = IsReadOnly(c, c.ColumnEdit); if (e.RowIndex >= 0 && e.ColumnIndex >= 0 && !d.Columns[e.ColumnIndex].ReadOnly && ActiveEditor == null) d.BeginEdit(true); };
+            d.CellClick += (s, e) =>
+            {
+                if (e.RowIndex < 0 || e.ColumnIndex < 0) return;
+                // The column's options may have changed since the columns were built (an editor set per focused row).
+                if (ColumnOf(e.ColumnIndex) is GridColumn c) d.Columns[e.ColumnIndex].ReadOnly = IsReadOnly(c);
+                if (!d.Columns[e.ColumnIndex].ReadOnly && ActiveEditor == null) d.BeginEdit(true);
+            };
             d.CellValueChanged += (s, e) => { if (!bRebuilding && e.RowIndex >= 0 && e.ColumnIndex >= 0) RaiseCellValueChanged(e.RowIndex, ColumnOf(e.ColumnIndex), d[e.ColumnIndex, e.RowIndex].Value); };
             d.CellMouseClick += (s, e) => { if (e.Button == MouseButtons.Left) OnCheckClick(e.RowIndex, e.ColumnIndex); };
             d.KeyDown += (s, e) => { if (e.KeyCode == Keys.Space && d.CurrentCell != null) OnCheckClick(d.CurrentCell.RowIndex, d.CurrentCell.ColumnIndex); };
@@ -500,7 +505,7 @@ namespace DevExpress.XtraGrid.Views.Base
                     else dc = new DataGridViewTextBoxColumn();
                     dc.DataPropertyName = c.FieldName; dc.HeaderText = c.OptionsColumn.ShowCaption ? c.Caption : ""; dc.Name = string.IsNullOrEmpty(c.Name) ? c.FieldName : c.Name;
                     dc.Width = Math.Max(c.MinWidth, c.Width > 0 ? c.Width : 75); dc.Tag = c;
-                    dc.ReadOnly = IsReadOnly(c, ed);
+                    dc.ReadOnly = IsReadOnly(c);
                     dc.SortMode = c.OptionsColumn.AllowSort != DefaultBoolean.False && AllowSort ? DataGridViewColumnSortMode.Automatic : DataGridViewColumnSortMode.NotSortable;
                     dc.Resizable = c.OptionsColumn.AllowSize && !c.OptionsColumn.FixedWidth ? DataGridViewTriState.True : DataGridViewTriState.False;
                     if (c.AppearanceCell.Options.UseBackColor) dc.DefaultCellStyle.BackColor = c.AppearanceCell.BackColor;
@@ -514,7 +519,7 @@ namespace DevExpress.XtraGrid.Views.Base
             }
             ApplyOptions();
         }
-        bool IsReadOnly(GridColumn c, RepositoryItem ed) => !Editable || !c.OptionsColumn.AllowEdit || c.OptionsColumn.ReadOnly || ed is RepositoryItemCheckEdit || ed is RepositoryItemHyperLinkEdit;
+        bool IsReadOnly(GridColumn c) => !Editable || !c.OptionsColumn.AllowEdit || c.OptionsColumn.ReadOnly || c.ColumnEdit is RepositoryItemCheckEdit || c.ColumnEdit is RepositoryItemHyperLinkEdit;
         public override void EndUpdate() { base.EndUpdate(); if (iUpdate == 0 && bLayoutPending) LayoutChanged(); }
         void ReadBackOrder()
         {
