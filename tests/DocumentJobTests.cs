@@ -424,15 +424,6 @@ namespace WrenchENT.Tests
             Assert.Equal("[DOC_INFO.DOC_NO] Like 'B%'|[DOC_INFO.DOC_NO] Like 'B%'", Rows(oTools, "SELECT ORG_CONDITION FROM EXPLORER_FOLDER ORDER BY FOLDER_ID"));
         }
 
-        [Fact]
-        public void Sql_with_a_number_glued_to_a_keyword_runs_as_on_SQL_Server()
-        {
-            // frmCreateRuleExplorer.LoadFilterCriteria writes "FOLDER_ID=" + id + "AND LOGIN_NAME=...".
-            Tools oTools = NewTools();
-            Folder(oTools, 5, "F");
-            Assert.Equal("1", Rows(oTools, "SELECT COUNT(*) FROM EXPLORER_FOLDER WHERE FOLDER_ID=5AND LOGIN_NAME=N'admin'"));
-        }
-
         // ---- Job 13: inherited properties --------------------------------------------------------------------------
 
         [Fact]

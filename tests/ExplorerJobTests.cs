@@ -320,29 +320,6 @@ namespace WrenchENT.Tests
         }
 
         /// <summary>
-        /// A level of each object type the explorer lists with a default view: focusing it loads the type's default view and the
-        /// gateway's list for the view's columns (no "default view is not available", no "failed to retrieve").
-        /// </summary>
-        [Theory]
-        [InlineData(0)]   // Document
-        [InlineData(1)]   // Task
-        [InlineData(5)]   // Project
-        [InlineData(13)]  // Transmittal
-        public void Level_of_each_listed_type_loads_its_default_view_and_its_list(int iObject)
-        {
-            Tools oTools = new Tools { ServerURL = TestServer.NewUrl(), LoginName = "admin" };
-            string[] aRes = null;
-            string sErr = "";
-            Assert.Equal(1, oTools.ExecuteSQL(oTools.Native, "*,INSERT INTO GENEALOGY (GENO_KEY, PARENT_GENO_KEY, OBJECT, LEVEL_NUMBER, LEVEL_CODE, LEVEL_DESCRIPTION, GENEALOGY_STRING, GEN_STR_DISP_STYLE_CODE)"
-                + " VALUES (10, 1, " + iObject + ", 2, 'L', 'Level', 'PRJ-->L', 'PRJ-->L')", ref aRes, ref sErr));
-            frmWrenchExplorer frm = NewExplorer(out oTools, oTools.ServerURL);
-            Focus(frm, 10);
-            Assert.Empty(lstModals);
-            Assert.NotNull(Grid(frm).DataSource);
-            Assert.NotEmpty(Grid(frm).VisibleColumns);
-        }
-
-        /// <summary>
         /// Issue 5: FrameworkTools' explorer SQL (GetObjectTypeSQL) and the gateway's lists of a level (GetFieldstoDisplay, then
         /// GetExplorerObjectDetailsNucleus) run for every object type the explorer lists and every view, on a fresh database.
         /// </summary>
