@@ -805,6 +805,8 @@ namespace WelleRa
                     catch { }
                     return;
                 }
+                if (oTools.DemoLicence)
+                    new frmDemoVersionInfo(ref oTools).ShowDialog(this);
 
                 if (ofrmLogin.OutboxPending == 1)
                 {

@@ -350,6 +350,7 @@ namespace WrenchENT.Tests
             string sErr = "";
             oTools.ExecuteSQL(oTools.Native, new[] { "*,UPDATE SYS_CONFIG SET ORGANISATION_NAME = N'Acme Works'", "*,UPDATE SERVER_MST SET DB_VERSION = N'7.2'" }, ref aRes, ref sErr);
             oTools.ApplicationPath = AppDomain.CurrentDomain.BaseDirectory; // the components beside the program
+            Assert.Equal(1, new Utilities.frmLogin(ref oTools).Login("admin", "admin", null, ref sErr)); // the licence part refuses: a trial
             DataTable dtComponents = null;
             fnModal = f =>
             {
@@ -361,7 +362,8 @@ namespace WrenchENT.Tests
             Assert.Equal(2, lstModals.Count);
             Assert.Contains("Acme Works", lstModals[0]);
             Assert.Contains("Version : 7.2", lstModals[0]);
-            Assert.Contains("PERPETUAL LICENSE", lstModals[0]);
+            Assert.Contains("TRIAL LICENSE", lstModals[0]);
+            Assert.Contains("Not Applicable", lstModals[0]);
             // Components: the server's DLL rows with the version found beside the program.
             Assert.Contains(dtComponents.Rows.Cast<DataRow>(), r => r["VI_COMPONENT"].ToString() == "Shared.dll" && r["FILE_VERSION"].ToString().Length > 0);
         }

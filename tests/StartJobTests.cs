@@ -114,10 +114,11 @@ namespace WrenchENT.Tests
         frmWrenchExplorer Explorer { get { return Get<frmWrenchExplorer>(oMain, "oExplorer"); } }
         Tools MainTools { get { return Get<Tools>(oMain, "oTools"); } }
 
-        /// <summary>frmMain's start, the login answered with admin/admin (after the answers given before).</summary>
-        void Start()
+        /// <summary>frmMain's start, the login answered with admin/admin (after the answers given before), then the trial notice (closed unless aNotice answers it).</summary>
+        void Start(Action<Form> aNotice = null)
         {
             Answer("frmLogin", Login("admin"));
+            Answer("frmDemoVersionInfo", aNotice ?? (f => f.Close()));
             oMain = new frmMain();
             Pump(() => Explorer != null && Get<TreeList>(Explorer, "xtlExplorer").Nodes.Count > 0, () => oMain.Show());
         }
@@ -237,22 +238,26 @@ namespace WrenchENT.Tests
             Assert.True(File.Exists(Path.Combine(sDir, "Localization.XML")));
         }
 
-        // Job 19: the trial notice shows the organisation and "TRIAL LICENSE"; the licence part refuses,
-        // so no expiry date is shown, and OK stays disabled while the notice is read.
+        // Job 19: after the login the start shows the trial notice (the licence part refuses, so it is a
+        // trial) with the organisation, "TRIAL LICENSE" and no expiry date; OK is held, then closes it.
         [Fact]
-        public void TrialNotice_ShowsTrialWithoutLicenceAndHoldsOk()
+        public void TrialNotice_ShownAfterLoginWithOrganisationAndHoldsOk()
         {
             Db.Execute("UPDATE SYS_CONFIG SET ORGANISATION_NAME = 'Acme'");
-            Tools oTools = new Tools { ServerURL = sUrl, LoginName = "ADMIN" };
-            using (frmDemoVersionInfo f = new frmDemoVersionInfo(ref oTools))
+            string sShown = null;
+            bool bHeld = false;
+            Answer("frmWelcome", f => Get<Button>(f, "btnOK").PerformClick());
+            Start(f =>
             {
-                f.Show();
-                Application.DoEvents();
-                Assert.Equal("Acme", Get<Label>(f, "lblProductLicense").Text);
-                Assert.Equal("TRIAL LICENSE", Get<Label>(f, "lblTypeOfLicense").Text);
-                Assert.Equal(" Not Applicable", Get<Label>(f, "lblLicenseExpiryDate").Text);
-                Assert.False(Get<Button>(f, "btnOK").Enabled);
-            }
+                sShown = string.Join("|", new[] { "lblProductLicense", "lblTypeOfLicense", "lblLicenseExpiryDate" }.Select(s => Get<Label>(f, s).Text));
+                Button btnOK = Get<Button>(f, "btnOK");
+                bHeld = !btnOK.Enabled;
+                btnOK.EnabledChanged += (s, e) => btnOK.PerformClick();
+            });
+            Assert.Equal("Acme|TRIAL LICENSE| Not Applicable", sShown);
+            Assert.True(bHeld);
+            Assert.True(MainTools.DemoLicence);
+            Assert.True(oMain.Visible);
         }
 
         // The component check behind Main: 1 when every listed dll is present, 0 when one is missing,

@@ -55,10 +55,11 @@ namespace Utilities
 
         public Tools ToolsClass { get { return oTools; } }
 
-        /// <summary>Signs in (1) or refuses (-1, sErr says why); on success the session's user is in oTools.</summary>
+        /// <summary>Signs in (1) or refuses (-1, sErr says why); on success the session's user and licence answer (DemoLicence) are in oTools.</summary>
         public int Login(string sLoginName, string sPassword, string sUserName, ref string sErr)
         {
-            string sToken = string.Empty, sLoginId = string.Empty, sLanguage = string.Empty;
+            string sToken = string.Empty, sLoginId = string.Empty, sLanguage = string.Empty, sLicence = string.Empty;
+            DataSet oDsLicence = null;
             int iAction = 0;
             try
             {
@@ -72,6 +73,8 @@ namespace Utilities
                 DataTable oDt = SrvDb.Q(oTools, "SELECT USER_NAME FROM USER_MSTR WHERE LOGIN_NAME = @p0", sLoginId);
                 oTools.UserName = oDt.Rows.Count > 0 && SrvDb.Str(oDt.Rows[0][0]).Length > 0 ? SrvDb.Str(oDt.Rows[0][0]) : (sUserName ?? sLoginId);
                 oTools.LoginSuccessStatus = true;
+                // The licence answer: refused or expired (this server grants none) is a trial.
+                oTools.DemoLicence = new Nucleus_GateWay.cAccessControl(ref oTools).GetLicenseDetails(ref oDsLicence, ref sLicence) != RC.Success;
                 LoginStatus = 1;
                 OutboxPending = new WBizLogics.CWorkFlow { OTools = oTools }.GetOutboxCount(oTools.LoginName) > 0 ? 1 : 0;
                 return 1;
