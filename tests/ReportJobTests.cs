@@ -459,7 +459,7 @@ namespace WrenchENT.Tests
             Assert.Equal(1, oTools.ExecuteSQL(oTools.Native, "*,UPDATE SERVER_MST SET EXTERNAL_ATOM_URL = 'http://atom.example'", ref aRes, ref sErr));
             lstBoxes.AddRange(Modal(() => iNoGuest = create()));
             Assert.Equal("-1 -1", iNoHost + " " + iNoGuest);
-            Assert.Equal(new[] { "Wrench Enterprise: M_9396", "Wrench Enterprise: Guest User is not configured." }, lstBoxes.ToArray());
+            Assert.Equal(new[] { "Wrench Enterprise: The external address for download links is not set.", "Wrench Enterprise: Guest User is not configured." }, lstBoxes.ToArray());
             Assert.Equal(0, Q(oTools, "SELECT * FROM WEB_LINK").Rows.Count);
         }
     }

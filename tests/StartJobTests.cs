@@ -234,6 +234,7 @@ namespace WrenchENT.Tests
             DataSet oDs = new DataSet();
             oDs.ReadXml(Path.Combine(sDir, "MessageMap.xml"));
             Assert.True(oDs.Tables.Count > 0);
+            Assert.Equal("Do you want to delete the shortcut?", WMsg.MsgManager.GetMessage("M_8084"));
             Assert.True(File.Exists(Path.Combine(sDir, "Localization.XML")));
         }
 
