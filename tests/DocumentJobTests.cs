@@ -173,17 +173,20 @@ namespace WrenchENT.Tests
             frmWrenchExplorer frm = Explorer(oTools, 2);
             Select(frm, iDoc);
             Call(frm, "tsmCheckOut_Click", null, EventArgs.Empty);
-            Assert.Equal("ADMIN;2;1", Rows(oTools, "SELECT UPPER(FI.COUT_BY), DI.DOC_STATUS, DI.VERSION_NO FROM DOC_INFO DI JOIN FILE_INDEX FI ON FI.FILE_ID = DI.FILE_ID WHERE IDOC_ID = @p0", iDoc));
+            Assert.Equal("ADMIN;0;1", Rows(oTools, "SELECT UPPER(FI.COUT_BY), DI.DOC_STATUS, DI.VERSION_NO FROM DOC_INFO DI JOIN FILE_INDEX FI ON FI.FILE_ID = DI.FILE_ID WHERE IDOC_ID = @p0", iDoc));
             string sWork = Path.Combine(sAppDir, "CheckOut", iDoc.ToString(), "L-1.txt");
             Assert.Equal("first", File.ReadAllText(sWork));
             File.WriteAllText(sWork, "second");
 
             Select(frm, iDoc);
             Call(frm, "tsmCheckIn_Click", null, EventArgs.Empty);
-            Assert.Equal(";1;2", Rows(oTools, "SELECT FI.COUT_BY, DI.DOC_STATUS, DI.VERSION_NO FROM DOC_INFO DI JOIN FILE_INDEX FI ON FI.FILE_ID = DI.FILE_ID WHERE IDOC_ID = @p0", iDoc));
+            Assert.Equal(";0;2", Rows(oTools, "SELECT FI.COUT_BY, DI.DOC_STATUS, DI.VERSION_NO FROM DOC_INFO DI JOIN FILE_INDEX FI ON FI.FILE_ID = DI.FILE_ID WHERE IDOC_ID = @p0", iDoc));
             string sOut = Path.Combine(sAppDir, "out.txt");
             Srv(oTools).GetFile(Convert.ToString(Srv(oTools).Scalar("SELECT VAULT_PATH FROM FILE_INDEX FI JOIN DOC_INFO DI ON FI.FILE_ID = DI.FILE_ID WHERE IDOC_ID = @p0", iDoc)), sOut);
             Assert.Equal("second", File.ReadAllText(sOut));
+            Select(frm, iDoc);   // checked in, it opens for commenting
+            Call(frm, "tsmOpenforCommenting_Click", null, EventArgs.Empty);
+            Assert.StartsWith("Open for Commenting: ", lstModals.Last());
         }
 
         [Fact]
@@ -206,9 +209,9 @@ namespace WrenchENT.Tests
             frmWrenchExplorer frm = Explorer(oTools, 2);
             Select(frm, iDoc);
             Call(frm, "tsmCutDocument_Click", null, EventArgs.Empty);
-            Focus(frm, 1);
+            Focus(frm, 4);
             Call(frm, "tsmPasteDocument_Click", null, EventArgs.Empty);
-            Assert.Equal("1", Rows(oTools, "SELECT GENO_KEY FROM DOC_INFO WHERE IDOC_ID = @p0", iDoc));
+            Assert.Equal("4", Rows(oTools, "SELECT GENO_KEY FROM DOC_INFO WHERE IDOC_ID = @p0", iDoc));
             Assert.Equal("1", Rows(oTools, "SELECT COUNT(*) FROM DOC_INFO"));
         }
 

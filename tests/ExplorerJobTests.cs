@@ -125,9 +125,9 @@ namespace WrenchENT.Tests
             AddDocument(oTools, 2, "Pump layout.txt");
             var tl = Tree(frm);
             var gv = Grid(frm);
-            // The load focuses the project; its grid lists its sub-level.
+            // The load focuses My Desktop, the root; its grid lists the modules' levels.
             Assert.Equal(1, Convert.ToInt32(tl.FocusedNode["GENO_KEY"]));
-            Assert.Equal("DOC", TestServer.Rows(Rows(gv).DefaultView.ToTable(false, "ITEM_NO")));
+            Assert.Equal("PRJ|Smart Folders", TestServer.Rows(Rows(gv).DefaultView.ToTable(false, "ITEM_NO")));
             // A document level shows nothing until its content is asked for.
             tl.FocusedNode = AllNodes(tl).First(n => n["GENO_KEY"].ToString() == "2");
             Assert.Null(gv.DataSource);
@@ -137,7 +137,7 @@ namespace WrenchENT.Tests
             Assert.Equal(1, gv.RowCount);
             Assert.Equal("PRJ\\DOC", Address(frm));
             Call(frm, "tsBack_Click", frm, EventArgs.Empty);
-            Assert.Equal("PRJ", Address(frm));
+            Assert.Equal("My Desktop", Address(frm));
             Assert.Equal(1, Convert.ToInt32(tl.FocusedNode["GENO_KEY"]));
             Call(frm, "tsForeward_Click", frm, EventArgs.Empty);
             Assert.Equal("PRJ\\DOC", Address(frm));
@@ -145,6 +145,26 @@ namespace WrenchENT.Tests
             Call(frm, "tsHome_Click", frm, EventArgs.Empty);
             Assert.Equal(1, Convert.ToInt32(tl.FocusedNode["GENO_KEY"]));
             Assert.Empty(lstModals);
+        }
+
+        [Fact]
+        public void Hide_module_takes_Smart_Folders_off_the_tree_and_unhide_modules_brings_it_back()
+        {
+            Tools oTools;
+            frmWrenchExplorer frm = NewExplorer(out oTools);
+            Focus(frm, 3);
+            Call(frm, "tsmHideModule_Click", frm, EventArgs.Empty);
+            Assert.DoesNotContain(AllNodes(Tree(frm)), n => n["GENO_KEY"].ToString() == "3");
+            fnModal = f =>   // frmUnhidePF lists the module: the user ticks it and clicks OK
+            {
+                if (!(f is frmUnhidePF)) return false;
+                foreach (DataRow dr in Get<DataSet>(f, "oDsHiddenFolders").Tables[0].Rows) dr["IS_CHKD"] = 1;
+                Call(f, "btnOK_Click", f, EventArgs.Empty);
+                return true;
+            };
+            Call(frm, "tsmUnhideModule_Click", frm, EventArgs.Empty);
+            Assert.Equal(new[] { "handled Unhide Module" }, lstModals);
+            Assert.Contains(AllNodes(Tree(frm)), n => n["GENO_KEY"].ToString() == "3");
         }
 
         [Fact]
@@ -196,6 +216,7 @@ namespace WrenchENT.Tests
         {
             Tools oTools;
             frmWrenchExplorer frm = NewExplorer(out oTools);
+            Focus(frm, 4);
             var gv = Grid(frm);
             Assert.Equal("DOC", gv.GetRowCellValue(0, "ITEM_NO"));
             gv.FocusedRowHandle = 0;
@@ -273,6 +294,7 @@ namespace WrenchENT.Tests
         {
             Tools oTools;
             frmWrenchExplorer frm = NewExplorer(out oTools);
+            Focus(frm, 4);
             fnModal = f =>
             {
                 if (!(f is LevelManager.frmListofValuesDetails)) return false;
@@ -286,7 +308,7 @@ namespace WrenchENT.Tests
             Assert.Equal(new[] { "handled Add Level" }, lstModals);
             TreeListNode oNew = Tree(frm).FocusedNode;
             Assert.Equal("Drawings", oNew["LEVEL_DESCRIPTION"]);
-            Assert.Equal(1, Convert.ToInt32(oNew["PARENT_GENO_KEY"]));
+            Assert.Equal(4, Convert.ToInt32(oNew["PARENT_GENO_KEY"]));
             Assert.Equal("PRJ\\7", Address(frm));
             // Renaming it starts from its description, and the header shows the new one.
             string sShown = null;
@@ -295,7 +317,7 @@ namespace WrenchENT.Tests
             Assert.Equal("Drawings", sShown);
             Assert.Equal("Plans", Get<Label>(frm, "lblObject").Text);
             // The project now lists both its levels.
-            Focus(frm, 1);
+            Focus(frm, 4);
             Assert.Equal("7|DOC", TestServer.Rows(Rows(Grid(frm)).DefaultView.ToTable(false, "ITEM_NO")));
         }
 
@@ -306,7 +328,7 @@ namespace WrenchENT.Tests
             string[] aRes = null;
             string sErr = "";
             Assert.Equal(1, oTools.ExecuteSQL(oTools.Native, "*,INSERT INTO GENEALOGY (GENO_KEY, PARENT_GENO_KEY, OBJECT, LEVEL_NUMBER, LEVEL_CODE, LEVEL_DESCRIPTION, GENEALOGY_STRING, GEN_STR_DISP_STYLE_CODE)"
-                + " VALUES (10, 1, 0, 2, '7', 'Drawings', 'PRJ-->7', 'PRJ-->7')", ref aRes, ref sErr));
+                + " VALUES (10, 4, 0, 2, '7', 'Drawings', 'PRJ-->7', 'PRJ-->7')", ref aRes, ref sErr));
             frmWrenchExplorer frm = NewExplorer(out oTools, oTools.ServerURL);
             Focus(frm, 10);
             Call(frm, "tsmCopyGenealogy_Click", frm, EventArgs.Empty);

@@ -66,7 +66,7 @@ namespace WrenchENT.Tests
                 int iDoc = 0, iWf = 0, iMail = 0;
                 string sCaption = "", sErr = "";
                 DataSet oDs = null;
-                Assert.Equal(1, new Document.DocumentTools(ref oTools).Add(1, ref iDoc, ref iWf, false, ref oDs, -1, -1, ref sCaption, 0, 2, ref iMail, -1, null, ref sErr, new StringCollection { sFile }));
+                Assert.Equal(1, new Document.DocumentTools(ref oTools).Add(-1, ref iDoc, ref iWf, false, ref oDs, -1, -1, ref sCaption, 0, 2, ref iMail, -1, null, ref sErr, new StringCollection { sFile }));
                 lst.Add(iDoc);
             }
             return lst.ToArray();
@@ -318,14 +318,13 @@ namespace WrenchENT.Tests
 
         // ---------------------------------------------------------------- 15 Task menu
 
-        /// <summary>A task level (GENEALOGY OBJECT 1) with three tasks of one work breakdown, listed in the explorer's grid as its own field list fetches them.</summary>
+        /// <summary>A task module's level (GENEALOGY OBJECT 1, under the root) with three tasks of one work breakdown of the seeded project, listed in the explorer's grid as its own field list fetches them.</summary>
         static frmWrenchExplorer TaskGrid(Tools oTools)
         {
             string[] aRes = null;
             string sErr = "";
             Assert.Equal(1, oTools.ExecuteSQL(oTools.Native, new[] {
-                "*,INSERT INTO GENEALOGY (GENO_KEY, PARENT_GENO_KEY, OBJECT, LEVEL_NUMBER, LEVEL_CODE, LEVEL_DESCRIPTION, GENEALOGY_STRING) VALUES (10, 1, 1, 2, 'TSK', 'Tasks', 'PRJ-->TSK')",
-                "*,INSERT INTO ORDER_MASTER (ORDER_ID, ORDER_NO, ORDER_DESCRIPTION, GENO_KEY) VALUES (1, 'P1', 'Plant one', 1)",
+                "*,INSERT INTO GENEALOGY (GENO_KEY, PARENT_GENO_KEY, OBJECT, LEVEL_NUMBER, LEVEL_CODE, LEVEL_DESCRIPTION, GENEALOGY_STRING) VALUES (10, 1, 1, 1, 'TSK', 'Tasks', 'TSK')",
                 "*,INSERT INTO WBS_HEADER (WBS_ID, ORDER_ID, WBS_NAME, STATUS) VALUES (1, 1, 'Design', 0)",
                 "*,INSERT INTO WBS_DETAILS (TASK_ID, WBS_ID, TASK_NAME, TASK_LEVEL, TASK_REVNO, WF_TEAM_ID, PERCENT_COMPLETED, INTR_START_DATE, INTR_FINISH_DATE) VALUES "
                     + "(1, 1, 'Survey', 1, 0, 5, 0, '2026-03-01 00:00:00', '2026-03-10 00:00:00'), (2, 1, 'Layout', 1, 0, 5, 0, NULL, NULL), (3, 1, 'Model', 1, 0, 5, 0, NULL, NULL)" }, ref aRes, ref sErr));
@@ -383,7 +382,7 @@ namespace WrenchENT.Tests
             int[] aDocs = AddDocs(oTools, "a.txt", "b.txt");
             string[] aRes = null;
             string sErr = "";
-            Assert.Equal(1, oTools.ExecuteSQL(oTools.Native, new[] { "*,UPDATE DOC_INFO SET ORDER_ID = 1", "*,INSERT INTO WBS_HEADER (WBS_ID, ORDER_ID, WBS_NAME, STATUS) VALUES (2, 1, 'Build', 0)" }, ref aRes, ref sErr));
+            Assert.Equal(1, oTools.ExecuteSQL(oTools.Native, new[] { "*,INSERT INTO WBS_HEADER (WBS_ID, ORDER_ID, WBS_NAME, STATUS) VALUES (2, 1, 'Build', 0)" }, ref aRes, ref sErr));
             Func<string, string, Action<Form>> pick = (sCol, sVal) => f =>
             {
                 DataGridView grd = All(f).OfType<DataGridView>().FirstOrDefault();
@@ -408,7 +407,7 @@ namespace WrenchENT.Tests
                 lstBoxes.AddRange(Menu(oExplorer, "tsmCopyTask_Click", 1, 3));
                 lstBoxes.AddRange(Menu(oExplorer, "tsmPasteTask_Click", pick("WBS_ID", "2"), 1));
             }
-            Assert.Equal(new[] { "Related Item: P1 Plant one", "Work Breakdowns" }, lstBoxes.ToArray());
+            Assert.Equal(new[] { "Related Item: PRJ Project", "Work Breakdowns" }, lstBoxes.ToArray());
             Assert.Equal("2;" + aDocs[1] + ";0;1", TestServer.Rows(Q(oTools, "SELECT TASK_ID, OBJECT_ID, OBJECT_TYPE, LINK_TYPE FROM WBS_OBJECTS")));
             Assert.Equal("1;Layout|1;Model|1;Survey|2;Model|2;Survey", TestServer.Rows(Q(oTools, "SELECT WBS_ID, TASK_NAME FROM WBS_DETAILS ORDER BY WBS_ID, TASK_NAME")));
         }

@@ -25,7 +25,7 @@ namespace WrenchENT.Tests
             Assert.Equal(1, oTools.GetData(oTools.Native, new[] { "*,SELECT LOGIN_NAME FROM USER_MSTR", "*, UPDATE GENEALOGY SET LEAF_LEVEL = 0", "*, SELECT GENO_KEY, LEVEL_CODE FROM GENEALOGY WHERE GENO_KEY IN (1, 2) ORDER BY GENO_KEY" }, ref oDs, ref sErr));
             Assert.Equal(3, oDs.Tables.Count);
             Assert.Equal("admin", TestServer.Rows(oDs.Tables[0]));
-            Assert.Equal("1;PRJ|2;DOC", TestServer.Rows(oDs.Tables[2]));
+            Assert.Equal("1;My Desktop|2;DOC", TestServer.Rows(oDs.Tables[2]));
             Assert.Equal(typeof(int), oDs.Tables[2].Columns["GENO_KEY"].DataType);
             Assert.Equal(-1, oTools.GetData(oTools.Native, "*,SELECT NOPE FROM USER_MSTR", ref oDs, ref sErr));
             Assert.Contains("NOPE", sErr);

@@ -145,10 +145,11 @@ namespace WrenchENT.Tests
             Assert.Same(oMain, Explorer.MdiParent);
             Assert.Equal("ADMIN", MainTools.LoginName);
             TreeList oTree = Get<TreeList>(Explorer, "xtlExplorer");
-            Assert.Equal("Project", oTree.Nodes[0].GetValue("LEVEL_DESCRIPTION").ToString());
-            Assert.Equal("Documents", oTree.Nodes[0].Nodes[0].GetValue("LEVEL_DESCRIPTION").ToString());
+            Assert.Equal("My Desktop", oTree.Nodes[0].GetValue("LEVEL_DESCRIPTION").ToString());
+            Assert.Equal("Project", oTree.Nodes[0].Nodes[0].GetValue("LEVEL_DESCRIPTION").ToString());
+            Assert.Equal("Documents", oTree.Nodes[0].Nodes[0].Nodes[0].GetValue("LEVEL_DESCRIPTION").ToString());
             var oGrid = Get<DevExpress.XtraGrid.Views.Grid.GridView>(Explorer, "gvObjects");
-            Assert.Equal("DOC", oGrid.GetRowCellValue(0, "ITEM_NO").ToString());
+            Assert.Equal("PRJ", oGrid.GetRowCellValue(0, "ITEM_NO").ToString());
             Assert.Equal(1, Sessions().Rows.Cast<DataRow>().Count(Open));
         }
 

@@ -1,6 +1,6 @@
 -- What a new installation needs to log in and start: the configuration rows that the start reads,
 -- one administrator (login "admin", password "admin": PASSWORD holds the SHA-256 of the password,
--- lowercase hex), the counters, and one project level with a document folder for the explorer.
+-- lowercase hex), the counters, and the explorer's root with one project level (its project and a document folder) and Smart Folders.
 
 -- This server (SERVER_URL "local://Server": the folder Server beside the program) and the database.
 -- DB_VERSION is the program's version without its last part (frmMain.CheckDatabaseVersion).
@@ -38,29 +38,39 @@ INSERT INTO USER_MSTR (USER_ID, LOGIN_NAME, USER_NAME, PASSWORD, TEMP_PASSWORD, 
 INSERT INTO USER_GROUP_MSTR (GROUP_CODE, GROUP_DESC) VALUES ('1', 'Administrators');
 INSERT INTO USERS_IN_GROUP (GROUP_CODE, LOGIN_NAME) VALUES ('1', 'admin');
 
--- Document states (Document.DocumentStatus) that the explorer's document list joins to.
-INSERT INTO DOC_STATUS_MSTR (DOC_STATUS_ID, DOC_STATUS_DESC) VALUES (1, 'Checked In'), (2, 'Checked Out'), (3, 'Released'), (4, 'Obsolete');
+-- Document states (Document.DocumentStatus) that the explorer's document list joins to (checked out is FILE_INDEX.COUT_BY, not a state).
+INSERT INTO DOC_STATUS_MSTR (DOC_STATUS_ID, DOC_STATUS_DESC) VALUES (0, 'In Work'), (3, 'Released'), (4, 'Obsolete');
 
 -- One revision series for the levels' documents: internal revision n shows as n.
 INSERT INTO REV_SERIES_HDR_MST (REV_SERIES_ID, DESCR) VALUES (1, 'Numeric');
 INSERT INTO REV_SERIES_DTL_MSTR (REV_SERIES_ID, INTERNAL_REV_NO, EXTERNAL_REV_NO) VALUES
   (1, 0, '0'), (1, 1, '1'), (1, 2, '2'), (1, 3, '3'), (1, 4, '4'), (1, 5, '5'), (1, 6, '6'), (1, 7, '7'), (1, 8, '8'), (1, 9, '9');
 
--- One project level (document genealogy, OBJECT 0 = Enumerators.Objects.Document) with one folder.
+-- The root of the explorer's tree, My Desktop (GENO_KEY 1, OBJECT -1: no module of its own; Home and the address "My Desktop"
+-- go to it): the modules' levels are its children, which Hide Module and Unhide Modules act on. It has no path strings, so
+-- the modules' paths start with their own codes.
+INSERT INTO GENEALOGY (GENO_KEY, PARENT_GENO_KEY, OBJECT, LEVEL_NUMBER, LEVEL_CODE, LEVEL_DESCRIPTION) VALUES (1, NULL, -1, 0, 'My Desktop', 'My Desktop');
+
+-- One project level (GENO_KEY 4, document genealogy, OBJECT 0 = Enumerators.Objects.Document) with one folder.
 -- The path strings follow the procedure UPDATE_OBJ_GENO_STR (levels joined by "-->").
 INSERT INTO GENEALOGY (GENO_KEY, PARENT_GENO_KEY, OBJECT, LEVEL_NUMBER, LEVEL_CODE, LEVEL_DESCRIPTION, GENEALOGY_STRING,
   GEN_STR_DISP_STYLE_CODE, GEN_STR_DISP_STYLE_DESCR, GEN_STR_DISP_STYLE_CODE_DESCR, GEN_STR_DISP_STYLE_DESCR_CODE, LVL_STR_CODE_DESC, LVL_STR_DESC_CODE)
-  VALUES (1, NULL, 0, 1, 'PRJ', 'Project', 'PRJ', 'PRJ', 'Project', 'PRJ - Project', 'Project - PRJ', 'PRJ - Project', 'Project - PRJ'),
-         (2, 1, 0, 2, 'DOC', 'Documents', 'PRJ-->DOC', 'PRJ-->DOC', 'Project-->Documents', 'PRJ - Project-->DOC - Documents',
+  VALUES (4, 1, 0, 1, 'PRJ', 'Project', 'PRJ', 'PRJ', 'Project', 'PRJ - Project', 'Project - PRJ', 'PRJ - Project', 'Project - PRJ'),
+         (2, 4, 0, 2, 'DOC', 'Documents', 'PRJ-->DOC', 'PRJ-->DOC', 'Project-->Documents', 'PRJ - Project-->DOC - Documents',
           'Project - PRJ-->Documents - DOC', 'DOC - Documents', 'Documents - DOC');
 INSERT INTO DP_LEVEL_DOC (GENO_KEY, GENO_CORRES, REVISION_SERIES_ID, START_WORKFLOW, ADD_AS_RELEASED, INC_REV_NO_ON_REPLACE)
-  VALUES (1, 0, 1, 0, 0, 0), (2, 0, 1, 0, 0, 0);
+  VALUES (4, 0, 1, 0, 0, 0), (2, 0, 1, 0, 0, 0);
+-- The project level's project (ORDER_MASTER.GENO_KEY links it): what is added under the level belongs to it. The administrator
+-- is its member (ORDER_RESOURCES).
+INSERT INTO ORDER_MASTER (ORDER_ID, ORDER_NO, ORDER_DESCRIPTION, ORDER_SHORT_DESCRIPTION, GENO_KEY, ORDER_VIEW_ALL_RESOURCES)
+  VALUES (1, 'PRJ', 'Project', 'Project', 4, 0);
+INSERT INTO ORDER_RESOURCES (LOGIN_NAME, ORDER_ID) VALUES ('admin', 1);
 
 -- The root of the personal ("smart") folders (OBJECT 27 = Enumerators.Objects.PersonalFolder: the explorer gives it the
 -- personal-folder menu, whose Add Folder makes the first folder); folder ids (SYS_COUNTERS.NEXT_FOLDER_ID) start above the levels' GENO_KEYs.
 INSERT INTO GENEALOGY (GENO_KEY, PARENT_GENO_KEY, OBJECT, LEVEL_NUMBER, LEVEL_CODE, LEVEL_DESCRIPTION, GENEALOGY_STRING,
   GEN_STR_DISP_STYLE_CODE, GEN_STR_DISP_STYLE_DESCR, GEN_STR_DISP_STYLE_CODE_DESCR, GEN_STR_DISP_STYLE_DESCR_CODE, LVL_STR_CODE_DESC, LVL_STR_DESC_CODE)
-  VALUES (3, NULL, 27, 1, 'Smart Folders', 'Smart Folders', 'Smart Folders', 'Smart Folders', 'Smart Folders', 'Smart Folders', 'Smart Folders', 'Smart Folders', 'Smart Folders');
+  VALUES (3, 1, 27, 1, 'Smart Folders', 'Smart Folders', 'Smart Folders', 'Smart Folders', 'Smart Folders', 'Smart Folders', 'Smart Folders', 'Smart Folders', 'Smart Folders');
 
 -- The default document menu of the explorer's grid (cmnuProjs): its items, in the order of the menu.
 INSERT INTO FORM_MENU_MSTR (MENU_ID, LOGIN_NAME, FORM_NAME, MENU_NAME, OBJECT, PROJECT) VALUES (1, 'WRENCH', 'frmWrenchExplorer', 'cmnuProjs', 2, 'FrameWork');
@@ -123,7 +133,7 @@ INSERT INTO EXPLORER_RULE_FIELDS (FIELD_ID, OBJECT_TYPE, CONFIG_OBJECT, DESCRIPT
   (4, 0, 0, 'Created By', 'DOC_INFO', 'DOC_INFO', 'CREATED_BY', 0),
   (5, 0, 0, 'Created On', 'DOC_INFO', 'DOC_INFO', 'CREATED_ON', 2);
 INSERT INTO EXPLORER_RULE_FIELDS_LOV (FIELD_ID, OBJECT_TYPE, LOV_VALUE, LOV_INT_VALUE) VALUES
-  (3, 0, 'Checked In', 1), (3, 0, 'Checked Out', 2), (3, 0, 'Released', 3), (3, 0, 'Obsolete', 4);
+  (3, 0, 'In Work', 0), (3, 0, 'Released', 3), (3, 0, 'Obsolete', 4);
 
 -- Document properties a personal folder can hand on to documents added into it (frmInheritRule).
 INSERT INTO OBJECT_FIELD_MSTR (CUSTOMIZE_OBJECT, FIELD_NAME, FIELD_DESCRIPTION, DATA_TYPE, GROUP_ID, IS_CORRESPONDENCE, IS_MANDATORY, DOC_BASIC, CORR_BASIC) VALUES

@@ -177,7 +177,6 @@ namespace Document
                 DataRow dr = DocRow(iDocID);
                 if (dr == null || !string.Equals(Str(dr["COUT_BY"]), oTools.LoginName, StringComparison.OrdinalIgnoreCase)) continue;
                 Db.X(oTools, "UPDATE FILE_INDEX SET COUT_BY = NULL WHERE FILE_ID = @p0", Int(dr["FILE_ID"]));
-                Db.X(oTools, "UPDATE DOC_INFO SET DOC_STATUS = @p0 WHERE IDOC_ID = @p1", (int)DocumentStatus.Checked_In, iDocID);
             }
         }
 

@@ -14,8 +14,8 @@ using Shared;
 
 namespace Document
 {
-    /// <summary>DOC_INFO.DOC_STATUS values.</summary>
-    public enum DocumentStatus { Checked_In = 1, Checked_Out = 2, Released = 3, Obsolete = 4 }
+    /// <summary>DOC_INFO.DOC_STATUS values: a new or revised document is In_Work; checking it out and in sets FILE_INDEX's COUT_* columns, not a status.</summary>
+    public enum DocumentStatus { In_Work = 0, Checked_In = 1, Checked_Out = 2, Released = 3, Obsolete = 4 }
 
     public partial class DocumentTools
     {
@@ -143,9 +143,12 @@ namespace Document
             int iDocID = Db.I(oTools, "SELECT IFNULL(MAX(IDOC_ID), 0) + 1 FROM DOC_INFO");
             if (string.IsNullOrEmpty(sDocNo)) sDocNo = "DOC-" + iDocID.ToString("00000");
             if (string.IsNullOrEmpty(sDescr)) sDescr = string.IsNullOrEmpty(sFile) ? sDocNo : Path.GetFileNameWithoutExtension(sFile);
+            // Without a project given, the document belongs to the project of its level or of the nearest level above it (ORDER_MASTER.GENO_KEY).
+            if (iOrderID <= 0) iOrderID = Db.I(oTools, "WITH L(K) AS (SELECT @p0 UNION SELECT G.PARENT_GENO_KEY FROM GENEALOGY G JOIN L ON G.GENO_KEY = L.K) "
+                + "SELECT OM.ORDER_ID FROM ORDER_MASTER OM JOIN L ON OM.GENO_KEY = L.K", iGenoKey);
             Db.X(oTools, "INSERT INTO DOC_INFO (IDOC_ID, FILE_ID, GENO_KEY, ORDER_ID, DOC_NO, DOC_DESCRIPTION, INT_REV_NO, REV_NO_VALUE, VERSION_NO, DOC_STATUS, " +
                 "CREATED_BY, CREATED_ON, LAST_EDITED_BY, LAST_EDITED_ON) VALUES (@p0, @p1, @p2, @p3, @p4, @p5, 0, '0', 1, @p6, @p7, @p8, @p7, @p8)",
-                iDocID, iFileID, iGenoKey, iOrderID, sDocNo, sDescr, (int)DocumentStatus.Checked_In, oTools.LoginName, DateTime.Now);
+                iDocID, iFileID, iGenoKey, iOrderID, sDocNo, sDescr, (int)DocumentStatus.In_Work, oTools.LoginName, DateTime.Now);
             int iSeries = Db.I(oTools, "SELECT REVISION_SERIES_ID FROM DP_LEVEL_DOC WHERE GENO_KEY = @p0", iGenoKey);
             Db.X(oTools, "UPDATE DOC_INFO SET USER_REV_SERIES_ID = @p0, USER_REV_NO_INDEX = 0, USER_REV_NO_VALUE = @p1 WHERE IDOC_ID = @p2", iSeries, RevLabel(iSeries, 0), iDocID);
             if (oDsInherit != null && oDsInherit.Tables.Count > 0 && oDsInherit.Tables[0].Columns.Contains("PROPERTY_NAME"))
@@ -334,7 +337,7 @@ namespace Document
                 { bCheckOutCancelled = true; return 1; }
                 string sLocal = GetFileTo(Int(dr["FILE_ID"]), WorkFolder(iDocID) + Path.DirectorySeparatorChar);
                 Db.X(oTools, "UPDATE FILE_INDEX SET COUT_BY = @p0 WHERE FILE_ID = @p1", oTools.LoginName, Int(dr["FILE_ID"]));
-                Db.X(oTools, "UPDATE DOC_INFO SET DOC_STATUS = @p0, LAST_EDITED_BY = @p1, LAST_EDITED_ON = @p2 WHERE IDOC_ID = @p3", (int)DocumentStatus.Checked_Out, oTools.LoginName, DateTime.Now, iDocID);
+                Db.X(oTools, "UPDATE DOC_INFO SET LAST_EDITED_BY = @p0, LAST_EDITED_ON = @p1 WHERE IDOC_ID = @p2", oTools.LoginName, DateTime.Now, iDocID);
                 Log(iDocID, dr, 7);
                 roDsWS = Db.Ds(Db.Q(oTools, SelDoc + "WHERE DI.IDOC_ID = @p0", iDocID));
                 try { Open(sLocal, false); } catch { }
@@ -394,8 +397,8 @@ namespace Document
             string sName = Str(dr["ORIGINAL_F_NAME"]);
             Db.Srv(oTools).PutFile(sFile, VaultName(iFileID, sName, Str(dr["VAULT_PATH"])));
             Db.X(oTools, "UPDATE FILE_INDEX SET COUT_BY = NULL, FILE_UPLOADED_ON = @p0 WHERE FILE_ID = @p1", DateTime.Now, iFileID);
-            Db.X(oTools, "UPDATE DOC_INFO SET DOC_STATUS = @p0, VERSION_NO = IFNULL(VERSION_NO, 0) + 1, LAST_EDITED_BY = @p1, LAST_EDITED_ON = @p2 WHERE IDOC_ID = @p3",
-                (int)DocumentStatus.Checked_In, oTools.LoginName, DateTime.Now, iDocID);
+            Db.X(oTools, "UPDATE DOC_INFO SET VERSION_NO = IFNULL(VERSION_NO, 0) + 1, LAST_EDITED_BY = @p0, LAST_EDITED_ON = @p1 WHERE IDOC_ID = @p2",
+                oTools.LoginName, DateTime.Now, iDocID);
             Log(iDocID, DocRow(iDocID), 6);
             return 1;
         }
@@ -455,8 +458,8 @@ namespace Document
                 string[] a = PickFiles(false, "Replace the file of " + dr["DOC_NO"]);
                 if (a == null) { bReplaceCancelled = true; return 1; }
                 int iFileID = NewFile(a[0]);
-                Db.X(oTools, "UPDATE DOC_INFO SET FILE_ID = @p0, DOC_STATUS = @p1, VERSION_NO = IFNULL(VERSION_NO, 0) + 1, LAST_EDITED_BY = @p2, LAST_EDITED_ON = @p3 WHERE IDOC_ID = @p4",
-                    iFileID, (int)DocumentStatus.Checked_In, oTools.LoginName, DateTime.Now, iDocID);
+                Db.X(oTools, "UPDATE DOC_INFO SET FILE_ID = @p0, VERSION_NO = IFNULL(VERSION_NO, 0) + 1, LAST_EDITED_BY = @p1, LAST_EDITED_ON = @p2 WHERE IDOC_ID = @p3",
+                    iFileID, oTools.LoginName, DateTime.Now, iDocID);
                 roDs = Db.Ds(Db.Q(oTools, SelDoc + "WHERE DI.IDOC_ID = @p0", iDocID));
                 return 1;
             }
@@ -479,7 +482,7 @@ namespace Document
                 int iIndex = Int(dr["USER_REV_NO_INDEX"], iRev) + 1;
                 Db.X(oTools, "UPDATE DOC_INFO SET INT_REV_NO = @p0, REV_NO_VALUE = @p1, USER_REV_NO_INDEX = @p2, USER_REV_NO_VALUE = @p3, VERSION_NO = 1, DOC_STATUS = @p4, " +
                     "LAST_EDITED_BY = @p5, LAST_EDITED_ON = @p6 WHERE IDOC_ID = @p7", iRev + 1, (iRev + 1).ToString(), iIndex, RevLabel(Int(dr["USER_REV_SERIES_ID"]), iIndex),
-                    (int)DocumentStatus.Checked_In, oTools.LoginName, DateTime.Now, iDocID);
+                    (int)DocumentStatus.In_Work, oTools.LoginName, DateTime.Now, iDocID);
                 return 1;
             }
             catch (Exception ex) { return Db.Fail(oTools, ex, ref rsErr, "Revise", "Document"); }
