@@ -101,7 +101,8 @@ namespace ServerCore
         /// <summary>
         /// UPDATE_OBJ_GENO_STR object, genoKey, pattern: rebuilds the path strings of the level and all
         /// its sub-levels from the parents' ("-->" between levels). GENEALOGY_STRING takes the form that
-        /// the pattern names: 0 codes, 1 descriptions, 2 "code - description", 3 "description - code".
+        /// the pattern names: 0 codes, 1 descriptions, 2 "code - description", 3 "description - code". The root (no parent,
+        /// My Desktop) has none, so that the paths start with the modules' own levels.
         /// </summary>
         void UpdateGenoStrings(int iGenoKey, int iPattern)
         {
@@ -117,8 +118,8 @@ namespace ServerCore
                     GEN_STR_DISP_STYLE_DESCR = IFNULL((SELECT P.GEN_STR_DISP_STYLE_DESCR || '-->' FROM GENEALOGY P WHERE P.GENO_KEY = GENEALOGY.PARENT_GENO_KEY),'') || IFNULL(LEVEL_DESCRIPTION,''),
                     GEN_STR_DISP_STYLE_CODE_DESCR = IFNULL((SELECT P.GEN_STR_DISP_STYLE_CODE_DESCR || '-->' FROM GENEALOGY P WHERE P.GENO_KEY = GENEALOGY.PARENT_GENO_KEY),'') || LEVEL_CODE || ' - ' || IFNULL(LEVEL_DESCRIPTION,''),
                     GEN_STR_DISP_STYLE_DESCR_CODE = IFNULL((SELECT P.GEN_STR_DISP_STYLE_DESCR_CODE || '-->' FROM GENEALOGY P WHERE P.GENO_KEY = GENEALOGY.PARENT_GENO_KEY),'') || IFNULL(LEVEL_DESCRIPTION,'') || ' - ' || LEVEL_CODE
-                    WHERE GENO_KEY = @p0", new object[] { iKey });
-                RunText("UPDATE GENEALOGY SET GENEALOGY_STRING = CASE @p1 WHEN 1 THEN GEN_STR_DISP_STYLE_DESCR WHEN 2 THEN GEN_STR_DISP_STYLE_CODE_DESCR WHEN 3 THEN GEN_STR_DISP_STYLE_DESCR_CODE ELSE GEN_STR_DISP_STYLE_CODE END WHERE GENO_KEY = @p0", new object[] { iKey, iPattern });
+                    WHERE GENO_KEY = @p0 AND PARENT_GENO_KEY IS NOT NULL", new object[] { iKey });
+                RunText("UPDATE GENEALOGY SET GENEALOGY_STRING = CASE @p1 WHEN 1 THEN GEN_STR_DISP_STYLE_DESCR WHEN 2 THEN GEN_STR_DISP_STYLE_CODE_DESCR WHEN 3 THEN GEN_STR_DISP_STYLE_DESCR_CODE ELSE GEN_STR_DISP_STYLE_CODE END WHERE GENO_KEY = @p0 AND PARENT_GENO_KEY IS NOT NULL", new object[] { iKey, iPattern });
                 foreach (DataRow r in RunText("SELECT GENO_KEY FROM GENEALOGY WHERE PARENT_GENO_KEY=@p0", new object[] { iKey }).Rows)
                     aQueue.Enqueue(System.Convert.ToInt32(r[0]));
             }
