@@ -130,7 +130,14 @@ namespace DevExpress.XtraGrid
         }
         // Mouse events reach the view and the grid control in the grid control's coordinates, as
         // DXMouseEventArgs; a view handler that sets Handled stops the grid's own handling.
-        protected override void OnMouseDown(MouseEventArgs e) { var a = oGrid.ToGrid(e); oGrid.View?.RaiseMouseDown(a); if (a.Handled) return; base.OnMouseDown(e); oGrid.RaiseMouse(0, a); }
+        // A right press on a selected row keeps the selection (the menu then acts on all selected rows).
+        protected override void OnMouseDown(MouseEventArgs e)
+        {
+            var a = oGrid.ToGrid(e); oGrid.View?.RaiseMouseDown(a); if (a.Handled) return;
+            int iRow = HitTest(e.X, e.Y).RowIndex;
+            if (e.Button != MouseButtons.Right || iRow < 0 || !Rows[iRow].Selected) base.OnMouseDown(e);
+            oGrid.RaiseMouse(0, a);
+        }
         protected override void OnMouseUp(MouseEventArgs e) { var a = oGrid.ToGrid(e); oGrid.View?.RaiseMouseUp(a); if (a.Handled) return; base.OnMouseUp(e); oGrid.RaiseMouse(1, a); }
         protected override void OnMouseMove(MouseEventArgs e) { var a = oGrid.ToGrid(e); oGrid.View?.RaiseMouseMove(a); if (a.Handled) return; base.OnMouseMove(e); oGrid.RaiseMouse(2, a); }
         protected override void OnMouseClick(MouseEventArgs e) { base.OnMouseClick(e); oGrid.RaiseMouse(3, oGrid.ToGrid(e)); }
@@ -146,6 +153,18 @@ namespace DevExpress.XtraGrid
         protected override void OnDragLeave(EventArgs e) { base.OnDragLeave(e); oGrid.RaiseEvent(2, e); }
         protected override void OnGotFocus(EventArgs e) { base.OnGotFocus(e); oGrid.RaiseEvent(3, e); }
         protected override void OnLeave(EventArgs e) { base.OnLeave(e); }
+        // A right click on a column header shows the column menu only: it neither sorts nor opens the grid's context menu.
+        protected override void OnColumnHeaderMouseClick(DataGridViewCellMouseEventArgs e)
+        {
+            if (e.Button != MouseButtons.Right) base.OnColumnHeaderMouseClick(e);
+            else if (oGrid.View is GridView gv && gv.OptionsMenu.EnableColumnMenu) gv.ShowColumnMenu(Columns[e.ColumnIndex].Tag as GridColumn);
+        }
+        protected override void WndProc(ref Message m)
+        {
+            Point p = PointToClient(Cursor.Position);
+            if (m.Msg == 0x7B && HitTest(p.X, p.Y).Type == DataGridViewHitTestType.ColumnHeader) return; // WM_CONTEXTMENU
+            base.WndProc(ref m);
+        }
         protected override bool ProcessDialogKey(Keys k)
         {
             if (k == Keys.Tab && oGrid.View is GridView gv && gv.OptionsBehavior.FocusLeaveOnTab) { oGrid.Parent?.SelectNextControl(oGrid, true, true, true, true); return true; }

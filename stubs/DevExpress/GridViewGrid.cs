@@ -164,10 +164,9 @@ namespace DevExpress.XtraGrid.Views.Grid
                 int gi = e.RowIndex >= 0 ? GroupOfRow(e.RowIndex) : -1;
                 if (gi >= 0 && e.Button == MouseButtons.Left && e.Y < iGroupBand) ToggleGroup(gi);
             };
-            g.dgv.ColumnHeaderMouseClick += (s, e) => { if (e.Button == MouseButtons.Right && OptionsMenu.EnableColumnMenu) ShowColumnMenu(dgv.Columns[e.ColumnIndex].Tag as GridColumn); };
         }
         /// <summary>The column header menu: sort, group by the column, hide it, the column chooser.</summary>
-        void ShowColumnMenu(GridColumn c)
+        internal void ShowColumnMenu(GridColumn c)
         {
             if (c == null) return;
             var m = new ContextMenuStrip();
