@@ -611,7 +611,7 @@ namespace Utilities
     public class WBSPublicTools
     {
         Tools oTools;
-        static int iCachedOption = -1;
+        static int iCachedOption = 0;
         public WBSPublicTools(ref Tools roTools) { oTools = roTools; }
 
         /// <summary>The task (WBS_OBJECTS) that holds the object: its id and number.</summary>
@@ -633,8 +633,8 @@ namespace Utilities
         public void ShowMessageForDoubleClickOperationofTask(ref int riOption, ref string rsMessage)
         {
             DialogResult r = MessageBox.Show("Open the task's details? (No opens its documents)", oTools.ApplicationName, MessageBoxButtons.YesNoCancel);
-            riOption = r == DialogResult.Yes ? 1 : r == DialogResult.No ? 2 : -1;
-            if (riOption > 0) iCachedOption = riOption;
+            riOption = r == DialogResult.Yes ? 1 : r == DialogResult.No ? 2 : 4;
+            if (riOption != 4) iCachedOption = riOption;
         }
     }
 }
