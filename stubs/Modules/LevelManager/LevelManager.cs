@@ -91,14 +91,15 @@ namespace LevelManager
             try
             {
                 if (txtDesc.Text.Trim().Length == 0) { MessageBox.Show("Enter the level's description.", Text); return; }
-                if (Db.I(oTools, "SELECT COUNT(*) FROM GENEALOGY WHERE PARENT_GENO_KEY = @p0 AND LEVEL_CODE = @p1", iParentKey, (int)numCode.Value) > 0)
+                int iCode = int.Parse(numCode.Text);
+                if (Db.I(oTools, "SELECT COUNT(*) FROM GENEALOGY WHERE PARENT_GENO_KEY = @p0 AND LEVEL_CODE = @p1", iParentKey, iCode) > 0)
                 { MessageBox.Show("The level code already exists under this level.", Text); return; }
                 DataTable dtParent = Db.Q(oTools, "SELECT LEVEL_NUMBER, OBJECT FROM GENEALOGY WHERE GENO_KEY = @p0", iParentKey);
                 int iLevel = dtParent.Rows.Count > 0 ? Document.DocumentTools.Int(dtParent.Rows[0]["LEVEL_NUMBER"], 0) + 1 : 1;
                 int iObject = dtParent.Rows.Count > 0 ? Document.DocumentTools.Int(dtParent.Rows[0]["OBJECT"], (int)Object) : (int)Object;
                 riGENO_KEY = Db.I(oTools, "SELECT IFNULL(MAX(GENO_KEY), 0) + 1 FROM GENEALOGY");
                 Db.X(oTools, "INSERT INTO GENEALOGY (GENO_KEY, PARENT_GENO_KEY, LEVEL_NUMBER, LEVEL_CODE, LEVEL_DESCRIPTION, OBJECT) VALUES (@p0, @p1, @p2, @p3, @p4, @p5)",
-                    riGENO_KEY, iParentKey, iLevel, (int)numCode.Value, txtDesc.Text.Trim(), iObject);
+                    riGENO_KEY, iParentKey, iLevel, iCode, txtDesc.Text.Trim(), iObject);
                 int iPattern = Db.I(oTools, "SELECT GEN_STR_DISP_PATTERN FROM GENEALOGY_VIEW_SETTINGS WHERE OBJECT = @p0", iObject);
                 string[] aRes = new string[1]; string sErr = string.Empty;
                 if (oTools.ExecuteSQL(oTools.Native, new[] { "EXEC UPDATE_OBJ_GENO_STR " + iObject + "," + iParentKey + "," + Math.Max(iPattern, 0) }, ref aRes, ref sErr) != 1)
