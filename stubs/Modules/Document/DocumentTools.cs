@@ -303,12 +303,14 @@ namespace Document
             catch (Exception ex) { return Db.Fail(oTools, ex, ref sErr, "IsCorrspondenceGeno", "Document"); }
         }
 
-        /// <summary>1 when the user may open the document's file with another program: the document has a file.</summary>
+        /// <summary>1 when the user may open the document's file with another program: the user may open the document
+        /// (WSecurity.CSecurity) and it has a file.</summary>
         public int CheckRightForOpenWith(int iDocID, int iRevNo, int iVerNo, ref string rsErr)
         {
             try
             {
                 DataRow dr = DocRowOrThrow(iDocID);
+                if (!new WSecurity.CSecurity(ref oTools).SM_CheckSecurity(NucleusEnumerators.Nucleus_Objects.Document, iDocID, oTools.LoginName, WSecurity.CSecurity.SecurityAccess.OPEN, ref rsErr)) return 0;
                 if (Int(dr["FILE_ID"]) > 0) return 1;
                 rsErr = "The document has no file.";
                 return 0;

@@ -2,6 +2,10 @@
 // from the database. A login that USER_MSTR doesn't know has no access. An object that belongs to a project
 // (ORDER_MASTER) is open to the project's resources (ORDER_RESOURCES) and, for reading, to its view resources
 // (ORDER_VIEW_RESOURCES) or to all when ORDER_VIEW_ALL_RESOURCES = 1; a project with no resources is open to all.
+// An object on a level (part, BOM, task, the level itself) belongs to the project of its level or of the nearest level
+// above it. A personal folder is open to its owner and to the users and groups it is published to (to change it, those
+// that may manage it). Without an object (id -1) the check is of the object type: reading is open to all, the rest to
+// the administrators. The administrators (WSecurity.Tools.GetAdminAccess) may do everything.
 using System;
 using System.Data;
 using Shared;
@@ -30,25 +34,29 @@ namespace WSecurity
         /// <summary>Whether the login may use the object (by id) with the access.</summary>
         public bool SM_CheckSecurity(NO eObject, int iObjectId, string sLoginName, SecurityAccess eAccess, ref string sErr)
         {
-            string sSql;
+            string sSql = null, sLevelSql = null;
             switch (eObject)
             {
                 case NO.Document: case NO.CORR: sSql = "SELECT ORDER_ID FROM DOC_INFO WHERE IDOC_ID = @p0"; break;
                 case NO.Project: sSql = "SELECT @p0"; break;
                 case NO.WorkBreakDown: sSql = "SELECT ORDER_ID FROM WBS_HEADER WHERE WBS_ID = @p0"; break;
                 case NO.Transmittal: sSql = "SELECT PROJECT_ID FROM TRANSMITTAL_MST WHERE TRANS_ID = @p0"; break;
-                default: sSql = null; break;
+                case NO.Personal_Folder: break;
+                case NO.Part: sLevelSql = "SELECT GENO_KEY FROM PART_MASTER WHERE PART_ID = @p0"; break;
+                case NO.BOM: sLevelSql = "SELECT P.GENO_KEY FROM BOM_HDR B INNER JOIN PART_MASTER P ON P.PART_ID = B.PARENT_PART_ID WHERE B.BOM_ID = @p0"; break;
+                case NO.Tasks: sLevelSql = "SELECT GENO_KEY FROM WBS_DETAILS WHERE TASK_ID = @p0"; break;
+                default: sLevelSql = "SELECT @p0"; break; // the levels (GENEALOGY, ITEM, GENERAL, ...): the id is the key
             }
-            return Check(sSql, iObjectId, sLoginName, eAccess, ref sErr);
+            return Check(sSql, sLevelSql, eObject == NO.Personal_Folder, iObjectId, sLoginName, eAccess, ref sErr);
         }
 
         /// <summary>Whether the login may use the objects under the genealogy key with the access (the key's project decides).</summary>
         public bool SM_CheckGenealogySecurity(NO eObject, int iGenoKey, string sLoginName, SecurityAccess eAccess, ref string sErr)
         {
-            return Check("SELECT ORDER_ID FROM ORDER_MASTER WHERE GENO_KEY = @p0", iGenoKey, sLoginName, eAccess, ref sErr);
+            return Check(null, "SELECT @p0", false, iGenoKey, sLoginName, eAccess, ref sErr);
         }
 
-        bool Check(string sProjectSql, int iId, string sLoginName, SecurityAccess eAccess, ref string sErr)
+        bool Check(string sProjectSql, string sLevelSql, bool bFolder, int iId, string sLoginName, SecurityAccess eAccess, ref string sErr)
         {
             try
             {
@@ -57,7 +65,14 @@ namespace WSecurity
                     sErr = "The user " + sLoginName + " is not known.";
                     return false;
                 }
-                int iOrderId = sProjectSql == null ? -1 : SrvDb.I(SrvDb.S(oTools, sProjectSql, iId));
+                if (new Tools(ref oTools).GetAdminAccess(sLoginName, ref sErr) > 0) return true;
+                if (bFolder) return CheckFolder(iId, sLoginName, eAccess, ref sErr);
+                if (iId <= 0)
+                {
+                    if (!IsRead(eAccess)) sErr = "Only the administrators have " + eAccess + " access to this object type.";
+                    return IsRead(eAccess);
+                }
+                int iOrderId = sProjectSql != null ? SrvDb.I(SrvDb.S(oTools, sProjectSql, iId)) : ProjectOfLevel(SrvDb.I(SrvDb.S(oTools, sLevelSql, iId)));
                 if (iOrderId <= 0) return true;
                 DataTable oDt = SrvDb.Q(oTools, "SELECT (SELECT COUNT(*) FROM ORDER_RESOURCES WHERE ORDER_ID = @p0) AS N_RES, "
                     + "(SELECT COUNT(*) FROM ORDER_RESOURCES WHERE ORDER_ID = @p0 AND LOGIN_NAME = @p1) AS IS_RES, "
@@ -70,6 +85,30 @@ namespace WSecurity
                 return bOk;
             }
             catch (Exception ex) { sErr = ex.Message; return false; }
+        }
+
+        /// <summary>Whether the login owns the personal folder or it is published to the login or to one of its groups (with
+        /// CAN_MANAGE, for an access other than reading).</summary>
+        bool CheckFolder(int iFolderId, string sLoginName, SecurityAccess eAccess, ref string sErr)
+        {
+            bool bAllowed = SrvDb.I(SrvDb.S(oTools, "SELECT (SELECT COUNT(*) FROM EXPLORER_FOLDER WHERE FOLDER_ID = @p0 AND LOGIN_NAME = @p1) "
+                + "+ (SELECT COUNT(*) FROM PUBLISH_FOLDER_USER WHERE FOLDER_ID = @p0 AND LOGIN_NAME = @p1 AND (@p2 = 1 OR CAN_MANAGE = 1)) "
+                + "+ (SELECT COUNT(*) FROM PUBLISH_FOLDER_GROUP P INNER JOIN USERS_IN_GROUP G ON G.GROUP_CODE = P.GROUP_CODE "
+                + "WHERE P.FOLDER_ID = @p0 AND G.LOGIN_NAME = @p1 AND (@p2 = 1 OR P.CAN_MANAGE = 1))", iFolderId, sLoginName, IsRead(eAccess) ? 1 : 0)) > 0;
+            if (!bAllowed) sErr = "You have no " + eAccess + " access to this personal folder.";
+            return bAllowed;
+        }
+
+        /// <summary>The project (ORDER_MASTER) of the level or of the nearest level above it; -1 when none.</summary>
+        int ProjectOfLevel(int iGenoKey)
+        {
+            int iOrderId = -1;
+            while (iGenoKey > 0 && iOrderId <= 0)
+            {
+                iOrderId = SrvDb.I(SrvDb.S(oTools, "SELECT ORDER_ID FROM ORDER_MASTER WHERE GENO_KEY = @p0", iGenoKey));
+                iGenoKey = SrvDb.I(SrvDb.S(oTools, "SELECT PARENT_GENO_KEY FROM GENEALOGY WHERE GENO_KEY = @p0", iGenoKey));
+            }
+            return iOrderId;
         }
 
         /// <summary>The SQL that lets a project's view resources (and all, when the project says so) see its objects:
