@@ -610,7 +610,24 @@ namespace Document
             catch (Exception ex) { return Db.Fail(oTools, ex, ref rsErr, "OpenSaveDocuments", "Document"); }
         }
 
-        /// <summary>Prints the documents' files through the system's print verb; rdsResult lists each document with its outcome.</summary>
+        /// <summary>Hands the file to the system's print command (lp) where there is one, else (or when it fails) keeps a copy in
+        /// the print folder (WrenchPrint in the temp folder); the outcome's text.</summary>
+        internal static string PrintFile(string sPath)
+        {
+            if (File.Exists("/usr/bin/lp"))
+                using (Process oProc = Process.Start(new ProcessStartInfo("/usr/bin/lp", "\"" + sPath + "\"") { UseShellExecute = false, RedirectStandardError = true }))
+                {
+                    oProc.StandardError.ReadToEnd();
+                    oProc.WaitForExit();
+                    if (oProc.ExitCode == 0) return "Sent to printer";
+                }
+            string sDir = Path.Combine(Path.GetTempPath(), "WrenchPrint");
+            Directory.CreateDirectory(sDir);
+            File.Copy(sPath, Path.Combine(sDir, Path.GetFileName(sPath)), true);
+            return "Kept in " + sDir;
+        }
+
+        /// <summary>Prints the documents' files (PrintFile); rdsResult lists each document with its outcome.</summary>
         public int Print_Bulk(System.Collections.ArrayList aDocIDs, System.Collections.ArrayList aRevIDs, ref DataSet rdsResult, ref string rsErr)
         {
             var dt = new DataTable("Table");
@@ -622,8 +639,7 @@ namespace Document
                 try
                 {
                     DataRow dr = DocRowOrThrow(iDocID);
-                    Process.Start(new ProcessStartInfo(ViewCopy(dr)) { Verb = "print", UseShellExecute = true });
-                    dt.Rows.Add(iDocID, dr["DOC_NO"], "Sent to printer");
+                    dt.Rows.Add(iDocID, dr["DOC_NO"], PrintFile(ViewCopy(dr)));
                 }
                 catch (Exception ex) { iRet = -1; dt.Rows.Add(iDocID, "", ex.Message); rsErr += ex.Message + Environment.NewLine; }
             }

@@ -504,7 +504,7 @@ namespace Utilities
             catch (Exception ex) { rsErr = ex.Message; return -1; }
         }
 
-        /// <summary>Prints the documents' files (the system's print verb), counting them in oDs.</summary>
+        /// <summary>Prints the documents' files (Document.DocumentTools.PrintFile), counting them in oDs.</summary>
         public int Print_BulkWeb(ArrayList aItemIds, ArrayList aRevIds, ref DataSet oDs, ref string rsErr)
         {
             DataTable oDt = new DataTable(); oDt.Columns.Add("IDOC_ID", typeof(int)); oDt.Columns.Add("PRINTED", typeof(int));
@@ -512,7 +512,7 @@ namespace Utilities
             {
                 string sErr = string.Empty, sPath = string.Empty;
                 int iDoc = SrvDb.I(o), iOk = Copy_Referenced(iDoc, -1, ref sPath, ref sErr) == 1 ? 1 : 0;
-                if (iOk == 1) try { Process.Start(new ProcessStartInfo(sPath) { Verb = "print", UseShellExecute = true }); } catch (Exception ex) { iOk = 0; rsErr = ex.Message; }
+                if (iOk == 1) try { Document.DocumentTools.PrintFile(sPath); } catch (Exception ex) { iOk = 0; rsErr = ex.Message; }
                 oDt.Rows.Add(iDoc, iOk);
             }
             oDs = new DataSet(); oDs.Tables.Add(oDt);
