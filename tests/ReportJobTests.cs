@@ -312,8 +312,11 @@ namespace WrenchENT.Tests
             Assert.Equal(DateTime.Today.AddDays(15).AddSeconds(86399), Convert.ToDateTime(oDt.Rows[0]["EXPIRY_DATE"]));
             Assert.Equal(aDocs[0] + "|" + aDocs[1], TestServer.Rows(Q(oTools, "SELECT OBJECT_ID FROM WEB_LINK_OBJECT ORDER BY OBJECT_ID")));
             string sKey = oDt.Rows[0]["LINK_KEY"].ToString();
-            Assert.StartsWith("<a href=http://wrench.example/link/" + sKey + ">", oLinkForm.ExternalUrl);
+            Assert.StartsWith("<a href=http://atom.example/link/" + sKey + ">", oLinkForm.ExternalUrl);
             Assert.StartsWith("<a href=local://Server/link/" + sKey + ">", oLinkForm.InternalUrl);
+            // the link's mail is written as a message file holding both links
+            Assert.Contains(Directory.GetFiles(Path.Combine(Path.GetTempPath(), "WrenchMail"), "*.eml", SearchOption.AllDirectories),
+                f => File.ReadAllText(f).Replace("=\r\n", "").Contains("http://atom.example/link/" + sKey));
         }
 
         // ---------------------------------------------------------------- 15 Task menu

@@ -273,14 +273,14 @@ namespace Nucleus_GateWay
         }
 
         /// <summary>
-        /// A link's row: EXT_URL and INT_URL (on SERVER_MST's external and internal URL of the login server),
+        /// A link's row: EXT_URL and INT_URL (on the login server's SERVER_MST.EXTERNAL_ATOM_URL and SERVER_URL),
         /// RESTRICTED_EXT_URL and RESTRICTED_INT_URL (sign-in required), LINK_DESC, EXPIRY_DATE.
         /// </summary>
         public RC GetLinkDetails(int iLinkId, List<LinkProperties> lProperties, ref DataSet oDs, ref string sErr)
         {
             try
             {
-                DataTable oDt = Gw.Q(oTools, "SELECT L.LINK_ID, L.LINK_KEY, L.LINK_DESC, L.EXPIRY_DATE, IFNULL(S.EXT_SERVER_URL, S.SERVER_URL) AS EXT_BASE, S.SERVER_URL AS INT_BASE" +
+                DataTable oDt = Gw.Q(oTools, "SELECT L.LINK_ID, L.LINK_KEY, L.LINK_DESC, L.EXPIRY_DATE, S.EXTERNAL_ATOM_URL AS EXT_BASE, S.SERVER_URL AS INT_BASE" +
                     " FROM WEB_LINK L LEFT JOIN SERVER_MST S ON S.SERVER_ID = @p1 WHERE L.LINK_ID = @p0", iLinkId, oTools.LogOnServerID).Copy();
                 if (oDt.Rows.Count == 0) { sErr = "The link does not exist."; return RC.NoRecords; }
                 foreach (string sCol in new[] { "EXT_URL", "INT_URL", "RESTRICTED_EXT_URL", "RESTRICTED_INT_URL" }) oDt.Columns.Add(sCol, typeof(string));

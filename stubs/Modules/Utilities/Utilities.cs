@@ -557,9 +557,23 @@ namespace Utilities
         }
 
         public int SendExternalMail(int iMailId, out string sErr) { sErr = "No mail server is configured here; the mail " + iMailId + " stays in the outbox."; return -1; }
+        /// <summary>Writes the message (an HTML body) as an .eml file and opens it in the system's mail program, where the user
+        /// addresses and sends it (as the document mail, Document.DocumentTools.SendDocMail, does); riResult is 1 once it is written.</summary>
         public void SendOLMail(string sSubject, string sBody, ref string rsMsg, ref int riResult)
         {
-            try { Process.Start("mailto:?subject=" + Uri.EscapeDataString(sSubject ?? "") + "&body=" + Uri.EscapeDataString(sBody ?? "")); riResult = 1; }
+            try
+            {
+                string sDir = Path.Combine(Path.GetTempPath(), "WrenchMail", Guid.NewGuid().ToString("N"));
+                Directory.CreateDirectory(sDir);
+                using (var oMail = new System.Net.Mail.MailMessage { Subject = sSubject ?? "", Body = sBody ?? "", IsBodyHtml = true })
+                using (var oSmtp = new System.Net.Mail.SmtpClient { DeliveryMethod = System.Net.Mail.SmtpDeliveryMethod.SpecifiedPickupDirectory, PickupDirectoryLocation = sDir })
+                {
+                    oMail.From = new System.Net.Mail.MailAddress((oTools.LoginName ?? "wrench").Replace(" ", ".") + "@localhost");
+                    oSmtp.Send(oMail);
+                }
+                riResult = 1;
+                try { Process.Start(new ProcessStartInfo(Directory.GetFiles(sDir, "*.eml")[0]) { UseShellExecute = true }); } catch { }
+            }
             catch (Exception ex) { rsMsg = ex.Message; riResult = -1; }
         }
     }
