@@ -188,6 +188,11 @@ namespace WrenchENT.Tests
             Document.frmDocDetails frmDetails = Application.OpenForms.OfType<Document.frmDocDetails>().Single();
             Assert.Equal(iDocID, frmDetails.DocumentID);
             Assert.True(frmDetails.WS_CalledFromExplorer);
+            // the opened document is among the user's recent items (Start > Recent Items)
+            DataSet oDsRecent = null;
+            string sErr = "";
+            oTools.LoadRecentItems(ref oDsRecent, oTools.LoginName, ref sErr);
+            Assert.Equal(iDocID + ";1", TestServer.Rows(oDsRecent.Tables[0].DefaultView.ToTable(false, "OBJECT_ID", "OBJECT_TYPE")));
             fiCached.SetValue(null, 0);
         }
 

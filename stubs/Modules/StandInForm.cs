@@ -67,6 +67,17 @@ namespace Modules
             return o.ToString();
         }
 
+        /// <summary>Records the object the window shows among the user's recent items, named by sNameSql (as the modules'
+        /// windows do), when it exists; iObjectType and sIconType as the start menu's Recent Items reads them (1 document, 2 WBS,
+        /// 3 transmittal, 4 project).</summary>
+        protected static void SaveRecentItem(Shared.Tools oTools, int iObjectId, int iObjectType, string sIconType, string sNameSql)
+        {
+            string sErr = string.Empty;
+            DataTable oDt = oTools == null ? null : SrvDb.Q(oTools, sNameSql, iObjectId);
+            if (oDt != null && oDt.Rows.Count > 0)
+                oTools.saveRecentItems(iObjectId, iObjectType, 1, SrvDb.Str(oDt.Rows[0][0]), sIconType, oTools.LoginName, ref sErr);
+        }
+
         /// <summary>
         /// A pick list: shows the rows of a table and returns a copy holding the rows the user picked
         /// (one, or several when bMulti), or null when the user closes it without a pick.

@@ -13,12 +13,18 @@ namespace Transmittal
         public int ITransCategoryFrmWS, TransmittalMode, iCalledDirectly;
         public Enumerators.Transmittal.UICalledFrom ThisCallFrom;
 
-        public frmTransmittal(ref Tools oTools) : base("Document Transmittal") { }
-        public frmTransmittal(ref Tools oTools, int iTransId) : base("Document Transmittal", iTransId) { }
-        public frmTransmittal(int iMode, ref Tools oTools) : base("Document Transmittal", iMode) { }
+        private Tools oTools;
+        private int iTransId;
+
+        public frmTransmittal(ref Tools oTools) : base("Document Transmittal") { this.oTools = oTools; }
+        public frmTransmittal(ref Tools oTools, int iTransId) : base("Document Transmittal", iTransId) { this.oTools = oTools; this.iTransId = iTransId; }
+        public frmTransmittal(int iMode, ref Tools oTools) : base("Document Transmittal", iMode) { this.oTools = oTools; }
 
         /// <summary>Shows the transmittal given.</summary>
-        public void ShowTransmittal(int iTransId) { SetArgs(iTransId); }
+        public void ShowTransmittal(int iTransId) { SetArgs(iTransId); this.iTransId = iTransId; SaveRecent(); }
+
+        protected override void OnShown(System.EventArgs e) { base.OnShown(e); SaveRecent(); }
+        private void SaveRecent() { SaveRecentItem(oTools, iTransId, 3, "TRANS", "SELECT TRANS_REF_NO FROM TRANSMITTAL_MST WHERE TRANS_ID = @p0"); }
         /// <summary>Shows the transmittal given as the source of a new one.</summary>
         public void FillCreateFromDetails(int iTransId) { SetArgs("Create from", iTransId); }
     }

@@ -252,7 +252,13 @@ namespace WorkBreakdown
             return iRet;
         }
 
-        protected override void OnLoad(EventArgs e) { base.OnLoad(e); SetArgs(eOperationMode, iTask_ID > 0 ? (object)("Task " + iTask_ID) : ODsTasks); }
+        /// <summary>Shows the task; the task's WBS goes to the recent items (they open a WBS, not a task).</summary>
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+            SetArgs(eOperationMode, iTask_ID > 0 ? (object)("Task " + iTask_ID) : ODsTasks);
+            SaveRecentItem(oTools, SrvDb.I(SrvDb.S(oTools, "SELECT WBS_ID FROM WBS_DETAILS WHERE TASK_ID = @p0", iTask_ID)), 2, "WBS", "SELECT WBS_NAME FROM WBS_HEADER WHERE WBS_ID = @p0");
+        }
     }
 
     public class frmWBSMain : StandInForm

@@ -12,13 +12,16 @@ namespace WorkOrder
         public event EventHandler ChangNameOnOpen, ChangNameOnClose;
         public int iProjectId, iPrjGenKey, FolderID, PROJECT_ENQUIRY, iCallFromWBS;
 
-        public frmOrder(ref Tools oTools) : base("Project") { }
-        public frmOrder(ref Tools oTools, string sCalledFrom) : base("Project", sCalledFrom) { }
+        private Tools oTools;
+
+        public frmOrder(ref Tools oTools) : base("Project") { this.oTools = oTools; }
+        public frmOrder(ref Tools oTools, string sCalledFrom) : base("Project", sCalledFrom) { this.oTools = oTools; }
 
         protected override void OnShown(EventArgs e)
         {
             SetArgs("Project " + iProjectId, "Genealogy " + iPrjGenKey, "Folder " + FolderID, "Type " + PROJECT_ENQUIRY);
             base.OnShown(e);
+            SaveRecentItem(oTools, iProjectId, 4, "PROJECT", "SELECT ORDER_NO FROM ORDER_MASTER WHERE ORDER_ID = @p0");
             ChangNameOnOpen?.Invoke(this, e);
         }
 
