@@ -50,7 +50,7 @@ namespace WSecurity
             return Check(sSql, sLevelSql, eObject == NO.Personal_Folder, iObjectId, sLoginName, eAccess, ref sErr);
         }
 
-        /// <summary>Whether the login may use the objects under the genealogy key with the access (the key's project decides).</summary>
+        /// <summary>Whether the login may use the objects under the genealogy key with the access (the project of the key's level, or of the nearest level above it, decides).</summary>
         public bool SM_CheckGenealogySecurity(NO eObject, int iGenoKey, string sLoginName, SecurityAccess eAccess, ref string sErr)
         {
             return Check(null, "SELECT @p0", false, iGenoKey, sLoginName, eAccess, ref sErr);
