@@ -3,9 +3,9 @@
 // (ORDER_MASTER) is open to the project's resources (ORDER_RESOURCES) and, for reading, to its view resources
 // (ORDER_VIEW_RESOURCES) or to all when ORDER_VIEW_ALL_RESOURCES = 1; a project with no resources is open to all.
 // An object on a level (part, BOM, task, the level itself) belongs to the project of its level or of the nearest level
-// above it; an object in no project is open to all. A personal folder is open to its owner and to the users and groups it is published to (to change it, those
-// that may manage it). Without an object (id -1) the check is of the object type: reading is open to all, the rest to
-// the administrators. The administrators (WSecurity.Tools.GetAdminAccess) may do everything.
+// above it; an object in no project is open to all. A personal folder is open to its owner and to the users and groups
+// it is published to (to change it, those that may manage it). Without an object (id -1) the check is of the object
+// type: reading is open to all, the rest to the administrators. The administrators (Tools.GetAdminAccess) may do everything.
 using System;
 using System.Data;
 using Shared;
