@@ -507,7 +507,7 @@ namespace Utilities
             catch (Exception ex) { rsErr = ex.Message; return -1; }
         }
 
-        /// <summary>Prints the documents' files (the system's print verb), counting them in oDs.</summary>
+        /// <summary>Prints the documents' files (Document.DocumentTools.PrintFile), counting them in oDs.</summary>
         public int Print_BulkWeb(ArrayList aItemIds, ArrayList aRevIds, ref DataSet oDs, ref string rsErr)
         {
             DataTable oDt = new DataTable(); oDt.Columns.Add("IDOC_ID", typeof(int)); oDt.Columns.Add("PRINTED", typeof(int));
@@ -515,7 +515,7 @@ namespace Utilities
             {
                 string sErr = string.Empty, sPath = string.Empty;
                 int iDoc = SrvDb.I(o), iOk = Copy_Referenced(iDoc, -1, ref sPath, ref sErr) == 1 ? 1 : 0;
-                if (iOk == 1) try { Process.Start(new ProcessStartInfo(sPath) { Verb = "print", UseShellExecute = true }); } catch (Exception ex) { iOk = 0; rsErr = ex.Message; }
+                if (iOk == 1) try { Document.DocumentTools.PrintFile(sPath); } catch (Exception ex) { iOk = 0; rsErr = ex.Message; }
                 oDt.Rows.Add(iDoc, iOk);
             }
             oDs = new DataSet(); oDs.Tables.Add(oDt);
@@ -560,9 +560,23 @@ namespace Utilities
         }
 
         public int SendExternalMail(int iMailId, out string sErr) { sErr = "No mail server is configured here; the mail " + iMailId + " stays in the outbox."; return -1; }
+        /// <summary>Writes the message (an HTML body) as an .eml file and opens it in the system's mail program, where the user
+        /// addresses and sends it (as the document mail, Document.DocumentTools.SendDocMail, does); riResult is 1 once it is written.</summary>
         public void SendOLMail(string sSubject, string sBody, ref string rsMsg, ref int riResult)
         {
-            try { Process.Start("mailto:?subject=" + Uri.EscapeDataString(sSubject ?? "") + "&body=" + Uri.EscapeDataString(sBody ?? "")); riResult = 1; }
+            try
+            {
+                string sDir = Path.Combine(Path.GetTempPath(), "WrenchMail", Guid.NewGuid().ToString("N"));
+                Directory.CreateDirectory(sDir);
+                using (var oMail = new System.Net.Mail.MailMessage { Subject = sSubject ?? "", Body = sBody ?? "", IsBodyHtml = true })
+                using (var oSmtp = new System.Net.Mail.SmtpClient { DeliveryMethod = System.Net.Mail.SmtpDeliveryMethod.SpecifiedPickupDirectory, PickupDirectoryLocation = sDir })
+                {
+                    oMail.From = new System.Net.Mail.MailAddress((oTools.LoginName ?? "wrench").Replace(" ", ".") + "@localhost");
+                    oSmtp.Send(oMail);
+                }
+                riResult = 1;
+                try { Process.Start(new ProcessStartInfo(Directory.GetFiles(sDir, "*.eml")[0]) { UseShellExecute = true }); } catch { }
+            }
             catch (Exception ex) { rsMsg = ex.Message; riResult = -1; }
         }
     }
@@ -614,7 +628,7 @@ namespace Utilities
     public class WBSPublicTools
     {
         Tools oTools;
-        static int iCachedOption = -1;
+        static int iCachedOption = 0;
         public WBSPublicTools(ref Tools roTools) { oTools = roTools; }
 
         /// <summary>The task (WBS_OBJECTS) that holds the object: its id and number.</summary>
@@ -636,8 +650,8 @@ namespace Utilities
         public void ShowMessageForDoubleClickOperationofTask(ref int riOption, ref string rsMessage)
         {
             DialogResult r = MessageBox.Show("Open the task's details? (No opens its documents)", oTools.ApplicationName, MessageBoxButtons.YesNoCancel);
-            riOption = r == DialogResult.Yes ? 1 : r == DialogResult.No ? 2 : -1;
-            if (riOption > 0) iCachedOption = riOption;
+            riOption = r == DialogResult.Yes ? 1 : r == DialogResult.No ? 2 : 4;
+            if (riOption != 4) iCachedOption = riOption;
         }
     }
 }
