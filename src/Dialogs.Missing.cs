@@ -134,6 +134,16 @@ namespace WelleRa
             oDone.WaitOne();
             return DialogResult;
         }
+
+        /// <summary>
+        /// Runs a call on the window's thread. Before the main window's thread has shown it (no handle yet),
+        /// the call runs at once on the calling thread, so that a close asked for then wins over the Show.
+        /// </summary>
+        public new object Invoke(Delegate oMethod)
+        {
+            if (IsHandleCreated) return base.Invoke(oMethod);
+            return oMethod.DynamicInvoke();
+        }
     }
 
     /// <summary>"Processing" window shown (modeless) while a long call runs on the UI thread.</summary>

@@ -78,6 +78,10 @@ namespace WelleRa
                     int.TryParse(oDSTemp.Tables[0].Rows[0]["LOCALIZATION_INDEX_VERSION"].ToString(), out iVersionLocal);
                     int.TryParse(oDSTemp.Tables[0].Rows[0]["MESSAGE_INDEX_VERSION"].ToString(), out iDatabaseVersion);
                 }
+                if (!(ioLocal == iVersionLocal))
+                {
+                    CreateLocalizationXML(ref iRet, ref sMsg, spathLocalizationServerXML, ref oDSLocSettings);
+                }
                 //Create XML for Messaging
                 spathLocalizationServerXML = oTools.ApplicationPath + "\\MessageMap.xml";
                 // The dataset is reset so the messaging cache does not read into tables left over
@@ -87,8 +91,7 @@ namespace WelleRa
                 {
                     CreateLocalizationXML_Messaging(ref iRet, ref sMsg, spathLocalizationServerXML, ref oDSLocSettings);
                 }
-                // This overwrites ioLocal with the messaging cache version. As a result, both
-                // comparisons below use the messaging cache value.
+                // ioLocal now holds the messaging cache version.
                 ReadLocalizationVersionIndexFromLocalCache_Messaging(spathLocalizationServerXML, ref oDSLocSettings, ref ioLocal);
                 // This reads table 0 row 0 without the guard used above. When SYS_CONFIG returns
                 // no rows, it throws and the rest of the settings are skipped.
@@ -98,12 +101,6 @@ namespace WelleRa
                 if (!(ioLocal == iDatabaseVersion))
                 {
                     CreateLocalizationXML_Messaging(ref iRet, ref sMsg, spathLocalizationServerXML, ref oDSLocSettings);
-                }
-                // The path still points to MessageMap.xml at this point, so this rebuild writes to
-                // that file.
-                if (!(ioLocal == iVersionLocal))
-                {
-                    CreateLocalizationXML(ref iRet, ref sMsg, spathLocalizationServerXML, ref oDSLocSettings);
                 }
                 #endregion
                 

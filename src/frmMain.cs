@@ -386,8 +386,8 @@ namespace WelleRa
                     {
                         try
                         {
-                            System.IO.File.SetAttributes(sTemppath + "\\" + f.ToString(), System.IO.FileAttributes.Normal);
-                            System.IO.File.Delete(sTemppath + "\\" + f.ToString());
+                            System.IO.File.SetAttributes(sTemppath + "\\" + f.Name, System.IO.FileAttributes.Normal);
+                            System.IO.File.Delete(sTemppath + "\\" + f.Name);
                         }
                         catch (Exception Fiex)
                         {
@@ -403,7 +403,7 @@ namespace WelleRa
                     {
                         try
                         {
-                            System.IO.File.SetAttributes(sTemppath + "\\" + f.ToString(), System.IO.FileAttributes.ReadOnly);
+                            System.IO.File.SetAttributes(sTemppath + "\\" + f.Name, System.IO.FileAttributes.ReadOnly);
                         }
                         catch (Exception Fiex)
                         {

@@ -134,12 +134,16 @@ namespace WrenchENT.Tests
         static bool Open(DataRow r) { return r["LOGOUT_ON"] == DBNull.Value || Convert.ToDateTime(r["LOGOUT_ON"]).Year <= 1900; }
 
         // Job 1: the start shows the login, then the main window with the explorer: the tree holds the
-        // seeded levels and the grid the objects of the focused level.
+        // seeded levels and the grid the objects of the focused level; the loading window goes away
+        // (the welcome window hidden, so nothing shows it before it is closed).
         [Fact]
         public void Start_LoginThenMainWindowWithExplorerOfSeededLevels()
         {
-            Answer("frmWelcome", f => Get<Button>(f, "btnOK").PerformClick());
+            Db.Execute("UPDATE USER_MSTR SET HIDE_WELCOME_SCREEN = 1");
             Start();
+            Stopwatch sw = Stopwatch.StartNew();
+            Pump(() => sw.ElapsedMilliseconds > 1000);
+            Assert.Empty(Application.OpenForms.OfType<frmLoadingSplash>());
 
             Assert.True(oMain.Visible);
             Assert.Same(oMain, Explorer.MdiParent);
@@ -172,7 +176,8 @@ namespace WrenchENT.Tests
             Assert.Equal(new[] { false, true }, new[] { sFirst, MainTools.sToken }.Select(t => Open(dt.Select("SESSION_TOKEN = '" + t + "'")[0])));
 
             // The session expires (no activity for two hours): the web API refuses its token (empty
-            // token in the reply), frmRelogin renews it, and the new token is served.
+            // token in the reply), frmRelogin refuses a wrong password and asks again, the right one
+            // renews it (under the login name as USER_MSTR has it), and the new token is served.
             Tools oTools = MainTools;
             Func<string> fPost = () => new Nucleus_GateWay.cWebAPI(ref oTools).Post<Nucleus_GateWay.Utilities.DataRequest, Nucleus_GateWay.Utilities.DataResponse>(
                 "PersonalFolder/GetPersonalFolderDetails", new Nucleus_GateWay.Utilities.DataRequest { Token = oTools.sToken }).Token;
@@ -180,9 +185,12 @@ namespace WrenchENT.Tests
             Assert.Equal(string.Empty, fPost());
             string sBefore = MainTools.sToken, sErr = string.Empty;
             int iRet = 0;
+            Answer("frmRelogin", f => { Get<TextBox>(f, "txtPassword").Text = "wrong"; ((Button)f.AcceptButton).PerformClick(); });
+            Answer(MainTools.ApplicationName, f => f.Close());
             Answer("frmRelogin", f => { Get<TextBox>(f, "txtPassword").Text = "admin"; ((Button)f.AcceptButton).PerformClick(); });
             Pump(() => iRet != 0, () => iRet = MainTools.Relogin(ref sErr));
             Assert.Equal(1, iRet);
+            Assert.All(Db.Query("SELECT LOGIN_NAME FROM USER_LOG").Rows.Cast<DataRow>(), r => Assert.Equal("admin", r[0]));
             Assert.NotEqual(sBefore, MainTools.sToken);
             Assert.Equal(MainTools.sToken, fPost());
             Assert.Equal(1, Sessions().Rows.Cast<DataRow>().Count(Open));
@@ -190,6 +198,7 @@ namespace WrenchENT.Tests
             string sTemp = Path.Combine(Path.GetTempPath(), "WRENCHTEMP", "job2-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(sTemp);
             File.WriteAllText(Path.Combine(sTemp, "a.txt"), "x");
+            File.WriteAllText(sTemp + ".txt", "x");
             Db.Execute("INSERT INTO WF_RUN_ROUTING_HISTORY (SENT_BY, STATUS) VALUES ('ADMIN', 0)");
             Answer("Outbox", f => ((Button)f.CancelButton).PerformClick());
             Pump(() => true, Exit);
@@ -199,10 +208,10 @@ namespace WrenchENT.Tests
             Pump(() => true, Exit);
             Assert.True(oMain.IsDisposed);
             Assert.Equal(0, Sessions().Rows.Cast<DataRow>().Count(Open));
-            Assert.False(Directory.Exists(sTemp));
+            Assert.False(Directory.Exists(sTemp) || File.Exists(sTemp + ".txt"));
         }
 
-        // Job 3: LocaliseSettings builds Localization.XML and MessageMap.xml from the database and applies
+        // Job 3: LocaliseSettings builds Localization.XML and MessageMap.xml (the messages) from the database and applies
         // the integration settings; the start-up message is shown and marked read; the welcome's
         // "don't show again" is saved, and the tour from the menu shows it.
         [Fact]
@@ -210,6 +219,8 @@ namespace WrenchENT.Tests
         {
             Db.Execute("INSERT INTO MESSAGE_QUEUE (MESSAGE_ID, LOGIN_NAME, SUBJECT, POPUP_MESSAGE, POPUP_STATUS, DISPLAY_MODE) VALUES (7, @p0, 'Hello', 'Read me', 0, 0)", "ADMIN");
             Db.Execute("UPDATE CONFIG_INTEGRATION SET INTEGRATE_BOM = 1");
+            Db.Execute("INSERT INTO LOC_MESSAGE_MASTER (MESSAGE_ID, MESSAGE) VALUES ('M_JOB3', 'Job 3')");
+            Db.Execute("UPDATE SYS_CONFIG SET LOCALIZATION_INDEX_VERSION = 2");
             string sShown = null;
             Answer("frmMessage", f => { sShown = f.Controls.OfType<TextBox>().First().Text; ((Button)f.AcceptButton).PerformClick(); });
             Answer("frmWelcome", f => { Get<CheckBox>(f, "ckbxMsg").Checked = true; Get<Button>(f, "btnOK").PerformClick(); });
@@ -231,9 +242,14 @@ namespace WrenchENT.Tests
             Assert.Equal(0, MainTools.IntegratePart);
             Assert.True(Get<ToolStripMenuItem>(oMain, "tsmBom").Available);
             Assert.False(Get<ToolStripMenuItem>(oMain, "tsmPart").Available);
+            // MessageMap.xml holds the messages, and the next start's settings keep it (its version is current).
+            string sMap = Path.Combine(sDir, "MessageMap.xml");
             DataSet oDs = new DataSet();
-            oDs.ReadXml(Path.Combine(sDir, "MessageMap.xml"));
-            Assert.True(oDs.Tables.Count > 0);
+            oDs.ReadXml(sMap);
+            Assert.Equal("Job 3", oDs.Tables[0].Select("MESSAGE_ID = 'M_JOB3'")[0]["MESSAGE"]);
+            File.SetLastWriteTimeUtc(sMap, new DateTime(2000, 1, 1));
+            Call(oMain, "LocaliseSettings");
+            Assert.Equal(new DateTime(2000, 1, 1), File.GetLastWriteTimeUtc(sMap));
             Assert.True(File.Exists(Path.Combine(sDir, "Localization.XML")));
         }
 

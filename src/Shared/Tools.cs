@@ -208,8 +208,9 @@ namespace Shared
 
         /// <summary>
         /// Renews an expired session: the re-login window asks for the password again, which is
-        /// checked against USER_MSTR; on success a new token is issued. Returns 1, or 0 when the user
-        /// cancels or the password is wrong (sErr says why).
+        /// checked against USER_MSTR (a wrong one is refused and asked for again); on success a new
+        /// token is issued, its session under the login name as USER_MSTR keeps it. Returns 1, or 0
+        /// when the user cancels (sErr says why).
         /// </summary>
         public int Relogin(ref string sErr)
         {
@@ -225,14 +226,18 @@ namespace Shared
                     sErr = sMsg; return iRet;
                 }
                 ofrm.TopMost = true;
-                if (ofrm.ShowDialog() != DialogResult.OK) { sErr = "Re-login cancelled."; LoginSessionExpired = 1; RaiseSessionExpired(); return 0; }
-                if (!CheckPassword(LoginName, ofrm.Password)) { sErr = "The password is not correct."; return 0; }
+                while (true)
+                {
+                    if (ofrm.ShowDialog() != DialogResult.OK) { sErr = "Re-login cancelled."; LoginSessionExpired = 1; RaiseSessionExpired(); return 0; }
+                    if (CheckPassword(LoginName, ofrm.Password)) break;
+                    MessageBox.Show("The password is not correct.", ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                }
                 Password = ofrm.Password;
                 string sOld = sToken;
                 sToken = Guid.NewGuid().ToString();
                 DateTime dtNow = DateTime.Now;
                 Server.Execute("UPDATE USER_LOG SET LOGOUT_ON = @p1 WHERE SESSION_TOKEN = @p0 AND " + OPEN_SESSION, sOld ?? string.Empty, dtNow);
-                Server.Execute("INSERT INTO USER_LOG (LOGIN_NAME, LOGIN_ON, LOGOUT_ON, SESSION_TOKEN, LAST_ACTIVE_ON, WORKSTATION_ID, WORKSTATION_NAME) VALUES (@p0, @p1, @p2, @p3, @p1, @p4, @p5)",
+                Server.Execute("INSERT INTO USER_LOG (LOGIN_NAME, LOGIN_ON, LOGOUT_ON, SESSION_TOKEN, LAST_ACTIVE_ON, WORKSTATION_ID, WORKSTATION_NAME) SELECT LOGIN_NAME, @p1, @p2, @p3, @p1, @p4, @p5 FROM USER_MSTR WHERE LOGIN_NAME = @p0 COLLATE NOCASE",
                     LoginName, dtNow, new DateTime(1900, 1, 1), sToken, GetMAC_ID(), Environment.MachineName);
                 LoginSessionExpired = 0;
                 iReloginCount++;
