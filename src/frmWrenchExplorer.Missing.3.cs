@@ -920,7 +920,7 @@ namespace WelleRa
             }
         }
 
-        /// <summary>Copies a folder (by name) under iParent, then its sub-folders; returns the new folder's id.</summary>
+        /// <summary>Copies a folder (by name, with its rule, documents and inherited values) under iParent, then its sub-folders; returns the new folder's id.</summary>
         private int CopyFolderBranch(int iFolderId, int iParent)
         {
             DataRow[] dr = oDtFolder.Select("IS_P_FOLDER_ITEM = 1 AND GENO_KEY = " + iFolderId);
@@ -929,6 +929,15 @@ namespace WelleRa
             DataTable dtDup = Qry("SELECT COUNT(1) FROM EXPLORER_FOLDER WHERE LOGIN_NAME = @p0 AND PARENT_FOLDER_ID = @p1 AND FOLDER_NAME = @p2", oTools.LoginName, iParent, sName);
             if (oTools.ConvertToInt(dtDup.Rows[0][0].ToString()) > 0) sName = sName + " - Copy";
             int iNewId = CreatePersonalFolder(iParent, sName);
+            // The copy keeps the folder's type, rule, documents and inherited values.
+            DataRow drSrc = Qry("SELECT FOLDER_TYPE, FOLDER_SUB_TYPE, CRITERIA_ID, CUSTOM_RULE_ID, ORG_CONDITION, RULE_DESC, DISPLAY_COUNT, MANUALY_ADDED_ONLY FROM EXPLORER_FOLDER WHERE FOLDER_ID = @p0", iFolderId).Rows[0];
+            Exec("UPDATE EXPLORER_FOLDER SET FOLDER_TYPE = @p1, FOLDER_SUB_TYPE = @p2, CRITERIA_ID = @p3, CUSTOM_RULE_ID = @p4, ORG_CONDITION = @p5, RULE_DESC = @p6, DISPLAY_COUNT = @p7,"
+                + " MANUALY_ADDED_ONLY = @p8 WHERE FOLDER_ID = @p0", iNewId, drSrc[0], drSrc[1], drSrc[2], drSrc[3], drSrc[4], drSrc[5], drSrc[6], drSrc[7]);
+            Exec("INSERT INTO EXPLORER_FOLDER_OBJECTS (FOLDER_ID, OBJECT_ID, OBJECT_TYPE, ADDED_BY, ADDED_ON) SELECT @p0, OBJECT_ID, OBJECT_TYPE, @p2, GETDATE()"
+                + " FROM EXPLORER_FOLDER_OBJECTS WHERE FOLDER_ID = @p1", iNewId, iFolderId, oTools.LoginName);
+            Exec("INSERT INTO PRSNL_FLDR_INHERIT_RULE (FOLDER_ID, FIELD_NAME, FIELD_DESCRIPTION, IS_MANDATORY, IS_CORRESPONDENCE, IS_CUSTOM, CUSTOMIZE_OBJECT, GROUP_ID, DEFAULT_VALUE,"
+                + " DEFAULT_VALUE_INTERNAL, DOC_BASIC, CORR_BASIC) SELECT @p0, FIELD_NAME, FIELD_DESCRIPTION, IS_MANDATORY, IS_CORRESPONDENCE, IS_CUSTOM, CUSTOMIZE_OBJECT, GROUP_ID,"
+                + " DEFAULT_VALUE, DEFAULT_VALUE_INTERNAL, DOC_BASIC, CORR_BASIC FROM PRSNL_FLDR_INHERIT_RULE WHERE FOLDER_ID = @p1", iNewId, iFolderId);
             foreach (DataRow drChild in oDtFolder.Select("IS_P_FOLDER_ITEM = 1 AND PARENT_GENO_KEY = " + iFolderId))
                 CopyFolderBranch(oTools.ConvertToInt(drChild["GENO_KEY"].ToString()), iNewId);
             return iNewId;
@@ -950,9 +959,15 @@ namespace WelleRa
             bIsFromHidePF = true;
             try
             {
-                int iParent = oTools.ConvertToInt(xtlExplorer.Selection[0]["PARENT_GENO_KEY"].ToString());
-                Exec("INSERT INTO WS_HIDDEN_DETAILS (WS_FOLDER_ID, WS_PARENT_FOLDER_ID, LOGIN_NAME) VALUES (@p0, @p1, @p2)",
-                    iFolderId, iParent == iPersonalFoderId ? 0 : iParent, oTools.LoginName);
+                // One row per folder of the branch: IS_PARENT_FOLDER 1 for the folder, 0 below (frmUnhidePF, mode 2).
+                List<int> lstIds = new List<int>();
+                CollectFolderBranch(iFolderId, lstIds);
+                foreach (int iId in lstIds)
+                {
+                    int iParent = oTools.ConvertToInt(oDtFolder.Select("IS_P_FOLDER_ITEM = 1 AND GENO_KEY = " + iId)[0]["PARENT_GENO_KEY"].ToString());
+                    Exec("INSERT INTO WS_HIDDEN_DETAILS (WS_FOLDER_ID, WS_PARENT_FOLDER_ID, IS_PARENT_FOLDER, LOGIN_NAME) VALUES (@p0, @p1, @p2, @p3)",
+                        iId, iParent == iPersonalFoderId ? 0 : iParent, iId == iFolderId ? 1 : 0, oTools.LoginName);
+                }
                 RefreshExplorerTree();
                 GotoFolder(iPersonalFoderId);
             }
@@ -965,7 +980,7 @@ namespace WelleRa
             frmUnhidePF ofrmUnhide = new frmUnhidePF(ref oTools, 0);
             // Mode 0 lists the folders it is handed (GENO_KEY, LEVEL_CODE): the user's hidden ones.
             ofrmUnhide.oDtHiddenModule = Qry("SELECT EF.FOLDER_ID GENO_KEY, EF.FOLDER_NAME LEVEL_CODE FROM EXPLORER_FOLDER EF INNER JOIN WS_HIDDEN_DETAILS WHD"
-                + " ON WHD.WS_FOLDER_ID = EF.FOLDER_ID WHERE WHD.LOGIN_NAME = @p0 ORDER BY EF.FOLDER_NAME", oTools.LoginName).Copy();
+                + " ON WHD.WS_FOLDER_ID = EF.FOLDER_ID WHERE WHD.LOGIN_NAME = @p0 AND WHD.IS_PARENT_FOLDER = 1 ORDER BY EF.FOLDER_NAME", oTools.LoginName).Copy();
             if (ofrmUnhide.oDtHiddenModule.Rows.Count == 0) return;
             ofrmUnhide.ShowDialog();
             if (ofrmUnhide.Updated == 1) RefreshExplorerTree();

@@ -256,6 +256,13 @@ namespace WrenchENT.Tests
             Select(frm, iDoc);
             Call(frm, "tsmISendToPFolder_Click", null, EventArgs.Empty);   // the folder list's only folder is picked
             Assert.Equal(iDoc + ";0", Rows(oTools, "SELECT OBJECT_ID, OBJECT_TYPE FROM EXPLORER_FOLDER_OBJECTS WHERE FOLDER_ID = @p0", iFolder));
+            Srv(oTools).Execute("INSERT INTO PRSNL_FLDR_INHERIT_RULE (FOLDER_ID, FIELD_NAME, DEFAULT_VALUE) VALUES (@p0, 'DOC_TITLE', 'T')", iFolder);
+            Focus(frm, iFolder);
+            Call(frm, "tsmCopyPF_Click", null, EventArgs.Empty);
+            Focus(frm, 3);
+            Call(frm, "tsmPastePF_Click", null, EventArgs.Empty);   // the copy beside it keeps its document and inherited value
+            Assert.Equal(iDoc + ";DOC_TITLE", Rows(oTools, "SELECT O.OBJECT_ID, R.FIELD_NAME FROM EXPLORER_FOLDER F INNER JOIN EXPLORER_FOLDER_OBJECTS O ON O.FOLDER_ID = F.FOLDER_ID"
+                + " INNER JOIN PRSNL_FLDR_INHERIT_RULE R ON R.FOLDER_ID = F.FOLDER_ID WHERE F.FOLDER_NAME = 'Ours - Copy'"));
             Focus(frm, iFolder);
             Select(frm, iDoc);
             Call(frm, "cmnuProjs_Opening", null, new System.ComponentModel.CancelEventArgs());   // the document's menu in a folder offers Remove From Smart Folder
@@ -273,11 +280,12 @@ namespace WrenchENT.Tests
         {
             Tools oTools = NewTools();
             Folder(oTools, 5, "Hidden one");
+            Folder(oTools, 6, "Below it", 5);
             frmWrenchExplorer frm = Explorer(oTools, 5);
             var tl = Get<DevExpress.XtraTreeList.TreeList>(frm, "xtlExplorer");
             Call(frm, "tsmHidePF_Click", null, EventArgs.Empty);
-            Assert.Equal("5;0", Rows(oTools, "SELECT WS_FOLDER_ID, WS_PARENT_FOLDER_ID FROM WS_HIDDEN_DETAILS WHERE LOGIN_NAME = 'admin'"));
-            Assert.Null(tl.FindNodeByFieldValue("GENO_KEY", 5));
+            Assert.Equal("5;0;1|6;5;0", Rows(oTools, "SELECT WS_FOLDER_ID, WS_PARENT_FOLDER_ID, IS_PARENT_FOLDER FROM WS_HIDDEN_DETAILS WHERE LOGIN_NAME = 'admin' ORDER BY WS_FOLDER_ID"));
+            Assert.Null(tl.FindNodeByFieldValue("GENO_KEY", 6));   // the sub-folder goes with it
 
             fnModal = f =>   // frmUnhidePF: the user ticks the folder and clicks OK
             {
@@ -290,7 +298,7 @@ namespace WrenchENT.Tests
             };
             Call(frm, "tsmUnhidePF_Click", null, EventArgs.Empty);
             Assert.Equal("", Rows(oTools, "SELECT WS_FOLDER_ID FROM WS_HIDDEN_DETAILS"));
-            Assert.NotNull(tl.FindNodeByFieldValue("GENO_KEY", 5));
+            Assert.Equal(5, Convert.ToInt32(tl.FindNodeByFieldValue("GENO_KEY", 6).ParentNode.GetValue("GENO_KEY")));
         }
 
         [Fact]
