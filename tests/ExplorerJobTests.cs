@@ -103,14 +103,14 @@ namespace WrenchENT.Tests
         }
 
         /// <summary>A file on disk, added to a level through the Document module's add path (DocumentTools.Add); its IDOC_ID.</summary>
-        int AddDocument(Tools oTools, int iGenoKey, string sName)
+        int AddDocument(Tools oTools, int iGenoKey, string sName, bool bCorrespondence = false)
         {
             string sFile = Path.Combine(sAppDir, sName);
             File.WriteAllText(sFile, "content of " + sName);
             int iDocID = -1, iWF = 0, iMailID = -1;
             string sCaption = "", sErr = "";
             DataSet oDs = null;
-            Assert.Equal(1, new Document.DocumentTools(ref oTools).Add(-1, ref iDocID, ref iWF, false, ref oDs, -1, -1, ref sCaption, 0, iGenoKey, ref iMailID, -1, null,
+            Assert.Equal(1, new Document.DocumentTools(ref oTools).Add(-1, ref iDocID, ref iWF, bCorrespondence, ref oDs, -1, -1, ref sCaption, 0, iGenoKey, ref iMailID, -1, null,
                 ref sErr, new System.Collections.Specialized.StringCollection { sFile }));
             return iDocID;
         }
@@ -230,6 +230,19 @@ namespace WrenchENT.Tests
             Assert.Equal("DOC-00001;2;Valve.txt", TestServer.Rows(oDs.Tables[0]));
             Assert.Equal(1, Grid(frm).RowCount);
             Assert.Equal("DOC-00001", Grid(frm).GetRowCellValue(0, "ITEM_NO"));
+        }
+
+        [Fact]
+        public void Create_new_reply_on_a_correspondence_row_asks_for_the_reply_files()
+        {
+            Tools oTools;
+            frmWrenchExplorer frm = NewExplorer(out oTools);
+            AddDocument(oTools, 2, "Letter.txt", true);
+            Focus(frm, 2);
+            Grid(frm).FocusedRowHandle = 0;
+            Grid(frm).SelectRow(0);
+            Call(frm, "tsmAddNewReply_Click", frm, EventArgs.Empty);   // Add Reply > New Reply in the default view
+            Assert.StartsWith("Add correspondence", lstModals.First());
         }
 
         [Fact]

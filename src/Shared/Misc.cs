@@ -16,8 +16,8 @@ namespace Shared
 
     public static class Constants
     {
-        /// <summary>The explorer's grid styles (iViewStyle) that list documents.</summary>
-        public enum Grid_Styles { DOCUMENTS = 7, CORESPONDENCE = 10, NEWDOCUMENTS = 11 }
+        /// <summary>The explorer's grid styles (iViewStyle) that list documents: its three grid views (SetExplorerView), Default 1, Advanced 7, Modified 6.</summary>
+        public enum Grid_Styles { DOCUMENTS = 1, CORESPONDENCE = 7, NEWDOCUMENTS = 6 }
     }
 
     /// <summary>The outcome of a module call: FunctionResult and, for Error and Undefined, the Message.</summary>
