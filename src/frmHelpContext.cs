@@ -8,7 +8,7 @@ namespace WelleRa
     /// <summary>
     /// Lists help topics from table 0 of the caller's DataSet, with the description column chosen
     /// by the current culture. Select stores CONTEXT_ID and FILE_NAME in Help_id and FileName, then
-    /// hides the form so the caller can still read them.
+    /// ends the modal run with OK (the form is hidden, not disposed) so the caller can still read them.
     /// </summary>
     public class frmHelpContext : Form
     {
@@ -147,7 +147,7 @@ namespace WelleRa
 
         /// <summary>
         /// With nothing selected, Help_id and FileName keep their earlier values, which start
-        /// empty, and the form still hides.
+        /// empty, and the form still ends with OK.
         /// </summary>
         private void btnSelect_Click(object sender, EventArgs e)
         {
@@ -159,7 +159,7 @@ namespace WelleRa
                     sContext_id = xtlHelp.Selection[0]["CONTEXT_ID"].ToString();
                     sFileName = xtlHelp.Selection[0]["FILE_NAME"].ToString();
                 }
-                this.Hide();
+                this.DialogResult = DialogResult.OK;
             }
             catch (Exception ex)
             {

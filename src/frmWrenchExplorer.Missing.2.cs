@@ -144,17 +144,21 @@ namespace WelleRa
                     throw new Exception(sErrHelp.Length > 0 ? sErrHelp : MsgManager.GetMessage("M_1449"));
                 oDsHelp.Tables[0].DefaultView.RowFilter = "FORM_NAME = '" + this.Name + "'";
                 DataTable dtHelp = oDsHelp.Tables[0].DefaultView.ToTable();
+                string sContext = dtHelp.Rows.Count == 1 ? dtHelp.Rows[0]["CONTEXT_ID"].ToString() : "1";
+                string sFile = dtHelp.Rows.Count == 1 ? dtHelp.Rows[0]["FILE_NAME"].ToString() : "WrenchENT.chm";
                 if (dtHelp.Rows.Count > 1)
                 {
                     dtHelp.Columns.Add("SL_NO", typeof(int));
                     for (int i = 0; i < dtHelp.Rows.Count; i++) dtHelp.Rows[i]["SL_NO"] = i + 1;
                     DataSet oDs = new DataSet();
                     oDs.Tables.Add(dtHelp);
-                    new frmHelpContext(ref oTools, oDs).ShowDialog(this);
-                    return;
+                    using (frmHelpContext oFrmHelp = new frmHelpContext(ref oTools, oDs))
+                    {
+                        if (oFrmHelp.ShowDialog(this) != DialogResult.OK) return;
+                        sContext = oFrmHelp.Help_id;
+                        sFile = oFrmHelp.FileName;
+                    }
                 }
-                string sContext = dtHelp.Rows.Count == 1 ? dtHelp.Rows[0]["CONTEXT_ID"].ToString() : "1";
-                string sFile = dtHelp.Rows.Count == 1 ? dtHelp.Rows[0]["FILE_NAME"].ToString() : "WrenchENT.chm";
                 Help.ShowHelp(this, Path.Combine(Application.StartupPath, sFile), HelpNavigator.TopicId, sContext);
             }
             catch (Exception ex)

@@ -376,7 +376,7 @@ namespace WrenchENT.Tests
             StartupFile("Version.xml", Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Version.xml"));
             string[] aRes = null;
             string sErr = "";
-            oTools.ExecuteSQL(oTools.Native, new[] { "*,INSERT INTO HELP_CONTEXTS (ID, MODULE_NAME, FORM_NAME, CONTEXT_ID, FILE_NAME, HELP_DESC) VALUES (1, N'" + frmTop.ProductName + "', N'" + frmTop.Name + "', 41, N'Mail.chm', N'Sending mail'), (2, N'" + frmTop.ProductName + "', N'" + frmTop.Name + "', 42, N'Mail.chm', N'Mail folders'), (3, N'Other', N'frmOther', 43, N'Other.chm', N'Other')" }, ref aRes, ref sErr);
+            oTools.ExecuteSQL(oTools.Native, new[] { "*,INSERT INTO HELP_CONTEXTS (ID, MODULE_NAME, FORM_NAME, CONTEXT_ID, FILE_NAME, HELP_DESC) VALUES (1, N'" + frmTop.ProductName + "', N'" + frmTop.Name + "', 41, N'Mail.chm', N'Sending mail'), (2, N'" + frmTop.ProductName + "', N'" + frmTop.Name + "', 42, N'Mail.chm', N'Mail folders'), (3, N'Other', N'frmOther', 43, N'Other.chm', N'Other'), (4, N'', N'frmWrenchExplorer', 51, N'Explorer.chm', N'Browsing'), (5, N'', N'frmWrenchExplorer', 52, N'Explorer.chm', N'Folders')" }, ref aRes, ref sErr);
             DataTable dtTopics = null;
             string sTopics = null;
             fnModal = f =>
@@ -391,6 +391,22 @@ namespace WrenchENT.Tests
             Assert.IsType<frmHelpContext>(lstSeen.Single());
             Assert.Equal("41|42", TestServer.Rows(dtTopics.DefaultView.ToTable(false, "CONTEXT_ID")));
             Assert.Equal("Sending mail|Mail folders", sTopics);
+
+            // The explorer's help: the user picks "Folders" and clicks Open, which ends the dialog's modal run
+            // (a dialog only hidden keeps the other windows disabled under Mono).
+            DialogResult eResult = DialogResult.None;
+            fnModal = f =>
+            {
+                var tl = Get<DevExpress.XtraTreeList.TreeList>(f, "xtlHelp");
+                tl.Selection.Clear();
+                tl.Nodes[1].Selected = true;
+                f.BeginInvoke(new Action(() => { Call(f, "btnSelect_Click", null, EventArgs.Empty); eResult = f.DialogResult; }));
+                return true;
+            };
+            frmWrenchExplorer frmExpl = new frmWrenchExplorer(ref oTools, 0);
+            frmExpl.Show();
+            Call(frmExpl, "ShowHelpFile");
+            Assert.Equal(DialogResult.OK, eResult);
         }
 
         [Fact]
