@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.Linq;
 using System.Drawing;
 using System.Windows.Forms;
 using System.Threading;
@@ -320,7 +321,8 @@ namespace WelleRa
                         e.IsNewForm = false;
                         oForm.Refresh();
                     }
-                    else
+                    // A window whose button went (Show Desktop clears the task bar) gets it back.
+                    if (oForm == null || !tsTaskBar.Items.OfType<ToolStripButton>().Any(b => b.Text == oForm.Text))
                     {
                         // A separator tagged with the form's text is added before its button so
                         // the Close and ClearTaskBar paths can find it by that tag.

@@ -288,6 +288,10 @@ namespace WrenchENT.Tests
             Get<ToolStripButton>(frm, "tsbShowDesktop").PerformClick();
             Assert.Equal(FormWindowState.Minimized, frmMail.WindowState);
             Assert.Equal(new[] { "Show Desktop" }, tsTaskBar.Items.OfType<ToolStripButton>().Select(b => b.Text));
+            Get<ToolStripMenuItem>(frm, "tsmMailNew").PerformClick();   // reopened from the start menu: back, with its button
+            Assert.NotEqual(FormWindowState.Minimized, frmMail.WindowState);
+            Assert.Equal(new[] { "Show Desktop", "Mail" }, tsTaskBar.Items.OfType<ToolStripButton>().Select(b => b.Text));
+            Get<ToolStripButton>(frm, "tsbShowDesktop").PerformClick();
             // Show Desktop in the start menu does the same and leaves the explorer open.
             frmWrenchExplorer frmExp = WithExplorer(frm);
             Get<ToolStripMenuItem>(frm, "tsmTransmittal").PerformClick();
