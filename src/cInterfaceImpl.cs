@@ -514,8 +514,9 @@ namespace WelleRa
                     // non-empty. Otherwise the method still returns 1 without mailing anything.
                     if (sInternalUrl.Trim().Length > 0 && sExternalUrl.Trim().Length > 0)
                     {
-                        string sMailMessage = "Internal: </br></br></br> <a href='" + sInternalUrl + "'>" + sInternalUrl + "</a>\r\n" +
-                                                "External: </br></br></br> <a href='" + sExternalUrl + "'>" + sExternalUrl + "</a>";
+                        // The form hands each URL as its link already (<a href=...>description</a>).
+                        string sMailMessage = "Internal: </br></br></br> " + sInternalUrl + "\r\n" +
+                                                "External: </br></br></br> " + sExternalUrl;
                         // The mail result written to iResult is overwritten by the next line, so a
                         // failed send does not change the return value.
                         oUtiMailTools.SendOLMail(oTools.UserName + " " + WMsg.MsgManager.GetMessage("M_9526"), sMailMessage, ref sMsg, ref iResult);

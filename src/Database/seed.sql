@@ -138,3 +138,6 @@ INSERT INTO DOC_PROPERTIES_DISPLAY (FIELD_NAME, FIELD_DESC, GROUP_SEQUENCE, IS_F
   ('DOC_NO', 'Document Number', 1, 0, 0, 1, 1), ('DOC_DESCRIPTION', 'Description', 1, 0, 0, 1, 2), ('REV_NO_VALUE', 'Revision', 1, 0, 0, 1, 3),
   ('SHEET_NO', 'Sheet Number', 1, 0, 0, 1, 4), ('ORDER_ID', 'Project', 1, 0, 1, 1, 5), ('CLIENT_DOC_NO', 'Client Document No', 2, 0, 0, 1, 6),
   ('VENDOR_DOC_NO', 'Vendor Document No', 2, 0, 0, 1, 7), ('CREATED_BY', 'Created By', 3, 0, 0, 1, 8);
+
+-- The web link mail's subject after the sender's name (cInterfaceImpl.CreateAtomDownloadLink).
+INSERT INTO LOC_MESSAGE_MASTER (MESSAGE_ID, MESSAGE) VALUES ('M_9526', 'has sent you a link to documents');
