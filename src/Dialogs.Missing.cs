@@ -43,10 +43,34 @@ namespace WelleRa
         public override int GetHashCode() { return EqualityComparer<T>.Default.GetHashCode(id); }
     }
 
-    /// <summary>Database calls of these windows (new SQL, values bound as @p0, @p1...).</summary>
+    /// <summary>Database calls of these windows (new SQL, values bound as @p0, @p1...), through Tools' data calls.</summary>
     internal static class DlgDb
     {
-        internal static ServerCore.AppServer Srv(Tools oTools) { return ServerCore.AppServer.Connect(oTools.ServerURL); }
+        /// <summary>Runs one SELECT; its table (in no DataSet), or throws with the error when it fails.</summary>
+        internal static DataTable Query(Tools oTools, string sSql, params object[] aValues)
+        {
+            DataSet oDs = null;
+            string sErr = string.Empty;
+            if (oTools.GetData(oTools.Native, sSql, aValues, ref oDs, ref sErr) != 1)
+            {
+                throw new Exception(sErr);
+            }
+            DataTable oDt = oDs.Tables[0];
+            oDs.Tables.Remove(oDt);
+            return oDt;
+        }
+
+        /// <summary>Runs one statement; returns the rows changed, throws with the error when it fails.</summary>
+        internal static int Execute(Tools oTools, string sSql, params object[] aValues)
+        {
+            string sResult = string.Empty;
+            string sErr = string.Empty;
+            if (oTools.ExecuteSQL(oTools.Native, sSql, aValues, ref sResult, ref sErr) != 1)
+            {
+                throw new Exception(sErr);
+            }
+            return oTools.ConvertToInt(sResult);
+        }
     }
 
     /// <summary>
@@ -216,7 +240,7 @@ namespace WelleRa
             try
             {
                 if (oDtPopups.Columns.Contains("MESSAGE_ID"))
-                    DlgDb.Srv(oTools).Execute("UPDATE MESSAGE_QUEUE SET POPUP_STATUS=1 WHERE MESSAGE_ID=@p0", oTools.ConvertToInt(oDr["MESSAGE_ID"].ToString()));
+                    DlgDb.Execute(oTools, "UPDATE MESSAGE_QUEUE SET POPUP_STATUS=1 WHERE MESSAGE_ID=@p0", oTools.ConvertToInt(oDr["MESSAGE_ID"].ToString()));
             }
             catch (Exception ex)
             {

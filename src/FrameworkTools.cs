@@ -1311,13 +1311,8 @@ namespace WelleRa
         public void GetChildFoldersp(int iFolderId, int iParentId, ref DataSet oDsChd, ref string sErr)
         {
             // The folder and every folder below it (EXPLORER_FOLDER rows), for extending its rule.
-            try
-            {
-                oDsChd = new DataSet();
-                oDsChd.Tables.Add(DlgDb.Srv(oTools).Query("WITH TREETABLE AS (SELECT * FROM EXPLORER_FOLDER WHERE FOLDER_ID = @p0 UNION ALL " +
-                    "SELECT EF.* FROM EXPLORER_FOLDER EF INNER JOIN TREETABLE TT ON TT.FOLDER_ID = EF.PARENT_FOLDER_ID) SELECT * FROM TREETABLE", iFolderId).Copy());
-            }
-            catch (Exception ex) { sErr = ex.Message; }
+            oTools.GetData(oTools.Native, "WITH TREETABLE AS (SELECT * FROM EXPLORER_FOLDER WHERE FOLDER_ID = @p0 UNION ALL " +
+                "SELECT EF.* FROM EXPLORER_FOLDER EF INNER JOIN TREETABLE TT ON TT.FOLDER_ID = EF.PARENT_FOLDER_ID) SELECT * FROM TREETABLE", new object[] { iFolderId }, ref oDsChd, ref sErr);
         }
 
         /// <summary>

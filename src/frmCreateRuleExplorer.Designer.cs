@@ -274,7 +274,7 @@ namespace WelleRa
             try
             {
                 int iType = iObjectType >= 0 ? iObjectType : iFolderType;
-                DataTable oDt = DlgDb.Srv(oTools).Query("SELECT FOLDER_ID, FOLDER_NAME, ORG_CONDITION FROM EXPLORER_FOLDER WHERE LOGIN_NAME = @p0 AND FOLDER_TYPE = @p1 " +
+                DataTable oDt = DlgDb.Query(oTools, "SELECT FOLDER_ID, FOLDER_NAME, ORG_CONDITION FROM EXPLORER_FOLDER WHERE LOGIN_NAME = @p0 AND FOLDER_TYPE = @p1 " +
                     "AND COALESCE(FOLDER_SUB_TYPE, 0) = @p2 AND FOLDER_ID <> @p3 AND ORG_CONDITION IS NOT NULL AND ORG_CONDITION <> '' ORDER BY FOLDER_NAME",
                     oTools.LoginName, iType, Math.Max(iObjectSubType, 0), iFolderID);
                 if (oDt.Rows.Count == 0)
@@ -326,7 +326,7 @@ namespace WelleRa
                 ofrmDate.ShowDialog(this);
                 if (ofrmDate.OkButtonClicked != 1)
                     return;
-                DataTable oDt = DlgDb.Srv(oTools).Query("SELECT DATE_TYPE, DAYS, DATE FROM FOLDER_RULE_DATE WHERE RULE_ID = @p0", ofrmDate.RuleID);
+                DataTable oDt = DlgDb.Query(oTools, "SELECT DATE_TYPE, DAYS, DATE FROM FOLDER_RULE_DATE WHERE RULE_ID = @p0", ofrmDate.RuleID);
                 if (oDt.Rows.Count == 0)
                     return;
                 fltrRule.Controls[2].Text = DateRuleText(oDt.Rows[0]) + " (Date rule " + ofrmDate.RuleID + ")";
@@ -415,7 +415,7 @@ namespace WelleRa
             {
                 foreach (Match m in Regex.Matches(sQuery, @"N?'[^']*\(Date rule (\d+)\)'").Cast<Match>().Reverse())
                 {
-                    DataTable oDt = DlgDb.Srv(oTools).Query("SELECT DATE_TYPE, DAYS, DATE FROM FOLDER_RULE_DATE WHERE RULE_ID = @p0", int.Parse(m.Groups[1].Value));
+                    DataTable oDt = DlgDb.Query(oTools, "SELECT DATE_TYPE, DAYS, DATE FROM FOLDER_RULE_DATE WHERE RULE_ID = @p0", int.Parse(m.Groups[1].Value));
                     if (oDt.Rows.Count == 0)
                     {
                         MessageBox.Show("The date rule " + m.Groups[1].Value + " no longer exists. Please select the date again.", oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);

@@ -22,16 +22,16 @@ namespace WelleRa
 
         #region Database helpers for the explorer's own queries
 
-        /// <summary>Runs one SELECT with @p0, @p1, ... bound, on the server the session is logged on to.</summary>
+        /// <summary>Runs one SELECT with @p0, @p1, ... bound, through Tools' data calls.</summary>
         private DataTable Qry(string sSql, params object[] aValues)
         {
-            return ServerCore.AppServer.Connect(oTools.ServerURL).Query(sSql, aValues);
+            return DlgDb.Query(oTools, sSql, aValues);
         }
 
         /// <summary>Runs one statement with @p0, @p1, ... bound; returns the rows affected.</summary>
         private int Exec(string sSql, params object[] aValues)
         {
-            return ServerCore.AppServer.Connect(oTools.ServerURL).Execute(sSql, aValues);
+            return DlgDb.Execute(oTools, sSql, aValues);
         }
 
         /// <summary>The grid row the user works on (the first selected, else the focused one), or null.</summary>
@@ -445,9 +445,9 @@ namespace WelleRa
                 if (string.IsNullOrEmpty(sNewName) || sNewName.Trim() == sFolderNameOld) return;
                 Exec("UPDATE GENEALOGY SET LEVEL_DESCRIPTION = @p0 WHERE GENO_KEY = @p1", sNewName.Trim(), this.sGenoKey);
                 // The level's path strings (and its sub-levels') carry the description too.
-                int iPattern = 0;
-                oTools.GetFieldValue("GEN_STR_DISP_PATTERN", "GENEALOGY_VIEW_SETTINGS", " OBJECT = " + NodeInt("OBJECT"), ref iPattern, ref sFillErr);
-                Exec("EXEC UPDATE_OBJ_GENO_STR " + NodeInt("OBJECT") + "," + this.sGenoKey + "," + Math.Max(iPattern, 0));
+                DataTable dtPattern = Qry("SELECT GEN_STR_DISP_PATTERN FROM GENEALOGY_VIEW_SETTINGS WHERE OBJECT = @p0", NodeInt("OBJECT"));
+                int iPattern = dtPattern.Rows.Count > 0 ? oTools.ConvertToInt(dtPattern.Rows[0][0].ToString()) : 0;
+                Exec("EXEC UPDATE_OBJ_GENO_STR @p0, @p1, @p2", NodeInt("OBJECT"), this.sGenoKey, Math.Max(iPattern, 0));
                 CachDirty();
                 DisplayGenealogyDetails();
             }

@@ -77,6 +77,26 @@ namespace Shared
             return GetData(iMode, new string[] { sSql }, ref roDs, ref rsErr);
         }
 
+        /// <summary>One SELECT with @p0, @p1, ... bound to aValues, in order; roDs gets its table.</summary>
+        public int GetData(int iMode, string sSql, object[] aValues, ref DataSet roDs, ref string rsErr)
+        {
+            try
+            {
+                DataSet oDs = new DataSet();
+                oDs.Tables.Add(Server.Query(sSql, aValues ?? new object[0]));
+                roDs = oDs;
+                RaiseLights(LightsMode.Green);
+                return 1;
+            }
+            catch (Exception ex)
+            {
+                rsErr = ex.Message;
+                RaiseLights(LightsMode.Red);
+                ErrorLog(ex.ToString() + "\r\n" + sSql, ex.Message, "GetData", "Tools", "Shared");
+                return -1;
+            }
+        }
+
         /// <summary>
         /// Runs the statements of the batch in one transaction; raResult gets the number of rows each
         /// one changed.
@@ -107,6 +127,24 @@ namespace Shared
             int iRet = ExecuteSQL(iMode, new string[] { sSql }, ref aResult, ref rsErr);
             if (iRet == 1) rsResult = aResult[0];
             return iRet;
+        }
+
+        /// <summary>One statement with @p0, @p1, ... bound to aValues, in order; rsResult gets the number of rows it changed.</summary>
+        public int ExecuteSQL(int iMode, string sSql, object[] aValues, ref string rsResult, ref string rsErr)
+        {
+            try
+            {
+                rsResult = Server.Execute(sSql, aValues ?? new object[0]).ToString();
+                RaiseLights(LightsMode.Green);
+                return 1;
+            }
+            catch (Exception ex)
+            {
+                rsErr = ex.Message;
+                RaiseLights(LightsMode.Red);
+                ErrorLog(ex.ToString() + "\r\n" + sSql, ex.Message, "ExecuteSQL", "Tools", "Shared");
+                return -1;
+            }
         }
 
         /// <summary>One statement; raResult gets the number of rows it changed.</summary>

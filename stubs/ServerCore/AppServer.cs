@@ -213,7 +213,7 @@ namespace ServerCore
                     oDt = RunList(System.Convert.ToInt32(o) == 1 ? oStmt.Then : oStmt.Else, aValues);
                 }
                 else if (oStmt.Then != null) oDt = RunList(oStmt.Then, aValues);
-                else if (Regex.IsMatch(oStmt.Sql, @"^(EXEC(UTE)?\s|\w+_\w+\s+-?\d)", RegexOptions.IgnoreCase)) oDt = RunProcedure(oStmt.Sql);
+                else if (Regex.IsMatch(oStmt.Sql, @"^(EXEC(UTE)?\s|\w+_\w+\s+-?\d)", RegexOptions.IgnoreCase)) oDt = RunProcedure(oStmt.Sql, aValues);
                 else if (Regex.IsMatch(oStmt.Sql, @"^SET\s+(NOCOUNT|ANSI_\w+|QUOTED_IDENTIFIER|ARITHABORT|DATEFORMAT)\b", RegexOptions.IgnoreCase)) oDt = null;
                 else if (Regex.IsMatch(oStmt.Sql, @"^(SET|DECLARE)\s", RegexOptions.IgnoreCase)) throw new Exception("variables (DECLARE/SET @...) are not supported");
                 else oDt = RunText(SqlRewriter.Rewrite(oStmt.Sql), aValues);

@@ -10,13 +10,13 @@ namespace ServerCore
 {
     public sealed partial class AppServer
     {
-        /// <summary>Runs "EXEC NAME arg, arg, ..." (numbers or quoted texts; EXEC may be left out, as T-SQL allows first in a batch).</summary>
-        DataTable RunProcedure(string sExec)
+        /// <summary>Runs "EXEC NAME arg, arg, ..." (numbers, quoted texts or @p0, @p1, ... bound to aValues; EXEC may be left out, as T-SQL allows first in a batch).</summary>
+        DataTable RunProcedure(string sExec, object[] aValues)
         {
             var m = Regex.Match(sExec, @"^(?:EXEC(?:UTE)?\s+)?(?:[\[""]?dbo[\]""]?\.)?[\[""]?(\w+)[\]""]?\s*(.*)$", RegexOptions.IgnoreCase | RegexOptions.Singleline);
             string sName = m.Groups[1].Value.ToUpperInvariant();
-            var aArgs = Regex.Matches(m.Groups[2].Value, @"N?'((?:[^']|'')*)'|[^,\s]+").Cast<Match>()
-                .Select(a => a.Groups[1].Success ? a.Groups[1].Value.Replace("''", "'") : a.Value).ToList();
+            var aArgs = Regex.Matches(m.Groups[2].Value, @"N?'((?:[^']|'')*)'|@p(\d+)\b|[^,\s]+").Cast<Match>()
+                .Select(a => a.Groups[1].Success ? a.Groups[1].Value.Replace("''", "'") : a.Groups[2].Success ? System.Convert.ToString(aValues[int.Parse(a.Groups[2].Value)]) : a.Value).ToList();
             switch (sName)
             {
                 case "COPY_PASTE_GEN_WITH_SUB_FOLDERS":
