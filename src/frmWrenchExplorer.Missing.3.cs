@@ -178,8 +178,8 @@ namespace WelleRa
         private void tsmObjectProperties_Click(object sender, EventArgs e) { ShowDetails(); }
 
         /// <summary>
-        /// Releases the selected documents: each checked-in document gets the "Released" status of
-        /// DOC_STATUS_MSTR with the releasing user and time.
+        /// Releases the selected documents through the Document module; the documents it could not
+        /// release (checked out, or the user may not) are listed with the reason.
         /// </summary>
         private void tsmRelease_Click(object sender, EventArgs e)
         {
@@ -187,15 +187,15 @@ namespace WelleRa
             {
                 List<int> lstDocs = SelectedDocIds();
                 if (lstDocs.Count == 0) return;
-                DataTable dtStatus = Qry("SELECT DOC_STATUS_ID FROM DOC_STATUS_MSTR WHERE UPPER(DOC_STATUS_DESC) = 'RELEASED'");
-                if (dtStatus.Rows.Count == 0) throw new Exception("No 'Released' document status is configured.");
-                int iReleased = oTools.ConvertToInt(dtStatus.Rows[0][0].ToString());
-                int iCount = 0;
+                Document.DocumentTools oDocTools = new Document.DocumentTools(ref oTools);
+                string sNotReleased = string.Empty;
                 foreach (int iDocId in lstDocs)
-                    iCount += Exec("UPDATE DOC_INFO SET DOC_STATUS = @p0, RELEASED_BY = @p1, RELEASED_ON = GETDATE() WHERE IDOC_ID = @p2"
-                        + " AND NOT EXISTS (SELECT 1 FROM FILE_INDEX FI WHERE FI.FILE_ID = DOC_INFO.FILE_ID AND ISNULL(FI.COUT_BY, '') <> '')", iReleased, oTools.LoginName, iDocId);
-                if (iCount < lstDocs.Count)
-                    MessageBox.Show((lstDocs.Count - iCount) + " checked-out document(s) were not released.", oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                {
+                    string sErrRelease = string.Empty;
+                    if (oDocTools.Release(iDocId, ref sErrRelease) != 1) sNotReleased += sErrRelease + Environment.NewLine;
+                }
+                if (sNotReleased.Length > 0)
+                    MessageBox.Show(sNotReleased, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
                 RefreshRightClick();
             }
             catch (Exception ex)
@@ -389,22 +389,19 @@ namespace WelleRa
         {
             DataTable dtFiles = new DataTable();
             foreach (int iDocId in lstDocs)
-                dtFiles.Merge(Qry("SELECT FI.FILE_ID, FI.ORIGINAL_F_NAME, FI.VAULT_PATH FROM DOC_INFO_ASSO DIA INNER JOIN FILE_INDEX FI ON FI.FILE_ID = DIA.FILE_ID"
+                dtFiles.Merge(Qry("SELECT FI.FILE_ID, FI.ORIGINAL_F_NAME FROM DOC_INFO_ASSO DIA INNER JOIN FILE_INDEX FI ON FI.FILE_ID = DIA.FILE_ID"
                     + " WHERE DIA.LINK_OBJECT_ID = @p0 AND DIA.ASSOCIATION_TYPE = @p1", iDocId, iRelationDef));
             if (dtFiles.Rows.Count == 0)
             {
                 MessageBox.Show(MsgManager.GetMessage("M_2815"), oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return;
             }
-            using (FolderBrowserDialog fbd = new FolderBrowserDialog())
-            {
-                if (fbd.ShowDialog() != DialogResult.OK) return;
-                ServerCore.AppServer oServer = ServerCore.AppServer.Connect(oTools.ServerURL);
-                int iCopied = 0;
-                foreach (DataRow dr in dtFiles.Rows)
-                    if (oServer.GetFile(dr["VAULT_PATH"].ToString(), Path.Combine(fbd.SelectedPath, dr["ORIGINAL_F_NAME"].ToString()))) iCopied++;
-                MessageBox.Show(iCopied + " of " + dtFiles.Rows.Count + " file(s) copied out.", oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
-            }
+            // The Document module asks for the folder and hands the files to the download manager.
+            DataSet oDsFiles = new DataSet();
+            oDsFiles.Tables.Add(dtFiles);
+            string sErrCopy = string.Empty;
+            if (new Document.DocumentTools(ref oTools).CopyOut(oDsFiles, ref sErrCopy) == -1)
+                MessageBox.Show(sErrCopy, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
         }
 
         private void tsmiCopyOutReferDocument_Click(object sender, EventArgs e) { BulkCopyDocAssoDoc((int)NucleusEnumerators.Document.AssociationType.RELATIONAL); }

@@ -166,7 +166,7 @@ namespace WrenchENT.Tests
         // ---- Job 10: document lifecycle ----------------------------------------------------------------------------
 
         [Fact]
-        public void Check_out_then_check_in_from_the_explorer_makes_the_edited_work_copy_the_next_version()
+        public void Check_out_then_check_in_from_the_explorer_makes_the_edited_work_copy_the_next_version_then_release()
         {
             Tools oTools = NewTools();
             int iDoc = NewDocument(oTools, "L-1", "first", -1, null, 2);
@@ -177,6 +177,8 @@ namespace WrenchENT.Tests
             string sWork = Path.Combine(sAppDir, "CheckOut", iDoc.ToString(), "L-1.txt");
             Assert.Equal("first", File.ReadAllText(sWork));
             File.WriteAllText(sWork, "second");
+            Call(frm, "tsmRelease_Click", null, EventArgs.Empty);   // refused while checked out
+            Assert.Equal("2", Rows(oTools, "SELECT DOC_STATUS FROM DOC_INFO WHERE IDOC_ID = @p0", iDoc));
 
             Select(frm, iDoc);
             Call(frm, "tsmCheckIn_Click", null, EventArgs.Empty);
@@ -184,6 +186,9 @@ namespace WrenchENT.Tests
             string sOut = Path.Combine(sAppDir, "out.txt");
             Srv(oTools).GetFile(Convert.ToString(Srv(oTools).Scalar("SELECT VAULT_PATH FROM FILE_INDEX FI JOIN DOC_INFO DI ON FI.FILE_ID = DI.FILE_ID WHERE IDOC_ID = @p0", iDoc)), sOut);
             Assert.Equal("second", File.ReadAllText(sOut));
+            Select(frm, iDoc);
+            Call(frm, "tsmRelease_Click", null, EventArgs.Empty);
+            Assert.Equal("3;ADMIN", Rows(oTools, "SELECT DOC_STATUS, UPPER(RELEASED_BY) FROM DOC_INFO WHERE IDOC_ID = @p0", iDoc));
         }
 
         [Fact]

@@ -486,6 +486,23 @@ namespace Document
         }
 
         /// <summary>
+        /// Releases the document: DOC_STATUS Released, with the releasing user and time. Fails when the user may not modify it
+        /// (WSecurity's check) or it is checked out.
+        /// </summary>
+        public int Release(int iDocID, ref string rsErr)
+        {
+            try
+            {
+                DataRow dr = DocRowOrThrow(iDocID);
+                if (!new WSecurity.CSecurity(ref oTools).SM_CheckSecurity(NucleusEnumerators.Nucleus_Objects.Document, iDocID, oTools.LoginName, WSecurity.CSecurity.SecurityAccess.Modify, ref rsErr)) return -1;
+                if (Str(dr["COUT_BY"]).Length > 0) { rsErr = "The document " + dr["DOC_NO"] + " is checked out by " + dr["COUT_BY"] + "."; return -1; }
+                Db.X(oTools, "UPDATE DOC_INFO SET DOC_STATUS = @p0, RELEASED_BY = @p1, RELEASED_ON = @p2 WHERE IDOC_ID = @p3", (int)DocumentStatus.Released, oTools.LoginName, DateTime.Now, iDocID);
+                return 1;
+            }
+            catch (Exception ex) { return Db.Fail(oTools, ex, ref rsErr, "Release", "Document"); }
+        }
+
+        /// <summary>
         /// sMode "check": 1 when the document may be removed or moved (it exists and nobody has it checked out).
         /// Any other mode removes it (after asking, when bPrompt).
         /// </summary>
