@@ -27,25 +27,26 @@ namespace Nucleus_GateWay
             try
             {
                 oDs = new DataSet();
-                string sIds = string.Join(",", (aDocIds ?? new int[0]).Select(i => i.ToString()));
+                object[] aIds = (aDocIds ?? new int[0]).Cast<object>().ToArray();
+                string sIds = string.Join(",", aIds.Select((o, i) => "@p" + i));
                 if (sIds.Length == 0) { sError = "No document was given."; return RC.Failure; }
                 Add(oDs, "DOC_DETAILS", "SELECT DI.*, DI.IDOC_ID AS ITEM_ID, OM.ORDER_NO, FI.ORIGINAL_F_NAME, FI.VAULT_PATH FROM DOC_INFO DI LEFT JOIN FILE_INDEX FI ON FI.FILE_ID = DI.FILE_ID" +
-                    " LEFT JOIN ORDER_MASTER OM ON OM.ORDER_ID = DI.ORDER_ID WHERE DI.IDOC_ID IN (" + sIds + ")");
+                    " LEFT JOIN ORDER_MASTER OM ON OM.ORDER_ID = DI.ORDER_ID WHERE DI.IDOC_ID IN (" + sIds + ")", aIds);
                 foreach (var kv in AssociatedFiles.Tables)
                     Add(oDs, kv.Key, "SELECT DIA.*, FI.ORIGINAL_F_NAME FROM DOC_INFO_ASSO DIA INNER JOIN FILE_INDEX FI ON FI.FILE_ID = DIA.FILE_ID INNER JOIN DOC_INFO DI ON DI.IDOC_ID = DIA.LINK_OBJECT_ID" +
-                        " WHERE DIA.LINK_OBJECT_ID IN (" + sIds + ") AND DIA.ASSOCIATION_TYPE = " + kv.Value + " AND IFNULL(DIA.LINK_OBJECT_VER_NO, DI.INT_REV_NO) = DI.INT_REV_NO");
+                        " WHERE DIA.LINK_OBJECT_ID IN (" + sIds + ") AND DIA.ASSOCIATION_TYPE = @p" + aIds.Length + " AND IFNULL(DIA.LINK_OBJECT_VER_NO, DI.INT_REV_NO) = DI.INT_REV_NO", aIds.Concat(new object[] { kv.Value }).ToArray());
                 Add(oDs, "DOC_REFERENCES", "SELECT DRD.IDOC_ID, DRD.DOC_INT_REV_NO, DRD.REF_IDOC_ID, RD.DOC_NO, RD.FILE_ID, FI.ORIGINAL_F_NAME FROM DOC_REF_DOC DRD INNER JOIN DOC_INFO RD ON RD.IDOC_ID = DRD.REF_IDOC_ID" +
-                    " INNER JOIN FILE_INDEX FI ON FI.FILE_ID = RD.FILE_ID WHERE DRD.IDOC_ID IN (" + sIds + ")");
+                    " INNER JOIN FILE_INDEX FI ON FI.FILE_ID = RD.FILE_ID WHERE DRD.IDOC_ID IN (" + sIds + ")", aIds);
                 Add(oDs, "REVISION_HISTORY", "SELECT DR.IDOC_ID, DR.INT_REV_NO, DR.REV_NO_VALUE, DR.FILE_ID, FI.ORIGINAL_F_NAME FROM DOC_INFO_REV DR LEFT JOIN FILE_INDEX FI ON FI.FILE_ID = DR.FILE_ID" +
-                    " WHERE DR.IDOC_ID IN (" + sIds + ") ORDER BY DR.INT_REV_NO");
+                    " WHERE DR.IDOC_ID IN (" + sIds + ") ORDER BY DR.INT_REV_NO", aIds);
                 return oDs.Tables["DOC_DETAILS"].Rows.Count > 0 ? RC.Successful : RC.NoRecords;
             }
             catch (Exception ex) { sError = ex.Message; return RC.Failure; }
         }
 
-        void Add(DataSet oDs, string sName, string sSql)
+        void Add(DataSet oDs, string sName, string sSql, object[] aValues)
         {
-            DataTable oDt = Gw.Q(oTools, sSql).Copy();
+            DataTable oDt = Gw.Q(oTools, sSql, aValues).Copy();
             oDt.TableName = sName;
             oDs.Tables.Add(oDt);
         }

@@ -101,7 +101,7 @@ namespace LevelManager
                     riGENO_KEY, iParentKey, iLevel, (int)numCode.Value, txtDesc.Text.Trim(), iObject);
                 int iPattern = Db.I(oTools, "SELECT GEN_STR_DISP_PATTERN FROM GENEALOGY_VIEW_SETTINGS WHERE OBJECT = @p0", iObject);
                 string[] aRes = new string[1]; string sErr = string.Empty;
-                if (oTools.ExecuteSQL(oTools.Native, new[] { "EXEC UPDATE_OBJ_GENO_STR " + iObject + "," + iParentKey + "," + Math.Max(iPattern, 0) }, ref aRes, ref sErr) != 1)
+                if (oTools.ExecuteSQL(oTools.Native, "EXEC UPDATE_OBJ_GENO_STR @p0, @p1, @p2", new object[] { iObject, iParentKey, Math.Max(iPattern, 0) }, ref aRes[0], ref sErr) != 1)
                     throw new Exception(sErr);
                 new LevelTools(ref oTools).MakeCacheDirty();
                 DialogResult = DialogResult.OK;

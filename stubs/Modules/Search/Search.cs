@@ -142,11 +142,13 @@ namespace Search
         {
             get
             {
-                string sTypes = string.Join(",", (sProjectTypeID ?? "").Split(',').Select(s => SrvDb.I(s)).Where(i => i >= 0));
+                string sTypes = string.Join(",", Args.Select((o, i) => "@p" + i));
                 return "SELECT O.ORDER_ID, O.ORDER_NO, O.ORDER_DESCRIPTION, O.CUSTOMER, O.GENO_KEY FROM ORDER_MASTER O"
                     + (sTypes.Length == 0 ? "" : " WHERE O.ORDER_ID IN (SELECT ORDER_ID FROM ORDER_TYPE WHERE ORDER_TYPE_ID IN (" + sTypes + "))") + " ORDER BY O.ORDER_NO";
             }
         }
+        /// <summary>The project types given (ORDER_TYPE_ID values), bound as @p0, @p1, ...</summary>
+        protected override object[] Args { get { return (sProjectTypeID ?? "").Split(',').Select(s => SrvDb.I(s)).Where(i => i >= 0).Cast<object>().ToArray(); } }
         protected override void Picked(DataSet oDs) { oDsSearchResult = oDs; bIsSelected = true; }
     }
 

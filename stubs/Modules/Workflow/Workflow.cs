@@ -117,9 +117,10 @@ namespace Workflow
 
         int PickTeams(bool bMulti, ref DataSet oDs, ref string sErr)
         {
-            string sIds = string.Join(",", (WFT_IDs ?? "").Split(',').Select(s => SrvDb.I(s)).Where(i => i > 0));
+            object[] aIds = (WFT_IDs ?? "").Split(',').Select(s => SrvDb.I(s)).Where(i => i > 0).Cast<object>().ToArray();
+            string sIds = string.Join(",", aIds.Select((o, i) => "@p" + i));
             return SrvDb.Pick(oTools, "Workflow Teams", bMulti, ref oDs, ref sErr, "SELECT WF_TEAM_ID, WF_TEAM_NAME FROM WF_TEAM_MST"
-                + (sIds.Length > 0 ? " WHERE WF_TEAM_ID IN (" + sIds + ")" : "") + " ORDER BY WF_TEAM_NAME");
+                + (sIds.Length > 0 ? " WHERE WF_TEAM_ID IN (" + sIds + ")" : "") + " ORDER BY WF_TEAM_NAME", aIds);
         }
 
         public int Get_WFTeam(ref DataSet oDs, ref string sErr) { return PickTeams(ForMultySearch, ref oDs, ref sErr); }
