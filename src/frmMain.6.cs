@@ -433,7 +433,7 @@ namespace WelleRa
                     // count is the object type collected on each outer pass. Pass 1 adds every row
                     // of type 1, pass 2 every row of type 2, and so on, so the menu is grouped by
                     // type in ascending order whatever order the rows arrive in. The outer loop
-                    // tries every type the menu knows, 1 to 6 (not only up to the row count).
+                    // tries every type the menu knows, 1 to 6.
                     int count = 1;
                     
                    // Loop 1 - Recent Item wise

@@ -7,8 +7,10 @@ using Shared;
 using WBizLogics;
 using WMsg;
 using Utilities;
+using WSecurity;
 using WSecurity.BizLogic;
 using DevExpress.XtraEditors;
+using Tools = Shared.Tools;
 namespace WelleRa
 {
     public partial class frmMain : Form
@@ -799,8 +801,8 @@ namespace WelleRa
             string slinkedPartRev = string.Empty;
             try
             {
-                WSecurity.CSecurity oSecurity = new WSecurity.CSecurity(ref oTools);          
-                if (!oSecurity.SM_CheckSecurity(NucleusEnumerators.Nucleus_Objects.BOM, iBomID, oTools.LoginName, WSecurity.CSecurity.SecurityAccess.Read, ref sErr))
+                CSecurity oSecurity = new CSecurity(ref oTools);          
+                if (!oSecurity.SM_CheckSecurity(NucleusEnumerators.Nucleus_Objects.BOM, iBomID, oTools.LoginName, CSecurity.SecurityAccess.Read, ref sErr))
                 {
                     MessageBox.Show(MsgManager.GetMessage("M_4812"), oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     return;
@@ -812,7 +814,7 @@ namespace WelleRa
                 // opens.
                 if (oBomBizLogic.GetPartIDByBOM(iBomID, ref iLinkedPartId, ref slinkedPartRev, ref sErr) == CEnum.ReturnCodes.Success)
                 {
-                    if (!oSecurity.SM_CheckSecurity(NucleusEnumerators.Nucleus_Objects.Part, iLinkedPartId, oTools.LoginName, WSecurity.CSecurity.SecurityAccess.ViewPart, ref sErr))
+                    if (!oSecurity.SM_CheckSecurity(NucleusEnumerators.Nucleus_Objects.Part, iLinkedPartId, oTools.LoginName, CSecurity.SecurityAccess.ViewPart, ref sErr))
                     {
                         // The part revision is appended after the M_4816 text and closed with
                         // ").".
