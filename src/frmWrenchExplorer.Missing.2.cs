@@ -37,8 +37,13 @@ namespace WelleRa
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message, MsgManager.GetMessage("M_7943"), MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
-                try { oTools.ErrorLog(ex.ToString(), ex.Message, typeof(T).Name, this.Name, "Framework"); }
-                catch { }
+                try
+                {
+                    oTools.ErrorLog(ex.ToString(), ex.Message, typeof(T).Name, this.Name, "Framework");
+                }
+                catch
+                {
+                }
             }
             finally
             {
@@ -47,25 +52,52 @@ namespace WelleRa
             }
         }
 
-        private void ShowTransmittal() { ShowModule(ref oTransmittal, () => new Transmittal.frmTransmittal(ref oTools)); }
+        private void ShowTransmittal()
+        {
+            ShowModule(ref oTransmittal, NewTransmittal);
+        }
 
-        private void ShowMOM() { ShowModule(ref oMOM, () => new MOM.frmMOM(ref oTools)); }
+        private void ShowMOM()
+        {
+            ShowModule(ref oMOM, NewMOM);
+        }
 
-        private void ShowMail() { ShowModule(ref oMail, () => new Mail.frmInternalMail(ref oTools)); }
+        private void ShowMail()
+        {
+            ShowModule(ref oMail, NewMail);
+        }
 
-        private void ShowDocSearch() { ShowModule(ref oDocumentSearch, () => new Document.frmSearchContainer(ref oTools)); }
+        private void ShowDocSearch()
+        {
+            ShowModule(ref oDocumentSearch, NewDocSearch);
+        }
 
-        private void ShowCustomReport() { ShowModule(ref oReports, () => new Reports.CustomReports.frmCustomReport(ref oTools)); }
+        private void ShowCustomReport()
+        {
+            ShowModule(ref oReports, NewCustomReport);
+        }
 
-        private void ShowReport() { ShowModule(ref oReportMain, () => new Reports.frmReportMainUI(ref oTools)); }
+        private void ShowReport()
+        {
+            ShowModule(ref oReportMain, NewReport);
+        }
 
-        private void ShowDashboard() { ShowModule(ref oDBPS, () => new Dash_Board.frmDashBoardMainUI(ref oTools)); }
+        private void ShowDashboard()
+        {
+            ShowModule(ref oDBPS, NewDashboard);
+        }
 
         /// <summary>The control panel (the main window opens it through the explorer).</summary>
-        public void ShowControlSettings() { ShowModule(ref oControlSettings, () => new Masters.frmControlsettingsContainer(ref oTools)); }
+        public void ShowControlSettings()
+        {
+            ShowModule(ref oControlSettings, NewControlSettings);
+        }
 
         /// <summary>Personal preferences; a cache clear there is picked up at the next activation.</summary>
-        public void ShowUserPreference() { ShowModule(ref oUserPreferences, () => new Utilities.frmPreferences(ref oTools)); }
+        public void ShowUserPreference()
+        {
+            ShowModule(ref oUserPreferences, NewUserPreference);
+        }
 
         /// <summary>The time sheet (the open one if there is one).</summary>
         private void ShowTimeSheet()
@@ -73,30 +105,36 @@ namespace WelleRa
             Timesheet.frmNewTimeSheetNew oTimeSheet = null;
             foreach (Form oForm in Application.OpenForms)
                 if (oForm is Timesheet.frmNewTimeSheetNew) oTimeSheet = (Timesheet.frmNewTimeSheetNew)oForm;
-            ShowModule(ref oTimeSheet, () => new Timesheet.frmNewTimeSheetNew(ref oTools));
+            ShowModule(ref oTimeSheet, NewTimeSheet);
         }
 
         /// <summary>The level configurator; the tree is re-read when it closes.</summary>
         public void ShowLevelConfigurator()
         {
             LevelManager.frmLevelManager oLevelManager = null;
-            ShowModule(ref oLevelManager, () => new LevelManager.frmLevelManager(ref oTools));
+            ShowModule(ref oLevelManager, NewLevelManager);
             if (oLevelManager != null)
-                oLevelManager.FormClosed += delegate { RefreshExplorerTree(); };
+                oLevelManager.FormClosed += new FormClosedEventHandler(oLevelManager_FormClosed);
+        }
+
+        /// <summary>The level configurator closed: the tree is re-read.</summary>
+        private void oLevelManager_FormClosed(object sender, FormClosedEventArgs e)
+        {
+            RefreshExplorerTree();
         }
 
         /// <summary>The part search (search and open, no selection).</summary>
         private void ShowPartSearch()
         {
             PartMaster.frmPartSearch oPartSearch = null;
-            ShowModule(ref oPartSearch, () => new PartMaster.frmPartSearch(ref oTools));
+            ShowModule(ref oPartSearch, NewPartSearch);
         }
 
         /// <summary>The BOM display; from a BOM level its category is preset.</summary>
         private void ShowBOMSearch()
         {
             BOM.frmBOMDisplay oBOM = null;
-            ShowModule(ref oBOM, () => new BOM.frmBOMDisplay(ref oTools));
+            ShowModule(ref oBOM, NewBOMDisplay);
             if (oBOM == null) return;
             oBOM.bEnableSelection = false;
             oBOM.bIsFromPersonalFolder = bIsFromPersonalFolder;
@@ -106,7 +144,7 @@ namespace WelleRa
         /// <summary>My Desktop (the workspace); the opening tab and object are handed to it.</summary>
         private void ShowMyDesktop(int iTab, int iObjectId)
         {
-            ShowModule(ref oWM, () => new WorkSpace.frmWorkspaceMainUI(ref oTools));
+            ShowModule(ref oWM, NewWorkspace);
             if (oWM != null) oWM.Tag = "Workspace";
         }
 
@@ -117,10 +155,16 @@ namespace WelleRa
         }
 
         /// <summary>The user log report (login history), filtered and exported there.</summary>
-        private void ShowUserLog() { ShowModule(ref oUserLog, () => new frmUserLogReport(ref oTools)); }
+        private void ShowUserLog()
+        {
+            ShowModule(ref oUserLog, NewUserLog);
+        }
 
         /// <summary>The operation log report.</summary>
-        private void ShowOperationLog() { ShowModule(ref oOperationLog, () => new frmOperationLogReport(ref oTools)); }
+        private void ShowOperationLog()
+        {
+            ShowModule(ref oOperationLog, NewOperationLog);
+        }
 
         /// <summary>About WrenchENT (organisation, versions, licence).</summary>
         private void ShowAboutMe()
@@ -143,15 +187,15 @@ namespace WelleRa
                 if (oCache.GetFromCache("HELP_CONTEXTS", ref oDsHelp, ref sErrHelp) != 1 || oDsHelp == null || oDsHelp.Tables.Count == 0)
                     throw new Exception(sErrHelp.Length > 0 ? sErrHelp : MsgManager.GetMessage("M_1449"));
                 oDsHelp.Tables[0].DefaultView.RowFilter = "FORM_NAME = '" + this.Name + "'";
-                DataTable dtHelp = oDsHelp.Tables[0].DefaultView.ToTable();
-                string sContext = dtHelp.Rows.Count == 1 ? dtHelp.Rows[0]["CONTEXT_ID"].ToString() : "1";
-                string sFile = dtHelp.Rows.Count == 1 ? dtHelp.Rows[0]["FILE_NAME"].ToString() : "WrenchENT.chm";
-                if (dtHelp.Rows.Count > 1)
+                DataTable oDtHelp = oDsHelp.Tables[0].DefaultView.ToTable();
+                string sContext = oDtHelp.Rows.Count == 1 ? oDtHelp.Rows[0]["CONTEXT_ID"].ToString() : "1";
+                string sFile = oDtHelp.Rows.Count == 1 ? oDtHelp.Rows[0]["FILE_NAME"].ToString() : "WrenchENT.chm";
+                if (oDtHelp.Rows.Count > 1)
                 {
-                    dtHelp.Columns.Add("SL_NO", typeof(int));
-                    for (int i = 0; i < dtHelp.Rows.Count; i++) dtHelp.Rows[i]["SL_NO"] = i + 1;
+                    oDtHelp.Columns.Add("SL_NO", typeof(int));
+                    for (int i = 0; i < oDtHelp.Rows.Count; i++) oDtHelp.Rows[i]["SL_NO"] = i + 1;
                     DataSet oDs = new DataSet();
-                    oDs.Tables.Add(dtHelp);
+                    oDs.Tables.Add(oDtHelp);
                     using (frmHelpContext oFrmHelp = new frmHelpContext(ref oTools, oDs))
                     {
                         if (oFrmHelp.ShowDialog(this) != DialogResult.OK) return;
@@ -175,6 +219,106 @@ namespace WelleRa
                 oWelcome.StartPosition = FormStartPosition.CenterScreen;
                 oWelcome.ShowDialog();
             }
+        }
+
+        #endregion
+
+        #region Module windows
+
+        /// <summary>A new frmTransmittal window (ShowModule makes one when none is open).</summary>
+        private Transmittal.frmTransmittal NewTransmittal()
+        {
+            return new Transmittal.frmTransmittal(ref oTools);
+        }
+
+        /// <summary>A new frmMOM window (ShowModule makes one when none is open).</summary>
+        private MOM.frmMOM NewMOM()
+        {
+            return new MOM.frmMOM(ref oTools);
+        }
+
+        /// <summary>A new frmInternalMail window (ShowModule makes one when none is open).</summary>
+        private Mail.frmInternalMail NewMail()
+        {
+            return new Mail.frmInternalMail(ref oTools);
+        }
+
+        /// <summary>A new frmSearchContainer window (ShowModule makes one when none is open).</summary>
+        private Document.frmSearchContainer NewDocSearch()
+        {
+            return new Document.frmSearchContainer(ref oTools);
+        }
+
+        /// <summary>A new frmCustomReport window (ShowModule makes one when none is open).</summary>
+        private Reports.CustomReports.frmCustomReport NewCustomReport()
+        {
+            return new Reports.CustomReports.frmCustomReport(ref oTools);
+        }
+
+        /// <summary>A new frmReportMainUI window (ShowModule makes one when none is open).</summary>
+        private Reports.frmReportMainUI NewReport()
+        {
+            return new Reports.frmReportMainUI(ref oTools);
+        }
+
+        /// <summary>A new frmDashBoardMainUI window (ShowModule makes one when none is open).</summary>
+        private Dash_Board.frmDashBoardMainUI NewDashboard()
+        {
+            return new Dash_Board.frmDashBoardMainUI(ref oTools);
+        }
+
+        /// <summary>A new frmControlsettingsContainer window (ShowModule makes one when none is open).</summary>
+        private Masters.frmControlsettingsContainer NewControlSettings()
+        {
+            return new Masters.frmControlsettingsContainer(ref oTools);
+        }
+
+        /// <summary>A new frmPreferences window (ShowModule makes one when none is open).</summary>
+        private Utilities.frmPreferences NewUserPreference()
+        {
+            return new Utilities.frmPreferences(ref oTools);
+        }
+
+        /// <summary>A new frmUserLogReport window (ShowModule makes one when none is open).</summary>
+        private frmUserLogReport NewUserLog()
+        {
+            return new frmUserLogReport(ref oTools);
+        }
+
+        /// <summary>A new frmOperationLogReport window (ShowModule makes one when none is open).</summary>
+        private frmOperationLogReport NewOperationLog()
+        {
+            return new frmOperationLogReport(ref oTools);
+        }
+
+        /// <summary>A new frmNewTimeSheetNew window (ShowModule makes one when none is open).</summary>
+        private Timesheet.frmNewTimeSheetNew NewTimeSheet()
+        {
+            return new Timesheet.frmNewTimeSheetNew(ref oTools);
+        }
+
+        /// <summary>A new frmLevelManager window (ShowModule makes one when none is open).</summary>
+        private LevelManager.frmLevelManager NewLevelManager()
+        {
+            return new LevelManager.frmLevelManager(ref oTools);
+        }
+
+        /// <summary>A new frmPartSearch window (ShowModule makes one when none is open).</summary>
+        private PartMaster.frmPartSearch NewPartSearch()
+        {
+            return new PartMaster.frmPartSearch(ref oTools);
+        }
+
+        /// <summary>A new frmBOMDisplay window (ShowModule makes one when none is open).</summary>
+        private BOM.frmBOMDisplay NewBOMDisplay()
+        {
+            return new BOM.frmBOMDisplay(ref oTools);
+        }
+
+        /// <summary>A new frmWorkspaceMainUI window (ShowModule makes one when none is open).</summary>
+        private WorkSpace.frmWorkspaceMainUI NewWorkspace()
+        {
+            return new WorkSpace.frmWorkspaceMainUI(ref oTools);
         }
 
         #endregion
@@ -224,8 +368,13 @@ namespace WelleRa
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
-                try { oTools.ErrorLog(ex.ToString(), ex.Message, "ReLogin", this.Name, "Framework"); }
-                catch { }
+                try
+                {
+                    oTools.ErrorLog(ex.ToString(), ex.Message, "ReLogin", this.Name, "Framework");
+                }
+                catch
+                {
+                }
             }
         }
 
@@ -261,8 +410,13 @@ namespace WelleRa
             }
             catch (Exception ex)
             {
-                try { oTools.ErrorLog(ex.ToString(), ex.Message, "InvokeDCN", this.Name, "Framework"); }
-                catch { }
+                try
+                {
+                    oTools.ErrorLog(ex.ToString(), ex.Message, "InvokeDCN", this.Name, "Framework");
+                }
+                catch
+                {
+                }
             }
         }
 
@@ -283,8 +437,13 @@ namespace WelleRa
             }
             catch (Exception ex)
             {
-                try { oTools.ErrorLog(ex.ToString(), ex.Message, "LoadRecentItems", this.Name, "Framework"); }
-                catch { }
+                try
+                {
+                    oTools.ErrorLog(ex.ToString(), ex.Message, "LoadRecentItems", this.Name, "Framework");
+                }
+                catch
+                {
+                }
             }
         }
 
@@ -327,7 +486,11 @@ namespace WelleRa
         private void cmnuResentItem_Opening(object sender, System.ComponentModel.CancelEventArgs e)
         {
             GridView gvRecent = grdResentList.DefaultView as GridView;
-            if (gvRecent == null || gvRecent.SelectedRowsCount == 0) { e.Cancel = true; return; }
+            if (gvRecent == null || gvRecent.SelectedRowsCount == 0)
+            {
+                e.Cancel = true;
+                return;
+            }
             bool bPinned = gvRecent.GetRowCellValue(gvRecent.GetSelectedRows()[0], "GROUP_TYPE").ToString() == "0";
             tsmPin.Visible = !bPinned;
             tsmUnpin.Visible = bPinned;
@@ -357,25 +520,29 @@ namespace WelleRa
         /// <summary>The details screen of the selected object, by its type.</summary>
         private void ShowDetails()
         {
-            DataRow dr = SelectedGridRow();
-            if (dr == null)
+            DataRow oDr = SelectedGridRow();
+            if (oDr == null)
             {
                 MessageBox.Show(MsgManager.GetMessage("M_2815"), oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return;
             }
-            if (oTools.ConvertToInt(dr["LEVEL_NUMBER"].ToString()) != -999) { OpenObjectDetails(); return; }
-            int iObjKey = dr.Table.Columns.Contains("OBJECT_KEY") ? oTools.ConvertToInt(dr["OBJECT_KEY"].ToString()) : -999;
-            OpenScreens((Enumerators.Objects)oTools.ConvertToInt(dr["OBJECT"].ToString()), oTools.ConvertToInt(dr["ITEM_ID"].ToString()),
-                iObjKey, dr["ITEM_NO"].ToString());
+            if (oTools.ConvertToInt(oDr["LEVEL_NUMBER"].ToString()) != -999)
+            {
+                OpenObjectDetails();
+                return;
+            }
+            int iObjKey = oDr.Table.Columns.Contains("OBJECT_KEY") ? oTools.ConvertToInt(oDr["OBJECT_KEY"].ToString()) : -999;
+            OpenScreens((Enumerators.Objects)oTools.ConvertToInt(oDr["OBJECT"].ToString()), oTools.ConvertToInt(oDr["ITEM_ID"].ToString()),
+                iObjKey, oDr["ITEM_NO"].ToString());
         }
 
         /// <summary>The workflow of the selected object: tasks through the WBS tools, documents through their workflow link.</summary>
         private void ShowWorkflow()
         {
-            DataRow dr = SelectedGridRow();
-            if (dr == null) return;
-            if (oTools.ConvertToInt(dr["OBJECT"].ToString()) == (int)Enumerators.Objects.Document)
-                ShowWorkFlowLink(oTools.ConvertToInt(dr["ITEM_ID"].ToString()));
+            DataRow oDr = SelectedGridRow();
+            if (oDr == null) return;
+            if (oTools.ConvertToInt(oDr["OBJECT"].ToString()) == (int)Enumerators.Objects.Document)
+                ShowWorkFlowLink(oTools.ConvertToInt(oDr["ITEM_ID"].ToString()));
             else
                 tsmShowWorkflow_Click(this, EventArgs.Empty);
         }
@@ -393,26 +560,26 @@ namespace WelleRa
         }
 
         /// <summary>
-        /// True when the object exists, with its number in objName: iKind 0 a document (DOC_INFO),
+        /// True when the object exists, with its number in sObjName: iKind 0 a document (DOC_INFO),
         /// 1 a task (WBS_DETAILS).
         /// </summary>
-        private bool ObjectsExists(int iKind, int iObjId, ref string objName)
+        private bool ObjectsExists(int iKind, int iObjId, ref string sObjName)
         {
-            DataTable dt = iKind == 0
+            DataTable oDt = iKind == 0
                 ? Qry("SELECT DOC_NO FROM DOC_INFO WHERE IDOC_ID = @p0", iObjId)
                 : Qry("SELECT TASK_NAME FROM WBS_DETAILS WHERE TASK_ID = @p0", iObjId);
-            if (dt.Rows.Count == 0) return false;
-            objName = dt.Rows[0][0].ToString();
+            if (oDt.Rows.Count == 0) return false;
+            sObjName = oDt.Rows[0][0].ToString();
             return true;
         }
 
         /// <summary>1 when the object (type "DCR", "DCN", "MOM", ...) waits in the user's workspace (routed to the user and open), else 0.</summary>
-        private int isObjectInWs(string sObjectType, int iObjId, ref string objName)
+        private int isObjectInWs(string sObjectType, int iObjId, ref string sObjName)
         {
-            DataTable dt = Qry("SELECT COUNT(1) FROM WF_RUN_ROUTING_HISTORY WFRH INNER JOIN WF_RUN WR ON WFRH.RUN_ID = WR.RUN_ID"
+            DataTable oDt = Qry("SELECT COUNT(1) FROM WF_RUN_ROUTING_HISTORY WFRH INNER JOIN WF_RUN WR ON WFRH.RUN_ID = WR.RUN_ID"
                 + " WHERE WFRH.SENT_TO = @p0 AND WFRH.STATUS = 0 AND WR.OBJECT_TYPE = @p1 AND WR.OBJECT_ID = @p2", oTools.LoginName, sObjectType, iObjId);
-            objName = sObjectType + "-" + iObjId;
-            return oTools.ConvertToInt(dt.Rows[0][0].ToString()) > 0 ? 1 : 0;
+            sObjName = sObjectType + "-" + iObjId;
+            return oTools.ConvertToInt(oDt.Rows[0][0].ToString()) > 0 ? 1 : 0;
         }
 
         /// <summary>
@@ -502,13 +669,13 @@ namespace WelleRa
         /// <summary>Shows frmNewBOM for the level iGenoKey (and the selected rows as its genealogy); the new BOM's id or -1.</summary>
         private int NewBOM(int iGenoKey, bool bLink)
         {
-            DataTable dtGenealogy = new DataTable();
+            DataTable oDtGenealogy = new DataTable();
             if (oDsGenealogy.Tables.Count > 0)
             {
-                dtGenealogy = oDsGenealogy.Tables[0].Clone();
-                foreach (DataRow dr in oDsGenealogy.Tables[0].Select("GENO_KEY = " + iGenoKey)) dtGenealogy.ImportRow(dr);
+                oDtGenealogy = oDsGenealogy.Tables[0].Clone();
+                foreach (DataRow oDr in oDsGenealogy.Tables[0].Select("GENO_KEY = " + iGenoKey)) oDtGenealogy.ImportRow(oDr);
             }
-            BOM.frmNewBOM oFrmNewBOM = new BOM.frmNewBOM(ref oTools, iGenoKey, dtGenealogy, Enumerators.ObjectType.BOM, bLink);
+            BOM.frmNewBOM oFrmNewBOM = new BOM.frmNewBOM(ref oTools, iGenoKey, oDtGenealogy, Enumerators.ObjectType.BOM, bLink);
             oFrmNewBOM.IsNew = true;
             oFrmNewBOM.ShowDialog();
             if (oFrmNewBOM.iBOM_iD <= 0) return -1;
@@ -520,20 +687,26 @@ namespace WelleRa
         private int BOMLevel(WBizLogics.CEnum.BOMCategory eCategory)
         {
             if (NodeInt("OBJECT") == (int)Enumerators.Objects.BOM) return NodeInt("GENO_KEY");
-            DataRow[] dr = oDsGenealogy.Tables[0].Select("OBJECT = " + (int)Enumerators.Objects.BOM + " AND OBJECT_CATEGORY = " + (int)eCategory);
-            if (dr.Length == 0) dr = oDsGenealogy.Tables[0].Select("OBJECT = " + (int)Enumerators.Objects.BOM);
-            return dr.Length > 0 ? oTools.ConvertToInt(dr[0]["GENO_KEY"].ToString()) : 0;
+            DataRow[] oDrBOMLevels = oDsGenealogy.Tables[0].Select("OBJECT = " + (int)Enumerators.Objects.BOM + " AND OBJECT_CATEGORY = " + (int)eCategory);
+            if (oDrBOMLevels.Length == 0) oDrBOMLevels = oDsGenealogy.Tables[0].Select("OBJECT = " + (int)Enumerators.Objects.BOM);
+            return oDrBOMLevels.Length > 0 ? oTools.ConvertToInt(oDrBOMLevels[0]["GENO_KEY"].ToString()) : 0;
         }
 
-        private void createStandardBOM() { NewBOM(BOMLevel(WBizLogics.CEnum.BOMCategory.STANDARD_BOM), false); }
+        private void createStandardBOM()
+        {
+            NewBOM(BOMLevel(WBizLogics.CEnum.BOMCategory.STANDARD_BOM), false);
+        }
 
-        private void createMaterialBOM() { NewBOM(BOMLevel(WBizLogics.CEnum.BOMCategory.MATERIAL_BOM), false); }
+        private void createMaterialBOM()
+        {
+            NewBOM(BOMLevel(WBizLogics.CEnum.BOMCategory.MATERIAL_BOM), false);
+        }
 
         /// <summary>Generates a BOM linked to the selected part (its level and the part row).</summary>
         private void ShowGenerateBOM()
         {
-            DataRow dr = SelectedGridRow();
-            if (dr == null || oTools.ConvertToInt(dr["OBJECT"].ToString()) != (int)Enumerators.Objects.Part)
+            DataRow oDr = SelectedGridRow();
+            if (oDr == null || oTools.ConvertToInt(oDr["OBJECT"].ToString()) != (int)Enumerators.Objects.Part)
             {
                 MessageBox.Show(MsgManager.GetMessage("M_2815"), oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return;
@@ -548,8 +721,8 @@ namespace WelleRa
         private void RemovePart(int iPartId)
         {
             if (MessageBox.Show(MsgManager.GetMessage("M_8084"), oTools.ApplicationName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes) return;
-            DataTable dt = Qry("SELECT (SELECT COUNT(1) FROM PART_DOCUMENTS WHERE PART_ID = @p0) + (SELECT COUNT(1) FROM BOM_HDR WHERE PARENT_PART_ID = @p0)", iPartId);
-            if (oTools.ConvertToInt(dt.Rows[0][0].ToString()) > 0)
+            DataTable oDt = Qry("SELECT (SELECT COUNT(1) FROM PART_DOCUMENTS WHERE PART_ID = @p0) + (SELECT COUNT(1) FROM BOM_HDR WHERE PARENT_PART_ID = @p0)", iPartId);
+            if (oTools.ConvertToInt(oDt.Rows[0][0].ToString()) > 0)
             {
                 MessageBox.Show("The part is linked to documents or BOMs and cannot be removed.", oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return;
