@@ -11,6 +11,8 @@ namespace WelleRa
     // that the first commit lacks.
     public partial class frmMain
     {
+        #region Fields
+
         private IContainer components = null;
 
         // The fields that the pieces of frmMain use.
@@ -85,6 +87,11 @@ namespace WelleRa
         private WrenchBlog.frmBLOGMain pBlog = null;
         private Dash_Board.frmDashBoardMainUI oDBPS = null;
         private Masters.frmControlsettingsContainer oControlSettings = null;
+
+        #endregion
+
+        #region Controls of the designer
+
         private System.Windows.Forms.ToolStripMenuItem TsishowDesktop;
         private System.Windows.Forms.Button btnRefreshWS;
         private System.Windows.Forms.ToolStripMenuItem cmnuPin;
@@ -194,6 +201,10 @@ namespace WelleRa
         private System.Windows.Forms.TextBox txtDashBoard;
         private System.Windows.Forms.TextBox txtDetails;
 
+        #endregion
+
+        #region Constructor and Dispose
+
         public frmMain()
         {
             InitializeComponent();
@@ -205,5 +216,7 @@ namespace WelleRa
                 components.Dispose();
             base.Dispose(disposing);
         }
+
+        #endregion
     }
 }

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.IO;
-using System.Linq;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Shared;
@@ -13,6 +12,8 @@ namespace WelleRa
     // pinned items (kept per login in WrenchConfig.xml) and the menu entries without a handler.
     public partial class frmMain
     {
+        #region Pinned items
+
         // The item that the pin or unpin menu acts on: the index that ShowPinUnpinMenu was given.
         private int iPinIndex = -1;
 
@@ -51,7 +52,12 @@ namespace WelleRa
         private void WritePinned(List<int> lstPinned)
         {
             string sErr = string.Empty;
-            Manager.WriteData("PINNED_ITEMS", PinnedKey(), string.Join(",", lstPinned.Select(i => i.ToString()).ToArray()), Path.Combine(Application.StartupPath, "WrenchConfig.xml"), ref sErr);
+            string[] aPinned = new string[lstPinned.Count];
+            for (int iCount = 0; iCount < lstPinned.Count; iCount++)
+            {
+                aPinned[iCount] = lstPinned[iCount].ToString();
+            }
+            Manager.WriteData("PINNED_ITEMS", PinnedKey(), string.Join(",", aPinned), Path.Combine(Application.StartupPath, "WrenchConfig.xml"), ref sErr);
             ShowPinnedItems();
         }
 
@@ -62,8 +68,20 @@ namespace WelleRa
             ToolStripMenuItem[] aPinItems = PinItems();
             for (int i = 0; i < aPinItems.Length; i++)
                 aPinItems[i].Visible = lstPinned.Contains(i);
-            tssPinSeperator.Visible = lstPinned.Any(i => i >= 0 && i < aPinItems.Length);
+            bool bAnyPinned = false;
+            foreach (int iIndex in lstPinned)
+            {
+                if (iIndex >= 0 && iIndex < aPinItems.Length)
+                {
+                    bAnyPinned = true;
+                }
+            }
+            tssPinSeperator.Visible = bAnyPinned;
         }
+
+        #endregion
+
+        #region Pin and unpin menus
 
         /// <summary>
         /// A right click on a start-menu entry offers to pin it; on a pinned entry, to unpin it.
@@ -116,40 +134,173 @@ namespace WelleRa
             tsbStartMenu.DropDown.AutoClose = true;
         }
 
-        private void tsmPrintManager_MouseUp(object sender, MouseEventArgs e) { ShowPinUnpinMenu(7, sender, e); }
-        private void tsmReassign_MouseUp(object sender, MouseEventArgs e) { ShowPinUnpinMenu(8, sender, e); }
-        private void tsmScan_MouseUp(object sender, MouseEventArgs e) { ShowPinUnpinMenu(9, sender, e); }
-        private void tsmTimeSheetNew_MouseUp(object sender, MouseEventArgs e) { ShowPinUnpinMenu(10, sender, e); }
-        private void tsmTransmittal_MouseUp(object sender, MouseEventArgs e) { ShowPinUnpinMenu(11, sender, e); }
-        private void tsmWrenchBlog_MouseUp(object sender, MouseEventArgs e) { ShowPinUnpinMenu(12, sender, e); }
-        private void tsmBulkAttachComments_MouseUp(object sender, MouseEventArgs e) { ShowPinUnpinMenu(13, sender, e); }
-        private void tsmBulkAttachAttachments_MouseUp(object sender, MouseEventArgs e) { ShowPinUnpinMenu(14, sender, e); }
-        private void tsmBulkAttachMarkups_MouseUp(object sender, MouseEventArgs e) { ShowPinUnpinMenu(15, sender, e); }
-        private void tsmDocSubmittal_MouseUp(object sender, MouseEventArgs e) { ShowPinUnpinMenu(16, sender, e); }
-        private void tsmBulkReassign_MouseUp(object sender, MouseEventArgs e) { ShowPinUnpinMenu(17, sender, e); }
-        private void tsmMailNew_MouseUp(object sender, MouseEventArgs e) { ShowPinUnpinMenu(5, sender, e); }
+        #endregion
 
-        private void tsmPinAdminReports_MouseUp(object sender, MouseEventArgs e) { ShowPinUnpinMenu(0, sender, e); }
-        private void tsmPinBulkAttach_MouseUp(object sender, MouseEventArgs e) { ShowPinUnpinMenu(1, sender, e); }
-        private void tsmPinBulkReplace_MouseUp(object sender, MouseEventArgs e) { ShowPinUnpinMenu(2, sender, e); }
-        private void tsmPinCustomReport_MouseUp(object sender, MouseEventArgs e) { ShowPinUnpinMenu(3, sender, e); }
-        private void tsmPinDashBoard_MouseUp(object sender, MouseEventArgs e) { ShowPinUnpinMenu(4, sender, e); }
-        private void tsmPinMail_MouseUp(object sender, MouseEventArgs e) { ShowPinUnpinMenu(5, sender, e); }
-        private void tsmPinMOM_MouseUp(object sender, MouseEventArgs e) { ShowPinUnpinMenu(6, sender, e); }
-        private void tsmPinPrintManager_MouseUp(object sender, MouseEventArgs e) { ShowPinUnpinMenu(7, sender, e); }
-        private void tsmPinReassignUser_MouseUp(object sender, MouseEventArgs e) { ShowPinUnpinMenu(8, sender, e); }
-        private void tsmPinScanManager_MouseUp(object sender, MouseEventArgs e) { ShowPinUnpinMenu(9, sender, e); }
-        private void tsmPinTimeSheet_MouseUp(object sender, MouseEventArgs e) { ShowPinUnpinMenu(10, sender, e); }
-        private void tsmPinTransmittal_MouseUp(object sender, MouseEventArgs e) { ShowPinUnpinMenu(11, sender, e); }
-        private void tsmPinWrenchBlog_MouseUp(object sender, MouseEventArgs e) { ShowPinUnpinMenu(12, sender, e); }
-        private void tsmPinBulkAttachComments_MouseUp(object sender, MouseEventArgs e) { ShowPinUnpinMenu(13, sender, e); }
-        private void tsmPinBulkAttachAttachments_MouseUp(object sender, MouseEventArgs e) { ShowPinUnpinMenu(14, sender, e); }
-        private void tsmPinBulkAttachMarkUps_MouseUp(object sender, MouseEventArgs e) { ShowPinUnpinMenu(15, sender, e); }
-        private void tsmPinDocSubmittal_MouseUp(object sender, MouseEventArgs e) { ShowPinUnpinMenu(16, sender, e); }
-        private void tsmPinBulkReassign_MouseUp(object sender, MouseEventArgs e) { ShowPinUnpinMenu(17, sender, e); }
+        #region Start menu entries: right click
 
-        private void tsmMailNew_Click(object sender, EventArgs e) { tsmMail_Click(sender, e); }
-        private void tsmTimeSheetNew_Click(object sender, EventArgs e) { tsmTimeSheet_Click(sender, e); }
+        private void tsmPrintManager_MouseUp(object sender, MouseEventArgs e)
+        {
+            ShowPinUnpinMenu(7, sender, e);
+        }
+
+        private void tsmReassign_MouseUp(object sender, MouseEventArgs e)
+        {
+            ShowPinUnpinMenu(8, sender, e);
+        }
+
+        private void tsmScan_MouseUp(object sender, MouseEventArgs e)
+        {
+            ShowPinUnpinMenu(9, sender, e);
+        }
+
+        private void tsmTimeSheetNew_MouseUp(object sender, MouseEventArgs e)
+        {
+            ShowPinUnpinMenu(10, sender, e);
+        }
+
+        private void tsmTransmittal_MouseUp(object sender, MouseEventArgs e)
+        {
+            ShowPinUnpinMenu(11, sender, e);
+        }
+
+        private void tsmWrenchBlog_MouseUp(object sender, MouseEventArgs e)
+        {
+            ShowPinUnpinMenu(12, sender, e);
+        }
+
+        private void tsmBulkAttachComments_MouseUp(object sender, MouseEventArgs e)
+        {
+            ShowPinUnpinMenu(13, sender, e);
+        }
+
+        private void tsmBulkAttachAttachments_MouseUp(object sender, MouseEventArgs e)
+        {
+            ShowPinUnpinMenu(14, sender, e);
+        }
+
+        private void tsmBulkAttachMarkups_MouseUp(object sender, MouseEventArgs e)
+        {
+            ShowPinUnpinMenu(15, sender, e);
+        }
+
+        private void tsmDocSubmittal_MouseUp(object sender, MouseEventArgs e)
+        {
+            ShowPinUnpinMenu(16, sender, e);
+        }
+
+        private void tsmBulkReassign_MouseUp(object sender, MouseEventArgs e)
+        {
+            ShowPinUnpinMenu(17, sender, e);
+        }
+
+        private void tsmMailNew_MouseUp(object sender, MouseEventArgs e)
+        {
+            ShowPinUnpinMenu(5, sender, e);
+        }
+
+        private void tsmPinAdminReports_MouseUp(object sender, MouseEventArgs e)
+        {
+            ShowPinUnpinMenu(0, sender, e);
+        }
+
+        private void tsmPinBulkAttach_MouseUp(object sender, MouseEventArgs e)
+        {
+            ShowPinUnpinMenu(1, sender, e);
+        }
+
+        private void tsmPinBulkReplace_MouseUp(object sender, MouseEventArgs e)
+        {
+            ShowPinUnpinMenu(2, sender, e);
+        }
+
+        private void tsmPinCustomReport_MouseUp(object sender, MouseEventArgs e)
+        {
+            ShowPinUnpinMenu(3, sender, e);
+        }
+
+        private void tsmPinDashBoard_MouseUp(object sender, MouseEventArgs e)
+        {
+            ShowPinUnpinMenu(4, sender, e);
+        }
+
+        private void tsmPinMail_MouseUp(object sender, MouseEventArgs e)
+        {
+            ShowPinUnpinMenu(5, sender, e);
+        }
+
+        private void tsmPinMOM_MouseUp(object sender, MouseEventArgs e)
+        {
+            ShowPinUnpinMenu(6, sender, e);
+        }
+
+        private void tsmPinPrintManager_MouseUp(object sender, MouseEventArgs e)
+        {
+            ShowPinUnpinMenu(7, sender, e);
+        }
+
+        private void tsmPinReassignUser_MouseUp(object sender, MouseEventArgs e)
+        {
+            ShowPinUnpinMenu(8, sender, e);
+        }
+
+        private void tsmPinScanManager_MouseUp(object sender, MouseEventArgs e)
+        {
+            ShowPinUnpinMenu(9, sender, e);
+        }
+
+        private void tsmPinTimeSheet_MouseUp(object sender, MouseEventArgs e)
+        {
+            ShowPinUnpinMenu(10, sender, e);
+        }
+
+        private void tsmPinTransmittal_MouseUp(object sender, MouseEventArgs e)
+        {
+            ShowPinUnpinMenu(11, sender, e);
+        }
+
+        private void tsmPinWrenchBlog_MouseUp(object sender, MouseEventArgs e)
+        {
+            ShowPinUnpinMenu(12, sender, e);
+        }
+
+        private void tsmPinBulkAttachComments_MouseUp(object sender, MouseEventArgs e)
+        {
+            ShowPinUnpinMenu(13, sender, e);
+        }
+
+        private void tsmPinBulkAttachAttachments_MouseUp(object sender, MouseEventArgs e)
+        {
+            ShowPinUnpinMenu(14, sender, e);
+        }
+
+        private void tsmPinBulkAttachMarkUps_MouseUp(object sender, MouseEventArgs e)
+        {
+            ShowPinUnpinMenu(15, sender, e);
+        }
+
+        private void tsmPinDocSubmittal_MouseUp(object sender, MouseEventArgs e)
+        {
+            ShowPinUnpinMenu(16, sender, e);
+        }
+
+        private void tsmPinBulkReassign_MouseUp(object sender, MouseEventArgs e)
+        {
+            ShowPinUnpinMenu(17, sender, e);
+        }
+
+        #endregion
+
+        #region Start menu entries: click
+
+        private void tsmMailNew_Click(object sender, EventArgs e)
+        {
+            tsmMail_Click(sender, e);
+        }
+
+        private void tsmTimeSheetNew_Click(object sender, EventArgs e)
+        {
+            tsmTimeSheet_Click(sender, e);
+        }
 
         private void tsmBulkReassign_Click(object sender, EventArgs e)
         {
@@ -164,12 +315,20 @@ namespace WelleRa
             }
             catch (Exception ex)
             {
-                try { oTools.ErrorLog(ex.ToString(), ex.Message, "tsmDocSubmittal_Click", this.Name, "Framework"); }
-                catch { }
+                try
+                {
+                    oTools.ErrorLog(ex.ToString(), ex.Message, "tsmDocSubmittal_Click", this.Name, "Framework");
+                }
+                catch
+                {
+                }
             }
         }
 
-        private void tsmPinDocSubmittal_Click(object sender, EventArgs e) { tsmDocSubmittal_Click(sender, e); }
+        private void tsmPinDocSubmittal_Click(object sender, EventArgs e)
+        {
+            tsmDocSubmittal_Click(sender, e);
+        }
 
         /// <summary>
         /// The bulk attach tool in the mode of the entry: 1 specter (tsmBulkAttach), 2 comments,
@@ -186,16 +345,46 @@ namespace WelleRa
             }
             catch (Exception ex)
             {
-                try { oTools.ErrorLog(ex.ToString(), ex.Message, "BulkAttach", this.Name, "Framework"); }
-                catch { }
+                try
+                {
+                    oTools.ErrorLog(ex.ToString(), ex.Message, "BulkAttach", this.Name, "Framework");
+                }
+                catch
+                {
+                }
             }
         }
 
-        private void tsmBulkAttachComments_Click(object sender, EventArgs e) { BulkAttach(2); }
-        private void tsmBulkAttachAttachments_Click(object sender, EventArgs e) { BulkAttach(3); }
-        private void tsmBulkAttachMarkups_Click(object sender, EventArgs e) { BulkAttach(4); }
-        private void tsmPinBulkAttachComments_Click(object sender, EventArgs e) { BulkAttach(2); }
-        private void tsmPinBulkAttachAttachments_Click(object sender, EventArgs e) { BulkAttach(3); }
-        private void tsmPinBulkAttachMarkUps_Click(object sender, EventArgs e) { BulkAttach(4); }
+        private void tsmBulkAttachComments_Click(object sender, EventArgs e)
+        {
+            BulkAttach(2);
+        }
+
+        private void tsmBulkAttachAttachments_Click(object sender, EventArgs e)
+        {
+            BulkAttach(3);
+        }
+
+        private void tsmBulkAttachMarkups_Click(object sender, EventArgs e)
+        {
+            BulkAttach(4);
+        }
+
+        private void tsmPinBulkAttachComments_Click(object sender, EventArgs e)
+        {
+            BulkAttach(2);
+        }
+
+        private void tsmPinBulkAttachAttachments_Click(object sender, EventArgs e)
+        {
+            BulkAttach(3);
+        }
+
+        private void tsmPinBulkAttachMarkUps_Click(object sender, EventArgs e)
+        {
+            BulkAttach(4);
+        }
+
+        #endregion
     }
 }
