@@ -3,6 +3,8 @@ using System.Data;
 
 namespace Shared
 {
+    #region Event arguments
+
     /// <summary>A change request or revision asked for: the object, its revision and type, where it was asked from, or a list of objects.</summary>
     public class DCRArgs : EventArgs
     {
@@ -20,7 +22,11 @@ namespace Shared
     public class UserArgs : EventArgs
     {
         public string vsLogin_Name;
-        public UserArgs(string sLoginName) { vsLogin_Name = sLoginName; }
+
+        public UserArgs(string sLoginName)
+        {
+            vsLogin_Name = sLoginName;
+        }
     }
 
     /// <summary>A project (or enquiry) to show in the explorer.</summary>
@@ -36,8 +42,19 @@ namespace Shared
     {
         public int Obj { get; set; }
         public int ObjId { get; set; }
-        public GotoWSEventArgs(int iObj, int iObjId) { Obj = iObj; ObjId = iObjId; }
+
+        public GotoWSEventArgs(int iObj, int iObjId)
+        {
+            Obj = iObj;
+            ObjId = iObjId;
+        }
     }
 
+    #endregion
+
+    #region Delegates
+
     public delegate void GoToWSEventHandler(object sender, GotoWSEventArgs GoToargs);
+
+    #endregion
 }

@@ -11,6 +11,7 @@ using System.Xml;
 
 namespace Shared
 {
+    #region Manager class
     /// <summary>
     /// Settings files (WrenchConfig.xml, ...): &lt;ROOT&gt;&lt;SECTION&gt;&lt;KEY&gt;value&lt;/KEY&gt;&lt;/SECTION&gt;&lt;/ROOT&gt;.
     /// Return values: 1 success, 0 not found, -1 failure (sErr set).
@@ -26,16 +27,28 @@ namespace Shared
             {
                 lock (oLock)
                 {
-                    if (!File.Exists(sPath)) { sErr = sPath + " was not found."; return -1; }
+                    if (!File.Exists(sPath))
+                    {
+                        sErr = sPath + " was not found.";
+                        return -1;
+                    }
                     XmlDocument oDoc = new XmlDocument();
                     oDoc.Load(sPath);
                     XmlNode oNode = oDoc.DocumentElement == null ? null : oDoc.DocumentElement.SelectSingleNode(sSection + "/" + sKey);
-                    if (oNode == null) { sErr = sSection + "/" + sKey + " is not set in " + sPath; return 0; }
+                    if (oNode == null)
+                    {
+                        sErr = sSection + "/" + sKey + " is not set in " + sPath;
+                        return 0;
+                    }
                     sValue = oNode.InnerText;
                     return 1;
                 }
             }
-            catch (Exception ex) { sErr = ex.Message; return -1; }
+            catch (Exception ex)
+            {
+                sErr = ex.Message;
+                return -1;
+            }
         }
 
         /// <summary>Writes sValue to SECTION/KEY of the file, creating the file, section or key as needed.</summary>
@@ -57,10 +70,16 @@ namespace Shared
                     return 1;
                 }
             }
-            catch (Exception ex) { sErr = ex.Message; return -1; }
+            catch (Exception ex)
+            {
+                sErr = ex.Message;
+                return -1;
+            }
         }
     }
+    #endregion
 
+    #region Cryptography class
     /// <summary>
     /// Encodes the settings values written to the settings files (server URLs, proxy credentials):
     /// AES with the program's fixed key, Base64 text. A value that is not in that form (a plain
@@ -84,7 +103,11 @@ namespace Shared
                 }
                 return 1;
             }
-            catch (Exception ex) { sErr = ex.Message; return -1; }
+            catch (Exception ex)
+            {
+                sErr = ex.Message;
+                return -1;
+            }
         }
 
         public static int Decrypt_String(string sEncrypted, ref string sPlain, ref string sErr)
@@ -93,7 +116,11 @@ namespace Shared
             try
             {
                 byte[] aAll = Convert.FromBase64String(sEncrypted);
-                if (aAll.Length < 32 || aAll.Length % 16 != 0) { sPlain = sEncrypted; return 1; }
+                if (aAll.Length < 32 || aAll.Length % 16 != 0)
+                {
+                    sPlain = sEncrypted;
+                    return 1;
+                }
                 using (Aes oAes = Aes.Create())
                 {
                     oAes.Key = aKey;
@@ -102,12 +129,26 @@ namespace Shared
                 }
                 return 1;
             }
-            catch (FormatException) { sPlain = sEncrypted; return 1; }
-            catch (CryptographicException) { sPlain = sEncrypted; return 1; }
-            catch (Exception ex) { sErr = ex.Message; return -1; }
+            catch (FormatException)
+            {
+                sPlain = sEncrypted;
+                return 1;
+            }
+            catch (CryptographicException)
+            {
+                sPlain = sEncrypted;
+                return 1;
+            }
+            catch (Exception ex)
+            {
+                sErr = ex.Message;
+                return -1;
+            }
         }
     }
+    #endregion
 
+    #region CustomRegularExpressions class
     public static class CustomRegularExpressions
     {
         /// <summary>True for an absolute http(s), ftp, file or local:// URL.</summary>
@@ -118,17 +159,22 @@ namespace Shared
                 && (oUri.Scheme == Uri.UriSchemeHttp || oUri.Scheme == Uri.UriSchemeHttps || oUri.Scheme == Uri.UriSchemeFtp || oUri.Scheme == Uri.UriSchemeFile || oUri.Scheme == "local");
         }
     }
+    #endregion
 
+    #region CacheManager class
     /// <summary>
     /// Lookup tables read once per server and kept for the session: the cache name is the table
     /// that holds it (MESSAGE_LOG, MESSAGE_INTERPRETER, HELP_CONTEXTS, MAIL_FILEATTACHTYPE, ...).
     /// </summary>
     public class CacheManager
     {
-        static readonly Dictionary<string, DataTable> dCache = new Dictionary<string, DataTable>(StringComparer.OrdinalIgnoreCase);
+        static readonly Dictionary<string, DataTable> oCache = new Dictionary<string, DataTable>(StringComparer.OrdinalIgnoreCase);
         readonly Tools oTools;
 
-        public CacheManager(ref Tools roTools) { oTools = roTools; }
+        public CacheManager(ref Tools roTools)
+        {
+            oTools = roTools;
+        }
 
         /// <summary>A copy of the cached table in roDs. Returns 1, or -1 with sErr.</summary>
         public int GetFromCache(string sCacheName, ref DataSet roDs, ref string sErr)
@@ -137,26 +183,32 @@ namespace Shared
             {
                 if (!Regex.IsMatch(sCacheName ?? string.Empty, @"^[A-Za-z_][A-Za-z0-9_]*$")) throw new ArgumentException("Not a cache name: " + sCacheName);
                 string sKey = oTools.ServerURL + "|" + sCacheName;
-                DataTable dt;
-                lock (dCache)
+                DataTable oDt;
+                lock (oCache)
                 {
-                    if (!dCache.TryGetValue(sKey, out dt))
+                    if (!oCache.TryGetValue(sKey, out oDt))
                     {
                         DataSet oDs = null;
                         if (oTools.GetData(oTools.Native, "*,SELECT * FROM " + sCacheName, ref oDs, ref sErr) != 1) return -1;
-                        dt = oDs.Tables[0];
-                        dt.TableName = sCacheName;
-                        dCache[sKey] = dt;
+                        oDt = oDs.Tables[0];
+                        oDt.TableName = sCacheName;
+                        oCache[sKey] = oDt;
                     }
                 }
                 roDs = new DataSet();
-                roDs.Tables.Add(dt.Copy());
+                roDs.Tables.Add(oDt.Copy());
                 return 1;
             }
-            catch (Exception ex) { sErr = ex.Message; return -1; }
+            catch (Exception ex)
+            {
+                sErr = ex.Message;
+                return -1;
+            }
         }
     }
+    #endregion
 
+    #region CWEIManager class
     /// <summary>
     /// Applies the localisation kept in Localization.XML (rows FORM_ID, CTRL_NAME, CTRL_TEXT,
     /// VISIBLE, CTRL_STATE, built by the main window from CTRL_TEXT_DTL) to a form when it opens.
@@ -166,7 +218,10 @@ namespace Shared
     {
         readonly Tools oTools;
 
-        public CWEIManager(ref Tools roTools) { oTools = roTools; }
+        public CWEIManager(ref Tools roTools)
+        {
+            oTools = roTools;
+        }
 
         /// <summary>
         /// Localises the form passed in oForm (its controls' texts, visibility and enabled state);
@@ -186,23 +241,27 @@ namespace Shared
                 DataSet oDs = new DataSet();
                 oDs.ReadXml(sXml);
                 if (oDs.Tables.Count == 0 || !oDs.Tables[0].Columns.Contains("FORM_ID")) return 0;
-                foreach (DataRow dr in oDs.Tables[0].Select("FORM_ID = '" + Convert.ToInt32(oId) + "'"))
+                foreach (DataRow oDr in oDs.Tables[0].Select("FORM_ID = '" + Convert.ToInt32(oId) + "'"))
                 {
-                    string sName = dr["CTRL_NAME"].ToString();
-                    if (sName == oFrm.Name) { oFrm.Text = dr["CTRL_TEXT"].ToString(); continue; }
+                    string sName = oDr["CTRL_NAME"].ToString();
+                    if (sName == oFrm.Name)
+                    {
+                        oFrm.Text = oDr["CTRL_TEXT"].ToString();
+                        continue;
+                    }
                     Control oCtl = oFrm.Controls.Find(sName, true).FirstOrDefault();
                     if (oCtl != null)
                     {
-                        oCtl.Text = dr["CTRL_TEXT"].ToString();
-                        if (dr.Table.Columns.Contains("VISIBLE") && dr["VISIBLE"].ToString() == "0") oCtl.Visible = false;
-                        if (dr.Table.Columns.Contains("CTRL_STATE") && dr["CTRL_STATE"].ToString() == "0") oCtl.Enabled = false;
+                        oCtl.Text = oDr["CTRL_TEXT"].ToString();
+                        if (oDr.Table.Columns.Contains("VISIBLE") && oDr["VISIBLE"].ToString() == "0") oCtl.Visible = false;
+                        if (oDr.Table.Columns.Contains("CTRL_STATE") && oDr["CTRL_STATE"].ToString() == "0") oCtl.Enabled = false;
                         continue;
                     }
                     ToolStripItem oItem = FindItem(oFrm, sName);
                     if (oItem != null)
                     {
-                        oItem.Text = dr["CTRL_TEXT"].ToString();
-                        if (dr.Table.Columns.Contains("VISIBLE") && dr["VISIBLE"].ToString() == "0") oItem.Visible = false;
+                        oItem.Text = oDr["CTRL_TEXT"].ToString();
+                        if (oDr.Table.Columns.Contains("VISIBLE") && oDr["VISIBLE"].ToString() == "0") oItem.Visible = false;
                     }
                 }
                 sCaption = oFrm.Text;
@@ -222,8 +281,8 @@ namespace Shared
                 ToolStrip oStrip = oCtl as ToolStrip;
                 if (oStrip != null)
                 {
-                    ToolStripItem[] a = oStrip.Items.Find(sName, true);
-                    if (a.Length > 0) return a[0];
+                    ToolStripItem[] aItems = oStrip.Items.Find(sName, true);
+                    if (aItems.Length > 0) return aItems[0];
                 }
                 ToolStripItem oItem = FindItem(oCtl, sName);
                 if (oItem != null) return oItem;
@@ -231,4 +290,5 @@ namespace Shared
             return null;
         }
     }
+    #endregion
 }

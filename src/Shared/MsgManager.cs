@@ -13,25 +13,38 @@ namespace WMsg
     /// </summary>
     public static class MsgManager
     {
-        static readonly Dictionary<string, string> dMessages = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+        #region Fields
+
+        static readonly Dictionary<string, string> oMessages = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
         static DateTime dtLoaded = DateTime.MinValue;
         /// <summary>The server the last Tools connected to (set by Shared.Tools).</summary>
         internal static ServerCore.AppServer oServer;
 
-        static string MapFile { get { return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "MessageMap.xml"); } }
+        static string MapFile
+        {
+            get { return Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "MessageMap.xml"); }
+        }
+
+        #endregion
+
+        #region Messages
 
         public static string GetMessage(string sMessageID)
         {
             if (string.IsNullOrEmpty(sMessageID)) return string.Empty;
             string sText;
-            lock (dMessages)
+            lock (oMessages)
             {
                 Load();
-                if (dMessages.TryGetValue(sMessageID.Trim(), out sText)) return sText;
+                if (oMessages.TryGetValue(sMessageID.Trim(), out sText)) return sText;
                 try
                 {
-                    object o = oServer == null ? null : oServer.Scalar("SELECT MESSAGE FROM LOC_MESSAGE_MASTER WHERE MESSAGE_ID = @p0", sMessageID.Trim());
-                    if (o != null && o != DBNull.Value) { dMessages[sMessageID.Trim()] = o.ToString(); return o.ToString(); }
+                    object oMessage = oServer == null ? null : oServer.Scalar("SELECT MESSAGE FROM LOC_MESSAGE_MASTER WHERE MESSAGE_ID = @p0", sMessageID.Trim());
+                    if (oMessage != null && oMessage != DBNull.Value)
+                    {
+                        oMessages[sMessageID.Trim()] = oMessage.ToString();
+                        return oMessage.ToString();
+                    }
                 }
                 catch { }
             }
@@ -46,12 +59,14 @@ namespace WMsg
                 DataSet oDs = new DataSet();
                 oDs.ReadXml(MapFile);
                 dtLoaded = File.GetLastWriteTimeUtc(MapFile);
-                dMessages.Clear();
+                oMessages.Clear();
                 if (oDs.Tables.Count == 0 || !oDs.Tables[0].Columns.Contains("MESSAGE_ID") || !oDs.Tables[0].Columns.Contains("MESSAGE")) return;
-                foreach (DataRow dr in oDs.Tables[0].Rows)
-                    dMessages[dr["MESSAGE_ID"].ToString().Trim()] = dr["MESSAGE"].ToString();
+                foreach (DataRow oDr in oDs.Tables[0].Rows)
+                    oMessages[oDr["MESSAGE_ID"].ToString().Trim()] = oDr["MESSAGE"].ToString();
             }
             catch { }
         }
+
+        #endregion
     }
 }

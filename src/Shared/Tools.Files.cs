@@ -17,10 +17,10 @@ namespace Shared
         }
 
         /// <summary>Where a component (row of VERSION_INDEX or Version.xml) lives on this machine.</summary>
-        string LocalComponentPath(DataRow dr)
+        string LocalComponentPath(DataRow oDr)
         {
-            string sTarget = dr.Table.Columns.Contains("VI_TARGET_PATH") ? dr["VI_TARGET_PATH"].ToString().Trim() : string.Empty;
-            string sName = dr["VI_COMPONENT"].ToString().Trim();
+            string sTarget = oDr.Table.Columns.Contains("VI_TARGET_PATH") ? oDr["VI_TARGET_PATH"].ToString().Trim() : string.Empty;
+            string sName = oDr["VI_COMPONENT"].ToString().Trim();
             if (sTarget.Length > 2 && sTarget[1] == ':') return Path.Combine(sTarget, sName);
             return Path.Combine(sTarget.Length > 0 ? Path.Combine(ApplicationPath, sTarget) : ApplicationPath, sName);
         }
@@ -28,7 +28,14 @@ namespace Shared
         static string FileVersionOf(string sPath)
         {
             if (!File.Exists(sPath)) return string.Empty;
-            try { return FileVersionInfo.GetVersionInfo(sPath).FileVersion ?? string.Empty; } catch { return string.Empty; }
+            try
+            {
+                return FileVersionInfo.GetVersionInfo(sPath).FileVersion ?? string.Empty;
+            }
+            catch
+            {
+                return string.Empty;
+            }
         }
 
         /// <summary>
@@ -39,14 +46,14 @@ namespace Shared
         {
             try
             {
-                DataTable dt = roDs.Tables.Contains(sTableName) ? roDs.Tables[sTableName] : roDs.Tables[0];
-                if (!dt.Columns.Contains("VI_COMPONENT")) return false;
-                if (!dt.Columns.Contains("FILE_VERSION")) dt.Columns.Add("FILE_VERSION", typeof(string));
-                DataColumn dc = dt.Columns["FILE_VERSION"];
-                if (dc.Expression != null && dc.Expression.Length > 0) dc.Expression = string.Empty;
-                foreach (DataRow dr in dt.Rows)
-                    dr["FILE_VERSION"] = FileVersionOf(LocalComponentPath(dr));
-                dt.AcceptChanges();
+                DataTable oDt = roDs.Tables.Contains(sTableName) ? roDs.Tables[sTableName] : roDs.Tables[0];
+                if (!oDt.Columns.Contains("VI_COMPONENT")) return false;
+                if (!oDt.Columns.Contains("FILE_VERSION")) oDt.Columns.Add("FILE_VERSION", typeof(string));
+                DataColumn oDc = oDt.Columns["FILE_VERSION"];
+                if (oDc.Expression != null && oDc.Expression.Length > 0) oDc.Expression = string.Empty;
+                foreach (DataRow oDr in oDt.Rows)
+                    oDr["FILE_VERSION"] = FileVersionOf(LocalComponentPath(oDr));
+                oDt.AcceptChanges();
                 return true;
             }
             catch (Exception ex)
@@ -70,13 +77,21 @@ namespace Shared
                     return FileVersionOf(sPath) == sServerVersion ? 1 : 0;
                 return ConvertToInt(drClient["VI_VERSION"].ToString()) >= ConvertToInt(drServer["VI_VERSION"].ToString()) ? 1 : 0;
             }
-            catch (Exception ex) { rsErr = ex.Message; return -2; }
+            catch (Exception ex)
+            {
+                rsErr = ex.Message;
+                return -2;
+            }
         }
 
         /// <summary>1 when the file just fetched has the version the server lists for it; else -1 with rsErr.</summary>
         public int CheckVersionWithServer(string sPath, DataRow drServer, ref string rsErr)
         {
-            if (!File.Exists(sPath)) { rsErr = sPath + " was not found."; return -1; }
+            if (!File.Exists(sPath))
+            {
+                rsErr = sPath + " was not found.";
+                return -1;
+            }
             string sServerVersion = drServer.Table.Columns.Contains("FILE_VERSION") ? drServer["FILE_VERSION"].ToString().Trim() : string.Empty;
             if (sServerVersion.Length == 0 || FileVersionOf(sPath) == sServerVersion) return 1;
             rsErr = sPath + ": version " + FileVersionOf(sPath) + " found, " + sServerVersion + " expected.";
@@ -99,35 +114,47 @@ namespace Shared
                 if (sName.StartsWith(sVault, StringComparison.OrdinalIgnoreCase)) sName = sName.Substring(sVault.Length);
                 string sDir = Path.GetDirectoryName(sLocalPath);
                 if (!string.IsNullOrEmpty(sDir)) Directory.CreateDirectory(sDir);
-                if (!oSrv.GetFile(sName.TrimStart('/'), sLocalPath)) { rsErr = sVaultPath + " is not in the vault."; return -1; }
+                if (!oSrv.GetFile(sName.TrimStart('/'), sLocalPath))
+                {
+                    rsErr = sVaultPath + " is not in the vault.";
+                    return -1;
+                }
                 return 1;
             }
-            catch (Exception ex) { rsErr = ex.Message; return -1; }
+            catch (Exception ex)
+            {
+                rsErr = ex.Message;
+                return -1;
+            }
         }
         #endregion
 
         #region Recent items
-        string RecentFile { get { return Path.Combine(ApplicationPath, "RecentOpend.xml"); } }
+        string RecentFile
+        {
+            get { return Path.Combine(ApplicationPath, "RecentOpend.xml"); }
+        }
+
         const int MAX_RECENT_ITEMS = 20;
 
         static DataTable NewRecentTable()
         {
-            DataTable dt = new DataTable("RECENT_ITEMS");
-            dt.Columns.Add("OBJECT_ID", typeof(int));
-            dt.Columns.Add("OBJECT_TYPE", typeof(int));
-            dt.Columns.Add("OBJECT_NAME", typeof(string));
-            dt.Columns.Add("ICON_TYPE", typeof(string));
-            dt.Columns.Add("LOGIN_NAME", typeof(string));
-            dt.Columns.Add("LAST_USED_DATE", typeof(DateTime));
-            dt.Columns.Add("GROUP_TYPE", typeof(int)); // the explorer's recent-list groups: 0 pinned, 1 recent
-            return dt;
+            DataTable oDt = new DataTable("RECENT_ITEMS");
+            oDt.Columns.Add("OBJECT_ID", typeof(int));
+            oDt.Columns.Add("OBJECT_TYPE", typeof(int));
+            oDt.Columns.Add("OBJECT_NAME", typeof(string));
+            oDt.Columns.Add("ICON_TYPE", typeof(string));
+            oDt.Columns.Add("LOGIN_NAME", typeof(string));
+            oDt.Columns.Add("LAST_USED_DATE", typeof(DateTime));
+            oDt.Columns.Add("GROUP_TYPE", typeof(int)); // the explorer's recent-list groups: 0 pinned, 1 recent
+            return oDt;
         }
 
         DataTable ReadRecent()
         {
-            DataTable dt = NewRecentTable();
-            if (File.Exists(RecentFile)) dt.ReadXml(RecentFile);
-            return dt;
+            DataTable oDt = NewRecentTable();
+            if (File.Exists(RecentFile)) oDt.ReadXml(RecentFile);
+            return oDt;
         }
 
         /// <summary>
@@ -139,14 +166,18 @@ namespace Shared
         {
             try
             {
-                DataTable dt = ReadRecent();
-                DataTable dtUser = dt.Clone();
-                foreach (DataRow dr in dt.Select("LOGIN_NAME = '" + CompileSQL(sLoginName) + "'", "LAST_USED_DATE DESC")) dtUser.ImportRow(dr);
+                DataTable oDt = ReadRecent();
+                DataTable oDtUser = oDt.Clone();
+                foreach (DataRow oDr in oDt.Select("LOGIN_NAME = '" + CompileSQL(sLoginName) + "'", "LAST_USED_DATE DESC")) oDtUser.ImportRow(oDr);
                 roDs = new DataSet();
-                roDs.Tables.Add(dtUser);
+                roDs.Tables.Add(oDtUser);
                 return 1;
             }
-            catch (Exception ex) { rsErr = ex.Message; return -1; }
+            catch (Exception ex)
+            {
+                rsErr = ex.Message;
+                return -1;
+            }
         }
 
         /// <summary>
@@ -159,18 +190,22 @@ namespace Shared
             {
                 lock (typeof(Tools))
                 {
-                    DataTable dt = ReadRecent();
-                    foreach (DataRow dr in dt.Select("LOGIN_NAME = '" + CompileSQL(sLoginName) + "' AND OBJECT_ID = " + iObjectID + " AND OBJECT_TYPE = " + iObjectType)) dr.Delete();
-                    dt.Rows.Add(iObjectID, iObjectType, sObjectName, sIconType, sLoginName, DateTime.Now, iGroupType);
-                    DataRow[] aUser = dt.Select("LOGIN_NAME = '" + CompileSQL(sLoginName) + "'", "LAST_USED_DATE DESC");
-                    foreach (DataRow dr in aUser.Skip(MAX_RECENT_ITEMS)) dr.Delete();
-                    dt.AcceptChanges();
+                    DataTable oDt = ReadRecent();
+                    foreach (DataRow oDr in oDt.Select("LOGIN_NAME = '" + CompileSQL(sLoginName) + "' AND OBJECT_ID = " + iObjectID + " AND OBJECT_TYPE = " + iObjectType)) oDr.Delete();
+                    oDt.Rows.Add(iObjectID, iObjectType, sObjectName, sIconType, sLoginName, DateTime.Now, iGroupType);
+                    DataRow[] aUser = oDt.Select("LOGIN_NAME = '" + CompileSQL(sLoginName) + "'", "LAST_USED_DATE DESC");
+                    foreach (DataRow oDr in aUser.Skip(MAX_RECENT_ITEMS)) oDr.Delete();
+                    oDt.AcceptChanges();
                     if (File.Exists(RecentFile)) File.SetAttributes(RecentFile, FileAttributes.Normal);
-                    dt.WriteXml(RecentFile, XmlWriteMode.WriteSchema);
+                    oDt.WriteXml(RecentFile, XmlWriteMode.WriteSchema);
                 }
                 return 1;
             }
-            catch (Exception ex) { rsErr = ex.Message; return -1; }
+            catch (Exception ex)
+            {
+                rsErr = ex.Message;
+                return -1;
+            }
         }
         #endregion
     }

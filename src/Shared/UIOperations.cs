@@ -1,5 +1,5 @@
 using System;
-using System.Linq;
+using System.Collections.Generic;
 using System.Windows.Forms;
 
 namespace Shared
@@ -11,6 +11,8 @@ namespace Shared
     /// </summary>
     public class UIOperations
     {
+        #region Event arguments, delegates and events
+
         public class UIEventArgs : EventArgs
         {
             /// <summary>The window's code (its caption).</summary>
@@ -25,7 +27,22 @@ namespace Shared
         /// The explorer's operations. The explorer handles RefreshDeskTop, FillExplorer and
         /// RefreshSelectedItems by name; the others are passed on as one of these.
         /// </summary>
-        public enum ExpViewOprTypes { RefreshDeskTop, FillExplorer, RefreshSelectedItems, Refresh, REFRESH, RefreshData, RefreshExplorer, REG_ALL, ExpViewFolderGridRefresh, Cut, HandleViewChanges, ClearTaskbar, DestoryAll }
+        public enum ExpViewOprTypes
+        {
+            RefreshDeskTop,
+            FillExplorer,
+            RefreshSelectedItems,
+            Refresh,
+            REFRESH,
+            RefreshData,
+            RefreshExplorer,
+            REG_ALL,
+            ExpViewFolderGridRefresh,
+            Cut,
+            HandleViewChanges,
+            ClearTaskbar,
+            DestoryAll
+        }
 
         public delegate void EH_UIOperations(object sender, ref UIEventArgs e);
         public delegate void EH_ShowDesktop(object sender, EventArgs e);
@@ -45,6 +62,10 @@ namespace Shared
         public static ShowOutBoxPendingItem eShowOutBoxPendingItem;
         public static event CheckMinimizedUIName eCheckMinimizedUIName;
 
+        #endregion
+
+        #region Window operations
+
         static void Raise(string sOperation, UIEventArgs e)
         {
             if (EO_UIOperations != null) EO_UIOperations(sOperation, ref e);
@@ -61,7 +82,17 @@ namespace Shared
             bIsNewForm = e.IsNewForm;
             // On closing (not closed): the main window finds the window among its MDI children only until then.
             if (oForm != null)
-                oForm.FormClosing += (s, a) => { if (!a.Cancel) Raise("Close", new UIEventArgs { ObjectCode = oForm.Text, CurrentForm = oForm, CloseReason = a.CloseReason.ToString() }); };
+                oForm.FormClosing += new FormClosingEventHandler(oForm_FormClosing);
+        }
+
+        /// <summary>A module window that Load was given closes (unless the closing is cancelled): its task-bar button goes.</summary>
+        private static void oForm_FormClosing(object sender, FormClosingEventArgs e)
+        {
+            Form oForm = (Form)sender;
+            if (!e.Cancel)
+            {
+                Raise("Close", new UIEventArgs { ObjectCode = oForm.Text, CurrentForm = oForm, CloseReason = e.CloseReason.ToString() });
+            }
         }
 
         /// <summary>A module window closes: its task-bar button goes (sCloseReason: "" or "UserClosing" removes it).</summary>
@@ -81,6 +112,10 @@ namespace Shared
             if (eCheckMinimizedUIName != null) eCheckMinimizedUIName(sFormName, ref iRet);
         }
 
+        #endregion
+
+        #region Explorer operations
+
         /// <summary>Passes an operation to the explorer (or, for the task bar, to the main window).</summary>
         public static void ExplorerViewOperations(ExpViewOprTypes eOperation)
         {
@@ -91,28 +126,59 @@ namespace Shared
                 // The main window clears the buttons and the separator of the window named, so each open window is named.
                 case ExpViewOprTypes.ClearTaskbar:
                 case ExpViewOprTypes.DestoryAll:
-                    foreach (string sCode in Application.OpenForms.Cast<Form>().Where(f => f.IsMdiChild).Select(f => f.Text).DefaultIfEmpty(string.Empty).Distinct().ToList())
+                    List<string> lstCodes = new List<string>();
+                    foreach (Form oFrm in Application.OpenForms)
+                    {
+                        if (oFrm.IsMdiChild && !lstCodes.Contains(oFrm.Text))
+                            lstCodes.Add(oFrm.Text);
+                    }
+                    if (lstCodes.Count == 0)
+                        lstCodes.Add(string.Empty);
+                    foreach (string sCode in lstCodes)
                         Raise("ClearTaskBar", new UIEventArgs { ObjectCode = sCode });
                     return;
                 case ExpViewOprTypes.Refresh:
                 case ExpViewOprTypes.REFRESH:
                 case ExpViewOprTypes.RefreshExplorer:
                 case ExpViewOprTypes.REG_ALL:
-                case ExpViewOprTypes.ExpViewFolderGridRefresh: eOperation = ExpViewOprTypes.FillExplorer; break;
+                case ExpViewOprTypes.ExpViewFolderGridRefresh:
+                    eOperation = ExpViewOprTypes.FillExplorer;
+                    break;
                 case ExpViewOprTypes.RefreshData:
-                case ExpViewOprTypes.Cut: eOperation = ExpViewOprTypes.RefreshSelectedItems; break;
-                case ExpViewOprTypes.HandleViewChanges: eOperation = ExpViewOprTypes.RefreshDeskTop; break;
+                case ExpViewOprTypes.Cut:
+                    eOperation = ExpViewOprTypes.RefreshSelectedItems;
+                    break;
+                case ExpViewOprTypes.HandleViewChanges:
+                    eOperation = ExpViewOprTypes.RefreshDeskTop;
+                    break;
             }
             // A request from another thread (the download manager's) is run on the explorer's own thread.
             if (EO_ExplorerViewOperations != null)
-                foreach (EH_ExplorerViewOperations d in EO_ExplorerViewOperations.GetInvocationList())
-                    if (d.Target is Control c && c.InvokeRequired) c.BeginInvoke(d, eOperation); else d(eOperation);
+            {
+                foreach (EH_ExplorerViewOperations oHandler in EO_ExplorerViewOperations.GetInvocationList())
+                {
+                    Control oCtl = oHandler.Target as Control;
+                    if (oCtl != null && oCtl.InvokeRequired)
+                        oCtl.BeginInvoke(oHandler, eOperation);
+                    else
+                        oHandler(eOperation);
+                }
+            }
         }
+
+        #endregion
+
+        #region Open windows
 
         /// <summary>The open window whose caption (or tag) is sCode, or null.</summary>
         public Form GetExistingFormObject(string sCode)
         {
-            return Application.OpenForms.Cast<Form>().FirstOrDefault(f => !f.IsDisposed && (f.Text == sCode || (f.Tag != null && f.Tag.ToString() == sCode)));
+            foreach (Form oFrm in Application.OpenForms)
+            {
+                if (!oFrm.IsDisposed && (oFrm.Text == sCode || (oFrm.Tag != null && oFrm.Tag.ToString() == sCode)))
+                    return oFrm;
+            }
+            return null;
         }
 
         /// <summary>Brings forward the open window with this caption: 1 when one was found, 0 when none.</summary>
@@ -136,5 +202,7 @@ namespace Shared
             oFrm.Close();
             oFrm.Dispose();
         }
+
+        #endregion
     }
 }

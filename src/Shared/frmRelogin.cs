@@ -10,12 +10,25 @@ namespace Shared
     /// </summary>
     public class frmRelogin : Form
     {
+        #region Controls
+
         readonly TextBox txtPassword = new TextBox { UseSystemPasswordChar = true, Location = new Point(100, 62), Width = 200, Name = "txtPassword" };
         readonly Button btnOK = new Button { Text = "OK", DialogResult = DialogResult.OK, Location = new Point(144, 100), Name = "btnOK" };
         readonly Button btnCancel = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel, Location = new Point(225, 100), Name = "btnCancel" };
 
+        #endregion
+
+        #region Properties
+
         /// <summary>The password typed in.</summary>
-        public string Password { get { return txtPassword.Text; } }
+        public string Password
+        {
+            get { return txtPassword.Text; }
+        }
+
+        #endregion
+
+        #region Constructor and events
 
         public frmRelogin(string sLoginName, string sUserName, string sPassword, string sApplicationName, bool bAllowCancel)
         {
@@ -31,7 +44,16 @@ namespace Shared
             btnCancel.Enabled = bAllowCancel;
             AcceptButton = btnOK;
             CancelButton = btnCancel;
-            Shown += (s, e) => { txtPassword.Clear(); txtPassword.Focus(); };
+            Shown += new EventHandler(frmRelogin_Shown);
         }
+
+        /// <summary>The password box is cleared and focused each time the window shows.</summary>
+        private void frmRelogin_Shown(object sender, EventArgs e)
+        {
+            txtPassword.Clear();
+            txtPassword.Focus();
+        }
+
+        #endregion
     }
 }
