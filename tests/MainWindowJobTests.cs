@@ -404,7 +404,8 @@ namespace WrenchENT.Tests
             Assert.Equal(1, oTools.oIShowObj.Add_File(ref iFileID, sFile, ref sErr));
             Execute(oTools, "INSERT INTO PDF_CONVERSION_REQUEST (LOGIN_NAME, OBJECT_TYPE, QUEUE_ID, STATUS, FILE_ID, ORIGINAL_FILENAME) VALUES (N'admin', 16, 1, 1, " + iFileID + ", N'Monthly.rpt'), (N'admin', 16, 2, 2, 0, N'Old.rpt'), (N'other', 16, 3, 1, 0, N'Theirs.rpt')");
             Timer timPDFReport = Get<Timer>(frm, "timPDFReport");
-            timPDFReport.Start();
+            oTools.bStopReportChecking = false;   // as a report's PDF request starts the checking
+            Assert.True(timPDFReport.Enabled);
             Call(frm, "timPDFReport_Tick", frm, EventArgs.Empty);
             WaitFor(frm, "oStartBackgroundPDFReports");
             Assert.Equal("%PDF report", File.ReadAllText(Path.Combine(sAppDir, "Cache", "Monthly.pdf")));

@@ -76,7 +76,7 @@ namespace Shared
         public event EventHandler SessionExpireEventHandler;
         /// <summary>Raised when the mail interval changes (iMailIntervel), so the main window restarts its mail timer.</summary>
         public event PostTimer ePostTimer;
-        /// <summary>Raised when PDF-report checking is to stop (bStopReportChecking set).</summary>
+        /// <summary>Raised when bStopReportChecking is set: false starts PDF-report checking, true stops it.</summary>
         public event PostTimer_Report ePostTimer_PDF;
         #endregion
 
@@ -116,7 +116,7 @@ namespace Shared
         #endregion
 
         int iMailInterval;
-        bool bStopReport;
+        bool bStopReport, bRaisingPDF;
 
         /// <summary>Minutes between mail checks; a change raises ePostTimer.</summary>
         public int iMailIntervel
@@ -125,11 +125,20 @@ namespace Shared
             set { iMailInterval = value; if (ePostTimer != null) ePostTimer(); }
         }
 
-        /// <summary>Set to stop PDF-report checking; setting it raises ePostTimer_PDF.</summary>
+        /// <summary>Set true to stop PDF-report checking, false to start it; every set (but one made by the handler) raises ePostTimer_PDF.</summary>
         public bool bStopReportChecking
         {
             get { return bStopReport; }
-            set { bStopReport = value; if (value && ePostTimer_PDF != null) ePostTimer_PDF(); }
+            set
+            {
+                bStopReport = value;
+                // The handler's own reset to false (HandlePDFTimer, after it stopped the timer) only
+                // consumes the stop request: a set made while the event runs raises nothing.
+                if (bRaisingPDF || ePostTimer_PDF == null) return;
+                bRaisingPDF = true;
+                try { ePostTimer_PDF(); }
+                finally { bRaisingPDF = false; }
+            }
         }
 
         LightsMode eLights = LightsMode.Grey;
