@@ -785,7 +785,6 @@ namespace WelleRa
                 {                    
                     ApplyExplorerObjectSettings();                    
                 }
-                tslOutBoxImage.Visible = false;
 
                 // This handler is added again on top of the ones added in
                 // ApplyExplorerObjectSettings or CreateExplorer, so EventCloseApplication can be

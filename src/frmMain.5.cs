@@ -881,6 +881,8 @@ namespace WelleRa
                 // Same remove-then-add pattern, so HandleTimer is subscribed once.
                 oTools.ePostTimer -= new Shared.Tools.PostTimer(HandleTimer);
                 oTools.ePostTimer += new Shared.Tools.PostTimer(HandleTimer);
+                // The interval the login read (before this subscription) starts the timer now.
+                HandleTimer();
             }
             catch (Exception excep)
             {

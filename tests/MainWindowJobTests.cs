@@ -426,32 +426,34 @@ namespace WrenchENT.Tests
             WithExplorer(frm);
             Tools oTools = ToolsOf(frm);
             Timer timMail = Get<Timer>(frm, "timMailIntervel");
-            oTools.iMailIntervel = 1;
+            // The user sets a two-minute interval in the mail configuration, which the Mail module asks the main window for.
+            int iInterval = 2;
+            fnModal = f => { if (!(f is Mail.frmExternalMailConfigure)) return false; Get<NumericUpDown>(f, "nudMailInterval").Value = iInterval; ((Button)f.AcceptButton).PerformClick(); return true; };
+            oTools.oExternalMail(frm, EventArgs.Empty);
             Assert.True(timMail.Enabled);
             ToolStripItem tslProcessing = Get<ToolStripItem>(frm, "tslProcessing");
             var lstShown = new List<string>();
+            Call(frm, "timMailIntervel_Tick", frm, EventArgs.Empty);
+            Assert.Null(Get<System.Threading.Thread>(frm, "oStartBackgroundMailing"));
             Call(frm, "timMailIntervel_Tick", frm, EventArgs.Empty);
             WaitFor(frm, "oStartBackgroundMailing", () => { if (tslProcessing.Available && !lstShown.Contains(tslProcessing.Text)) lstShown.Add(tslProcessing.Text); return true; });
             Assert.Contains("Getting mails completed.", lstShown);
             Assert.DoesNotContain(lstShown, t => t.StartsWith("Error"));
             Assert.True(File.Exists(Path.Combine(sAppDir, "Mail", "admin", "GETINBOX.xml")));
-            // After a while the panel goes; a zero interval stops the timer.
+            // After a while the panel goes. The interval is kept for the user's next login; a zero interval stops the timer.
             Assert.False(tslProcessing.Available);
-            oTools.iMailIntervel = 0;
+            Assert.Equal("2", Query(oTools, "SELECT MAIL_INTERVAL FROM USER_MSTR WHERE LOGIN_NAME = 'admin'"));
+            iInterval = 0;
+            oTools.oExternalMail(frm, EventArgs.Empty);
             Assert.False(timMail.Enabled);
         }
 
         [Fact]
-        public void Outbox_indicator_and_background_routing_answer_the_module_requests()
+        public void Background_routing_answers_the_module_request()
         {
             frmMain frm = NewMain();
             WithExplorer(frm);
             Tools oTools = ToolsOf(frm);
-            ToolStripItem tslOutBoxImage = Get<ToolStripItem>(frm, "tslOutBoxImage");
-            UIOperations.eShowOutBoxPendingItem(false);
-            Assert.True(tslOutBoxImage.Available);
-            UIOperations.eShowOutBoxPendingItem(true);
-            Assert.False(tslOutBoxImage.Available);
             // A module asks for background routing of everything: the thread takes the request over once.
             oTools.bRouteAll = true;
             oTools.eBackgroundRouting();

@@ -150,6 +150,28 @@ namespace WrenchENT.Tests
             var oGrid = Get<DevExpress.XtraGrid.Views.Grid.GridView>(Explorer, "gvObjects");
             Assert.Equal("DOC", oGrid.GetRowCellValue(0, "ITEM_NO").ToString());
             Assert.Equal(1, Sessions().Rows.Cast<DataRow>().Count(Open));
+            Assert.False(Get<ToolStripItem>(oMain, "tslOutBoxImage").Available);   // nothing pending in the outbox
+        }
+
+        // Job 6: a login with a pending outbox item shows the outbox indicator, until a module's request hides it;
+        // the user's mail check interval (mail configuration) starts the mail timer.
+        [Fact]
+        public void Background_LoginShowsPendingOutboxAndStartsTheMailTimer()
+        {
+            Db.Execute("INSERT INTO WF_RUN_ROUTING_HISTORY (SENT_BY, STATUS) VALUES ('ADMIN', 0)");
+            Db.Execute("UPDATE USER_MSTR SET MAIL_INTERVAL = 5 WHERE LOGIN_NAME = 'admin'");
+            Answer("frmWelcome", f => Get<Button>(f, "btnOK").PerformClick());
+            try
+            {
+                Start();
+                ToolStripItem tslOutBoxImage = Get<ToolStripItem>(oMain, "tslOutBoxImage");
+                Assert.True(tslOutBoxImage.Available);
+                UIOperations.eShowOutBoxPendingItem(true);
+                Assert.False(tslOutBoxImage.Available);
+                Assert.Equal(5, MainTools.iMailIntervel);
+                Assert.True(Get<System.Windows.Forms.Timer>(oMain, "timMailIntervel").Enabled);
+            }
+            finally { Db.Execute("DELETE FROM WF_RUN_ROUTING_HISTORY"); }   // so that the exit asks nothing
         }
 
         // Job 2: a wrong password is refused, log off and on again, an expired session is renewed

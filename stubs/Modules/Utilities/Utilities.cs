@@ -55,7 +55,7 @@ namespace Utilities
 
         public Tools ToolsClass { get { return oTools; } }
 
-        /// <summary>Signs in (1) or refuses (-1, sErr says why); on success the session's user is in oTools.</summary>
+        /// <summary>Signs in (1) or refuses (-1, sErr says why); on success the session's user and mail check interval are in oTools.</summary>
         public int Login(string sLoginName, string sPassword, string sUserName, ref string sErr)
         {
             string sToken = string.Empty, sLoginId = string.Empty, sLanguage = string.Empty;
@@ -69,8 +69,9 @@ namespace Utilities
                 oTools.sLogin_ID = sLoginId;
                 oTools.LoginName = sLoginId.Trim().ToUpper();
                 oTools.Password = sPassword;
-                DataTable oDt = SrvDb.Q(oTools, "SELECT USER_NAME FROM USER_MSTR WHERE LOGIN_NAME = @p0", sLoginId);
+                DataTable oDt = SrvDb.Q(oTools, "SELECT USER_NAME, MAIL_INTERVAL FROM USER_MSTR WHERE LOGIN_NAME = @p0", sLoginId);
                 oTools.UserName = oDt.Rows.Count > 0 && SrvDb.Str(oDt.Rows[0][0]).Length > 0 ? SrvDb.Str(oDt.Rows[0][0]) : (sUserName ?? sLoginId);
+                oTools.iMailIntervel = oDt.Rows.Count > 0 ? Math.Max(0, SrvDb.I(oDt.Rows[0][1])) : 0;   // the login's mail check interval (mail configuration)
                 oTools.LoginSuccessStatus = true;
                 LoginStatus = 1;
                 OutboxPending = new WBizLogics.CWorkFlow { OTools = oTools }.GetOutboxCount(oTools.LoginName) > 0 ? 1 : 0;
