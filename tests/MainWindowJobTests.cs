@@ -428,7 +428,7 @@ namespace WrenchENT.Tests
             Timer timMail = Get<Timer>(frm, "timMailIntervel");
             // The user sets a two-minute interval in the mail configuration, which the Mail module asks the main window for.
             int iInterval = 2;
-            fnModal = f => { if (!(f is Mail.frmExternalMailConfigure)) return false; Get<NumericUpDown>(f, "nudMailInterval").Value = iInterval; ((Button)f.AcceptButton).PerformClick(); return true; };
+            fnModal = f => { if (!(f is Mail.frmExternalMailConfigure)) return false; Get<TextBox>(f, "txtMailInterval").Text = iInterval.ToString(); ((Button)f.AcceptButton).PerformClick(); return true; };
             oTools.oExternalMail(frm, EventArgs.Empty);
             Assert.True(timMail.Enabled);
             ToolStripItem tslProcessing = Get<ToolStripItem>(frm, "tslProcessing");

@@ -26,7 +26,7 @@ namespace Mail
     public class frmExternalMailConfigure : StandInForm
     {
         public string sCurrentLoginName = string.Empty;
-        readonly NumericUpDown nudMailInterval = new NumericUpDown { Dock = DockStyle.Top, Maximum = 1440 };
+        readonly TextBox txtMailInterval = new TextBox { Dock = DockStyle.Top };
 
         public frmExternalMailConfigure(ref Tools oTools, int iAllowInternalMail, int iAllowExternalMail, int iAllowSMS, int iCtrlSettings, int iPrefix)
             : base("Mail Configuration", iAllowInternalMail, iAllowExternalMail, iAllowSMS, iCtrlSettings, iPrefix)
@@ -35,13 +35,14 @@ namespace Mail
             var btnSave = new Button { Text = "Save", Dock = DockStyle.Bottom };
             btnSave.Click += (s, e) =>
             {
-                int iInterval = (int)nudMailInterval.Value;
+                int iInterval;
+                if (!int.TryParse(txtMailInterval.Text.Trim(), out iInterval) || iInterval < 0) { MessageBox.Show("Enter a number of minutes (0: never).", Text); return; }
                 SrvDb.X(oSession, "UPDATE USER_MSTR SET MAIL_INTERVAL = @p0 WHERE LOGIN_NAME = @p1", iInterval, sCurrentLoginName);
                 oSession.iMailIntervel = iInterval;
                 DialogResult = DialogResult.OK;
             };
-            Load += (s, e) => nudMailInterval.Value = Math.Max(0, SrvDb.I(SrvDb.S(oSession, "SELECT MAIL_INTERVAL FROM USER_MSTR WHERE LOGIN_NAME = @p0", sCurrentLoginName)));
-            Controls.Add(nudMailInterval);
+            Load += (s, e) => txtMailInterval.Text = Math.Max(0, SrvDb.I(SrvDb.S(oSession, "SELECT MAIL_INTERVAL FROM USER_MSTR WHERE LOGIN_NAME = @p0", sCurrentLoginName))).ToString();
+            Controls.Add(txtMailInterval);
             Controls.Add(new Label { Text = "Check mail every (minutes; 0: never)", Dock = DockStyle.Top });
             Controls.Add(btnSave);
             AcceptButton = btnSave;
