@@ -72,13 +72,16 @@ namespace WelleRa
                 LoadRecentIcons();
                 // The bullet that marks the current view in the view menu.
                 oBullet = new Bitmap(16, 16);
-                using (Graphics g = Graphics.FromImage(oBullet)) g.FillEllipse(Brushes.Black, 5, 5, 6, 6);
+                using (Graphics oGraphics = Graphics.FromImage(oBullet))
+                {
+                    oGraphics.FillEllipse(Brushes.Black, 5, 5, 6, 6);
+                }
                 tsPageBar.Visible = false;
                 tsBack.Enabled = false;
                 tsForeward.Enabled = false;
                 // Modules ask the explorer to refresh through UIOperations.ExplorerViewOperations.
                 UIOperations.EO_ExplorerViewOperations += ExplorerViewOperations;
-                Disposed += (s, a) => UIOperations.EO_ExplorerViewOperations -= ExplorerViewOperations;
+                Disposed += new EventHandler(frmWrenchExplorer_Disposed);
                 if (_LoadType != 0 && _LoadType != 1)
                 {
                     ExplorerFormLoad();
@@ -87,9 +90,20 @@ namespace WelleRa
             }
             catch (Exception ex)
             {
-                try { oTools.ErrorLog(ex.ToString(), ex.Message, "frmWrenchExplorer_Load", this.Name, "Framework"); }
-                catch { }
+                try
+                {
+                    oTools.ErrorLog(ex.ToString(), ex.Message, "frmWrenchExplorer_Load", this.Name, "Framework");
+                }
+                catch
+                {
+                }
             }
+        }
+
+        /// <summary>The explorer is gone: modules no longer ask it to refresh.</summary>
+        private void frmWrenchExplorer_Disposed(object sender, EventArgs e)
+        {
+            UIOperations.EO_ExplorerViewOperations -= ExplorerViewOperations;
         }
 
         /// <summary>
@@ -112,8 +126,8 @@ namespace WelleRa
                 EnableNavbarMenu();
                 SetDisplaySettings();
                 LoadRecentItems();
-                DataTable dtWelcome = Qry("SELECT HIDE_WELCOME_SCREEN FROM USER_MSTR WHERE LOGIN_NAME = @p0", oTools.LoginName);
-                iShowWelcomeWindow = (dtWelcome.Rows.Count > 0 && oTools.ConvertToInt(dtWelcome.Rows[0][0].ToString()) == 1) ? 0 : 1;
+                DataTable oDtWelcome = Qry("SELECT HIDE_WELCOME_SCREEN FROM USER_MSTR WHERE LOGIN_NAME = @p0", oTools.LoginName);
+                iShowWelcomeWindow = (oDtWelcome.Rows.Count > 0 && oTools.ConvertToInt(oDtWelcome.Rows[0][0].ToString()) == 1) ? 0 : 1;
                 iRefreshCallFromLoad = 1;
                 if (xtlExplorer.Nodes.Count > 0)
                 {
@@ -126,8 +140,13 @@ namespace WelleRa
             catch (Exception ex)
             {
                 MessageBox.Show(ex.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
-                try { oTools.ErrorLog(ex.ToString(), ex.Message, "ExplorerFormLoad", this.Name, "Framework"); }
-                catch { }
+                try
+                {
+                    oTools.ErrorLog(ex.ToString(), ex.Message, "ExplorerFormLoad", this.Name, "Framework");
+                }
+                catch
+                {
+                }
             }
             finally
             {
@@ -146,7 +165,9 @@ namespace WelleRa
                 lblLoginDate.Text = DateTime.Now.ToString("dd-MMM-yyyy HH:mm");
                 TtpPublicIp.SetToolTip(lblServerName, oTools.ServerURL);
             }
-            catch { }
+            catch
+            {
+            }
         }
 
         /// <summary>
@@ -158,9 +179,9 @@ namespace WelleRa
             try
             {
                 iRet = oTools.changeColour(this, gvObjects, ref sErr);
-                DataTable dt = Qry("SELECT ISNULL(EXPLORER_SHOWCONTENT, 0) FROM USER_MSTR WHERE LOGIN_NAME = @p0", oTools.LoginName);
+                DataTable oDtShowContent = Qry("SELECT ISNULL(EXPLORER_SHOWCONTENT, 0) FROM USER_MSTR WHERE LOGIN_NAME = @p0", oTools.LoginName);
                 chkAlwaysContent.CheckedChanged -= new EventHandler(chkAlwaysContent_CheckedChanged);
-                chkAlwaysContent.Checked = dt.Rows.Count > 0 && oTools.ConvertToInt(dt.Rows[0][0].ToString()) == 1;
+                chkAlwaysContent.Checked = oDtShowContent.Rows.Count > 0 && oTools.ConvertToInt(oDtShowContent.Rows[0][0].ToString()) == 1;
                 chkAlwaysContent.CheckedChanged += new EventHandler(chkAlwaysContent_CheckedChanged);
                 bShowContents = chkAlwaysContent.Checked;
                 // The "show content" link lies over the (empty) grid, as HideContent puts it.
@@ -168,8 +189,13 @@ namespace WelleRa
             }
             catch (Exception ex)
             {
-                try { oTools.ErrorLog(ex.ToString(), ex.Message, "SetDisplaySettings", this.Name, "Framework"); }
-                catch { }
+                try
+                {
+                    oTools.ErrorLog(ex.ToString(), ex.Message, "SetDisplaySettings", this.Name, "Framework");
+                }
+                catch
+                {
+                }
             }
         }
 
@@ -189,8 +215,10 @@ namespace WelleRa
                 Icon oIcon = SystemIcons.WinLogo;
                 for (int j = 0; j < 4; j++) objIconArray[0, i, j] = oIcon;
                 string sKey = objAListIcon[i].ToString();
-                imgIcons16.Images.Add(sKey, oIcon); imgIcons32.Images.Add(sKey, oIcon);
-                imgPFIcons16.Images.Add(sKey, oIcon); imgPFIcons32.Images.Add(sKey, oIcon);
+                imgIcons16.Images.Add(sKey, oIcon);
+                imgIcons32.Images.Add(sKey, oIcon);
+                imgPFIcons16.Images.Add(sKey, oIcon);
+                imgPFIcons32.Images.Add(sKey, oIcon);
             }
         }
 
@@ -210,92 +238,92 @@ namespace WelleRa
         {
             int iFocused = NodeInt("GENO_KEY");
             DataSet oDs = new DataSet();
-            DataTable dtLevels = Qry("SELECT G.GENO_KEY, G.PARENT_GENO_KEY, G.LEVEL_NUMBER, G.OBJECT, G.LEVEL_CODE, G.LEVEL_DESCRIPTION,"
+            DataTable oDtLevels = Qry("SELECT G.GENO_KEY, G.PARENT_GENO_KEY, G.LEVEL_NUMBER, G.OBJECT, G.LEVEL_CODE, G.LEVEL_DESCRIPTION,"
                 + " CASE WHEN ISNULL(G.LEVEL_DESCRIPTION, '') = '' THEN G.LEVEL_CODE ELSE G.LEVEL_DESCRIPTION END LVL_CODE_DISP_STRING,"
                 + " G.OBJECT OBJECT_CATEGORY, 0 OBJECT_SUB_CATEGORY, G.GENEALOGY_STRING, G.GEN_STR_DISP_STYLE_CODE, ISNULL(D.CORR_SOURCE, 0) CORR_SOURCE,"
                 + " 0 IS_P_FOLDER_ITEM, 0 CRITERIA_ID, 0 IS_PUBLISHED_FOLDER FROM GENEALOGY G LEFT JOIN DP_LEVEL_DOC D ON D.GENO_KEY = G.GENO_KEY"
                 + " ORDER BY G.LEVEL_NUMBER, G.LEVEL_CODE");
-            dtLevels.TableName = "GENEALOGY";
-            foreach (DataColumn oCol in dtLevels.Columns) oCol.ReadOnly = false;
+            oDtLevels.TableName = "GENEALOGY";
+            foreach (DataColumn oCol in oDtLevels.Columns) oCol.ReadOnly = false;
             // The levels also make the cached list of values (table "LOV") that remove and paste look up and keep in step.
             oDsLOVs = new DataSet();
-            oDsLOVs.Tables.Add(dtLevels.Copy());
+            oDsLOVs.Tables.Add(oDtLevels.Copy());
             oDsLOVs.Tables[0].TableName = "LOV";
-            DataRow[] drRoot = dtLevels.Select("OBJECT IN (" + (int)Enumerators.Objects.PersonalFoldersRoot + ", " + (int)Enumerators.Objects.Personal_Folders
+            DataRow[] oDrRoot = oDtLevels.Select("OBJECT IN (" + (int)Enumerators.Objects.PersonalFoldersRoot + ", " + (int)Enumerators.Objects.Personal_Folders
                 + ", " + (int)Enumerators.Objects.PersonalFolder + ")");
-            if (drRoot.Length > 0) iPersonalFoderId = oTools.ConvertToInt(drRoot[0]["GENO_KEY"].ToString());
-            DataTable dtFolders = Qry("SELECT EF.FOLDER_ID, EF.PARENT_FOLDER_ID, EF.FOLDER_NAME, ISNULL(EF.FOLDER_TYPE, 0) FOLDER_TYPE,"
+            if (oDrRoot.Length > 0) iPersonalFoderId = oTools.ConvertToInt(oDrRoot[0]["GENO_KEY"].ToString());
+            DataTable oDtPFolders = Qry("SELECT EF.FOLDER_ID, EF.PARENT_FOLDER_ID, EF.FOLDER_NAME, ISNULL(EF.FOLDER_TYPE, 0) FOLDER_TYPE,"
                 + " ISNULL(EF.FOLDER_SUB_TYPE, 0) FOLDER_SUB_TYPE, ISNULL(EF.IS_PUBLISHED_FOLDER, 0) IS_PUBLISHED_FOLDER, ISNULL(EF.CRITERIA_ID, 0) CRITERIA_ID,"
                 + " CASE WHEN EXISTS (SELECT 1 FROM EXPLORER_FOLDER EC WHERE EC.PARENT_FOLDER_ID = EF.FOLDER_ID) THEN 1 ELSE 0 END CHILD_EXISTS FROM EXPLORER_FOLDER EF"
                 + " WHERE (EF.LOGIN_NAME = @p0 OR EF.FOLDER_ID IN (SELECT FOLDER_ID FROM PUBLISH_FOLDER_USER WHERE LOGIN_NAME = @p0))"
                 + " AND EF.FOLDER_ID NOT IN (SELECT WS_FOLDER_ID FROM WS_HIDDEN_DETAILS WHERE LOGIN_NAME = @p0) ORDER BY EF.FOLDER_NAME", oTools.LoginName);
             oDsSmartFolderList = new DataSet();   // the folders with CHILD_EXISTS (publishPF: subfolders are published too)
-            oDsSmartFolderList.Tables.Add(dtFolders);
-            string sRootPath = drRoot.Length > 0 ? drRoot[0]["GEN_STR_DISP_STYLE_CODE"].ToString() : "Smart Folders";
+            oDsSmartFolderList.Tables.Add(oDtPFolders);
+            string sRootPath = oDrRoot.Length > 0 ? oDrRoot[0]["GEN_STR_DISP_STYLE_CODE"].ToString() : "Smart Folders";
             // A folder whose parent the user does not see (a published sub-folder) hangs under the root.
             Hashtable htVisible = new Hashtable();
-            foreach (DataRow dr in dtFolders.Rows) htVisible[oTools.ConvertToInt(dr["FOLDER_ID"].ToString())] = true;
-            foreach (DataRow dr in dtFolders.Rows)
+            foreach (DataRow oDr in oDtPFolders.Rows) htVisible[oTools.ConvertToInt(oDr["FOLDER_ID"].ToString())] = true;
+            foreach (DataRow oDr in oDtPFolders.Rows)
             {
-                DataRow drNew = dtLevels.NewRow();
-                int iParent = oTools.ConvertToInt(dr["PARENT_FOLDER_ID"].ToString());
-                drNew["GENO_KEY"] = dr["FOLDER_ID"];
-                drNew["PARENT_GENO_KEY"] = iParent > 0 && htVisible.ContainsKey(iParent) ? iParent : iPersonalFoderId;
-                drNew["LEVEL_NUMBER"] = -1;
-                drNew["OBJECT"] = (int)Enumerators.Objects.PersonalFolder;
-                drNew["LEVEL_CODE"] = drNew["LEVEL_DESCRIPTION"] = drNew["LVL_CODE_DISP_STRING"] = dr["FOLDER_NAME"];
-                drNew["OBJECT_CATEGORY"] = dr["FOLDER_TYPE"];
-                drNew["OBJECT_SUB_CATEGORY"] = dr["FOLDER_SUB_TYPE"];
-                drNew["IS_P_FOLDER_ITEM"] = 1;
-                drNew["CRITERIA_ID"] = dr["CRITERIA_ID"];
-                drNew["IS_PUBLISHED_FOLDER"] = dr["IS_PUBLISHED_FOLDER"];
-                drNew["CORR_SOURCE"] = 0;
-                dtLevels.Rows.Add(drNew);
+                DataRow oDrNew = oDtLevels.NewRow();
+                int iParent = oTools.ConvertToInt(oDr["PARENT_FOLDER_ID"].ToString());
+                oDrNew["GENO_KEY"] = oDr["FOLDER_ID"];
+                oDrNew["PARENT_GENO_KEY"] = iParent > 0 && htVisible.ContainsKey(iParent) ? iParent : iPersonalFoderId;
+                oDrNew["LEVEL_NUMBER"] = -1;
+                oDrNew["OBJECT"] = (int)Enumerators.Objects.PersonalFolder;
+                oDrNew["LEVEL_CODE"] = oDrNew["LEVEL_DESCRIPTION"] = oDrNew["LVL_CODE_DISP_STRING"] = oDr["FOLDER_NAME"];
+                oDrNew["OBJECT_CATEGORY"] = oDr["FOLDER_TYPE"];
+                oDrNew["OBJECT_SUB_CATEGORY"] = oDr["FOLDER_SUB_TYPE"];
+                oDrNew["IS_P_FOLDER_ITEM"] = 1;
+                oDrNew["CRITERIA_ID"] = oDr["CRITERIA_ID"];
+                oDrNew["IS_PUBLISHED_FOLDER"] = oDr["IS_PUBLISHED_FOLDER"];
+                oDrNew["CORR_SOURCE"] = 0;
+                oDtLevels.Rows.Add(oDrNew);
             }
             // The address of a personal folder is its parents' names under the Smart Folders level.
-            foreach (DataRow dr in dtLevels.Select("IS_P_FOLDER_ITEM = 1"))
+            foreach (DataRow oDr in oDtLevels.Select("IS_P_FOLDER_ITEM = 1"))
             {
-                string sPath = dr["LEVEL_DESCRIPTION"].ToString();
-                int iParent = oTools.ConvertToInt(dr["PARENT_GENO_KEY"].ToString());
+                string sPath = oDr["LEVEL_DESCRIPTION"].ToString();
+                int iParent = oTools.ConvertToInt(oDr["PARENT_GENO_KEY"].ToString());
                 for (int iGuard = 0; iParent != iPersonalFoderId && iGuard < 64; iGuard++)
                 {
-                    DataRow[] drP = dtLevels.Select("IS_P_FOLDER_ITEM = 1 AND GENO_KEY = " + iParent);
-                    if (drP.Length == 0) break;
-                    sPath = drP[0]["LEVEL_DESCRIPTION"] + "-->" + sPath;
-                    iParent = oTools.ConvertToInt(drP[0]["PARENT_GENO_KEY"].ToString());
+                    DataRow[] oDrParent = oDtLevels.Select("IS_P_FOLDER_ITEM = 1 AND GENO_KEY = " + iParent);
+                    if (oDrParent.Length == 0) break;
+                    sPath = oDrParent[0]["LEVEL_DESCRIPTION"] + "-->" + sPath;
+                    iParent = oTools.ConvertToInt(oDrParent[0]["PARENT_GENO_KEY"].ToString());
                 }
-                dr["GEN_STR_DISP_STYLE_CODE"] = dr["GENEALOGY_STRING"] = sRootPath + "-->" + sPath;
+                oDr["GEN_STR_DISP_STYLE_CODE"] = oDr["GENEALOGY_STRING"] = sRootPath + "-->" + sPath;
             }
-            oDs.Tables.Add(dtLevels);
-            DataTable dtHidden = Qry("SELECT MODULE_OBJ_TYPE FROM HIDDEN_EXPLORER_MODULES WHERE LOGIN_NAME = @p0", oTools.LoginName);
-            dtHidden.TableName = "HIDDEN_MODULES";
-            oDs.Tables.Add(dtHidden);
-            DataTable dtShortcuts = Qry("SELECT OBJECT, OBJECT_ID, SHORTCUT_NAME, SHORTCUT_DESCR, SHORTCUT_TYPE, OBJECT_NO, ISNULL(PROJECT_ENQUIRY, 0) PROJECT_ENQUIRY"
+            oDs.Tables.Add(oDtLevels);
+            DataTable oDtHidden = Qry("SELECT MODULE_OBJ_TYPE FROM HIDDEN_EXPLORER_MODULES WHERE LOGIN_NAME = @p0", oTools.LoginName);
+            oDtHidden.TableName = "HIDDEN_MODULES";
+            oDs.Tables.Add(oDtHidden);
+            DataTable oDtShortcuts = Qry("SELECT OBJECT, OBJECT_ID, SHORTCUT_NAME, SHORTCUT_DESCR, SHORTCUT_TYPE, OBJECT_NO, ISNULL(PROJECT_ENQUIRY, 0) PROJECT_ENQUIRY"
                 + " FROM SHORTCUTS WHERE LOGIN_NAME = @p0", oTools.LoginName);
-            dtShortcuts.TableName = "SHORTCUTS";
-            foreach (DataColumn oCol in dtShortcuts.Columns) oCol.ReadOnly = false;
-            oDs.Tables.Add(dtShortcuts);
+            oDtShortcuts.TableName = "SHORTCUTS";
+            foreach (DataColumn oCol in oDtShortcuts.Columns) oCol.ReadOnly = false;
+            oDs.Tables.Add(oDtShortcuts);
             // The personal folders (level -1) are the leaves of the personal-folder object, so a refresh refills a focused folder.
-            DataTable dtLeaf = Qry("SELECT OBJECT, MAX(LEVEL_NUMBER) LEAF_LEVEL FROM GENEALOGY WHERE OBJECT <> @p0 GROUP BY OBJECT UNION ALL SELECT @p0, -1", (int)Enumerators.Objects.PersonalFolder);
-            dtLeaf.TableName = "LEAF_LEVELS";
-            oDs.Tables.Add(dtLeaf);
+            DataTable oDtLeaf = Qry("SELECT OBJECT, MAX(LEVEL_NUMBER) LEAF_LEVEL FROM GENEALOGY WHERE OBJECT <> @p0 GROUP BY OBJECT UNION ALL SELECT @p0, -1", (int)Enumerators.Objects.PersonalFolder);
+            oDtLeaf.TableName = "LEAF_LEVELS";
+            oDs.Tables.Add(oDtLeaf);
             oDsGenealogy = oDs;
 
             // The tree shows every level except the modules the user hid (and their sub-levels).
-            DataTable dtTree = dtLevels.Copy();
-            foreach (DataRow drH in dtHidden.Rows)
-                foreach (DataRow dr in dtTree.Select("IS_P_FOLDER_ITEM = 0 AND PARENT_GENO_KEY = 1 AND OBJECT = " + oTools.ConvertToInt(drH[0].ToString())))
-                    RemoveTreeBranch(dtTree, oTools.ConvertToInt(dr["GENO_KEY"].ToString()));
-            dtTree.AcceptChanges();
+            DataTable oDtTree = oDtLevels.Copy();
+            foreach (DataRow oDrHidden in oDtHidden.Rows)
+                foreach (DataRow oDr in oDtTree.Select("IS_P_FOLDER_ITEM = 0 AND PARENT_GENO_KEY = 1 AND OBJECT = " + oTools.ConvertToInt(oDrHidden[0].ToString())))
+                    RemoveTreeBranch(oDtTree, oTools.ConvertToInt(oDr["GENO_KEY"].ToString()));
+            oDtTree.AcceptChanges();
             // A personal folder's image index is its folder type (the type of object it holds) + 1, as the menus and inheritance read it.
-            dtTree.Columns.Add("IMAGE_INDEX", typeof(int), "IIF(IS_P_FOLDER_ITEM = 1, OBJECT_CATEGORY, OBJECT) + 1");
+            oDtTree.Columns.Add("IMAGE_INDEX", typeof(int), "IIF(IS_P_FOLDER_ITEM = 1, OBJECT_CATEGORY, OBJECT) + 1");
             oDsFolderList = new DataSet();
-            oDsFolderList.Tables.Add(dtTree);
-            oDtFolder = dtTree;
+            oDsFolderList.Tables.Add(oDtTree);
+            oDtFolder = oDtTree;
 
             xtlExplorer.KeyFieldName = "GENO_KEY";
             xtlExplorer.ParentFieldName = "PARENT_GENO_KEY";
-            xtlExplorer.DataSource = dtTree.DefaultView;
+            xtlExplorer.DataSource = oDtTree.DefaultView;
             ExpandXtlExplorerNodes();
             if (iFocused > 0)
             {
@@ -305,20 +333,20 @@ namespace WelleRa
         }
 
         /// <summary>Deletes a level and everything below it from the tree's table.</summary>
-        private void RemoveTreeBranch(DataTable dtTree, int iGenoKey)
+        private void RemoveTreeBranch(DataTable oDtTree, int iGenoKey)
         {
-            foreach (DataRow dr in dtTree.Select("PARENT_GENO_KEY = " + iGenoKey))
-                RemoveTreeBranch(dtTree, oTools.ConvertToInt(dr["GENO_KEY"].ToString()));
-            foreach (DataRow dr in dtTree.Select("GENO_KEY = " + iGenoKey)) dr.Delete();
+            foreach (DataRow oDr in oDtTree.Select("PARENT_GENO_KEY = " + iGenoKey))
+                RemoveTreeBranch(oDtTree, oTools.ConvertToInt(oDr["GENO_KEY"].ToString()));
+            foreach (DataRow oDr in oDtTree.Select("GENO_KEY = " + iGenoKey)) oDr.Delete();
         }
 
         /// <summary>True when the level is a recycle bin (OBJECT_CATEGORY of the Recycle kind).</summary>
         private bool IsRecycleBinType(int iGenoKey)
         {
             if (oDsFolderList == null || oDsFolderList.Tables.Count == 0) return false;
-            DataRow[] dr = oDsFolderList.Tables[0].Select("GENO_KEY = " + iGenoKey);
-            return dr.Length > 0 && (oTools.ConvertToInt(dr[0]["OBJECT"].ToString()) == (int)Enumerators.Objects.Recycle
-                || oTools.ConvertToInt(dr[0]["OBJECT_CATEGORY"].ToString()) == (int)Enumerators.Objects.Recycle);
+            DataRow[] oDrLevel = oDsFolderList.Tables[0].Select("GENO_KEY = " + iGenoKey);
+            return oDrLevel.Length > 0 && (oTools.ConvertToInt(oDrLevel[0]["OBJECT"].ToString()) == (int)Enumerators.Objects.Recycle
+                || oTools.ConvertToInt(oDrLevel[0]["OBJECT_CATEGORY"].ToString()) == (int)Enumerators.Objects.Recycle);
         }
 
         /// <summary>0 when the level has no child levels (it holds objects), 1 when it has, -1 on failure.</summary>
@@ -326,8 +354,8 @@ namespace WelleRa
         {
             try
             {
-                DataTable dt = Qry("SELECT COUNT(1) FROM GENEALOGY WHERE PARENT_GENO_KEY = @p0", iGenoKey);
-                int iCount = oTools.ConvertToInt(dt.Rows[0][0].ToString());
+                DataTable oDtCount = Qry("SELECT COUNT(1) FROM GENEALOGY WHERE PARENT_GENO_KEY = @p0", iGenoKey);
+                int iCount = oTools.ConvertToInt(oDtCount.Rows[0][0].ToString());
                 sReturn = iCount.ToString();
                 return iCount > 0 ? 1 : 0;
             }
@@ -350,9 +378,9 @@ namespace WelleRa
             oDsGenealogySearch = new DataSet();
             if (oDsGenealogy.Tables.Count > 0)
             {
-                DataTable dt = oDsGenealogy.Tables[0].Clone();
-                foreach (DataRow dr in oDsGenealogy.Tables[0].Select("GENO_KEY = " + iGeno_Key)) dt.ImportRow(dr);
-                oDsGenealogySearch.Tables.Add(dt);
+                DataTable oDtLevel = oDsGenealogy.Tables[0].Clone();
+                foreach (DataRow oDr in oDsGenealogy.Tables[0].Select("GENO_KEY = " + iGeno_Key)) oDtLevel.ImportRow(oDr);
+                oDsGenealogySearch.Tables.Add(oDtLevel);
             }
         }
 
@@ -371,18 +399,23 @@ namespace WelleRa
                 if ((iDCID <= 0 || oDsGenealogy.Tables[0].Select("GENO_KEY = " + iDCID).Length == 0) && oDsGenealogy.Tables.Count > 3)
                 {
                     iDCID = -1;
-                    DataRow[] drLeaf = oDsGenealogy.Tables[3].Select("OBJECT = " + (int)Enumerators.Objects.Document);
-                    if (drLeaf.Length > 0)
+                    DataRow[] oDrLeaf = oDsGenealogy.Tables[3].Select("OBJECT = " + (int)Enumerators.Objects.Document);
+                    if (oDrLeaf.Length > 0)
                     {
-                        DataRow[] drDoc = oDsGenealogy.Tables[0].Select("OBJECT = " + (int)Enumerators.Objects.Document + " AND LEVEL_NUMBER = " + drLeaf[0]["LEAF_LEVEL"]);
-                        if (drDoc.Length > 0) iDCID = oTools.ConvertToInt(drDoc[0]["GENO_KEY"].ToString());
+                        DataRow[] oDrDoc = oDsGenealogy.Tables[0].Select("OBJECT = " + (int)Enumerators.Objects.Document + " AND LEVEL_NUMBER = " + oDrLeaf[0]["LEAF_LEVEL"]);
+                        if (oDrDoc.Length > 0) iDCID = oTools.ConvertToInt(oDrDoc[0]["GENO_KEY"].ToString());
                     }
                 }
             }
             catch (Exception ex)
             {
-                try { oTools.ErrorLog(ex.ToString(), ex.Message, "GetGeneologyCachedOperationOnAdd", this.Name, "Framework"); }
-                catch { }
+                try
+                {
+                    oTools.ErrorLog(ex.ToString(), ex.Message, "GetGeneologyCachedOperationOnAdd", this.Name, "Framework");
+                }
+                catch
+                {
+                }
             }
         }
 
@@ -406,8 +439,13 @@ namespace WelleRa
             }
             catch (Exception ex)
             {
-                try { oTools.ErrorLog(ex.ToString(), ex.Message, "SaveUserCacheSettings", this.Name, "Framework"); }
-                catch { }
+                try
+                {
+                    oTools.ErrorLog(ex.ToString(), ex.Message, "SaveUserCacheSettings", this.Name, "Framework");
+                }
+                catch
+                {
+                }
             }
         }
 
@@ -445,8 +483,8 @@ namespace WelleRa
                 if (string.IsNullOrEmpty(sNewName) || sNewName.Trim() == sFolderNameOld) return;
                 Exec("UPDATE GENEALOGY SET LEVEL_DESCRIPTION = @p0 WHERE GENO_KEY = @p1", sNewName.Trim(), this.sGenoKey);
                 // The level's path strings (and its sub-levels') carry the description too.
-                DataTable dtPattern = Qry("SELECT GEN_STR_DISP_PATTERN FROM GENEALOGY_VIEW_SETTINGS WHERE OBJECT = @p0", NodeInt("OBJECT"));
-                int iPattern = dtPattern.Rows.Count > 0 ? oTools.ConvertToInt(dtPattern.Rows[0][0].ToString()) : 0;
+                DataTable oDtPattern = Qry("SELECT GEN_STR_DISP_PATTERN FROM GENEALOGY_VIEW_SETTINGS WHERE OBJECT = @p0", NodeInt("OBJECT"));
+                int iPattern = oDtPattern.Rows.Count > 0 ? oTools.ConvertToInt(oDtPattern.Rows[0][0].ToString()) : 0;
                 Exec("EXEC UPDATE_OBJ_GENO_STR @p0, @p1, @p2", NodeInt("OBJECT"), this.sGenoKey, Math.Max(iPattern, 0));
                 CachDirty();
                 DisplayGenealogyDetails();
@@ -477,29 +515,34 @@ namespace WelleRa
                 CurrentPage = 1;
                 NoofPages = 1;
                 if (oDsFolderList == null || oDsFolderList.Tables.Count == 0) return;
-                DataRow[] drChildren = oDsFolderList.Tables[0].Select("PARENT_GENO_KEY = " + iGenoKey, "LEVEL_CODE");
-                if (drChildren.Length > 0 && NodeInt("IS_P_FOLDER_ITEM") != 1)
+                DataRow[] oDrChildren = oDsFolderList.Tables[0].Select("PARENT_GENO_KEY = " + iGenoKey, "LEVEL_CODE");
+                if (oDrChildren.Length > 0 && NodeInt("IS_P_FOLDER_ITEM") != 1)
                 {
-                    DataTable dt = new DataTable("FOLDERS");
-                    dt.Columns.Add("ITEM_ID", typeof(int)); dt.Columns.Add("ITEM_NO", typeof(string));
-                    dt.Columns.Add("ITEM_DESCR", typeof(string)); dt.Columns.Add("OBJECT", typeof(int));
-                    dt.Columns.Add("LEVEL_NUMBER", typeof(int)); dt.Columns.Add("SHORTCUT", typeof(int));
-                    dt.Columns.Add("SHORTCUT_TYPE", typeof(int)); dt.Columns.Add("OBJECT_NO", typeof(string));
-                    dt.Columns.Add("PROJECT_ENQUIRY", typeof(int)); dt.Columns.Add("ROWNUM", typeof(int));
-                    foreach (DataRow dr in drChildren)
-                        dt.Rows.Add(dr["GENO_KEY"], dr["LEVEL_CODE"], dr["LVL_CODE_DISP_STRING"], dr["OBJECT"], -1, 0, 0, dr["LEVEL_CODE"], 0, dt.Rows.Count + 1);
+                    DataTable oDtFolders = new DataTable("FOLDERS");
+                    oDtFolders.Columns.Add("ITEM_ID", typeof(int));
+                    oDtFolders.Columns.Add("ITEM_NO", typeof(string));
+                    oDtFolders.Columns.Add("ITEM_DESCR", typeof(string));
+                    oDtFolders.Columns.Add("OBJECT", typeof(int));
+                    oDtFolders.Columns.Add("LEVEL_NUMBER", typeof(int));
+                    oDtFolders.Columns.Add("SHORTCUT", typeof(int));
+                    oDtFolders.Columns.Add("SHORTCUT_TYPE", typeof(int));
+                    oDtFolders.Columns.Add("OBJECT_NO", typeof(string));
+                    oDtFolders.Columns.Add("PROJECT_ENQUIRY", typeof(int));
+                    oDtFolders.Columns.Add("ROWNUM", typeof(int));
+                    foreach (DataRow oDr in oDrChildren)
+                        oDtFolders.Rows.Add(oDr["GENO_KEY"], oDr["LEVEL_CODE"], oDr["LVL_CODE_DISP_STRING"], oDr["OBJECT"], -1, 0, 0, oDr["LEVEL_CODE"], 0, oDtFolders.Rows.Count + 1);
                     if (iGenoKey == 1 && oDsGenealogy.Tables.Count > 2)
-                        foreach (DataRow dr in oDsGenealogy.Tables[2].Rows)
-                            dt.Rows.Add(dr["OBJECT_ID"], dr["OBJECT_NO"], dr["SHORTCUT_NAME"], dr["OBJECT"], -999, 1, dr["SHORTCUT_TYPE"], dr["OBJECT_NO"], dr["PROJECT_ENQUIRY"], dt.Rows.Count + 1);
-                    dt.Columns.Add("IMAGE_INDEX", typeof(int), "OBJECT + 1");
-                    dt.Columns.Add("OBJECT_KEY", typeof(int), "-999");
+                        foreach (DataRow oDr in oDsGenealogy.Tables[2].Rows)
+                            oDtFolders.Rows.Add(oDr["OBJECT_ID"], oDr["OBJECT_NO"], oDr["SHORTCUT_NAME"], oDr["OBJECT"], -999, 1, oDr["SHORTCUT_TYPE"], oDr["OBJECT_NO"], oDr["PROJECT_ENQUIRY"], oDtFolders.Rows.Count + 1);
+                    oDtFolders.Columns.Add("IMAGE_INDEX", typeof(int), "OBJECT + 1");
+                    oDtFolders.Columns.Add("OBJECT_KEY", typeof(int), "-999");
                     bIsLastSetLeafLeval = false;
                     iLastSelObject = iLastSelObjType = iLastSelObjSubtype = iLastCriteriaID = iLastCorrSource = -1;
                     oDsObjectItems = new DataSet();
-                    oDsObjectItems.Tables.Add(dt);
+                    oDsObjectItems.Tables.Add(oDtFolders);
                     gvObjects.ActiveFilterString = null;
                     gvObjects.Columns.Clear();
-                    gcObjets.DataSource = dt.DefaultView;
+                    gcObjets.DataSource = oDtFolders.DefaultView;
                     if (gvObjects.Columns.Count == 0) gvObjects.PopulateColumns();
                     foreach (string sCol in new string[] { "ITEM_ID", "OBJECT", "LEVEL_NUMBER", "SHORTCUT", "SHORTCUT_TYPE", "OBJECT_NO", "PROJECT_ENQUIRY", "ROWNUM", "IMAGE_INDEX", "OBJECT_KEY" })
                         if (gvObjects.Columns[sCol] != null) gvObjects.Columns[sCol].Visible = false;
@@ -532,10 +575,18 @@ namespace WelleRa
             }
             catch (Exception ex)
             {
-                try { oTools.ErrorLog(ex.ToString(), ex.Message, "FillGridNew", this.Name, "Framework"); }
-                catch { }
+                try
+                {
+                    oTools.ErrorLog(ex.ToString(), ex.Message, "FillGridNew", this.Name, "Framework");
+                }
+                catch
+                {
+                }
             }
-            finally { Cursor.Current = Cursors.Default; }
+            finally
+            {
+                Cursor.Current = Cursors.Default;
+            }
         }
 
         /// <summary>Shows the page bar when there is more than one page, with one entry per page.</summary>
@@ -582,12 +633,12 @@ namespace WelleRa
                     iTotalExplorerCount = TotalRecords;
                     NoofPages = Math.Max(1, (TotalRecords + PAGE_ROWS - 1) / PAGE_ROWS);
                 }
-                DataTable dt = oDsPage.Tables[0].Copy();
-                if (!dt.Columns.Contains("IMAGE_INDEX") && dt.Columns.Contains("OBJECT")) dt.Columns.Add("IMAGE_INDEX", typeof(int), "OBJECT + 1");
-                if (!dt.Columns.Contains("ADDED_BY_USER")) dt.Columns.Add("ADDED_BY_USER", typeof(int));
+                DataTable oDtPage = oDsPage.Tables[0].Copy();
+                if (!oDtPage.Columns.Contains("IMAGE_INDEX") && oDtPage.Columns.Contains("OBJECT")) oDtPage.Columns.Add("IMAGE_INDEX", typeof(int), "OBJECT + 1");
+                if (!oDtPage.Columns.Contains("ADDED_BY_USER")) oDtPage.Columns.Add("ADDED_BY_USER", typeof(int));
                 oDsObjectItems = new DataSet();
-                oDsObjectItems.Tables.Add(dt);
-                gcObjets.DataSource = dt.DefaultView;
+                oDsObjectItems.Tables.Add(oDtPage);
+                gcObjets.DataSource = oDtPage.DefaultView;
                 SetPageBar();
                 ShowItemCount();
             }
@@ -595,7 +646,10 @@ namespace WelleRa
             {
                 MessageBox.Show(ex.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
             }
-            finally { Cursor.Current = Cursors.Default; }
+            finally
+            {
+                Cursor.Current = Cursors.Default;
+            }
         }
 
         /// <summary>Gives the grid's columns their captions from the fields the view knows (LOC texts), else the field name.</summary>
@@ -603,12 +657,12 @@ namespace WelleRa
         {
             string sColumnNames = string.Empty, sDateCols = string.Empty;
             ColumnList(iObjType, iObjSubType, iCriteriaID, iCorrSource, bIsPF, ref sColumnNames, ref sDateCols);
-            DataTable dtCaptions = ViewFields(iObjType, iObjSubType, iCorrSource, bIsPF);
+            DataTable oDtCaptions = ViewFields(iObjType, iObjSubType, iCorrSource, bIsPF);
             for (int i = 0; i < gvObjects.Columns.Count; i++)
             {
                 DevExpress.XtraGrid.Columns.GridColumn oCol = gvObjects.Columns[i];
-                DataRow[] dr = dtCaptions.Select("FIELD_NAME = '" + oTools.CompileSQL(oCol.FieldName) + "'");
-                if (dr.Length > 0 && dr[0]["CAPTION"].ToString().Length > 0) oCol.Caption = dr[0]["CAPTION"].ToString();
+                DataRow[] oDrCaption = oDtCaptions.Select("FIELD_NAME = '" + oTools.CompileSQL(oCol.FieldName) + "'");
+                if (oDrCaption.Length > 0 && oDrCaption[0]["CAPTION"].ToString().Length > 0) oCol.Caption = oDrCaption[0]["CAPTION"].ToString();
                 else if (string.IsNullOrEmpty(oCol.Caption)) oCol.Caption = oCol.FieldName.Replace('_', ' ');
             }
         }
@@ -621,12 +675,12 @@ namespace WelleRa
         private void ColumnList(int iObjType, int iObjSubType, int iCriteriaID, int iCorrSource, bool bIsPF, ref string sColumnNames, ref string sDateFormatColumns)
         {
             sColumnNames = sDateFormatColumns = string.Empty;
-            foreach (DataRow dr in ViewFields(iObjType, iObjSubType, iCorrSource, bIsPF).Rows)
+            foreach (DataRow oDr in ViewFields(iObjType, iObjSubType, iCorrSource, bIsPF).Rows)
             {
-                if (("," + sColumnNames + ",").Contains("," + dr["FIELD_NAME"] + ",")) continue;
-                sColumnNames += (sColumnNames.Length > 0 ? "," : "") + dr["FIELD_NAME"];
-                if (dr["DATA_TYPE"].ToString().ToUpper().StartsWith("DATE"))
-                    sDateFormatColumns += (sDateFormatColumns.Length > 0 ? "," : "") + dr["FIELD_NAME"];
+                if (("," + sColumnNames + ",").Contains("," + oDr["FIELD_NAME"] + ",")) continue;
+                sColumnNames += (sColumnNames.Length > 0 ? "," : "") + oDr["FIELD_NAME"];
+                if (oDr["DATA_TYPE"].ToString().ToUpper().StartsWith("DATE"))
+                    sDateFormatColumns += (sDateFormatColumns.Length > 0 ? "," : "") + oDr["FIELD_NAME"];
             }
         }
 
@@ -642,14 +696,19 @@ namespace WelleRa
         /// Keeps in sQuery's field list only the columns the data table holds, so that a cached view
         /// asks for no field the object type lacks; the kept fields are cached for the level.
         /// </summary>
-        private void ValidateExplorerColHeads(ref string sQuery, int iType, DataTable dtData, int iGenoKey, int iObjType)
+        private void ValidateExplorerColHeads(ref string sQuery, int iType, DataTable oDtData, int iGenoKey, int iObjType)
         {
             string sKept = string.Empty;
             foreach (string sField in sQuery.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries))
-                if (dtData.Columns.Contains(sField.Trim().Trim('[', ']')))
+                if (oDtData.Columns.Contains(sField.Trim().Trim('[', ']')))
                     sKept += (sKept.Length > 0 ? "," : "") + sField.Trim();
             sQuery = sKept;
-            if (iType == 1) { iGenoKeyToCahe = iGenoKey; iObjectTypeToCache = iObjType; sFieldListDoc = sKept; }
+            if (iType == 1)
+            {
+                iGenoKeyToCahe = iGenoKey;
+                iObjectTypeToCache = iObjType;
+                sFieldListDoc = sKept;
+            }
         }
 
         /// <summary>Refreshes the rows the user has selected from the database and keeps the selection.</summary>
@@ -666,7 +725,10 @@ namespace WelleRa
                 oView.ClearSelection();
                 foreach (int iRow in aRows) if (iRow < oView.RowCount) oView.SelectRow(iRow);
             }
-            finally { IsRefreshCalledForSelectedItems = false; }
+            finally
+            {
+                IsRefreshCalledForSelectedItems = false;
+            }
         }
 
         /// <summary>Saves the grid's layout to a temporary file so that a refill can restore it.</summary>
@@ -677,7 +739,9 @@ namespace WelleRa
                 if (gcObjets.DataSource != null && gvObjects.Columns.Count > 0)
                     gvObjects.SaveLayoutToXml(Path.Combine(oTools.LocalUserAppDataPath, "ExplorerTempLayout.xml"));
             }
-            catch { }
+            catch
+            {
+            }
         }
 
         /// <summary>Restores the layout SaveTemporaryLayout saved, when the grid shows the same kind of objects.</summary>
@@ -689,7 +753,9 @@ namespace WelleRa
                 if (File.Exists(sFile) && gcObjets.DataSource != null && bIsLastSetLeafLeval)
                     gvObjects.RestoreLayoutFromXml(sFile);
             }
-            catch { }
+            catch
+            {
+            }
         }
 
         /// <summary>The first selected grid row; 1 when there is one, 0 (with a message) when none is selected.</summary>
@@ -760,14 +826,16 @@ namespace WelleRa
             if (bIsBackButtonClicked || bIsForewardButtonClicked) return;
             if (oDsStoreHistory.Tables.Count == 0)
             {
-                DataTable dt = oDsStoreHistory.Tables.Add("HISTORY");
-                dt.Columns.Add("SlNo", typeof(int)); dt.Columns.Add("GENOKEY", typeof(int)); dt.Columns.Add("ADDRESS", typeof(string));
+                DataTable oDtNew = oDsStoreHistory.Tables.Add("HISTORY");
+                oDtNew.Columns.Add("SlNo", typeof(int));
+                oDtNew.Columns.Add("GENOKEY", typeof(int));
+                oDtNew.Columns.Add("ADDRESS", typeof(string));
             }
-            DataTable dtH = oDsStoreHistory.Tables[0];
-            foreach (DataRow dr in dtH.Select("SlNo > " + iCurrentSlNo)) dr.Delete();
-            dtH.AcceptChanges();
-            iCurrentSlNo = dtH.Rows.Count + 1;
-            dtH.Rows.Add(iCurrentSlNo, NodeInt("GENO_KEY"), tsComboAddress.Text);
+            DataTable oDtHistory = oDsStoreHistory.Tables[0];
+            foreach (DataRow oDr in oDtHistory.Select("SlNo > " + iCurrentSlNo)) oDr.Delete();
+            oDtHistory.AcceptChanges();
+            iCurrentSlNo = oDtHistory.Rows.Count + 1;
+            oDtHistory.Rows.Add(iCurrentSlNo, NodeInt("GENO_KEY"), tsComboAddress.Text);
             iLastSlNo = iCurrentSlNo;
             tsBack.Enabled = iCurrentSlNo > 1;
             tsForeward.Enabled = false;
@@ -787,9 +855,9 @@ namespace WelleRa
             if (oDsStoreHistory.Tables.Count == 0) return false;
             for (; iSlNo >= 1 && iSlNo <= iLastSlNo; iSlNo += iStep)
             {
-                DataRow[] dr = oDsStoreHistory.Tables[0].Select("SlNo = " + iSlNo);
-                if (dr.Length == 0) continue;
-                TreeListNode oNode = xtlExplorer.FindNodeByFieldValue("GENO_KEY", oTools.ConvertToInt(dr[0]["GENOKEY"].ToString()));
+                DataRow[] oDrEntry = oDsStoreHistory.Tables[0].Select("SlNo = " + iSlNo);
+                if (oDrEntry.Length == 0) continue;
+                TreeListNode oNode = xtlExplorer.FindNodeByFieldValue("GENO_KEY", oTools.ConvertToInt(oDrEntry[0]["GENOKEY"].ToString()));
                 if (oNode == null) continue;
                 iCurrentSlNo = iSlNo;
                 xtlExplorer.FocusedNode = oNode;
@@ -809,21 +877,36 @@ namespace WelleRa
             {
                 if (!GoToHistory(iCurrentSlNo, -1)) GotoFolder(1);
             }
-            finally { bIsBackButtonClicked = false; }
+            finally
+            {
+                bIsBackButtonClicked = false;
+            }
         }
 
         private void tsBack_Click(object sender, EventArgs e)
         {
             bIsBackButtonClicked = true;
-            try { GoToHistory(iCurrentSlNo - 1, -1); }
-            finally { bIsBackButtonClicked = false; }
+            try
+            {
+                GoToHistory(iCurrentSlNo - 1, -1);
+            }
+            finally
+            {
+                bIsBackButtonClicked = false;
+            }
         }
 
         private void tsForeward_Click(object sender, EventArgs e)
         {
             bIsForewardButtonClicked = true;
-            try { GoToHistory(iCurrentSlNo + 1, 1); }
-            finally { bIsForewardButtonClicked = false; }
+            try
+            {
+                GoToHistory(iCurrentSlNo + 1, 1);
+            }
+            finally
+            {
+                bIsForewardButtonClicked = false;
+            }
         }
 
         /// <summary>Home: My Desktop (GENO_KEY 1).</summary>
@@ -842,7 +925,10 @@ namespace WelleRa
                 RefreshExplorerTree();
                 RefreshRightClick();
             }
-            finally { bIsFromRefreshButtonClick = false; }
+            finally
+            {
+                bIsFromRefreshButtonClick = false;
+            }
         }
 
         /// <summary>Fills the address bar's list with the known addresses when it drops down.</summary>
@@ -850,9 +936,9 @@ namespace WelleRa
         {
             if (blnTypedInCombo || oDsFolderList == null || oDsFolderList.Tables.Count == 0) return;
             tsComboAddress.Items.Clear();
-            foreach (DataRow dr in oDsFolderList.Tables[0].Rows)
+            foreach (DataRow oDr in oDsFolderList.Tables[0].Rows)
             {
-                string sAddr = dr["GEN_STR_DISP_STYLE_CODE"].ToString().Replace("-->", "\\");
+                string sAddr = oDr["GEN_STR_DISP_STYLE_CODE"].ToString().Replace("-->", "\\");
                 if (sAddr.Length > 0 && !tsComboAddress.Items.Contains(sAddr)) tsComboAddress.Items.Add(sAddr);
             }
         }
@@ -920,7 +1006,9 @@ namespace WelleRa
                     MethodApplicationExit();
                 }
             }
-            catch { }
+            catch
+            {
+            }
         }
 
         /// <summary>F5 refreshes, Alt+Left/Right browse back and forward, Alt+Home goes home, Delete removes.</summary>
@@ -942,7 +1030,9 @@ namespace WelleRa
                 if (this.WindowState != FormWindowState.Minimized && splitContainer2.Height > splitContainer2.Panel1MinSize + 30)
                     splitContainer2.SplitterDistance = Math.Min(splitContainer2.SplitterDistance, splitContainer2.Height - 30);
             }
-            catch { }
+            catch
+            {
+            }
         }
 
         #endregion
