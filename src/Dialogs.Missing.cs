@@ -6,13 +6,15 @@ using System;
 using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
-using System.Linq;
+using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Shared;
 
 namespace WelleRa
 {
+    #region Start-up delegates and shared types
+
     /// <summary>frmMain.SetExplorerProperties, marshalled to the UI thread.</summary>
     public delegate void delExplorer();
     /// <summary>frmMain.SetSplashWindow, started on a pool thread while the explorer is built.</summary>
@@ -21,7 +23,11 @@ namespace WelleRa
     public delegate void delegateStartExplorer();
 
     /// <summary>Kind of rule picked in frmSystemCriteria (its iRuleType): 0 system rule, 1 custom rule.</summary>
-    public enum AddCriteria { SYS_CRITERIA = 0, CUST_CRITERIA = 1 }
+    public enum AddCriteria
+    {
+        SYS_CRITERIA = 0,
+        CUST_CRITERIA = 1
+    }
 
     /// <summary>Object types of the modules' root levels (GENEALOGY.OBJECT, HIDDEN_EXPLORER_MODULES.MODULE_OBJ_TYPE) that frmUnhidePF leaves out when the module is not installed.</summary>
     public static class NativeClientRouter
@@ -38,10 +44,26 @@ namespace WelleRa
     public class c<T>
     {
         public T id;
-        public c(T vId) { id = vId; }
-        public override bool Equals(object obj) { return obj is c<T> && EqualityComparer<T>.Default.Equals(id, ((c<T>)obj).id); }
-        public override int GetHashCode() { return EqualityComparer<T>.Default.GetHashCode(id); }
+
+        public c(T vId)
+        {
+            id = vId;
+        }
+
+        public override bool Equals(object obj)
+        {
+            return obj is c<T> && EqualityComparer<T>.Default.Equals(id, ((c<T>)obj).id);
+        }
+
+        public override int GetHashCode()
+        {
+            return EqualityComparer<T>.Default.GetHashCode(id);
+        }
     }
+
+    #endregion
+
+    #region Database calls of these windows
 
     /// <summary>Database calls of these windows (new SQL, values bound as @p0, @p1...), through Tools' data calls.</summary>
     internal static class DlgDb
@@ -73,6 +95,10 @@ namespace WelleRa
         }
     }
 
+    #endregion
+
+    #region Splash, loading and processing windows
+
     /// <summary>
     /// Start-up splash: DisplaySplashScreen runs on its own thread and keeps the window up until
     /// RequestForStopThreading is called from the main thread. Mono's X11 layer is not safe for two threads
@@ -88,21 +114,45 @@ namespace WelleRa
         public void DisplaySplashScreen()
         {
             if (oUi == null) return;
-            oUi.Post(o =>
-            {
-                if (bStop) return;
-                oSplash = CreateSplash();
-                oSplash.Show();
-                RaiseDialogs();
-            }, null);
+            oUi.Post(new SendOrPostCallback(ShowSplash), null);
             while (!bStop) Thread.Sleep(50);
-            oUi.Post(o => { if (oSplash != null) { oSplash.Close(); oSplash.Dispose(); } }, null);
+            oUi.Post(new SendOrPostCallback(CloseSplash), null);
+        }
+
+        /// <summary>Makes and shows the splash (on the main thread), unless the stop came first.</summary>
+        private void ShowSplash(object oState)
+        {
+            if (bStop) return;
+            oSplash = CreateSplash();
+            oSplash.Show();
+            RaiseDialogs();
+        }
+
+        /// <summary>Closes the splash (on the main thread).</summary>
+        private void CloseSplash(object oState)
+        {
+            if (oSplash != null)
+            {
+                oSplash.Close();
+                oSplash.Dispose();
+            }
         }
 
         /// <summary>Keeps the open dialogs (the login, ...) above a splash shown after them.</summary>
         internal static void RaiseDialogs()
         {
-            foreach (Form oForm in Application.OpenForms.Cast<Form>().Where(f => f.Modal).ToList()) oForm.BringToFront();
+            List<Form> lstModal = new List<Form>();
+            foreach (Form oForm in Application.OpenForms)
+            {
+                if (oForm.Modal)
+                {
+                    lstModal.Add(oForm);
+                }
+            }
+            foreach (Form oForm in lstModal)
+            {
+                oForm.BringToFront();
+            }
         }
 
         private static Form CreateSplash()
@@ -113,7 +163,13 @@ namespace WelleRa
             oForm.ShowInTaskbar = false;
             oForm.Name = "frmSplash";
             Image oImg = null;
-            try { oImg = Properties.Resources.splash; } catch { }
+            try
+            {
+                oImg = Properties.Resources.splash;
+            }
+            catch
+            {
+            }
             oForm.ClientSize = (oImg != null && oImg.Width > 50) ? oImg.Size : new Size(420, 200);
             oForm.BackgroundImage = oImg;
             oForm.BackgroundImageLayout = ImageLayout.Stretch;
@@ -130,6 +186,8 @@ namespace WelleRa
     /// <summary>Shown modally on a pool thread while the explorer loads; the main form closes it through Invoke.</summary>
     public class frmLoadingSplash : Form
     {
+        private ManualResetEvent oDone;
+
         public frmLoadingSplash()
         {
             Name = "frmLoadingSplash";
@@ -150,13 +208,37 @@ namespace WelleRa
         /// </summary>
         public new DialogResult ShowDialog()
         {
-            Form oMain = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Name == "frmMain" && f.IsHandleCreated);
+            Form oMain = null;
+            foreach (Form oForm in Application.OpenForms)
+            {
+                if (oForm.Name == "frmMain" && oForm.IsHandleCreated)
+                {
+                    oMain = oForm;
+                    break;
+                }
+            }
             if (oMain == null) return base.ShowDialog();
-            ManualResetEvent oDone = new ManualResetEvent(false);
-            Disposed += (s, e) => oDone.Set();
-            oMain.BeginInvoke(new MethodInvoker(() => { if (!IsDisposed) { Show(); CDisplaySplash.RaiseDialogs(); } }));
+            oDone = new ManualResetEvent(false);
+            Disposed += new EventHandler(frmLoadingSplash_Disposed);
+            oMain.BeginInvoke(new MethodInvoker(ShowOnMainThread));
             oDone.WaitOne();
             return DialogResult;
+        }
+
+        /// <summary>The window is closed and disposed: the waiting ShowDialog returns.</summary>
+        private void frmLoadingSplash_Disposed(object sender, EventArgs e)
+        {
+            oDone.Set();
+        }
+
+        /// <summary>Shows the window on the main window's thread, unless it is disposed already.</summary>
+        private void ShowOnMainThread()
+        {
+            if (!IsDisposed)
+            {
+                Show();
+                CDisplaySplash.RaiseDialogs();
+            }
         }
 
         /// <summary>
@@ -181,11 +263,15 @@ namespace WelleRa
             TopMost = true;
             StartPosition = FormStartPosition.CenterScreen;
             ClientSize = new Size(260, 60);
-            Panel pnl = new Panel { Dock = DockStyle.Fill, BorderStyle = BorderStyle.FixedSingle };
-            pnl.Controls.Add(new Label { Text = "Processing, please wait...", Dock = DockStyle.Fill, TextAlign = ContentAlignment.MiddleCenter });
-            Controls.Add(pnl);
+            Panel oPanel = new Panel { Dock = DockStyle.Fill, BorderStyle = BorderStyle.FixedSingle };
+            oPanel.Controls.Add(new Label { Text = "Processing, please wait...", Dock = DockStyle.Fill, TextAlign = ContentAlignment.MiddleCenter });
+            Controls.Add(oPanel);
         }
     }
+
+    #endregion
+
+    #region Start-up messages and notifications
 
     /// <summary>
     /// Start-up messages: the user's welcome text (USER_MSTR.MESSAGE_TO_POP) and the unread popups of
@@ -212,13 +298,25 @@ namespace WelleRa
             ClientSize = new Size(460, 300);
             if (oDsMessages != null)
             {
-                oDtPopups = oDsMessages.Tables.Contains("Popupmsg") ? oDsMessages.Tables["Popupmsg"]
-                    : oDsMessages.Tables.Cast<DataTable>().LastOrDefault(t => t.Columns.Contains("POPUP_MESSAGE"));
+                if (oDsMessages.Tables.Contains("Popupmsg"))
+                {
+                    oDtPopups = oDsMessages.Tables["Popupmsg"];
+                }
+                else
+                {
+                    foreach (DataTable oDt in oDsMessages.Tables)
+                    {
+                        if (oDt.Columns.Contains("POPUP_MESSAGE"))
+                        {
+                            oDtPopups = oDt;
+                        }
+                    }
+                }
             }
             FlowLayoutPanel pnlButtons = new FlowLayoutPanel { Dock = DockStyle.Bottom, Height = 36, FlowDirection = FlowDirection.RightToLeft, Padding = new Padding(4) };
             Button btnClose = new Button { Text = "&Close", DialogResult = DialogResult.OK, Size = new Size(78, 23) };
             btnNext = new Button { Text = "&Next", Size = new Size(78, 23), Visible = false };
-            btnNext.Click += (s, e) => { iIndex++; ShowPopup(); };
+            btnNext.Click += new EventHandler(btnNext_Click);
             pnlButtons.Controls.Add(btnClose);
             pnlButtons.Controls.Add(btnNext);
             lblSubject = new Label { Dock = DockStyle.Top, Height = 24, Font = new Font(Font, FontStyle.Bold), TextAlign = ContentAlignment.MiddleLeft };
@@ -238,6 +336,13 @@ namespace WelleRa
                 ShowPopup();
         }
 
+        /// <summary>Shows the next popup.</summary>
+        private void btnNext_Click(object sender, EventArgs e)
+        {
+            iIndex++;
+            ShowPopup();
+        }
+
         /// <summary>Shows popup iIndex and marks it read.</summary>
         private void ShowPopup()
         {
@@ -254,7 +359,13 @@ namespace WelleRa
             }
             catch (Exception ex)
             {
-                try { oTools.ErrorLog(ex.ToString(), ex.Message, "ShowPopup", Name, "Framework"); } catch { }
+                try
+                {
+                    oTools.ErrorLog(ex.ToString(), ex.Message, "ShowPopup", Name, "Framework");
+                }
+                catch
+                {
+                }
             }
         }
     }
@@ -284,8 +395,18 @@ namespace WelleRa
                     lstDetails.Items.Add(oDr[0].ToString());
             Controls.Add(lstDetails);
             Controls.Add(lblMsg);
-            lblMsg.Click += (s, e) => Close();
-            lstDetails.DoubleClick += (s, e) => Close();
+            lblMsg.Click += new EventHandler(lblMsg_Click);
+            lstDetails.DoubleClick += new EventHandler(lstDetails_DoubleClick);
+        }
+
+        private void lblMsg_Click(object sender, EventArgs e)
+        {
+            Close();
+        }
+
+        private void lstDetails_DoubleClick(object sender, EventArgs e)
+        {
+            Close();
         }
 
         /// <summary>Sets the opacity (0 to 1) for the explorer's fade-in.</summary>
@@ -295,6 +416,10 @@ namespace WelleRa
                 Opacity = Math.Max(0, Math.Min(1, dOpacity));
         }
     }
+
+    #endregion
+
+    #region About box windows
 
     /// <summary>Credits of the About box (F12): the program's assemblies and their versions, placed at the About box's corner.</summary>
     public class frmCredits : Form
@@ -307,12 +432,25 @@ namespace WelleRa
             StartPosition = FormStartPosition.Manual;
             Location = new Point(iLeft + 20, iTop + 20);
             ClientSize = new Size(360, 220);
-            ListBox lst = new ListBox { Dock = DockStyle.Fill };
-            lst.Items.Add(Application.ProductName + " " + Application.ProductVersion + "  " + Application.CompanyName);
-            foreach (var oRef in typeof(frmCredits).Assembly.GetReferencedAssemblies().OrderBy(a => a.Name))
-                lst.Items.Add(oRef.Name + " " + oRef.Version);
-            Controls.Add(lst);
-            lst.DoubleClick += (s, e) => Close();
+            ListBox lstAssemblies = new ListBox { Dock = DockStyle.Fill };
+            lstAssemblies.Items.Add(Application.ProductName + " " + Application.ProductVersion + "  " + Application.CompanyName);
+            List<AssemblyName> lstRefs = new List<AssemblyName>(typeof(frmCredits).Assembly.GetReferencedAssemblies());
+            lstRefs.Sort(CompareByName);
+            foreach (AssemblyName oRef in lstRefs)
+                lstAssemblies.Items.Add(oRef.Name + " " + oRef.Version);
+            Controls.Add(lstAssemblies);
+            lstAssemblies.DoubleClick += new EventHandler(lstAssemblies_DoubleClick);
+        }
+
+        /// <summary>Orders the assemblies by name.</summary>
+        private static int CompareByName(AssemblyName oFirst, AssemblyName oSecond)
+        {
+            return Comparer<string>.Default.Compare(oFirst.Name, oSecond.Name);
+        }
+
+        private void lstAssemblies_DoubleClick(object sender, EventArgs e)
+        {
+            Close();
         }
     }
 
@@ -325,20 +463,33 @@ namespace WelleRa
             Text = "End User License Agreement";
             StartPosition = FormStartPosition.CenterParent;
             ClientSize = new Size(560, 420);
-            RichTextBox rtb = new RichTextBox { Dock = DockStyle.Fill, ReadOnly = true };
+            RichTextBox rtbLicense = new RichTextBox { Dock = DockStyle.Fill, ReadOnly = true };
             Button btnClose = new Button { Text = "&Close", Dock = DockStyle.Bottom, DialogResult = DialogResult.OK };
-            Controls.Add(rtb);
+            Controls.Add(rtbLicense);
             Controls.Add(btnClose);
             CancelButton = btnClose;
-            string sFile = new[] { "EULA.rtf", "EULA.txt", "License.txt" }.Select(f => System.IO.Path.Combine(Application.StartupPath, f)).FirstOrDefault(System.IO.File.Exists);
+            string sFile = null;
+            foreach (string sName in new string[] { "EULA.rtf", "EULA.txt", "License.txt" })
+            {
+                string sPath = System.IO.Path.Combine(Application.StartupPath, sName);
+                if (System.IO.File.Exists(sPath))
+                {
+                    sFile = sPath;
+                    break;
+                }
+            }
             if (sFile == null)
-                rtb.Text = "The licence agreement file (EULA.rtf) was not found in " + Application.StartupPath + ".";
+                rtbLicense.Text = "The licence agreement file (EULA.rtf) was not found in " + Application.StartupPath + ".";
             else if (sFile.EndsWith(".rtf", StringComparison.OrdinalIgnoreCase))
-                rtb.LoadFile(sFile, RichTextBoxStreamType.RichText);
+                rtbLicense.LoadFile(sFile, RichTextBoxStreamType.RichText);
             else
-                rtb.Text = System.IO.File.ReadAllText(sFile);
+                rtbLicense.Text = System.IO.File.ReadAllText(sFile);
         }
     }
+
+    #endregion
+
+    #region View groups
 
     /// <summary>
     /// Rename or delete the groups of a view (IShowObjects.CustomizeGenoGroups). oDsGroupDetails's
@@ -374,14 +525,40 @@ namespace WelleRa
             Button btnDelete = new Button { Text = "&Delete", Location = new Point(272, 37), Size = new Size(80, 23) };
             Button btnOK = new Button { Text = "&OK", Location = new Point(272, 240), Size = new Size(80, 23), DialogResult = DialogResult.OK };
             Button btnCancel = new Button { Text = "&Cancel", Location = new Point(272, 269), Size = new Size(80, 23), DialogResult = DialogResult.Cancel };
-            btnRename.Click += (s, e) => RenameGroup();
-            btnDelete.Click += (s, e) => DeleteGroup();
-            btnOK.Click += (s, e) => SaveChanges();
+            btnRename.Click += new EventHandler(btnRename_Click);
+            btnDelete.Click += new EventHandler(btnDelete_Click);
+            btnOK.Click += new EventHandler(btnOK_Click);
             Controls.AddRange(new Control[] { lstGroups, btnRename, btnDelete, btnOK, btnCancel });
             AcceptButton = btnOK;
             CancelButton = btnCancel;
-            Load += (s, e) => FillGroups();
+            Load += new EventHandler(frmCustomizedGroup_Load);
         }
+
+        #region Events
+
+        private void frmCustomizedGroup_Load(object sender, EventArgs e)
+        {
+            FillGroups();
+        }
+
+        private void btnRename_Click(object sender, EventArgs e)
+        {
+            RenameGroup();
+        }
+
+        private void btnDelete_Click(object sender, EventArgs e)
+        {
+            DeleteGroup();
+        }
+
+        private void btnOK_Click(object sender, EventArgs e)
+        {
+            SaveChanges();
+        }
+
+        #endregion
+
+        #region Groups
 
         private void FillGroups()
         {
@@ -389,8 +566,22 @@ namespace WelleRa
             if (oDsGroupDetails == null || oDsGroupDetails.Tables.Count == 0)
                 return;
             oDtGroups = oDsGroupDetails.Tables[0];
-            DataColumn oCol = oDtGroups.Columns.Contains("GROUP_NAME") ? oDtGroups.Columns["GROUP_NAME"]
-                : oDtGroups.Columns.Cast<DataColumn>().FirstOrDefault(c => c.DataType == typeof(string));
+            DataColumn oCol = null;
+            if (oDtGroups.Columns.Contains("GROUP_NAME"))
+            {
+                oCol = oDtGroups.Columns["GROUP_NAME"];
+            }
+            else
+            {
+                foreach (DataColumn oColumn in oDtGroups.Columns)
+                {
+                    if (oColumn.DataType == typeof(string))
+                    {
+                        oCol = oColumn;
+                        break;
+                    }
+                }
+            }
             if (oCol == null)
                 return;
             sColumn = oCol.ColumnName;
@@ -405,7 +596,16 @@ namespace WelleRa
             string sOld = lstGroups.SelectedItem.ToString();
             string sNew = Microsoft.VisualBasic.Interaction.InputBox("New name of the group '" + sOld + "':", Text, sOld).Trim();
             if (sNew.Length == 0 || sNew == sOld) return;
-            if (lstGroups.Items.Cast<object>().Any(o => o.ToString().Equals(sNew, StringComparison.OrdinalIgnoreCase)))
+            bool bExists = false;
+            foreach (object oItem in lstGroups.Items)
+            {
+                if (oItem.ToString().Equals(sNew, StringComparison.OrdinalIgnoreCase))
+                {
+                    bExists = true;
+                    break;
+                }
+            }
+            if (bExists)
             {
                 MessageBox.Show("A group named '" + sNew + "' already exists.", oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return;
@@ -431,21 +631,35 @@ namespace WelleRa
                 return;
             foreach (string sPair in lRenamed)
             {
-                string[] a = sPair.Split(new[] { '=' }, 2);
+                string[] aPair = sPair.Split(new[] { '=' }, 2);
                 foreach (DataRow oDr in oDtGroups.Rows)
-                    if (oDr.RowState != DataRowState.Deleted && oDr[sColumn].ToString() == a[0])
-                        oDr[sColumn] = a[1];
+                    if (oDr.RowState != DataRowState.Deleted && oDr[sColumn].ToString() == aPair[0])
+                        oDr[sColumn] = aPair[1];
             }
             foreach (string sName in lDeleted)
-                foreach (DataRow oDr in oDtGroups.Rows.Cast<DataRow>().ToList())
+            {
+                // A copy of the rows: deleting an added row takes it out of the table.
+                List<DataRow> lstRows = new List<DataRow>();
+                foreach (DataRow oDr in oDtGroups.Rows)
+                {
+                    lstRows.Add(oDr);
+                }
+                foreach (DataRow oDr in lstRows)
                     if (oDr.RowState != DataRowState.Deleted && oDr[sColumn].ToString() == sName)
                         oDr.Delete();
+            }
             oDtGroups.AcceptChanges();
             sDeletedGroups = string.Join(",", lDeleted);
             sRenamedGroups = string.Join(",", lRenamed);
             iGroupUpdated = 1;
         }
+
+        #endregion
     }
+
+    #endregion
+
+    #region Mail
 
     /// <summary>
     /// New mail with documents attached (IShowObjects.SendDocsByMail): a window of the Mail module,
@@ -454,11 +668,24 @@ namespace WelleRa
     public class frmNewMail : Modules.StandInForm
     {
         public frmNewMail(ref Tools roTools, DataSet oDsAttachments, string sSubject, string sMessage)
-            : base("New Mail", "Subject: " + sSubject, "Message: " + sMessage, "Attached documents: " +
-                   (oDsAttachments == null || oDsAttachments.Tables.Count == 0 ? string.Empty
-                   : string.Join("; ", oDsAttachments.Tables[0].Rows.Cast<DataRow>().Select(r => r["DOC_NO"] + " Rev " + r["REV_NO"] + " - " + r["DOC_DESCRIPTION"]))))
+            : base("New Mail", "Subject: " + sSubject, "Message: " + sMessage, "Attached documents: " + AttachmentList(oDsAttachments))
         {
             Name = "frmNewMail";
         }
+
+        /// <summary>The attached documents as "number Rev revision - description", joined with "; ".</summary>
+        private static string AttachmentList(DataSet oDsAttachments)
+        {
+            if (oDsAttachments == null || oDsAttachments.Tables.Count == 0)
+                return string.Empty;
+            List<string> lstDocs = new List<string>();
+            foreach (DataRow oDr in oDsAttachments.Tables[0].Rows)
+            {
+                lstDocs.Add(oDr["DOC_NO"] + " Rev " + oDr["REV_NO"] + " - " + oDr["DOC_DESCRIPTION"]);
+            }
+            return string.Join("; ", lstDocs);
+        }
     }
+
+    #endregion
 }
