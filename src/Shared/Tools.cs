@@ -3,7 +3,6 @@ using System.Collections;
 using System.Data;
 using System.Drawing;
 using System.IO;
-using System.Linq;
 using System.Net.NetworkInformation;
 using System.Threading;
 using System.Windows.Forms;
@@ -43,7 +42,10 @@ namespace Shared
         public IShowObjects oIShowObj;
         public ICorrespondence oICorrObj;
         /// <summary>The data calls' mode: the program's own SQL (T-SQL) run by the server.</summary>
-        public int Native { get { return 1; } }
+        public int Native
+        {
+            get { return 1; }
+        }
         #endregion
 
         #region Settings (set by the main window from SYS_CONFIG, CONFIG_INTEGRATION and USER_MSTR at login; AuthenticationType 0: the program's own login)
@@ -64,6 +66,7 @@ namespace Shared
         public ArrayList objAListIcon = new ArrayList();
         #endregion
 
+        #region Connection
         /// <summary>
         /// Connects to the server at ServerURL ("local://FOLDER"; a changed URL takes effect here) and
         /// makes the user's local folder. A server that cannot be reached is logged here and reported
@@ -75,7 +78,10 @@ namespace Shared
             try
             {
                 Directory.CreateDirectory(LocalUserAppDataPath);
-                if (ServerURL.Trim().Length > 0) { ServerCore.AppServer oSrv = Server; }
+                if (ServerURL.Trim().Length > 0)
+                {
+                    ServerCore.AppServer oSrv = Server;
+                }
             }
             catch (Exception ex)
             {
@@ -83,6 +89,7 @@ namespace Shared
                 ErrorLog(ex.ToString(), ex.Message, "Initilise", "Tools", "Shared");
             }
         }
+        #endregion
 
         #region Messages, log, conversions
         static Form oMsgWindow;
@@ -93,11 +100,24 @@ namespace Shared
         {
             try
             {
-                if (oMsgWindow != null && oMsgWindow.InvokeRequired) { oMsgWindow.BeginInvoke(new Action<string>(Msg), sMessage); return; }
+                if (oMsgWindow != null && oMsgWindow.InvokeRequired)
+                {
+                    oMsgWindow.BeginInvoke(new Action<string>(Msg), sMessage);
+                    return;
+                }
                 if (oMsgWindow == null || oMsgWindow.IsDisposed)
                 {
-                    oMsgWindow = new Form { FormBorderStyle = FormBorderStyle.FixedToolWindow, StartPosition = FormStartPosition.CenterScreen, Size = new Size(320, 90), ShowInTaskbar = false, TopMost = true, ControlBox = false, Text = ApplicationName };
-                    oMsgLabel = new Label { Dock = DockStyle.Fill, TextAlign = ContentAlignment.MiddleCenter };
+                    oMsgWindow = new Form();
+                    oMsgWindow.FormBorderStyle = FormBorderStyle.FixedToolWindow;
+                    oMsgWindow.StartPosition = FormStartPosition.CenterScreen;
+                    oMsgWindow.Size = new Size(320, 90);
+                    oMsgWindow.ShowInTaskbar = false;
+                    oMsgWindow.TopMost = true;
+                    oMsgWindow.ControlBox = false;
+                    oMsgWindow.Text = ApplicationName;
+                    oMsgLabel = new Label();
+                    oMsgLabel.Dock = DockStyle.Fill;
+                    oMsgLabel.TextAlign = ContentAlignment.MiddleCenter;
                     oMsgWindow.Controls.Add(oMsgLabel);
                 }
                 oMsgLabel.Text = sMessage;
@@ -113,7 +133,11 @@ namespace Shared
             try
             {
                 if (oMsgWindow == null || oMsgWindow.IsDisposed) return;
-                if (oMsgWindow.InvokeRequired) { oMsgWindow.BeginInvoke(new Action(Msg)); return; }
+                if (oMsgWindow.InvokeRequired)
+                {
+                    oMsgWindow.BeginInvoke(new Action(Msg));
+                    return;
+                }
                 oMsgWindow.Hide();
             }
             catch { }
@@ -141,8 +165,8 @@ namespace Shared
             {
                 if (bLookUp && oDsMessageLookUp != null && oDsMessageLookUp.Tables.Count > 0 && oDsMessageLookUp.Tables[0].Columns.Contains("MESSAGE_ID"))
                 {
-                    DataRow[] dr = oDsMessageLookUp.Tables[0].Select("MESSAGE_ID = '" + iMessageID + "'");
-                    if (dr.Length > 0 && dr[0]["MESSAGE"].ToString().Trim().Length > 0) return dr[0]["MESSAGE"].ToString();
+                    DataRow[] oDrMessages = oDsMessageLookUp.Tables[0].Select("MESSAGE_ID = '" + iMessageID + "'");
+                    if (oDrMessages.Length > 0 && oDrMessages[0]["MESSAGE"].ToString().Trim().Length > 0) return oDrMessages[0]["MESSAGE"].ToString();
                 }
             }
             catch { }
@@ -184,7 +208,11 @@ namespace Shared
                 oForm.Refresh();
                 return 1;
             }
-            catch (Exception ex) { sErr = ex.Message; return -1; }
+            catch (Exception ex)
+            {
+                sErr = ex.Message;
+                return -1;
+            }
         }
         #endregion
 
@@ -203,7 +231,11 @@ namespace Shared
                 LoginSuccessStatus = false;
                 return 1;
             }
-            catch (Exception ex) { sErr = ex.Message; return -1; }
+            catch (Exception ex)
+            {
+                sErr = ex.Message;
+                return -1;
+            }
         }
 
         /// <summary>
@@ -216,23 +248,31 @@ namespace Shared
         {
             try
             {
-                frmRelogin ofrm = oFrmReloginShared;
-                if (ofrm == null || ofrm.IsDisposed) ofrm = new frmRelogin(LoginName, UserName, Password, ApplicationName, true);
+                frmRelogin oFrmRelogin = oFrmReloginShared;
+                if (oFrmRelogin == null || oFrmRelogin.IsDisposed) oFrmRelogin = new frmRelogin(LoginName, UserName, Password, ApplicationName, true);
                 Form oOwner = MainFormObject as Form;
                 if (oOwner != null && oOwner.InvokeRequired)
                 {
-                    string sMsg = sErr; int iRet = 0;
+                    string sMsg = sErr;
+                    int iRet = 0;
                     oOwner.Invoke(new Action(() => iRet = Relogin(ref sMsg)));
-                    sErr = sMsg; return iRet;
+                    sErr = sMsg;
+                    return iRet;
                 }
-                ofrm.TopMost = true;
+                oFrmRelogin.TopMost = true;
                 while (true)
                 {
-                    if (ofrm.ShowDialog() != DialogResult.OK) { sErr = "Re-login cancelled."; LoginSessionExpired = 1; RaiseSessionExpired(); return 0; }
-                    if (CheckPassword(LoginName, ofrm.Password)) break;
+                    if (oFrmRelogin.ShowDialog() != DialogResult.OK)
+                    {
+                        sErr = "Re-login cancelled.";
+                        LoginSessionExpired = 1;
+                        RaiseSessionExpired();
+                        return 0;
+                    }
+                    if (CheckPassword(LoginName, oFrmRelogin.Password)) break;
                     MessageBox.Show("The password is not correct.", ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 }
-                Password = ofrm.Password;
+                Password = oFrmRelogin.Password;
                 string sOld = sToken;
                 sToken = Guid.NewGuid().ToString();
                 DateTime dtNow = DateTime.Now;
@@ -243,17 +283,27 @@ namespace Shared
                 iReloginCount++;
                 return 1;
             }
-            catch (Exception ex) { sErr = ex.Message; return -1; }
+            catch (Exception ex)
+            {
+                sErr = ex.Message;
+                return -1;
+            }
         }
 
         /// <summary>True when USER_MSTR holds this login with this password (stored as the SHA-256 hex of its UTF-8 bytes).</summary>
         internal bool CheckPassword(string sLogin, string sPassword)
         {
-            string sHash;
+            System.Text.StringBuilder oSbHash = new System.Text.StringBuilder();
             using (System.Security.Cryptography.SHA256 oSha = System.Security.Cryptography.SHA256.Create())
-                sHash = string.Concat(oSha.ComputeHash(System.Text.Encoding.UTF8.GetBytes(sPassword ?? string.Empty)).Select(b => b.ToString("x2")));
-            DataTable dt = Server.Query("SELECT PASSWORD, TEMP_PASSWORD FROM USER_MSTR WHERE LOGIN_NAME = @p0 COLLATE NOCASE", sLogin ?? string.Empty);
-            return dt.Rows.Count > 0 && (string.Equals(dt.Rows[0][0].ToString(), sHash, StringComparison.OrdinalIgnoreCase) || string.Equals(dt.Rows[0][1].ToString(), sHash, StringComparison.OrdinalIgnoreCase));
+            {
+                foreach (byte bByte in oSha.ComputeHash(System.Text.Encoding.UTF8.GetBytes(sPassword ?? string.Empty)))
+                {
+                    oSbHash.Append(bByte.ToString("x2"));
+                }
+            }
+            string sHash = oSbHash.ToString();
+            DataTable oDt = Server.Query("SELECT PASSWORD, TEMP_PASSWORD FROM USER_MSTR WHERE LOGIN_NAME = @p0 COLLATE NOCASE", sLogin ?? string.Empty);
+            return oDt.Rows.Count > 0 && (string.Equals(oDt.Rows[0][0].ToString(), sHash, StringComparison.OrdinalIgnoreCase) || string.Equals(oDt.Rows[0][1].ToString(), sHash, StringComparison.OrdinalIgnoreCase));
         }
 
         /// <summary>
@@ -267,12 +317,16 @@ namespace Shared
             {
                 sName = Environment.UserName;
                 sInfo = Environment.UserDomainName;
-                object o = Server.Scalar("SELECT LOGIN_NAME FROM USER_MSTR WHERE LOGIN_NAME = @p0 COLLATE NOCASE", sName);
-                if (o == null || o == DBNull.Value) return 0;
-                sText = o.ToString();
+                object oLoginName = Server.Scalar("SELECT LOGIN_NAME FROM USER_MSTR WHERE LOGIN_NAME = @p0 COLLATE NOCASE", sName);
+                if (oLoginName == null || oLoginName == DBNull.Value) return 0;
+                sText = oLoginName.ToString();
                 return 1;
             }
-            catch (Exception ex) { sErr = ex.Message; return -1; }
+            catch (Exception ex)
+            {
+                sErr = ex.Message;
+                return -1;
+            }
         }
 
         /// <summary>The MAC address of the first working network interface, or "".</summary>
@@ -280,10 +334,19 @@ namespace Shared
         {
             try
             {
-                NetworkInterface oNic = NetworkInterface.GetAllNetworkInterfaces().FirstOrDefault(n => n.OperationalStatus == OperationalStatus.Up && n.NetworkInterfaceType != NetworkInterfaceType.Loopback);
-                return oNic == null ? string.Empty : oNic.GetPhysicalAddress().ToString();
+                foreach (NetworkInterface oNic in NetworkInterface.GetAllNetworkInterfaces())
+                {
+                    if (oNic.OperationalStatus == OperationalStatus.Up && oNic.NetworkInterfaceType != NetworkInterfaceType.Loopback)
+                    {
+                        return oNic.GetPhysicalAddress().ToString();
+                    }
+                }
+                return string.Empty;
             }
-            catch { return string.Empty; }
+            catch
+            {
+                return string.Empty;
+            }
         }
 
         /// <summary>Deletes the viewer's cached files of this machine and user. Returns 1, or -1 with sErr.</summary>
@@ -295,7 +358,11 @@ namespace Shared
                 if (bDeleteFiles && Directory.Exists(sFolder)) Directory.Delete(sFolder, true);
                 return 1;
             }
-            catch (Exception ex) { sErr = ex.Message; return -1; }
+            catch (Exception ex)
+            {
+                sErr = ex.Message;
+                return -1;
+            }
         }
 
         /// <summary>
@@ -306,13 +373,17 @@ namespace Shared
         {
             try
             {
-                DataTable dt = Server.Query("SELECT UPGRADE_ID FROM UPGRADE_STATUS WHERE IN_PROGRESS = 1");
-                if (dt.Rows.Count == 0) return 0;
-                iUpgradeId = ConvertToInt(dt.Rows[0][0].ToString());
+                DataTable oDt = Server.Query("SELECT UPGRADE_ID FROM UPGRADE_STATUS WHERE IN_PROGRESS = 1");
+                if (oDt.Rows.Count == 0) return 0;
+                iUpgradeId = ConvertToInt(oDt.Rows[0][0].ToString());
                 sErr = "The server is being upgraded. Please try again later.";
                 return 1;
             }
-            catch (Exception ex) { ErrorLog(ex.ToString(), ex.Message, "CheckUpgradeIsInProgress", "Tools", "Shared"); return -1; }
+            catch (Exception ex)
+            {
+                ErrorLog(ex.ToString(), ex.Message, "CheckUpgradeIsInProgress", "Tools", "Shared");
+                return -1;
+            }
         }
 
         /// <summary>Finds the SERVER_MST row of ServerURL and sets ServerIDOfLoginURL (the main server when none matches).</summary>
@@ -320,13 +391,28 @@ namespace Shared
         {
             try
             {
-                DataTable dt = Server.Query("SELECT SERVER_ID, SERVER_URL FROM SERVER_MST ORDER BY SERVER_ID");
-                DataRow dr = dt.Rows.Cast<DataRow>().FirstOrDefault(r => string.Equals(r["SERVER_URL"].ToString().Trim(), ServerURL.Trim(), StringComparison.OrdinalIgnoreCase))
-                    ?? dt.Rows.Cast<DataRow>().FirstOrDefault();
-                if (dr == null) { sErr = "No server is configured in SERVER_MST."; return; }
-                iServerIDOfLoginURL = ServerIDOfLoginURL = ConvertToInt(dr["SERVER_ID"].ToString());
+                DataTable oDt = Server.Query("SELECT SERVER_ID, SERVER_URL FROM SERVER_MST ORDER BY SERVER_ID");
+                DataRow oDr = null;
+                foreach (DataRow oDrServer in oDt.Rows)
+                {
+                    if (string.Equals(oDrServer["SERVER_URL"].ToString().Trim(), ServerURL.Trim(), StringComparison.OrdinalIgnoreCase))
+                    {
+                        oDr = oDrServer;
+                        break;
+                    }
+                }
+                if (oDr == null && oDt.Rows.Count > 0) oDr = oDt.Rows[0];
+                if (oDr == null)
+                {
+                    sErr = "No server is configured in SERVER_MST.";
+                    return;
+                }
+                iServerIDOfLoginURL = ServerIDOfLoginURL = ConvertToInt(oDr["SERVER_ID"].ToString());
             }
-            catch (Exception ex) { sErr = ex.Message; }
+            catch (Exception ex)
+            {
+                sErr = ex.Message;
+            }
         }
 
         /// <summary>The name (SERVER_NAME), URL, external URL and vault path of the server the user logged on to (LogOnServerID).</summary>
@@ -334,15 +420,18 @@ namespace Shared
         {
             try
             {
-                DataTable dt = Server.Query("SELECT * FROM SERVER_MST WHERE SERVER_ID = @p0", LogOnServerID);
-                if (dt.Rows.Count == 0) return;
-                DataRow dr = dt.Rows[0];
-                sServerName = dt.Columns.Contains("SERVER_NAME") ? dr["SERVER_NAME"].ToString() : LogOnServerName;
-                sServerURL = dr["SERVER_URL"].ToString();
-                sExtServerURL = dr["EXT_SERVER_URL"].ToString();
-                sServerInfo = dr["SERVER_VAULT_PATH"].ToString();
+                DataTable oDt = Server.Query("SELECT * FROM SERVER_MST WHERE SERVER_ID = @p0", LogOnServerID);
+                if (oDt.Rows.Count == 0) return;
+                DataRow oDr = oDt.Rows[0];
+                sServerName = oDt.Columns.Contains("SERVER_NAME") ? oDr["SERVER_NAME"].ToString() : LogOnServerName;
+                sServerURL = oDr["SERVER_URL"].ToString();
+                sExtServerURL = oDr["EXT_SERVER_URL"].ToString();
+                sServerInfo = oDr["SERVER_VAULT_PATH"].ToString();
             }
-            catch (Exception ex) { ErrorLog(ex.ToString(), ex.Message, "GetLogOnServerDetails", "Tools", "Shared"); }
+            catch (Exception ex)
+            {
+                ErrorLog(ex.ToString(), ex.Message, "GetLogOnServerDetails", "Tools", "Shared");
+            }
         }
         #endregion
     }
