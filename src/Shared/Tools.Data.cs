@@ -13,6 +13,7 @@ namespace Shared
     /// </summary>
     public partial class Tools
     {
+        #region Server
         ServerCore.AppServer oServer;
 
         /// <summary>The server at ServerURL (connected on first use).</summary>
@@ -29,7 +30,9 @@ namespace Shared
                 return oServer;
             }
         }
+        #endregion
 
+        #region SQL calls
         /// <summary>
         /// Makes a value safe to put between quotes in the program's SQL: each single quote is doubled.
         /// </summary>
@@ -43,13 +46,13 @@ namespace Shared
         /// <summary>Each entry prefixed "*," (an empty entry stays, so that the results keep their positions).</summary>
         static string[] Prefixed(IEnumerable<string> aSql)
         {
-            List<string> lst = new List<string>();
-            foreach (string s in aSql)
+            List<string> lstSql = new List<string>();
+            foreach (string sEntry in aSql)
             {
-                string t = (s ?? string.Empty).TrimStart();
-                lst.Add(t.StartsWith("*,") ? t : "*," + t);
+                string sTrimmed = (sEntry ?? string.Empty).TrimStart();
+                lstSql.Add(sTrimmed.StartsWith("*,") ? sTrimmed : "*," + sTrimmed);
             }
-            return lst.ToArray();
+            return lstSql.ToArray();
         }
 
         /// <summary>Runs the SELECTs of the batch; roDs gets one table per entry, in order.</summary>
@@ -107,7 +110,11 @@ namespace Shared
             {
                 if (aSql == null || aSql.Length == 0) throw new Exception("No SQL was given.");
                 int[] aRows = Server.Execute(Prefixed(aSql));
-                raResult = Array.ConvertAll(aRows, i => i.ToString());
+                raResult = new string[aRows.Length];
+                for (int iCount = 0; iCount < aRows.Length; iCount++)
+                {
+                    raResult[iCount] = aRows[iCount].ToString();
+                }
                 RaiseLights(LightsMode.Green);
                 return 1;
             }
@@ -152,7 +159,9 @@ namespace Shared
         {
             return ExecuteSQL(iMode, new string[] { sSql }, ref raResult, ref rsErr);
         }
+        #endregion
 
+        #region Field values and ids
         /// <summary>The first column of the first row of a SELECT ("" when no row). Returns 1, or -1 with rsErr.</summary>
         public int GetFieldValue(string sSql, ref string rsValue, ref string rsErr)
         {
@@ -172,7 +181,11 @@ namespace Shared
             {
                 return GetFieldValue("SELECT " + Identifier(sField) + " FROM " + Identifier(sTable) + (sWhere != null && sWhere.Trim().Length > 0 ? " WHERE " + sWhere : string.Empty), ref rsValue, ref rsErr);
             }
-            catch (Exception ex) { rsErr = ex.Message; return -1; }
+            catch (Exception ex)
+            {
+                rsErr = ex.Message;
+                return -1;
+            }
         }
 
         /// <summary>As above, as an integer: -1 when no row matches or the value is empty.</summary>
@@ -195,9 +208,9 @@ namespace Shared
                 string sCol = Identifier(sField), sTab = Identifier(sTable);
                 lock (typeof(Tools))
                 {
-                    object o = Server.Scalar("SELECT " + sCol + " FROM " + sTab);
-                    int iNext = o == null || o == DBNull.Value ? 1 : Math.Max(1, Convert.ToInt32(o));
-                    if (o == null)
+                    object oValue = Server.Scalar("SELECT " + sCol + " FROM " + sTab);
+                    int iNext = oValue == null || oValue == DBNull.Value ? 1 : Math.Max(1, Convert.ToInt32(oValue));
+                    if (oValue == null)
                         Server.Execute("INSERT INTO " + sTab + " (" + sCol + ") VALUES (@p0)", iNext + 1);
                     else
                         Server.Execute("UPDATE " + sTab + " SET " + sCol + " = @p0", iNext + 1);
@@ -205,7 +218,11 @@ namespace Shared
                 }
                 return 1;
             }
-            catch (Exception ex) { rsErr = ex.Message; return -1; }
+            catch (Exception ex)
+            {
+                rsErr = ex.Message;
+                return -1;
+            }
         }
 
         /// <summary>The server's date and time, "yyyy-MM-dd HH:mm:ss". Returns 1, or -1 with rsErr when the server cannot be reached.</summary>
@@ -213,11 +230,11 @@ namespace Shared
         {
             DataSet oDs = null;
             if (GetData(Native, "*,SELECT GETDATE() AS SERVER_DATE", ref oDs, ref rsErr) != 1) return -1;
-            object o = oDs.Tables[0].Rows.Count > 0 ? oDs.Tables[0].Rows[0][0] : null;
-            DateTime dt;
-            if (o is DateTime) dt = (DateTime)o;
-            else if (o == null || !DateTime.TryParse(o.ToString(), out dt)) dt = DateTime.Now;
-            rsDate = dt.ToString("yyyy-MM-dd HH:mm:ss");
+            object oValue = oDs.Tables[0].Rows.Count > 0 ? oDs.Tables[0].Rows[0][0] : null;
+            DateTime dtServerDate;
+            if (oValue is DateTime) dtServerDate = (DateTime)oValue;
+            else if (oValue == null || !DateTime.TryParse(oValue.ToString(), out dtServerDate)) dtServerDate = DateTime.Now;
+            rsDate = dtServerDate.ToString("yyyy-MM-dd HH:mm:ss");
             return 1;
         }
 
@@ -236,40 +253,84 @@ namespace Shared
             string sSql;
             switch ((Enumerators.eObjectTypeID)iObjectType)
             {
-                case Enumerators.eObjectTypeID.OTSO: sSql = "SELECT ORDER_ID FROM ORDER_MASTER WHERE ORDER_NO = @p0"; break;
-                case Enumerators.eObjectTypeID.WBS: sSql = "SELECT TASK_ID FROM WBS_DETAILS WHERE TASK_NAME = @p0"; break;
-                case Enumerators.eObjectTypeID.CR: sSql = "SELECT CR_ID FROM CR_MST WHERE CR_REF_NO = @p0"; break;
-                case Enumerators.eObjectTypeID.DCN: sSql = "SELECT DCN_ID FROM DCN_MST WHERE DCN_REF_NO = @p0"; break;
-                case Enumerators.eObjectTypeID.BOM: sSql = "SELECT BOM_ID FROM BOM_HDR WHERE BOM_NO = @p0"; break;
-                case Enumerators.eObjectTypeID.Document: sSql = "SELECT IDOC_ID FROM DOC_INFO WHERE DOC_NO = @p0"; break;
-                case Enumerators.eObjectTypeID.PART: sSql = "SELECT PART_ID FROM PART_MASTER WHERE PART_NO = @p0"; break;
-                default: rsErr = "Unknown object type " + iObjectType; return -1;
+                case Enumerators.eObjectTypeID.OTSO:
+                    sSql = "SELECT ORDER_ID FROM ORDER_MASTER WHERE ORDER_NO = @p0";
+                    break;
+                case Enumerators.eObjectTypeID.WBS:
+                    sSql = "SELECT TASK_ID FROM WBS_DETAILS WHERE TASK_NAME = @p0";
+                    break;
+                case Enumerators.eObjectTypeID.CR:
+                    sSql = "SELECT CR_ID FROM CR_MST WHERE CR_REF_NO = @p0";
+                    break;
+                case Enumerators.eObjectTypeID.DCN:
+                    sSql = "SELECT DCN_ID FROM DCN_MST WHERE DCN_REF_NO = @p0";
+                    break;
+                case Enumerators.eObjectTypeID.BOM:
+                    sSql = "SELECT BOM_ID FROM BOM_HDR WHERE BOM_NO = @p0";
+                    break;
+                case Enumerators.eObjectTypeID.Document:
+                    sSql = "SELECT IDOC_ID FROM DOC_INFO WHERE DOC_NO = @p0";
+                    break;
+                case Enumerators.eObjectTypeID.PART:
+                    sSql = "SELECT PART_ID FROM PART_MASTER WHERE PART_NO = @p0";
+                    break;
+                default:
+                    rsErr = "Unknown object type " + iObjectType;
+                    return -1;
             }
             try
             {
-                object o = Server.Scalar(sSql, sObjectNo == null ? string.Empty : sObjectNo.Trim());
-                riObjectID = o == null || o == DBNull.Value ? -1 : Convert.ToInt32(o);
-                if (riObjectID < 0) { rsErr = "No object has the number " + sObjectNo; return 0; }
+                object oValue = Server.Scalar(sSql, sObjectNo == null ? string.Empty : sObjectNo.Trim());
+                riObjectID = oValue == null || oValue == DBNull.Value ? -1 : Convert.ToInt32(oValue);
+                if (riObjectID < 0)
+                {
+                    rsErr = "No object has the number " + sObjectNo;
+                    return 0;
+                }
                 return 1;
             }
-            catch (Exception ex) { rsErr = ex.Message; return -1; }
+            catch (Exception ex)
+            {
+                rsErr = ex.Message;
+                return -1;
+            }
         }
+        #endregion
 
+        #region Custom properties
         /// <summary>The table that holds the custom property values of an object type.</summary>
         public string GetCustomObjectTableName(int iObjectType, bool bWithOwner)
         {
             string sTable;
             switch ((Enumerators.Objects)iObjectType)
             {
-                case Enumerators.Objects.Document: sTable = "CUSTOM_DOC_CHAR_DETAILS"; break;
-                case Enumerators.Objects.Task: sTable = "CUSTOM_TASK_CHAR_DETAILS"; break;
-                case Enumerators.Objects.Part: sTable = "CUSTOM_PART_CHAR_DETAILS"; break;
-                case Enumerators.Objects.Project: sTable = "CUSTOM_PROJECT_CHAR_DETAILS"; break;
-                case Enumerators.Objects.ChangeRequest: sTable = "CUSTOM_CHANGE_REQUEST_CHAR_DETAILS"; break;
-                case Enumerators.Objects.ChangeNote: sTable = "CUSTOM_CHANGE_NOTE_CHAR_DETAILS"; break;
-                case Enumerators.Objects.BOM: sTable = "CUSTOM_PRODUCT_STRUCTURE_CHAR_DETAILS"; break;
-                case Enumerators.Objects.Transmittal: sTable = "CUSTOM_TRANSMITTAL_CHAR_DETAILS"; break;
-                default: sTable = "CUSTOM_OBJECT_CHAR_DETAILS"; break;
+                case Enumerators.Objects.Document:
+                    sTable = "CUSTOM_DOC_CHAR_DETAILS";
+                    break;
+                case Enumerators.Objects.Task:
+                    sTable = "CUSTOM_TASK_CHAR_DETAILS";
+                    break;
+                case Enumerators.Objects.Part:
+                    sTable = "CUSTOM_PART_CHAR_DETAILS";
+                    break;
+                case Enumerators.Objects.Project:
+                    sTable = "CUSTOM_PROJECT_CHAR_DETAILS";
+                    break;
+                case Enumerators.Objects.ChangeRequest:
+                    sTable = "CUSTOM_CHANGE_REQUEST_CHAR_DETAILS";
+                    break;
+                case Enumerators.Objects.ChangeNote:
+                    sTable = "CUSTOM_CHANGE_NOTE_CHAR_DETAILS";
+                    break;
+                case Enumerators.Objects.BOM:
+                    sTable = "CUSTOM_PRODUCT_STRUCTURE_CHAR_DETAILS";
+                    break;
+                case Enumerators.Objects.Transmittal:
+                    sTable = "CUSTOM_TRANSMITTAL_CHAR_DETAILS";
+                    break;
+                default:
+                    sTable = "CUSTOM_OBJECT_CHAR_DETAILS";
+                    break;
             }
             return bWithOwner ? "dbo." + sTable : sTable;
         }
@@ -282,13 +343,17 @@ namespace Shared
         {
             try
             {
-                DataTable dt = Server.Query("SELECT CHAR_ID, CHAR_NAME, FIELD_NAME, DATA_TYPE, DECIMAL_SIZE FROM CUSTOM_CHAR_MSTR WHERE DATA_TYPE IN (@p0, @p1) AND COALESCE(LOV_TYPE, 0) <> @p2",
+                DataTable oDt = Server.Query("SELECT CHAR_ID, CHAR_NAME, FIELD_NAME, DATA_TYPE, DECIMAL_SIZE FROM CUSTOM_CHAR_MSTR WHERE DATA_TYPE IN (@p0, @p1) AND COALESCE(LOV_TYPE, 0) <> @p2",
                     (int)Enumerators.DataType.Number, (int)Enumerators.DataType.Decimal, LOV_TYPE_MULTIPLE);
                 roDs = new DataSet();
-                roDs.Tables.Add(dt);
+                roDs.Tables.Add(oDt);
                 return 1;
             }
-            catch (Exception ex) { rsErr = ex.Message; return -1; }
+            catch (Exception ex)
+            {
+                rsErr = ex.Message;
+                return -1;
+            }
         }
 
         const int LOV_TYPE_MULTIPLE = 2;
@@ -298,10 +363,15 @@ namespace Shared
         {
             try
             {
-                object o = Server.Scalar("SELECT DEFAULT_COMMENT_SHARE_TYPE FROM CONFIG_DOC");
-                return o == null || o == DBNull.Value ? 0 : Convert.ToInt32(o);
+                object oValue = Server.Scalar("SELECT DEFAULT_COMMENT_SHARE_TYPE FROM CONFIG_DOC");
+                return oValue == null || oValue == DBNull.Value ? 0 : Convert.ToInt32(oValue);
             }
-            catch (Exception ex) { ErrorLog(ex.ToString(), ex.Message, "GetDefaultCommentShareType", "Tools", "Shared"); return 0; }
+            catch (Exception ex)
+            {
+                ErrorLog(ex.ToString(), ex.Message, "GetDefaultCommentShareType", "Tools", "Shared");
+                return 0;
+            }
         }
+        #endregion
     }
 }
