@@ -12,13 +12,26 @@ namespace Shared
     public partial class Tools
     {
         #region Delegates and args
-        public enum LightsMode { Grey, Green, Red }
-        public enum RefreshWS { ActiveTree }
+        public enum LightsMode
+        {
+            Grey,
+            Green,
+            Red
+        }
+
+        public enum RefreshWS
+        {
+            ActiveTree
+        }
 
         public class ToolsArgs : EventArgs
         {
             public LightsMode veLightMode;
-            public ToolsArgs(LightsMode eLightMode) { veLightMode = eLightMode; }
+
+            public ToolsArgs(LightsMode eLightMode)
+            {
+                veLightMode = eLightMode;
+            }
         }
 
         /// <summary>A link in a mail that points to an object: its type, its id and whether it came from a workspace.</summary>
@@ -27,7 +40,13 @@ namespace Shared
             public int Obj { get; set; }
             public int ObjId { get; set; }
             public int FromWS { get; set; }
-            public GotoObjectEventArgs(int iObj, int iObjId, int iFromWS) { Obj = iObj; ObjId = iObjId; FromWS = iFromWS; }
+
+            public GotoObjectEventArgs(int iObj, int iObjId, int iFromWS)
+            {
+                Obj = iObj;
+                ObjId = iObjId;
+                FromWS = iFromWS;
+            }
         }
 
         public delegate void DelegateCallLights(object Sender, ToolsArgs e);
@@ -115,6 +134,7 @@ namespace Shared
         public EventHandler oRefreshCheckOutStatus;
         #endregion
 
+        #region Properties that raise events
         int iMailInterval;
         bool bStopReport, bRaisingPDF;
 
@@ -122,7 +142,11 @@ namespace Shared
         public int iMailIntervel
         {
             get { return iMailInterval; }
-            set { iMailInterval = value; if (ePostTimer != null) ePostTimer(); }
+            set
+            {
+                iMailInterval = value;
+                if (ePostTimer != null) ePostTimer();
+            }
         }
 
         /// <summary>Set true to stop PDF-report checking, false to start it; every set (but one made by the handler) raises ePostTimer_PDF.</summary>
@@ -136,11 +160,19 @@ namespace Shared
                 // consumes the stop request: a set made while the event runs raises nothing.
                 if (bRaisingPDF || ePostTimer_PDF == null) return;
                 bRaisingPDF = true;
-                try { ePostTimer_PDF(); }
-                finally { bRaisingPDF = false; }
+                try
+                {
+                    ePostTimer_PDF();
+                }
+                finally
+                {
+                    bRaisingPDF = false;
+                }
             }
         }
+        #endregion
 
+        #region Raising the events
         LightsMode eLights = LightsMode.Grey;
 
         /// <summary>Raises CallLights when the state of the server calls changes.</summary>
@@ -148,7 +180,13 @@ namespace Shared
         {
             if (eMode == eLights) return;
             eLights = eMode;
-            try { if (CallLights != null) CallLights(this, new ToolsArgs(eMode)); } catch { }
+            try
+            {
+                if (CallLights != null) CallLights(this, new ToolsArgs(eMode));
+            }
+            catch
+            {
+            }
         }
 
         internal void RaiseSessionExpired()
@@ -156,10 +194,18 @@ namespace Shared
             if (SessionExpireEventHandler != null) SessionExpireEventHandler(this, EventArgs.Empty);
         }
 
-        public void StartExplorer() { if (eventStartExplorer != null) eventStartExplorer(); }
+        public void StartExplorer()
+        {
+            if (eventStartExplorer != null) eventStartExplorer();
+        }
 
-        public void ShowHelp_Event() { if (eShowHelp != null) eShowHelp(this, new HelpEventArgs(Cursor.Position)); }
+        public void ShowHelp_Event()
+        {
+            if (eShowHelp != null) eShowHelp(this, new HelpEventArgs(Cursor.Position));
+        }
+        #endregion
 
+        #region Requests to the main window and the explorer
         public void ShowBOMDetails(int iBomCategory, int iBomGenoKey, int iBomID, int iCalledFromWS)
         {
             if (oOpenBomDetails != null) oOpenBomDetails(iBomCategory, iBomGenoKey, iBomID, iCalledFromWS);
@@ -211,5 +257,6 @@ namespace Shared
             if (oRefreshCheckOutStatus != null) oRefreshCheckOutStatus(this, EventArgs.Empty);
             else Refresh_CheckOutStatus(this, EventArgs.Empty);
         }
+        #endregion
     }
 }
