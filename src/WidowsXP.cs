@@ -8,15 +8,19 @@ namespace WelleRa
     /// </summary>
     internal static class WidowsXP
     {
+        #region Visual style
         public static void XPVisualize(Control oControl)
         {
             foreach (Control oChild in oControl.Controls)
             {
                 ButtonBase oButton = oChild as ButtonBase;
                 if (oButton != null)
+                {
                     oButton.FlatStyle = FlatStyle.System;
+                }
                 XPVisualize(oChild);
             }
         }
+        #endregion
     }
 }
