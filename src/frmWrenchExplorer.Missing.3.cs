@@ -21,33 +21,60 @@ namespace WelleRa
     {
         #region Helpers
 
-        /// <summary>The selected grid rows (or the focused one).</summary>
+        /// <summary>
+        /// The selected grid rows (or the focused one).
+        /// </summary>
         private List<DataRow> SelectedGridRows()
         {
             List<DataRow> lst = new List<DataRow>();
             GridView oView = gcObjets.DefaultView as GridView;
-            if (oView == null) return lst;
+            if (oView == null)
+            {
+                return lst;
+            }
             foreach (int iRow in oView.GetSelectedRows())
-                if (iRow >= 0 && oView.GetDataRow(iRow) != null) lst.Add(oView.GetDataRow(iRow));
-            if (lst.Count == 0 && SelectedGridRow() != null) lst.Add(SelectedGridRow());
+            {
+                if (iRow >= 0 && oView.GetDataRow(iRow) != null)
+                {
+                    lst.Add(oView.GetDataRow(iRow));
+                }
+            }
+            if (lst.Count == 0 && SelectedGridRow() != null)
+            {
+                lst.Add(SelectedGridRow());
+            }
             return lst;
         }
 
-        /// <summary>The ITEM_IDs of the selected document rows; a message and an empty list when none is selected.</summary>
+        /// <summary>
+        /// The ITEM_IDs of the selected document rows; a message and an empty list when none is selected.
+        /// </summary>
         private List<int> SelectedDocIds()
         {
             List<int> lst = new List<int>();
             foreach (DataRow dr in SelectedGridRows())
-                if (oTools.ConvertToInt(dr["LEVEL_NUMBER"].ToString()) == -999) lst.Add(oTools.ConvertToInt(dr["ITEM_ID"].ToString()));
+            {
+                if (oTools.ConvertToInt(dr["LEVEL_NUMBER"].ToString()) == -999)
+                {
+                    lst.Add(oTools.ConvertToInt(dr["ITEM_ID"].ToString()));
+                }
+            }
             if (lst.Count == 0)
+            {
                 MessageBox.Show(MsgManager.GetMessage("M_2815"), oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
+            }
             return lst;
         }
 
-        /// <summary>The focused personal folder's id (or -1, with a message, when the node is no personal folder).</summary>
+        /// <summary>
+        /// The focused personal folder's id (or -1, with a message, when the node is no personal folder).
+        /// </summary>
         private int FocusedFolderId()
         {
-            if (NodeInt("IS_P_FOLDER_ITEM") == 1) return NodeInt("GENO_KEY");
+            if (NodeInt("IS_P_FOLDER_ITEM") == 1)
+            {
+                return NodeInt("GENO_KEY");
+            }
             MessageBox.Show(MsgManager.GetMessage("M_8119"), oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
             return -1;
         }
@@ -55,17 +82,24 @@ namespace WelleRa
         private DateTime dtLastLink = DateTime.MinValue;
         private int iLastLinkRow = int.MinValue;
 
-        /// <summary>Runs a grid link's action once per click (the editor raises click, link and button events for one click).</summary>
+        /// <summary>
+        /// Runs a grid link's action once per click (the editor raises click, link and button events for one click).
+        /// </summary>
         private void OnGridLink(Action fnAction)
         {
             int iRow = gvObjects.FocusedRowHandle;
-            if (iRow == iLastLinkRow && (DateTime.Now - dtLastLink).TotalMilliseconds < 700) return;
+            if (iRow == iLastLinkRow && (DateTime.Now - dtLastLink).TotalMilliseconds < 700)
+            {
+                return;
+            }
             iLastLinkRow = iRow;
             dtLastLink = DateTime.Now;
             fnAction();
         }
 
-        /// <summary>Asks for a text with the program's input box; null when the user gave none.</summary>
+        /// <summary>
+        /// Asks for a text with the program's input box; null when the user gave none.
+        /// </summary>
         private string AskText(string sCaption, string sPrompt)
         {
             Utilities.frmInputBox objInput = new Utilities.frmInputBox(ref oTools, true);
@@ -81,28 +115,93 @@ namespace WelleRa
 
         #region New items
 
-        private void newEnquiryToolStripMenuItem_Click(object sender, EventArgs e) { navNewProject_LinkClicked(sender, null); }
-        private void newEnquiryToolStripMenuItem1_Click(object sender, EventArgs e) { nabiNewEnquiry_LinkClicked(sender, null); }
-        private void smProject_Click(object sender, EventArgs e) { navNewProject_LinkClicked(sender, null); }
-        private void smEnquiry_Click(object sender, EventArgs e) { nabiNewEnquiry_LinkClicked(sender, null); }
-        private void tsmsbProject_Click(object sender, EventArgs e) { navNewProject_LinkClicked(sender, null); }
-        private void tsmsbEnquiry_Click(object sender, EventArgs e) { nabiNewEnquiry_LinkClicked(sender, null); }
-        private void tsmsbSingleDoc_Click(object sender, EventArgs e) { smSingleDocument_Click(sender, e); }
-        private void tsmsbMultiDocs_Click(object sender, EventArgs e) { smMultipleDocument_Click(sender, e); }
-        private void smStandard_Click(object sender, EventArgs e) { createStandardBOM(); }
-        private void smMeterial_Click(object sender, EventArgs e) { createMaterialBOM(); }
-        private void tsmiStdBOM_Click(object sender, EventArgs e) { createStandardBOM(); }
-        private void tsmiMaterialBOM_Click(object sender, EventArgs e) { createMaterialBOM(); }
-        private void tsmsbStandardBOM_Click(object sender, EventArgs e) { createStandardBOM(); }
-        private void tsmsbMaterialBOM_Click(object sender, EventArgs e) { createMaterialBOM(); }
+        private void newEnquiryToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            navNewProject_LinkClicked(sender, null);
+        }
 
-        /// <summary>The split button's own part opens its list of new items.</summary>
-        private void tsmsbNewItems_Click(object sender, EventArgs e) { tsmsbNewItems.ShowDropDown(); }
+        private void newEnquiryToolStripMenuItem1_Click(object sender, EventArgs e)
+        {
+            nabiNewEnquiry_LinkClicked(sender, null);
+        }
 
-        /// <summary>Adds several documents to the focused level (the files the user picks).</summary>
+        private void smProject_Click(object sender, EventArgs e)
+        {
+            navNewProject_LinkClicked(sender, null);
+        }
+
+        private void smEnquiry_Click(object sender, EventArgs e)
+        {
+            nabiNewEnquiry_LinkClicked(sender, null);
+        }
+
+        private void tsmsbProject_Click(object sender, EventArgs e)
+        {
+            navNewProject_LinkClicked(sender, null);
+        }
+
+        private void tsmsbEnquiry_Click(object sender, EventArgs e)
+        {
+            nabiNewEnquiry_LinkClicked(sender, null);
+        }
+
+        private void tsmsbSingleDoc_Click(object sender, EventArgs e)
+        {
+            smSingleDocument_Click(sender, e);
+        }
+
+        private void tsmsbMultiDocs_Click(object sender, EventArgs e)
+        {
+            smMultipleDocument_Click(sender, e);
+        }
+
+        private void smStandard_Click(object sender, EventArgs e)
+        {
+            createStandardBOM();
+        }
+
+        private void smMeterial_Click(object sender, EventArgs e)
+        {
+            createMaterialBOM();
+        }
+
+        private void tsmiStdBOM_Click(object sender, EventArgs e)
+        {
+            createStandardBOM();
+        }
+
+        private void tsmiMaterialBOM_Click(object sender, EventArgs e)
+        {
+            createMaterialBOM();
+        }
+
+        private void tsmsbStandardBOM_Click(object sender, EventArgs e)
+        {
+            createStandardBOM();
+        }
+
+        private void tsmsbMaterialBOM_Click(object sender, EventArgs e)
+        {
+            createMaterialBOM();
+        }
+
+        /// <summary>
+        /// The split button's own part opens its list of new items.
+        /// </summary>
+        private void tsmsbNewItems_Click(object sender, EventArgs e)
+        {
+            tsmsbNewItems.ShowDropDown();
+        }
+
+        /// <summary>
+        /// Adds several documents to the focused level (the files the user picks).
+        /// </summary>
         private void AddMultipleDocs()
         {
-            if (xtlExplorer.Selection.Count == 0) return;
+            if (xtlExplorer.Selection.Count == 0)
+            {
+                return;
+            }
             AddMultipleDocumentFromDoc(NodeInt("GENO_KEY"));
         }
 
@@ -117,13 +216,20 @@ namespace WelleRa
             {
                 ofd.Multiselect = true;
                 ofd.Title = smMultipleDocument.Text;
-                if (ofd.ShowDialog() != DialogResult.OK || ofd.FileNames.Length == 0) return;
+                if (ofd.ShowDialog() != DialogResult.OK || ofd.FileNames.Length == 0)
+                {
+                    return;
+                }
                 Enumerators.Objects eTarget = NodeInt("IS_P_FOLDER_ITEM") == 1 ? Enumerators.Objects.Object_Folder : Enumerators.Objects.Object_Document;
                 string sErrAdd = string.Empty;
                 if (AddObjectsByDragAndDrop(NodeInt("LEVEL_NUMBER"), eTarget, ofd.FileNames, ref sErrAdd, null, Shared.Enumerators.AddFileType.Document) == 1)
+                {
                     SaveUserCacheSettings(2);
+                }
                 else if (sErrAdd.Length > 0)
+                {
                     MessageBox.Show(sErrAdd, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                }
             }
         }
 
@@ -144,38 +250,66 @@ namespace WelleRa
             DataSet oDs = new DataSet();
             DataTable dt = dr.Table.Clone();
             dt.ImportRow(dr);
-            if (!dt.Columns.Contains("FILE_PATH")) dt.Columns.Add("FILE_PATH", typeof(string));
+            if (!dt.Columns.Contains("FILE_PATH"))
+            {
+                dt.Columns.Add("FILE_PATH", typeof(string));
+            }
             dt.Rows[0]["FILE_PATH"] = sFilePath;
             oDs.Tables.Add(dt);
             int iResult = new Document.DocumentTools(ref oTools).AddReference(oDs, (Document.DocumentTools.ReferenceAddType)iObjectType, ref bAdded, ref sErrOut);
-            if (iResult == 1 && sErrOut.Length == 0) sErrOut = bAdded ? "Reference added." : "No reference was added.";
+            if (iResult == 1 && sErrOut.Length == 0)
+            {
+                sErrOut = bAdded ? "Reference added." : "No reference was added.";
+            }
             return iResult;
         }
 
-        private void tsmAddSingleRefDoc_Click(object sender, EventArgs e) { NewSingleDoc(); }
-        private void tsmAddMultipleRedDoc_Click(object sender, EventArgs e) { AddMultipleDocs(); }
+        private void tsmAddSingleRefDoc_Click(object sender, EventArgs e)
+        {
+            NewSingleDoc();
+        }
 
-        /// <summary>Adds existing documents as references of the selected document.</summary>
+        private void tsmAddMultipleRedDoc_Click(object sender, EventArgs e)
+        {
+            AddMultipleDocs();
+        }
+
+        /// <summary>
+        /// Adds existing documents as references of the selected document.
+        /// </summary>
         private void tsmExisDocReference_Click(object sender, EventArgs e)
         {
             DataRow dr = SelectedGridRow();
-            if (dr == null) return;
+            if (dr == null)
+            {
+                return;
+            }
             DataSet oDs = new DataSet();
             DataTable dt = dr.Table.Clone();
             dt.ImportRow(dr);
             oDs.Tables.Add(dt);
             bool bAdded = false;
             if (new Document.DocumentTools(ref oTools).AddReference(oDs, (Document.DocumentTools.ReferenceAddType)0, ref bAdded, ref sErr) != 1)
+            {
                 MessageBox.Show(sErr, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
-            else if (bAdded) RefreshRightClick();
+            }
+            else if (bAdded)
+            {
+                RefreshRightClick();
+            }
         }
 
         #endregion
 
         #region Document menu
 
-        /// <summary>The selected object's properties (its details screen).</summary>
-        private void tsmObjectProperties_Click(object sender, EventArgs e) { ShowDetails(); }
+        /// <summary>
+        /// The selected object's properties (its details screen).
+        /// </summary>
+        private void tsmObjectProperties_Click(object sender, EventArgs e)
+        {
+            ShowDetails();
+        }
 
         /// <summary>
         /// Releases the selected documents through the Document module; the documents it could not
@@ -186,16 +320,24 @@ namespace WelleRa
             try
             {
                 List<int> lstDocs = SelectedDocIds();
-                if (lstDocs.Count == 0) return;
+                if (lstDocs.Count == 0)
+                {
+                    return;
+                }
                 Document.DocumentTools oDocTools = new Document.DocumentTools(ref oTools);
                 string sNotReleased = string.Empty;
                 foreach (int iDocId in lstDocs)
                 {
                     string sErrRelease = string.Empty;
-                    if (oDocTools.Release(iDocId, ref sErrRelease) != 1) sNotReleased += sErrRelease + Environment.NewLine;
+                    if (oDocTools.Release(iDocId, ref sErrRelease) != 1)
+                    {
+                        sNotReleased += sErrRelease + Environment.NewLine;
+                    }
                 }
                 if (sNotReleased.Length > 0)
+                {
                     MessageBox.Show(sNotReleased, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                }
                 RefreshRightClick();
             }
             catch (Exception ex)
@@ -215,7 +357,11 @@ namespace WelleRa
                 string[] aIds = sDocIds.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
                 object[] aValues = new object[aIds.Length];
                 string[] aParams = new string[aIds.Length];
-                for (int i = 0; i < aIds.Length; i++) { aValues[i] = oTools.ConvertToInt(aIds[i]); aParams[i] = "@p" + i; }
+                for (int i = 0; i < aIds.Length; i++)
+                {
+                    aValues[i] = oTools.ConvertToInt(aIds[i]);
+                    aParams[i] = "@p" + i;
+                }
                 DataTable dt = Qry("SELECT DI.IDOC_ID, DI.DOC_NO, DI.DOC_DESCRIPTION, DI.REV_NO_VALUE, DI.VERSION_NO, DI.GENO_KEY, FI.FILE_ID,"
                     + " FI.ORIGINAL_F_NAME, FI.FILE_TYPE, FI.COUT_BY FROM DOC_INFO DI LEFT JOIN FILE_INDEX FI ON FI.FILE_ID = DI.FILE_ID"
                     + " WHERE DI.IDOC_ID IN (" + string.Join(",", aParams) + ")", aValues);
@@ -231,31 +377,46 @@ namespace WelleRa
             }
         }
 
-        /// <summary>Cut: records the document (after the remove check) for a later paste into another level.</summary>
+        /// <summary>
+        /// Cut: records the document (after the remove check) for a later paste into another level.
+        /// </summary>
         private void tsmCutDocument_Click(object sender, EventArgs e)
         {
             DataRow dr = SelectedGridRow();
-            if (dr == null) return;
+            if (dr == null)
+            {
+                return;
+            }
             int iDocId = oTools.ConvertToInt(dr["ITEM_ID"].ToString());
             ValidateForCutDocument(iDocId);
-            if (oTools.iDOCID_COPY != iDocId) return;
+            if (oTools.iDOCID_COPY != iDocId)
+            {
+                return;
+            }
             oTools.DOC_OPERATION = "CUT";
             oTools.DOC_GENOKEY = NodeInt("GENO_KEY");
             sDocmtName = dr["ITEM_NO"].ToString();
         }
 
-        /// <summary>Copy: records the document for a later paste.</summary>
+        /// <summary>
+        /// Copy: records the document for a later paste.
+        /// </summary>
         private void tsmCopyDocument_Click(object sender, EventArgs e)
         {
             DataRow dr = SelectedGridRow();
-            if (dr == null) return;
+            if (dr == null)
+            {
+                return;
+            }
             oTools.iDOCID_COPY = oTools.ConvertToInt(dr["ITEM_ID"].ToString());
             oTools.DOC_OPERATION = "COPY";
             oTools.DOC_GENOKEY = NodeInt("GENO_KEY");
             sDocmtName = dr["ITEM_NO"].ToString();
         }
 
-        /// <summary>Paste: moves the cut document here, or adds a copy of the copied one, then refreshes.</summary>
+        /// <summary>
+        /// Paste: moves the cut document here, or adds a copy of the copied one, then refreshes.
+        /// </summary>
         private void tsmPasteDocument_Click(object sender, EventArgs e)
         {
             if (oTools.iDOCID_COPY <= 0)
@@ -263,52 +424,105 @@ namespace WelleRa
                 MessageBox.Show(MsgManager.GetMessage("M_2815"), oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return;
             }
-            if (oTools.DOC_OPERATION == "CUT") PasteDocumentFromCut();
-            else pasteDocument(oTools.iDOCID_COPY, NodeInt("LEVEL_NUMBER"), 0);
+            if (oTools.DOC_OPERATION == "CUT")
+            {
+                PasteDocumentFromCut();
+            }
+            else
+            {
+                pasteDocument(oTools.iDOCID_COPY, NodeInt("LEVEL_NUMBER"), 0);
+            }
             RefreshRightClick();
         }
 
-        /// <summary>Fetches mail into the explorer (the mail viewer).</summary>
-        private void tsmFetchMail_Click(object sender, EventArgs e) { ShowModule(ref omails, () => new Mail.frmViewMail(ref oTools, 0)); }
-        private void nbiObjFetchMail_LinkClicked(object sender, NavBarLinkEventArgs e) { tsmFetchMail_Click(sender, e); }
-        private void tsmUpdateDocDetails_Click(object sender, EventArgs e) { UpdateDocDtails(); }
-        private void nbiUpdateDocDetails_LinkClicked(object sender, NavBarLinkEventArgs e) { UpdateDocDtails(); }
-        private void nbiRelease_LinkClicked(object sender, NavBarLinkEventArgs e) { tsmRelease_Click(sender, e); }
-        private void tsmRemoveFromPersonalFolder_Click(object sender, EventArgs e) { RemovePFObject(sender, e); }
+        /// <summary>
+        /// Fetches mail into the explorer (the mail viewer).
+        /// </summary>
+        private void tsmFetchMail_Click(object sender, EventArgs e)
+        {
+            ShowModule(ref omails, () => new Mail.frmViewMail(ref oTools, 0));
+        }
 
-        /// <summary>Sends each selected document on to its task (the document tools ask first).</summary>
+        private void nbiObjFetchMail_LinkClicked(object sender, NavBarLinkEventArgs e)
+        {
+            tsmFetchMail_Click(sender, e);
+        }
+
+        private void tsmUpdateDocDetails_Click(object sender, EventArgs e)
+        {
+            UpdateDocDtails();
+        }
+
+        private void nbiUpdateDocDetails_LinkClicked(object sender, NavBarLinkEventArgs e)
+        {
+            UpdateDocDtails();
+        }
+
+        private void nbiRelease_LinkClicked(object sender, NavBarLinkEventArgs e)
+        {
+            tsmRelease_Click(sender, e);
+        }
+
+        private void tsmRemoveFromPersonalFolder_Click(object sender, EventArgs e)
+        {
+            RemovePFObject(sender, e);
+        }
+
+        /// <summary>
+        /// Sends each selected document on to its task (the document tools ask first).
+        /// </summary>
         private void tsmSendDoc_Click(object sender, EventArgs e)
         {
             Document.DocumentTools oDocTools = new Document.DocumentTools(ref oTools);
             foreach (int iDocId in SelectedDocIds())
+            {
                 if (oDocTools.PromptAndSentDocTask(iDocId, true, ref sErr) < 0 && sErr.Length > 0)
+                {
                     MessageBox.Show(sErr, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                }
+            }
             RefreshRightClick();
         }
 
-        /// <summary>Assigns a workflow to each selected document that has none.</summary>
+        /// <summary>
+        /// Assigns a workflow to each selected document that has none.
+        /// </summary>
         private void tsmAssignWorkflow_Click(object sender, EventArgs e)
         {
             Document.DocumentTools oDocTools = new Document.DocumentTools(ref oTools);
             string sErrWf = string.Empty;
             foreach (int iDocId in SelectedDocIds())
+            {
                 if (oDocTools.AssignWorkflow(iDocId, true, out sErrWf) != 1 && sErrWf.Length > 0)
+                {
                     MessageBox.Show(sErrWf, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                }
+            }
             RefreshRightClick();
         }
 
-        /// <summary>Re-assigns the selected documents' workflow stages to another user.</summary>
+        /// <summary>
+        /// Re-assigns the selected documents' workflow stages to another user.
+        /// </summary>
         private void tsmReAssignDoc_Click(object sender, EventArgs e)
         {
-            if (SelectedDocIds().Count == 0) return;
+            if (SelectedDocIds().Count == 0)
+            {
+                return;
+            }
             ShowReAssignUser();
         }
 
-        /// <summary>Cancels commenting or review of the selected documents.</summary>
+        /// <summary>
+        /// Cancels commenting or review of the selected documents.
+        /// </summary>
         private void tsmCancelCommentinReview_Click(object sender, EventArgs e)
         {
             List<int> lstDocs = SelectedDocIds();
-            if (lstDocs.Count == 0) return;
+            if (lstDocs.Count == 0)
+            {
+                return;
+            }
             new Document.DocumentTools(ref oTools).CancelCommentingOrReview(lstDocs);
             RefreshRightClick();
         }
@@ -320,7 +534,10 @@ namespace WelleRa
         private void tsmCreateDocumentLink_Click(object sender, EventArgs e)
         {
             List<DataRow> lstRows = SelectedGridRows();
-            if (lstRows.Count == 0 || !lstRows[0].Table.Columns.Contains("FILE_ID")) return;
+            if (lstRows.Count == 0 || !lstRows[0].Table.Columns.Contains("FILE_ID"))
+            {
+                return;
+            }
             DataTable dt = lstRows[0].Table.Clone();
             List<string> lstFiles = new List<string>(), lstIds = new List<string>();
             foreach (DataRow dr in lstRows)
@@ -335,7 +552,9 @@ namespace WelleRa
                 (int)Enumerators.Objects.Document, string.Join(",", lstIds.ToArray()), oDs);
         }
 
-        /// <summary>Adds a comment (iComment 1) or a markup (2) to the document through its details screen.</summary>
+        /// <summary>
+        /// Adds a comment (iComment 1) or a markup (2) to the document through its details screen.
+        /// </summary>
         private void AddComment(int iComment, int iDocId)
         {
             try
@@ -350,7 +569,9 @@ namespace WelleRa
             }
         }
 
-        /// <summary>Opens one document for commenting (its details screen in commenting mode).</summary>
+        /// <summary>
+        /// Opens one document for commenting (its details screen in commenting mode).
+        /// </summary>
         private void OpenDocumentForCommenting(int iDocId)
         {
             List<int> lstDoc = new List<int>();
@@ -361,24 +582,40 @@ namespace WelleRa
             RefreshRightClick();
         }
 
-        /// <summary>Copies out the specters of the selected documents (and of tasks for the task menu) into a folder.</summary>
-        private void BulkCopyDocSpecter() { BulkCopyDocAssoDoc((int)NucleusEnumerators.Document.AssociationType.Document); }
+        /// <summary>
+        /// Copies out the specters of the selected documents (and of tasks for the task menu) into a folder.
+        /// </summary>
+        private void BulkCopyDocSpecter()
+        {
+            BulkCopyDocAssoDoc((int)NucleusEnumerators.Document.AssociationType.Document);
+        }
 
         private void BulkCopyTaskSpecter()
         {
             DataSet oDs = new DataSet();
             GetTaskIdDocument(ref oDs, ref sErr);
-            if (oDs.Tables.Count == 0 || oDs.Tables[0].Rows.Count == 0) return;
+            if (oDs.Tables.Count == 0 || oDs.Tables[0].Rows.Count == 0)
+            {
+                return;
+            }
             List<int> lstDocs = new List<int>();
-            foreach (DataRow dr in oDs.Tables[0].Rows) lstDocs.Add(oTools.ConvertToInt(dr["IDOC_ID"].ToString()));
+            foreach (DataRow dr in oDs.Tables[0].Rows)
+            {
+                lstDocs.Add(oTools.ConvertToInt(dr["IDOC_ID"].ToString()));
+            }
             CopyOutAssociated(lstDocs, (int)NucleusEnumerators.Document.AssociationType.Document);
         }
 
-        /// <summary>Copies out the documents associated (iRelationDef: related files, comments, ...) with the selected documents.</summary>
+        /// <summary>
+        /// Copies out the documents associated (iRelationDef: related files, comments, ...) with the selected documents.
+        /// </summary>
         private void BulkCopyDocAssoDoc(int iRelationDef)
         {
             List<int> lstDocs = SelectedDocIds();
-            if (lstDocs.Count > 0) CopyOutAssociated(lstDocs, iRelationDef);
+            if (lstDocs.Count > 0)
+            {
+                CopyOutAssociated(lstDocs, iRelationDef);
+            }
         }
 
         /// <summary>
@@ -389,8 +626,10 @@ namespace WelleRa
         {
             DataTable dtFiles = new DataTable();
             foreach (int iDocId in lstDocs)
+            {
                 dtFiles.Merge(Qry("SELECT FI.FILE_ID, FI.ORIGINAL_F_NAME FROM DOC_INFO_ASSO DIA INNER JOIN FILE_INDEX FI ON FI.FILE_ID = DIA.FILE_ID"
                     + " WHERE DIA.LINK_OBJECT_ID = @p0 AND DIA.ASSOCIATION_TYPE = @p1", iDocId, iRelationDef));
+            }
             if (dtFiles.Rows.Count == 0)
             {
                 MessageBox.Show(MsgManager.GetMessage("M_2815"), oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
@@ -401,16 +640,26 @@ namespace WelleRa
             oDsFiles.Tables.Add(dtFiles);
             string sErrCopy = string.Empty;
             if (new Document.DocumentTools(ref oTools).CopyOut(oDsFiles, ref sErrCopy) == -1)
+            {
                 MessageBox.Show(sErrCopy, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            }
         }
 
-        private void tsmiCopyOutReferDocument_Click(object sender, EventArgs e) { BulkCopyDocAssoDoc((int)NucleusEnumerators.Document.AssociationType.RELATIONAL); }
+        private void tsmiCopyOutReferDocument_Click(object sender, EventArgs e)
+        {
+            BulkCopyDocAssoDoc((int)NucleusEnumerators.Document.AssociationType.RELATIONAL);
+        }
 
-        /// <summary>Opens the local file of the selected document that the user has checked out.</summary>
+        /// <summary>
+        /// Opens the local file of the selected document that the user has checked out.
+        /// </summary>
         private void tsmOpenCheckoutFile_Click(object sender, EventArgs e)
         {
             DataRow dr = SelectedGridRow();
-            if (dr == null || !dr.Table.Columns.Contains("COUT_PATH")) return;
+            if (dr == null || !dr.Table.Columns.Contains("COUT_PATH"))
+            {
+                return;
+            }
             string sFile = Path.Combine(dr["COUT_PATH"].ToString(), dr.Table.Columns.Contains("ORIGINAL_F_NAME") ? dr["ORIGINAL_F_NAME"].ToString() : string.Empty);
             if (dr["COUT_BY"].ToString() != oTools.LoginName || !File.Exists(sFile))
             {
@@ -420,42 +669,87 @@ namespace WelleRa
             Process.Start(sFile);
         }
 
-        /// <summary>Sets the internal response (status code) of the selected documents, picked in frmSelectInternalStatusCode.</summary>
+        /// <summary>
+        /// Sets the internal response (status code) of the selected documents, picked in frmSelectInternalStatusCode.
+        /// </summary>
         private void tsmUpdateIntResponse_Click(object sender, EventArgs e)
         {
             List<int> lstDocs = SelectedDocIds();
-            if (lstDocs.Count == 0) return;
+            if (lstDocs.Count == 0)
+            {
+                return;
+            }
             Search.frmSelectInternalStatusCode oCode = new Search.frmSelectInternalStatusCode(ref oTools);
             oCode.ShowDialog();
             DataSet ds = oCode.coDs;
             oCode.Dispose();
-            if (ds == null || ds.Tables.Count == 0 || ds.Tables[0].Rows.Count == 0) return;
+            if (ds == null || ds.Tables.Count == 0 || ds.Tables[0].Rows.Count == 0)
+            {
+                return;
+            }
             foreach (int iDocId in lstDocs)
+            {
                 Exec("UPDATE DOC_INFO SET INT_APPR_STATUS_CODE = @p0 WHERE IDOC_ID = @p1", ds.Tables[0].Rows[0]["INTR_STAT_CODE"].ToString(), iDocId);
+            }
             RefreshRightClick();
         }
 
-        /// <summary>Sets the approval status code: tasks through the WBS tools, documents with the code the user gives.</summary>
+        /// <summary>
+        /// Sets the approval status code: tasks through the WBS tools, documents with the code the user gives.
+        /// </summary>
         private void tsmUpdateAppStatusCode_Click(object sender, EventArgs e)
         {
             DataRow dr = SelectedGridRow();
-            if (dr == null) return;
-            if (oTools.ConvertToInt(dr["OBJECT"].ToString()) == (int)Enumerators.Objects.Task) { tsmUpdateApprovalStatusCode_Click(sender, e); return; }
+            if (dr == null)
+            {
+                return;
+            }
+            if (oTools.ConvertToInt(dr["OBJECT"].ToString()) == (int)Enumerators.Objects.Task)
+            {
+                tsmUpdateApprovalStatusCode_Click(sender, e);
+                return;
+            }
             List<int> lstDocs = SelectedDocIds();
             string sCode = lstDocs.Count > 0 ? AskText(tsmUpdateAppStatusCode.Text, "Approval status code") : null;
-            if (sCode == null) return;
+            if (sCode == null)
+            {
+                return;
+            }
             foreach (int iDocId in lstDocs)
+            {
                 Exec("UPDATE DOC_INFO SET APP_STAT_CODE = @p0 WHERE IDOC_ID = @p1", sCode, iDocId);
+            }
             RefreshRightClick();
         }
 
-        private void tsmReAssignTask_Click(object sender, EventArgs e) { ShowReAssignUser(); }
-        private void tsmComplete_Click(object sender, EventArgs e) { tsmCompleteTask_Click(sender, e); }
-        private void nbiComplete_LinkClicked(object sender, NavBarLinkEventArgs e) { tsmCompleteTask_Click(sender, e); }
-        private void tsmPartProperties_Click(object sender, EventArgs e) { nbiPartProperties_LinkClicked(sender, null); }
-        private void tsmBOMComparison_Click(object sender, EventArgs e) { nbiBOMComparison_LinkClicked(sender, null); }
+        private void tsmReAssignTask_Click(object sender, EventArgs e)
+        {
+            ShowReAssignUser();
+        }
 
-        /// <summary>Compares BOMs in the BOM explorer (comparison view).</summary>
+        private void tsmComplete_Click(object sender, EventArgs e)
+        {
+            tsmCompleteTask_Click(sender, e);
+        }
+
+        private void nbiComplete_LinkClicked(object sender, NavBarLinkEventArgs e)
+        {
+            tsmCompleteTask_Click(sender, e);
+        }
+
+        private void tsmPartProperties_Click(object sender, EventArgs e)
+        {
+            nbiPartProperties_LinkClicked(sender, null);
+        }
+
+        private void tsmBOMComparison_Click(object sender, EventArgs e)
+        {
+            nbiBOMComparison_LinkClicked(sender, null);
+        }
+
+        /// <summary>
+        /// Compares BOMs in the BOM explorer (comparison view).
+        /// </summary>
         private void nbiBOMComparison_LinkClicked(object sender, NavBarLinkEventArgs e)
         {
             bool bClose = true;
@@ -465,22 +759,45 @@ namespace WelleRa
             oBOMExplorer.Show();
         }
 
-        private void nbiBOMDataLoader_LinkClicked(object sender, NavBarLinkEventArgs e) { OpenBOMImportWizard(); }
+        private void nbiBOMDataLoader_LinkClicked(object sender, NavBarLinkEventArgs e)
+        {
+            OpenBOMImportWizard();
+        }
 
-        /// <summary>Replaces the files of several documents at once.</summary>
+        /// <summary>
+        /// Replaces the files of several documents at once.
+        /// </summary>
         private void nbiBulkReaplceFiles_LinkClicked(object sender, NavBarLinkEventArgs e)
         {
             ShowModule(ref ofrmReplaceFiles, () => new Document.frmMultipleReplace(ref oTools));
         }
 
-        private void nbiWrenchBlog_LinkClicked(object sender, NavBarLinkEventArgs e) { ShowModule(ref pBlog, () => new WrenchBlog.frmBLOGMain(ref oTools)); }
-        private void nbiDashBoard_LinkClicked(object sender, NavBarLinkEventArgs e) { ShowDashboard(); }
-        private void nbiSearchObject_LinkClicked(object sender, NavBarLinkEventArgs e) { ShowDocSearch(); }
+        private void nbiWrenchBlog_LinkClicked(object sender, NavBarLinkEventArgs e)
+        {
+            ShowModule(ref pBlog, () => new WrenchBlog.frmBLOGMain(ref oTools));
+        }
 
-        /// <summary>Opens the focused row's folder (a level or personal folder row) in the tree.</summary>
-        private void nbiOpenFolder_LinkClicked(object sender, NavBarLinkEventArgs e) { OpenObjectDetails(); }
+        private void nbiDashBoard_LinkClicked(object sender, NavBarLinkEventArgs e)
+        {
+            ShowDashboard();
+        }
 
-        /// <summary>Searches change requests (or change notes on a change-note level) and opens the one picked.</summary>
+        private void nbiSearchObject_LinkClicked(object sender, NavBarLinkEventArgs e)
+        {
+            ShowDocSearch();
+        }
+
+        /// <summary>
+        /// Opens the focused row's folder (a level or personal folder row) in the tree.
+        /// </summary>
+        private void nbiOpenFolder_LinkClicked(object sender, NavBarLinkEventArgs e)
+        {
+            OpenObjectDetails();
+        }
+
+        /// <summary>
+        /// Searches change requests (or change notes on a change-note level) and opens the one picked.
+        /// </summary>
         private void tsmSearchDCR_DCN_Click(object sender, EventArgs e)
         {
             DataSet oDs = null;
@@ -490,147 +807,323 @@ namespace WelleRa
             int iResult = bCN ? oSearch.Get_DCN(ref oDs, false, ref sErrSearch) : oSearch.Get_DCR(ref oDs, MdiParent, 0, ref sErrSearch);
             if (iResult != 1 || oDs == null || oDs.Tables.Count == 0 || oDs.Tables[0].Rows.Count == 0)
             {
-                if (sErrSearch.Length > 0) MessageBox.Show(sErrSearch, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                if (sErrSearch.Length > 0)
+                {
+                    MessageBox.Show(sErrSearch, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                }
                 return;
             }
             DataRow dr = oDs.Tables[0].Rows[0];
-            if (bCN) OpenScreens(Enumerators.Objects.ChangeNote, oTools.ConvertToInt(dr["DCN_ID"].ToString()), -999, dr["DCN_REF_NO"].ToString());
-            else OpenCR(oTools.ConvertToInt(dr["CR_ID"].ToString()), -999, dr["CR_REF_NO"].ToString());
+            if (bCN)
+            {
+                OpenScreens(Enumerators.Objects.ChangeNote, oTools.ConvertToInt(dr["DCN_ID"].ToString()), -999, dr["DCN_REF_NO"].ToString());
+            }
+            else
+            {
+                OpenCR(oTools.ConvertToInt(dr["CR_ID"].ToString()), -999, dr["CR_REF_NO"].ToString());
+            }
         }
 
         #endregion
 
         #region Attachments and correspondence menus (act on the selected row)
 
-        private void tsmiAView_Click(object sender, EventArgs e) { tsmView_Click(sender, e); }
-        private void tsmiAOpenWith_Click(object sender, EventArgs e) { tsmOpenWith_Click(sender, e); }
-        private void tsmiAShowDetails_Click(object sender, EventArgs e) { tsmShowDetails_Click(sender, e); }
-        private void tsmiACheckOut_Click(object sender, EventArgs e) { tsmCheckOut_Click(sender, e); }
-        private void tsmiACheckIn_Click(object sender, EventArgs e) { tsmCheckIn_Click(sender, e); }
-        private void tsmiACopyOut_Click(object sender, EventArgs e) { tsmCopyOut_Click(sender, e); }
-        private void tsmiAReplace_Click(object sender, EventArgs e) { tsmnuReplace_Click(sender, e); }
-        private void tsmiARemove_Click(object sender, EventArgs e) { tsmRemove_Click(sender, e); }
-        private void tsmiADelete_Click(object sender, EventArgs e) { tsmRemove_Click(sender, e); }
-        private void tsmiARemoveFromPF_Click(object sender, EventArgs e) { RemovePFObject(sender, e); }
-        private void tsmiASendMail_Click(object sender, EventArgs e) { tsmSendMail_Click(sender, e); }
-        private void tsmiASendNotification_Click(object sender, EventArgs e) { tsmSendNotification_Click(sender, e); }
-        private void tsmiAAttach_Click(object sender, EventArgs e) { tsmAttachments_Click(sender, e); }
+        private void tsmiAView_Click(object sender, EventArgs e)
+        {
+            tsmView_Click(sender, e);
+        }
 
-        /// <summary>Adds an external markup to the selected document.</summary>
+        private void tsmiAOpenWith_Click(object sender, EventArgs e)
+        {
+            tsmOpenWith_Click(sender, e);
+        }
+
+        private void tsmiAShowDetails_Click(object sender, EventArgs e)
+        {
+            tsmShowDetails_Click(sender, e);
+        }
+
+        private void tsmiACheckOut_Click(object sender, EventArgs e)
+        {
+            tsmCheckOut_Click(sender, e);
+        }
+
+        private void tsmiACheckIn_Click(object sender, EventArgs e)
+        {
+            tsmCheckIn_Click(sender, e);
+        }
+
+        private void tsmiACopyOut_Click(object sender, EventArgs e)
+        {
+            tsmCopyOut_Click(sender, e);
+        }
+
+        private void tsmiAReplace_Click(object sender, EventArgs e)
+        {
+            tsmnuReplace_Click(sender, e);
+        }
+
+        private void tsmiARemove_Click(object sender, EventArgs e)
+        {
+            tsmRemove_Click(sender, e);
+        }
+
+        private void tsmiADelete_Click(object sender, EventArgs e)
+        {
+            tsmRemove_Click(sender, e);
+        }
+
+        private void tsmiARemoveFromPF_Click(object sender, EventArgs e)
+        {
+            RemovePFObject(sender, e);
+        }
+
+        private void tsmiASendMail_Click(object sender, EventArgs e)
+        {
+            tsmSendMail_Click(sender, e);
+        }
+
+        private void tsmiASendNotification_Click(object sender, EventArgs e)
+        {
+            tsmSendNotification_Click(sender, e);
+        }
+
+        private void tsmiAAttach_Click(object sender, EventArgs e)
+        {
+            tsmAttachments_Click(sender, e);
+        }
+
+        /// <summary>
+        /// Adds an external markup to the selected document.
+        /// </summary>
         private void tsmiAAddExternalMarkup_Click(object sender, EventArgs e)
         {
             List<int> lstDocs = SelectedDocIds();
-            if (lstDocs.Count > 0) AddComment(2, lstDocs[0]);
+            if (lstDocs.Count > 0)
+            {
+                AddComment(2, lstDocs[0]);
+            }
         }
 
-        private void tsmCorresReply_Click(object sender, EventArgs e) { tsmAddNewReply_Click(sender, e); }
-        private void tsmCorresReplyAll_Click(object sender, EventArgs e) { tsmAddNewReply_Click(sender, e); }
-        private void tsmCorresForward_Click(object sender, EventArgs e) { tsmSendMail_Click(sender, e); }
-        private void tsmCorresCopy_Click(object sender, EventArgs e) { tsmCopyOut_Click(sender, e); }
-        private void tsmCorresPrint_Click(object sender, EventArgs e) { tsmPrint_Click(sender, e); }
-        private void tsmCorresRemove_Click(object sender, EventArgs e) { tsmRemove_Click(sender, e); }
-        private void tsmCorresRefresh_Click(object sender, EventArgs e) { RefreshRightClick(); }
+        private void tsmCorresReply_Click(object sender, EventArgs e)
+        {
+            tsmAddNewReply_Click(sender, e);
+        }
+
+        private void tsmCorresReplyAll_Click(object sender, EventArgs e)
+        {
+            tsmAddNewReply_Click(sender, e);
+        }
+
+        private void tsmCorresForward_Click(object sender, EventArgs e)
+        {
+            tsmSendMail_Click(sender, e);
+        }
+
+        private void tsmCorresCopy_Click(object sender, EventArgs e)
+        {
+            tsmCopyOut_Click(sender, e);
+        }
+
+        private void tsmCorresPrint_Click(object sender, EventArgs e)
+        {
+            tsmPrint_Click(sender, e);
+        }
+
+        private void tsmCorresRemove_Click(object sender, EventArgs e)
+        {
+            tsmRemove_Click(sender, e);
+        }
+
+        private void tsmCorresRefresh_Click(object sender, EventArgs e)
+        {
+            RefreshRightClick();
+        }
 
         #endregion
 
         #region Grid editors and grid events
 
-        private void RPIView_OpenLink(object sender, DevExpress.XtraEditors.Controls.OpenLinkEventArgs e) { OnGridLink(() => tsmView_Click(sender, e)); }
-        private void RPIView_ButtonClick(object sender, DevExpress.XtraEditors.Controls.ButtonPressedEventArgs e) { OnGridLink(() => tsmView_Click(sender, e)); }
-        private void RPIView_ButtonPressed(object sender, DevExpress.XtraEditors.Controls.ButtonPressedEventArgs e) { OnGridLink(() => tsmView_Click(sender, e)); }
-        private void RPIView_Click(object sender, EventArgs e) { OnGridLink(() => tsmView_Click(sender, e)); }
-        private void RPIView_DoubleClick(object sender, EventArgs e) { OnGridLink(() => tsmView_Click(sender, e)); }
+        private void RPIView_OpenLink(object sender, DevExpress.XtraEditors.Controls.OpenLinkEventArgs e)
+        {
+            OnGridLink(() => tsmView_Click(sender, e));
+        }
 
-        /// <summary>A press on the view link selects its row first, so that the view acts on it.</summary>
+        private void RPIView_ButtonClick(object sender, DevExpress.XtraEditors.Controls.ButtonPressedEventArgs e)
+        {
+            OnGridLink(() => tsmView_Click(sender, e));
+        }
+
+        private void RPIView_ButtonPressed(object sender, DevExpress.XtraEditors.Controls.ButtonPressedEventArgs e)
+        {
+            OnGridLink(() => tsmView_Click(sender, e));
+        }
+
+        private void RPIView_Click(object sender, EventArgs e)
+        {
+            OnGridLink(() => tsmView_Click(sender, e));
+        }
+
+        private void RPIView_DoubleClick(object sender, EventArgs e)
+        {
+            OnGridLink(() => tsmView_Click(sender, e));
+        }
+
+        /// <summary>
+        /// A press on the view link selects its row first, so that the view acts on it.
+        /// </summary>
         private void RPIView_MouseDown(object sender, MouseEventArgs e)
         {
             GridHitInfo hi = gvObjects.CalcHitInfo(gcObjets.PointToClient(Control.MousePosition));
-            if (hi.RowHandle < 0) return;
+            if (hi.RowHandle < 0)
+            {
+                return;
+            }
             gvObjects.FocusedRowHandle = hi.RowHandle;
             gvObjects.ClearSelection();
             gvObjects.SelectRow(hi.RowHandle);
         }
 
-        private void RPIShowDetails_OpenLink(object sender, DevExpress.XtraEditors.Controls.OpenLinkEventArgs e) { OnGridLink(ShowDetails); }
-        private void RPIShowDetails_ButtonClick(object sender, DevExpress.XtraEditors.Controls.ButtonPressedEventArgs e) { OnGridLink(ShowDetails); }
-        private void RPIShowDetails_ButtonPressed(object sender, DevExpress.XtraEditors.Controls.ButtonPressedEventArgs e) { OnGridLink(ShowDetails); }
-        private void RPIShowDetails_Click(object sender, EventArgs e) { OnGridLink(ShowDetails); }
+        private void RPIShowDetails_OpenLink(object sender, DevExpress.XtraEditors.Controls.OpenLinkEventArgs e)
+        {
+            OnGridLink(ShowDetails);
+        }
 
-        /// <summary>Entering the details link keeps the row it belongs to selected.</summary>
+        private void RPIShowDetails_ButtonClick(object sender, DevExpress.XtraEditors.Controls.ButtonPressedEventArgs e)
+        {
+            OnGridLink(ShowDetails);
+        }
+
+        private void RPIShowDetails_ButtonPressed(object sender, DevExpress.XtraEditors.Controls.ButtonPressedEventArgs e)
+        {
+            OnGridLink(ShowDetails);
+        }
+
+        private void RPIShowDetails_Click(object sender, EventArgs e)
+        {
+            OnGridLink(ShowDetails);
+        }
+
+        /// <summary>
+        /// Entering the details link keeps the row it belongs to selected.
+        /// </summary>
         private void RPIShowDetails_Enter(object sender, EventArgs e)
         {
-            if (gvObjects.FocusedRowHandle < 0) return;
+            if (gvObjects.FocusedRowHandle < 0)
+            {
+                return;
+            }
             gvObjects.ClearSelection();
             gvObjects.SelectRow(gvObjects.FocusedRowHandle);
         }
 
         private void RPIShowDetails_KeyDown(object sender, KeyEventArgs e)
         {
-            if (e.KeyCode == Keys.Enter) { ShowDetails(); e.Handled = true; }
+            if (e.KeyCode == Keys.Enter)
+            {
+                ShowDetails();
+                e.Handled = true;
+            }
         }
 
-        /// <summary>Shows the focused object's number, description and last edit in the header.</summary>
+        /// <summary>
+        /// Shows the focused object's number, description and last edit in the header.
+        /// </summary>
         private void gvObjects_Click(object sender, EventArgs e)
         {
             DataRow dr = SelectedGridRow();
-            if (dr == null) return;
+            if (dr == null)
+            {
+                return;
+            }
             lblObjectNo.Text = dr.Table.Columns.Contains("ITEM_NO") ? dr["ITEM_NO"].ToString() : string.Empty;
             lblObjectDesc.Text = dr.Table.Columns.Contains("ITEM_DESCR") ? dr["ITEM_DESCR"].ToString() : string.Empty;
             lblLastEditedOn.Text = dr.Table.Columns.Contains("LAST_EDITED_ON") ? dr["LAST_EDITED_ON"].ToString() : string.Empty;
             lblCaptionLastEditedOn.Visible = lblLastEditedOn.Text.Length > 0;
         }
 
-        /// <summary>Keeps the header on the selection and shows how many objects are selected.</summary>
+        /// <summary>
+        /// Keeps the header on the selection and shows how many objects are selected.
+        /// </summary>
         private void gvObjects_SelectionChanged(object sender, DevExpress.Data.SelectionChangedEventArgs e)
         {
             gvObjects_Click(sender, e);
             GridView oView = gcObjets.DefaultView as GridView;
             if (oView != null && oView.SelectedRowsCount > 1)
+            {
                 lblObjectCount.Text = oView.SelectedRowsCount + " of " + oView.RowCount + " Items selected";
+            }
             else
+            {
                 ShowItemCount();
+            }
         }
 
-        /// <summary>Export: the grid as an Excel file where the user chooses.</summary>
+        /// <summary>
+        /// Export: the grid as an Excel file where the user chooses.
+        /// </summary>
         private void tsbExport_Click(object sender, EventArgs e)
         {
-            if (gcObjets.DataSource == null) return;
+            if (gcObjets.DataSource == null)
+            {
+                return;
+            }
             using (SaveFileDialog sfd = new SaveFileDialog())
             {
                 sfd.Filter = "Excel files (*.xls)|*.xls";
                 sfd.FileName = lblObject.Text;
-                if (sfd.ShowDialog() == DialogResult.OK) gcObjets.ExportToXls(sfd.FileName);
+                if (sfd.ShowDialog() == DialogResult.OK)
+                {
+                    gcObjets.ExportToXls(sfd.FileName);
+                }
             }
         }
 
-        /// <summary>Search in the folder's content: the grid's filter row.</summary>
+        /// <summary>
+        /// Search in the folder's content: the grid's filter row.
+        /// </summary>
         private void tsmSearchItems_Click(object sender, EventArgs e)
         {
             gvObjects.OptionsView.ShowAutoFilterRow = !gvObjects.OptionsView.ShowAutoFilterRow;
             tsmSearchItems.Checked = gvObjects.OptionsView.ShowAutoFilterRow;
         }
 
-        private void tsSearch_Click(object sender, EventArgs e) { ShowDocSearch(); }
+        private void tsSearch_Click(object sender, EventArgs e)
+        {
+            ShowDocSearch();
+        }
 
-        /// <summary>Arranges the objects by name.</summary>
+        /// <summary>
+        /// Arranges the objects by name.
+        /// </summary>
         private void tsmArrangeByName_Click(object sender, EventArgs e)
         {
             DataView dv = gcObjets.DataSource as DataView;
-            if (dv == null || !dv.Table.Columns.Contains("ITEM_NO")) return;
+            if (dv == null || !dv.Table.Columns.Contains("ITEM_NO"))
+            {
+                return;
+            }
             dv.Sort = "ITEM_NO";
             gcObjets.RefreshDataSource();
             tsmArrangeByName.Checked = true;
             tsmArrangeByModified.Checked = false;
         }
 
-        /// <summary>Arranges the objects by their last modification.</summary>
-        private void tsmArrangeByModified_Click(object sender, EventArgs e) { ModifiedListView(); }
+        /// <summary>
+        /// Arranges the objects by their last modification.
+        /// </summary>
+        private void tsmArrangeByModified_Click(object sender, EventArgs e)
+        {
+            ModifiedListView();
+        }
 
         #endregion
 
         #region Views
 
-        /// <summary>The details (default) view.</summary>
+        /// <summary>
+        /// The details (default) view.
+        /// </summary>
         private void tsmiDetails_Click(object sender, EventArgs e)
         {
             IsViewToolStripClicked_Explicitly = true;
@@ -638,7 +1131,9 @@ namespace WelleRa
             RefreshRightClick();
         }
 
-        /// <summary>The normal view of the focused level's objects (its saved normal layout).</summary>
+        /// <summary>
+        /// The normal view of the focused level's objects (its saved normal layout).
+        /// </summary>
         private void tsmiNormalView_Click(object sender, EventArgs e)
         {
             IsViewToolStripClicked_Explicitly = true;
@@ -648,7 +1143,9 @@ namespace WelleRa
             ToolStrip_ChangeImage(tsmiNormalView.Text);
         }
 
-        /// <summary>The advanced view of the grid.</summary>
+        /// <summary>
+        /// The advanced view of the grid.
+        /// </summary>
         private void tsbAdvanced_Click(object sender, EventArgs e)
         {
             IsViewToolStripClicked_Explicitly = true;
@@ -656,7 +1153,9 @@ namespace WelleRa
             RefreshRightClick();
         }
 
-        /// <summary>The level's default view (the view saved as default for this object type and level).</summary>
+        /// <summary>
+        /// The level's default view (the view saved as default for this object type and level).
+        /// </summary>
         private void tsmiGenealogyDefaultView_Click(object sender, EventArgs e)
         {
             int iDefaultViewId = 0;
@@ -666,10 +1165,17 @@ namespace WelleRa
             ToolStrip_ChangeImage("Default View");
         }
 
-        /// <summary>The view button itself shows its list of views.</summary>
-        private void toolStripDropDownButton2_Click(object sender, EventArgs e) { toolStripDropDownButton2.ShowDropDown(); }
+        /// <summary>
+        /// The view button itself shows its list of views.
+        /// </summary>
+        private void toolStripDropDownButton2_Click(object sender, EventArgs e)
+        {
+            toolStripDropDownButton2.ShowDropDown();
+        }
 
-        /// <summary>Before the list opens: custom views only for leaf levels, the current view ticked.</summary>
+        /// <summary>
+        /// Before the list opens: custom views only for leaf levels, the current view ticked.
+        /// </summary>
         private void toolStripDropDownButton2_DropDownOpening(object sender, EventArgs e)
         {
             tsmiCustomView.Enabled = bIsLastSetLeafLeval;
@@ -681,59 +1187,103 @@ namespace WelleRa
 
         #region Navigation pane and tooltips
 
-        /// <summary>Activating a navigation group shows its content (recent items are read again).</summary>
+        /// <summary>
+        /// Activating a navigation group shows its content (recent items are read again).
+        /// </summary>
         private void nbcOptions_ActiveGroupChanged(object sender, NavBarGroupEventArgs e)
         {
-            if (e.Group == nbgRecentItems) LoadRecentItems();
-            else if (e.Group == nbgFolders && xtlExplorer.FocusedNode != null) ShowAddress();
+            if (e.Group == nbgRecentItems)
+            {
+                LoadRecentItems();
+            }
+            else if (e.Group == nbgFolders && xtlExplorer.FocusedNode != null)
+            {
+                ShowAddress();
+            }
         }
 
-        /// <summary>A click on the navigation pane puts the focus on the tree when the folders group is active.</summary>
+        /// <summary>
+        /// A click on the navigation pane puts the focus on the tree when the folders group is active.
+        /// </summary>
         private void nbcOptions_Click_1(object sender, EventArgs e)
         {
-            if (nbcOptions.ActiveGroup == nbgFolders) xtlExplorer.Focus();
+            if (nbcOptions.ActiveGroup == nbgFolders)
+            {
+                xtlExplorer.Focus();
+            }
         }
 
-        /// <summary>The document search group follows its item's visibility.</summary>
+        /// <summary>
+        /// The document search group follows its item's visibility.
+        /// </summary>
         private void nbgDocumentSearch_ItemChanged(object sender, EventArgs e)
         {
             nbgDocumentSearch.Visible = nbiSearch.Visible;
         }
 
-        /// <summary>Tooltips of the recent list: the object and when it was last used.</summary>
+        /// <summary>
+        /// Tooltips of the recent list: the object and when it was last used.
+        /// </summary>
         private void toolTipController_GetActiveObjectInfo(object sender, ToolTipControllerGetActiveObjectInfoEventArgs e)
         {
-            if (e.SelectedControl != grdResentList) return;
+            if (e.SelectedControl != grdResentList)
+            {
+                return;
+            }
             GridHitInfo hi = gridView1.CalcHitInfo(e.ControlMousePosition);
-            if (hi.RowHandle < 0) return;
+            if (hi.RowHandle < 0)
+            {
+                return;
+            }
             DataRow dr = gridView1.GetDataRow(hi.RowHandle);
-            if (dr == null) return;
+            if (dr == null)
+            {
+                return;
+            }
             e.Info = new ToolTipControlInfo(hi.RowHandle.ToString(), dr["OBJECT_NAME"] + "\n" + dr["LAST_USED_DATE"]);
         }
 
-        /// <summary>Tooltips of the object grid in the secondary controller: the object's number and description.</summary>
+        /// <summary>
+        /// Tooltips of the object grid in the secondary controller: the object's number and description.
+        /// </summary>
         private void toolTipController1_GetActiveObjectInfo(object sender, ToolTipControllerGetActiveObjectInfoEventArgs e)
         {
-            if (e.SelectedControl != gcObjets) return;
+            if (e.SelectedControl != gcObjets)
+            {
+                return;
+            }
             GridHitInfo hi = gvObjects.CalcHitInfo(e.ControlMousePosition);
-            if (hi.RowHandle < 0) return;
+            if (hi.RowHandle < 0)
+            {
+                return;
+            }
             DataRow dr = gvObjects.GetDataRow(hi.RowHandle);
             if (dr != null && dr.Table.Columns.Contains("ITEM_DESCR"))
+            {
                 e.Info = new ToolTipControlInfo(hi.RowHandle.ToString(), dr["ITEM_NO"] + "\n" + dr["ITEM_DESCR"]);
+            }
         }
 
         #endregion
 
         #region Folder search
 
-        /// <summary>Finds the next level whose code (or name, per "search in") contains the text, and focuses it.</summary>
+        /// <summary>
+        /// Finds the next level whose code (or name, per "search in") contains the text, and focuses it.
+        /// </summary>
         private void btnFolderSearch_Click(object sender, EventArgs e)
         {
             string sFind = cboFindText.Text.Trim();
-            if (sFind.Length == 0 || oDtFolder == null) return;
+            if (sFind.Length == 0 || oDtFolder == null)
+            {
+                return;
+            }
             string sColumn = cboSearchIn.SelectedIndex == 0 ? "LEVEL_CODE" : "LVL_CODE_DISP_STRING";
             DataRow[] drFound = oDtFolder.Select(sColumn + " LIKE '%" + oTools.CompileSQL(sFind).Replace("[", "[[]").Replace("%", "[%]").Replace("*", "[*]") + "%'");
-            if (sFind != sPrevSearchWord || sColumn != sPrevSearchKey) iSearchCurrentRow = -1;
+            if (sFind != sPrevSearchWord || sColumn != sPrevSearchKey)
+            {
+                iSearchCurrentRow = -1;
+            }
             sPrevSearchWord = sFind;
             sPrevSearchKey = sColumn;
             iSearchRowCount = drFound.Length;
@@ -743,11 +1293,16 @@ namespace WelleRa
                 return;
             }
             iSearchCurrentRow = (iSearchCurrentRow + 1) % drFound.Length;
-            if (!cboFindText.Items.Contains(sFind)) cboFindText.Items.Insert(0, sFind);
+            if (!cboFindText.Items.Contains(sFind))
+            {
+                cboFindText.Items.Insert(0, sFind);
+            }
             GotoFolder(oTools.ConvertToInt(drFound[iSearchCurrentRow]["GENO_KEY"].ToString()));
         }
 
-        /// <summary>Closes the folder search.</summary>
+        /// <summary>
+        /// Closes the folder search.
+        /// </summary>
         private void pbSearchClose_Click(object sender, EventArgs e)
         {
             pnlFolderSearch.Visible = false;
@@ -766,8 +1321,15 @@ namespace WelleRa
         {
             bool bRoot = NodeInt("GENO_KEY") == iPersonalFoderId;
             bool bFolder = NodeInt("IS_P_FOLDER_ITEM") == 1;
-            if (!bRoot && !bFolder) { e.Cancel = true; return; }
-            foreach (ToolStripItem oItem in cmnuPersonalFolder.Items) oItem.Visible = bFolder;
+            if (!bRoot && !bFolder)
+            {
+                e.Cancel = true;
+                return;
+            }
+            foreach (ToolStripItem oItem in cmnuPersonalFolder.Items)
+            {
+                oItem.Visible = bFolder;
+            }
             tsmAddFolder.Visible = true;
             tsmUnhidePF.Visible = true;
             tsmPastePF.Visible = true;
@@ -776,23 +1338,35 @@ namespace WelleRa
             tsmDeleteFolder.Enabled = tsmCreateRule.Enabled = tsmInheritRule.Enabled = bFolder && IsFolderOwner(NodeInt("GENO_KEY"));
         }
 
-        /// <summary>True when the user created the folder.</summary>
+        /// <summary>
+        /// True when the user created the folder.
+        /// </summary>
         private bool IsFolderOwner(int iFolderId)
         {
             DataTable dt = Qry("SELECT COUNT(1) FROM EXPLORER_FOLDER WHERE FOLDER_ID = @p0 AND LOGIN_NAME = @p1", iFolderId, oTools.LoginName);
             return oTools.ConvertToInt(dt.Rows[0][0].ToString()) > 0;
         }
 
-        /// <summary>"Add folder" opens its list (single folder, template, import).</summary>
-        private void tsmAddFolder_Click(object sender, EventArgs e) { tsmAddFolder.ShowDropDown(); }
+        /// <summary>
+        /// "Add folder" opens its list (single folder, template, import).
+        /// </summary>
+        private void tsmAddFolder_Click(object sender, EventArgs e)
+        {
+            tsmAddFolder.ShowDropDown();
+        }
 
-        /// <summary>Creates one folder under the focused folder (or the Smart Folders root), named by the user.</summary>
+        /// <summary>
+        /// Creates one folder under the focused folder (or the Smart Folders root), named by the user.
+        /// </summary>
         private void tsmSingleFolder_Click(object sender, EventArgs e)
         {
             try
             {
                 string sName = AskText(tsmSingleFolder.Text, "Folder name");
-                if (sName == null) return;
+                if (sName == null)
+                {
+                    return;
+                }
                 int iParent = NodeInt("IS_P_FOLDER_ITEM") == 1 ? NodeInt("GENO_KEY") : 0;
                 int iNewId = CreatePersonalFolder(iParent, sName);
                 RefreshExplorerTree();
@@ -810,9 +1384,15 @@ namespace WelleRa
         /// </summary>
         private int CreatePersonalFolder(int iParent, string sName)
         {
-            if (sName.Length > 300) throw new Exception(MsgManager.GetMessage("M_1766"));
+            if (sName.Length > 300)
+            {
+                throw new Exception(MsgManager.GetMessage("M_1766"));
+            }
             DataTable dtDup = Qry("SELECT COUNT(1) FROM EXPLORER_FOLDER WHERE LOGIN_NAME = @p0 AND PARENT_FOLDER_ID = @p1 AND FOLDER_NAME = @p2", oTools.LoginName, iParent, sName);
-            if (oTools.ConvertToInt(dtDup.Rows[0][0].ToString()) > 0) throw new Exception(MsgManager.GetMessage("M_17333"));
+            if (oTools.ConvertToInt(dtDup.Rows[0][0].ToString()) > 0)
+            {
+                throw new Exception(MsgManager.GetMessage("M_17333"));
+            }
             int iType = 0, iSubType = 0;
             string sPath = sName;
             if (iParent > 0)
@@ -826,41 +1406,63 @@ namespace WelleRa
                 }
             }
             int iNewId = -1;
-            if (oTools.GetNextID("NEXT_FOLDER_ID", "SYS_COUNTERS", ref iNewId, ref sErr) < 1) throw new Exception(sErr);
+            if (oTools.GetNextID("NEXT_FOLDER_ID", "SYS_COUNTERS", ref iNewId, ref sErr) < 1)
+            {
+                throw new Exception(sErr);
+            }
             Exec("INSERT INTO EXPLORER_FOLDER (FOLDER_ID, PARENT_FOLDER_ID, FOLDER_NAME, LOGIN_NAME, FOLDER_STRING, FOLDER_TYPE, FOLDER_SUB_TYPE,"
                 + " IS_PUBLISHED_FOLDER, DISPLAY_COUNT, MANUALY_ADDED_ONLY) VALUES (@p0, @p1, @p2, @p3, @p4, @p5, @p6, 0, 0, 0)", iNewId, iParent, sName, oTools.LoginName, sPath, iType, iSubType);
             CachDirty();
             return iNewId;
         }
 
-        /// <summary>Renames the focused folder: the new name goes through RenamePersonalFolders' checks and update.</summary>
+        /// <summary>
+        /// Renames the focused folder: the new name goes through RenamePersonalFolders' checks and update.
+        /// </summary>
         private void tsmRenameFolder_Click(object sender, EventArgs e)
         {
             int iFolderId = FocusedFolderId();
-            if (iFolderId < 0 || xtlExplorer.FocusedNode == null) return;
+            if (iFolderId < 0 || xtlExplorer.FocusedNode == null)
+            {
+                return;
+            }
             sFolderNameOld = xtlExplorer.FocusedNode.GetValue("LVL_CODE_DISP_STRING").ToString();
             string sName = AskText(tsmRenameFolder.Text, "New folder name");
-            if (sName == null || sName == sFolderNameOld) return;
+            if (sName == null || sName == sFolderNameOld)
+            {
+                return;
+            }
             RN_FolderId = iFolderId;
             string sErrRename = string.Empty;
             xtlExplorer.FocusedNode.SetValue("LVL_CODE_DISP_STRING", sName);
             RenamePersonalFolders(ref sErrRename);
             RN_FolderId = 0;
-            if (sErrRename.Length > 0) MessageBox.Show(sErrRename, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            if (sErrRename.Length > 0)
+            {
+                MessageBox.Show(sErrRename, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            }
             RefreshExplorerTree();
         }
 
-        /// <summary>Deletes the focused folder and its sub-folders (the owner's only) after confirmation.</summary>
+        /// <summary>
+        /// Deletes the focused folder and its sub-folders (the owner's only) after confirmation.
+        /// </summary>
         private void tsmDeleteFolder_Click(object sender, EventArgs e)
         {
             int iFolderId = FocusedFolderId();
-            if (iFolderId < 0) return;
+            if (iFolderId < 0)
+            {
+                return;
+            }
             if (!IsFolderOwner(iFolderId))
             {
                 MessageBox.Show(MsgManager.GetMessage("M_17329"), oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return;
             }
-            if (MessageBox.Show(MsgManager.GetMessage("M_8084"), oTools.ApplicationName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes) return;
+            if (MessageBox.Show(MsgManager.GetMessage("M_8084"), oTools.ApplicationName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
+            {
+                return;
+            }
             bIsFromDeletePersonalFolder = true;
             try
             {
@@ -879,34 +1481,54 @@ namespace WelleRa
                 RefreshExplorerTree();
                 GotoFolder(iPersonalFoderId);
             }
-            finally { bIsFromDeletePersonalFolder = false; }
+            finally
+            {
+                bIsFromDeletePersonalFolder = false;
+            }
         }
 
-        /// <summary>The folder and all folders below it (from the tree's rows).</summary>
+        /// <summary>
+        /// The folder and all folders below it (from the tree's rows).
+        /// </summary>
         private void CollectFolderBranch(int iFolderId, List<int> lstIds)
         {
             lstIds.Add(iFolderId);
             foreach (DataRow dr in oDtFolder.Select("IS_P_FOLDER_ITEM = 1 AND PARENT_GENO_KEY = " + iFolderId))
+            {
                 CollectFolderBranch(oTools.ConvertToInt(dr["GENO_KEY"].ToString()), lstIds);
+            }
         }
 
-        /// <summary>Copy: remembers the folder whose structure a paste copies.</summary>
+        /// <summary>
+        /// Copy: remembers the folder whose structure a paste copies.
+        /// </summary>
         private void tsmCopyPF_Click(object sender, EventArgs e)
         {
             int iFolderId = FocusedFolderId();
-            if (iFolderId > 0) iCopiedFolderId = iFolderId;
+            if (iFolderId > 0)
+            {
+                iCopiedFolderId = iFolderId;
+            }
         }
 
-        /// <summary>Paste: copies the copied folder and its sub-folders under the focused folder (or the root).</summary>
+        /// <summary>
+        /// Paste: copies the copied folder and its sub-folders under the focused folder (or the root).
+        /// </summary>
         private void tsmPastePF_Click(object sender, EventArgs e)
         {
             try
             {
-                if (iCopiedFolderId <= 0) return;
+                if (iCopiedFolderId <= 0)
+                {
+                    return;
+                }
                 int iTarget = NodeInt("IS_P_FOLDER_ITEM") == 1 ? NodeInt("GENO_KEY") : 0;
                 List<int> lstBranch = new List<int>();
                 CollectFolderBranch(iCopiedFolderId, lstBranch);
-                if (lstBranch.Contains(iTarget)) throw new Exception("A folder cannot be pasted into itself.");
+                if (lstBranch.Contains(iTarget))
+                {
+                    throw new Exception("A folder cannot be pasted into itself.");
+                }
                 int iNewId = CopyFolderBranch(iCopiedFolderId, iTarget);
                 RefreshExplorerTree();
                 GotoFolder(iNewId);
@@ -917,14 +1539,22 @@ namespace WelleRa
             }
         }
 
-        /// <summary>Copies a folder (by name, with its rule, documents and inherited values) under iParent, then its sub-folders; returns the new folder's id.</summary>
+        /// <summary>
+        /// Copies a folder (by name, with its rule, documents and inherited values) under iParent, then its sub-folders; returns the new folder's id.
+        /// </summary>
         private int CopyFolderBranch(int iFolderId, int iParent)
         {
             DataRow[] dr = oDtFolder.Select("IS_P_FOLDER_ITEM = 1 AND GENO_KEY = " + iFolderId);
-            if (dr.Length == 0) return -1;
+            if (dr.Length == 0)
+            {
+                return -1;
+            }
             string sName = dr[0]["LEVEL_DESCRIPTION"].ToString();
             DataTable dtDup = Qry("SELECT COUNT(1) FROM EXPLORER_FOLDER WHERE LOGIN_NAME = @p0 AND PARENT_FOLDER_ID = @p1 AND FOLDER_NAME = @p2", oTools.LoginName, iParent, sName);
-            if (oTools.ConvertToInt(dtDup.Rows[0][0].ToString()) > 0) sName = sName + " - Copy";
+            if (oTools.ConvertToInt(dtDup.Rows[0][0].ToString()) > 0)
+            {
+                sName = sName + " - Copy";
+            }
             int iNewId = CreatePersonalFolder(iParent, sName);
             // The copy keeps the folder's type, rule, documents and inherited values.
             DataRow drSrc = Qry("SELECT FOLDER_TYPE, FOLDER_SUB_TYPE, CRITERIA_ID, CUSTOM_RULE_ID, ORG_CONDITION, RULE_DESC, DISPLAY_COUNT, MANUALY_ADDED_ONLY FROM EXPLORER_FOLDER WHERE FOLDER_ID = @p0", iFolderId).Rows[0];
@@ -936,23 +1566,35 @@ namespace WelleRa
                 + " DEFAULT_VALUE_INTERNAL, DOC_BASIC, CORR_BASIC) SELECT @p0, FIELD_NAME, FIELD_DESCRIPTION, IS_MANDATORY, IS_CORRESPONDENCE, IS_CUSTOM, CUSTOMIZE_OBJECT, GROUP_ID,"
                 + " DEFAULT_VALUE, DEFAULT_VALUE_INTERNAL, DOC_BASIC, CORR_BASIC FROM PRSNL_FLDR_INHERIT_RULE WHERE FOLDER_ID = @p1", iNewId, iFolderId);
             foreach (DataRow drChild in oDtFolder.Select("IS_P_FOLDER_ITEM = 1 AND PARENT_GENO_KEY = " + iFolderId))
+            {
                 CopyFolderBranch(oTools.ConvertToInt(drChild["GENO_KEY"].ToString()), iNewId);
+            }
             return iNewId;
         }
 
-        /// <summary>Publishes the folder to users, groups and projects (frmPublishPF).</summary>
+        /// <summary>
+        /// Publishes the folder to users, groups and projects (frmPublishPF).
+        /// </summary>
         private void tsmPublishFolder_Click(object sender, EventArgs e)
         {
-            if (FocusedFolderId() < 0) return;
+            if (FocusedFolderId() < 0)
+            {
+                return;
+            }
             publishPF();
             RefreshExplorerTree();
         }
 
-        /// <summary>Hides the focused folder (and what is below it) for the user; unhide brings it back.</summary>
+        /// <summary>
+        /// Hides the focused folder (and what is below it) for the user; unhide brings it back.
+        /// </summary>
         private void tsmHidePF_Click(object sender, EventArgs e)
         {
             int iFolderId = FocusedFolderId();
-            if (iFolderId < 0) return;
+            if (iFolderId < 0)
+            {
+                return;
+            }
             bIsFromHidePF = true;
             try
             {
@@ -968,26 +1610,42 @@ namespace WelleRa
                 RefreshExplorerTree();
                 GotoFolder(iPersonalFoderId);
             }
-            finally { bIsFromHidePF = false; }
+            finally
+            {
+                bIsFromHidePF = false;
+            }
         }
 
-        /// <summary>Lists the user's hidden folders to unhide (frmUnhidePF, mode 0).</summary>
+        /// <summary>
+        /// Lists the user's hidden folders to unhide (frmUnhidePF, mode 0).
+        /// </summary>
         private void tsmUnhidePF_Click(object sender, EventArgs e)
         {
             frmUnhidePF ofrmUnhide = new frmUnhidePF(ref oTools, 0);
             // Mode 0 lists the folders it is handed (GENO_KEY, LEVEL_CODE): the user's hidden ones.
             ofrmUnhide.oDtHiddenModule = Qry("SELECT EF.FOLDER_ID GENO_KEY, EF.FOLDER_NAME LEVEL_CODE FROM EXPLORER_FOLDER EF INNER JOIN WS_HIDDEN_DETAILS WHD"
                 + " ON WHD.WS_FOLDER_ID = EF.FOLDER_ID WHERE WHD.LOGIN_NAME = @p0 AND WHD.IS_PARENT_FOLDER = 1 ORDER BY EF.FOLDER_NAME", oTools.LoginName).Copy();
-            if (ofrmUnhide.oDtHiddenModule.Rows.Count == 0) return;
+            if (ofrmUnhide.oDtHiddenModule.Rows.Count == 0)
+            {
+                return;
+            }
             ofrmUnhide.ShowDialog();
-            if (ofrmUnhide.Updated == 1) RefreshExplorerTree();
+            if (ofrmUnhide.Updated == 1)
+            {
+                RefreshExplorerTree();
+            }
         }
 
-        /// <summary>Hides or shows the folder's content in WrenchENT (view mode 3, MANUALY_ADDED_ONLY: content only on the web).</summary>
+        /// <summary>
+        /// Hides or shows the folder's content in WrenchENT (view mode 3, MANUALY_ADDED_ONLY: content only on the web).
+        /// </summary>
         private void tsmPHideWrenchEnt_Click(object sender, EventArgs e)
         {
             int iFolderId = FocusedFolderId();
-            if (iFolderId < 0) return;
+            if (iFolderId < 0)
+            {
+                return;
+            }
             DataTable dt = Qry("SELECT ISNULL(MANUALY_ADDED_ONLY, 0) FROM EXPLORER_FOLDER WHERE FOLDER_ID = @p0", iFolderId);
             int iMode = dt.Rows.Count > 0 && oTools.ConvertToInt(dt.Rows[0][0].ToString()) == 3 ? 0 : 3;
             Exec("UPDATE EXPLORER_FOLDER SET MANUALY_ADDED_ONLY = @p0 WHERE FOLDER_ID = @p1", iMode, iFolderId);
@@ -995,16 +1653,29 @@ namespace WelleRa
             RefreshRightClick();
         }
 
-        private void tsmHideWrenchEnt_Click(object sender, EventArgs e) { tsmPHideWrenchEnt_Click(sender, e); }
+        private void tsmHideWrenchEnt_Click(object sender, EventArgs e)
+        {
+            tsmPHideWrenchEnt_Click(sender, e);
+        }
 
-        /// <summary>A shortcut on My Desktop to the focused folder or level.</summary>
-        private void tsmiPCreateShortcut_Click(object sender, EventArgs e) { CreateShortcut(0); }
+        /// <summary>
+        /// A shortcut on My Desktop to the focused folder or level.
+        /// </summary>
+        private void tsmiPCreateShortcut_Click(object sender, EventArgs e)
+        {
+            CreateShortcut(0);
+        }
 
-        /// <summary>The folder's rule (frmCreateRuleExplorer); the folder then shows what the rule selects.</summary>
+        /// <summary>
+        /// The folder's rule (frmCreateRuleExplorer); the folder then shows what the rule selects.
+        /// </summary>
         private void tsmCreateRule_Click(object sender, EventArgs e)
         {
             int iFolderId = FocusedFolderId();
-            if (iFolderId < 0) return;
+            if (iFolderId < 0)
+            {
+                return;
+            }
             using (frmCreateRuleExplorer oRule = new frmCreateRuleExplorer(ref oTools, iFolderId, NodeInt("OBJECT_CATEGORY")))
             {
                 oRule.iFolderSubType = NodeInt("OBJECT_SUB_CATEGORY");
@@ -1015,47 +1686,78 @@ namespace WelleRa
             RefreshRightClick();
         }
 
-        /// <summary>The properties the folder hands to documents added into it (frmInheritRule).</summary>
+        /// <summary>
+        /// The properties the folder hands to documents added into it (frmInheritRule).
+        /// </summary>
         private void tsmInheritRule_Click(object sender, EventArgs e)
         {
             int iFolderId = FocusedFolderId();
-            if (iFolderId < 0) return;
+            if (iFolderId < 0)
+            {
+                return;
+            }
             using (frmInheritRule oInherit = new frmInheritRule(ref oTools, iFolderId, NodeInt("OBJECT_CATEGORY"), -1))
+            {
                 oInherit.ShowDialog(this);
+            }
         }
 
-        /// <summary>The folder's custom list values (frmCustomPersonalFolderLOV).</summary>
+        /// <summary>
+        /// The folder's custom list values (frmCustomPersonalFolderLOV).
+        /// </summary>
         private void tsmAssignCustomPropertyLOVToolStripMenuItem_Click(object sender, EventArgs e)
         {
             int iFolderId = FocusedFolderId();
-            if (iFolderId < 0) return;
+            if (iFolderId < 0)
+            {
+                return;
+            }
             using (frmCustomPersonalFolderLOV oLov = new frmCustomPersonalFolderLOV(ref oTools, iFolderId))
+            {
                 oLov.ShowDialog(this);
+            }
         }
 
-        /// <summary>Archives the folder tree with its files and an Excel index (frmPersonalFolderArchive).</summary>
+        /// <summary>
+        /// Archives the folder tree with its files and an Excel index (frmPersonalFolderArchive).
+        /// </summary>
         private void tsmBulkCopyOut_Click(object sender, EventArgs e)
         {
             int iFolderId = FocusedFolderId();
-            if (iFolderId < 0) return;
+            if (iFolderId < 0)
+            {
+                return;
+            }
             using (frmPersonalFolderArchive oArchive = new frmPersonalFolderArchive(ref oTools, iFolderId))
+            {
                 oArchive.ShowDialog(this);
+            }
         }
 
-        /// <summary>Adds several documents at once into the focused folder.</summary>
+        /// <summary>
+        /// Adds several documents at once into the focused folder.
+        /// </summary>
         private void tsmBulkImportPersonalFolder_Click(object sender, EventArgs e)
         {
-            if (FocusedFolderId() > 0) AddMultipleDocs();
+            if (FocusedFolderId() > 0)
+            {
+                AddMultipleDocs();
+            }
         }
 
-        /// <summary>Writes an Excel template for a folder structure (FOLDER_NAME, PARENT_FOLDER_NAME).</summary>
+        /// <summary>
+        /// Writes an Excel template for a folder structure (FOLDER_NAME, PARENT_FOLDER_NAME).
+        /// </summary>
         private void tsmGenerateTemplate_Click(object sender, EventArgs e)
         {
             using (SaveFileDialog sfd = new SaveFileDialog())
             {
                 sfd.Filter = "Excel files (*.xlsx)|*.xlsx";
                 sfd.FileName = "FolderTemplate.xlsx";
-                if (sfd.ShowDialog() != DialogResult.OK) return;
+                if (sfd.ShowDialog() != DialogResult.OK)
+                {
+                    return;
+                }
                 DataTable dt = new DataTable("FOLDERS");
                 dt.Columns.Add("FOLDER_NAME", typeof(string));
                 dt.Columns.Add("PARENT_FOLDER_NAME", typeof(string));
@@ -1075,7 +1777,10 @@ namespace WelleRa
             using (OpenFileDialog ofd = new OpenFileDialog())
             {
                 ofd.Filter = "Excel files (*.xlsx)|*.xlsx";
-                if (ofd.ShowDialog() != DialogResult.OK) return;
+                if (ofd.ShowDialog() != DialogResult.OK)
+                {
+                    return;
+                }
                 try
                 {
                     int iTarget = NodeInt("IS_P_FOLDER_ITEM") == 1 ? NodeInt("GENO_KEY") : 0;
@@ -1083,7 +1788,10 @@ namespace WelleRa
                     foreach (string[] aRow in ReadFirstSheet(ofd.FileName))
                     {
                         string sName = aRow[0].Trim();
-                        if (sName.Length == 0 || sName == "FOLDER_NAME") continue;
+                        if (sName.Length == 0 || sName == "FOLDER_NAME")
+                        {
+                            continue;
+                        }
                         string sParentName = aRow[1].Trim();
                         int iParent = sParentName.Length > 0 && dicCreated.ContainsKey(sParentName) ? dicCreated[sParentName] : iTarget;
                         dicCreated[sName] = CreatePersonalFolder(iParent, sName);
@@ -1098,8 +1806,9 @@ namespace WelleRa
             }
         }
 
-
-        /// <summary>The first two columns of the rows of an .xlsx file's first sheet (cell texts, shared strings resolved).</summary>
+        /// <summary>
+        /// The first two columns of the rows of an .xlsx file's first sheet (cell texts, shared strings resolved).
+        /// </summary>
         private static List<string[]> ReadFirstSheet(string sFile)
         {
             List<string[]> lstRows = new List<string[]>();
@@ -1111,7 +1820,10 @@ namespace WelleRa
                 {
                     System.Xml.XmlDocument xShared = new System.Xml.XmlDocument();
                     xShared.Load(oPkg.GetPart(uShared).GetStream());
-                    foreach (System.Xml.XmlNode si in xShared.DocumentElement.ChildNodes) lstShared.Add(si.InnerText);
+                    foreach (System.Xml.XmlNode si in xShared.DocumentElement.ChildNodes)
+                    {
+                        lstShared.Add(si.InnerText);
+                    }
                 }
                 System.Xml.XmlDocument xSheet = new System.Xml.XmlDocument();
                 xSheet.Load(oPkg.GetPart(new Uri("/xl/worksheets/sheet1.xml", UriKind.Relative)).GetStream());
@@ -1122,9 +1834,15 @@ namespace WelleRa
                     {
                         string sRef = xCell.Attributes["r"] == null ? string.Empty : xCell.Attributes["r"].Value;
                         int iCol = sRef.StartsWith("A") ? 0 : sRef.StartsWith("B") ? 1 : -1;
-                        if (iCol < 0) continue;
+                        if (iCol < 0)
+                        {
+                            continue;
+                        }
                         string sValue = xCell.InnerText;
-                        if (xCell.Attributes["t"] != null && xCell.Attributes["t"].Value == "s") sValue = lstShared[int.Parse(sValue)];
+                        if (xCell.Attributes["t"] != null && xCell.Attributes["t"].Value == "s")
+                        {
+                            sValue = lstShared[int.Parse(sValue)];
+                        }
                         aRow[iCol] = sValue;
                     }
                     lstRows.Add(aRow);
