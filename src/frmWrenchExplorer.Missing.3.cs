@@ -26,24 +26,24 @@ namespace WelleRa
         /// </summary>
         private List<DataRow> SelectedGridRows()
         {
-            List<DataRow> lst = new List<DataRow>();
+            List<DataRow> lstRows = new List<DataRow>();
             GridView oView = gcObjets.DefaultView as GridView;
             if (oView == null)
             {
-                return lst;
+                return lstRows;
             }
             foreach (int iRow in oView.GetSelectedRows())
             {
                 if (iRow >= 0 && oView.GetDataRow(iRow) != null)
                 {
-                    lst.Add(oView.GetDataRow(iRow));
+                    lstRows.Add(oView.GetDataRow(iRow));
                 }
             }
-            if (lst.Count == 0 && SelectedGridRow() != null)
+            if (lstRows.Count == 0 && SelectedGridRow() != null)
             {
-                lst.Add(SelectedGridRow());
+                lstRows.Add(SelectedGridRow());
             }
-            return lst;
+            return lstRows;
         }
 
         /// <summary>
@@ -51,19 +51,19 @@ namespace WelleRa
         /// </summary>
         private List<int> SelectedDocIds()
         {
-            List<int> lst = new List<int>();
-            foreach (DataRow dr in SelectedGridRows())
+            List<int> lstDocIds = new List<int>();
+            foreach (DataRow oDr in SelectedGridRows())
             {
-                if (oTools.ConvertToInt(dr["LEVEL_NUMBER"].ToString()) == -999)
+                if (oTools.ConvertToInt(oDr["LEVEL_NUMBER"].ToString()) == -999)
                 {
-                    lst.Add(oTools.ConvertToInt(dr["ITEM_ID"].ToString()));
+                    lstDocIds.Add(oTools.ConvertToInt(oDr["ITEM_ID"].ToString()));
                 }
             }
-            if (lst.Count == 0)
+            if (lstDocIds.Count == 0)
             {
                 MessageBox.Show(MsgManager.GetMessage("M_2815"), oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
             }
-            return lst;
+            return lstDocIds;
         }
 
         /// <summary>
@@ -212,17 +212,17 @@ namespace WelleRa
         /// </summary>
         private void AddMultipleDocumentFromDoc(int iGenoKey)
         {
-            using (OpenFileDialog ofd = new OpenFileDialog())
+            using (OpenFileDialog objOpenFileDialog = new OpenFileDialog())
             {
-                ofd.Multiselect = true;
-                ofd.Title = smMultipleDocument.Text;
-                if (ofd.ShowDialog() != DialogResult.OK || ofd.FileNames.Length == 0)
+                objOpenFileDialog.Multiselect = true;
+                objOpenFileDialog.Title = smMultipleDocument.Text;
+                if (objOpenFileDialog.ShowDialog() != DialogResult.OK || objOpenFileDialog.FileNames.Length == 0)
                 {
                     return;
                 }
                 Enumerators.Objects eTarget = NodeInt("IS_P_FOLDER_ITEM") == 1 ? Enumerators.Objects.Object_Folder : Enumerators.Objects.Object_Document;
                 string sErrAdd = string.Empty;
-                if (AddObjectsByDragAndDrop(NodeInt("LEVEL_NUMBER"), eTarget, ofd.FileNames, ref sErrAdd, null, Shared.Enumerators.AddFileType.Document) == 1)
+                if (AddObjectsByDragAndDrop(NodeInt("LEVEL_NUMBER"), eTarget, objOpenFileDialog.FileNames, ref sErrAdd, null, Shared.Enumerators.AddFileType.Document) == 1)
                 {
                     SaveUserCacheSettings(2);
                 }
@@ -241,21 +241,21 @@ namespace WelleRa
         {
             sErrOut = string.Empty;
             bool bAdded = false;
-            DataRow dr = SelectedGridRow();
-            if (dr == null || !File.Exists(sFilePath))
+            DataRow oDr = SelectedGridRow();
+            if (oDr == null || !File.Exists(sFilePath))
             {
                 sErrOut = MsgManager.GetMessage("M_2815");
                 return -1;
             }
             DataSet oDs = new DataSet();
-            DataTable dt = dr.Table.Clone();
-            dt.ImportRow(dr);
-            if (!dt.Columns.Contains("FILE_PATH"))
+            DataTable oDt = oDr.Table.Clone();
+            oDt.ImportRow(oDr);
+            if (!oDt.Columns.Contains("FILE_PATH"))
             {
-                dt.Columns.Add("FILE_PATH", typeof(string));
+                oDt.Columns.Add("FILE_PATH", typeof(string));
             }
-            dt.Rows[0]["FILE_PATH"] = sFilePath;
-            oDs.Tables.Add(dt);
+            oDt.Rows[0]["FILE_PATH"] = sFilePath;
+            oDs.Tables.Add(oDt);
             int iResult = new Document.DocumentTools(ref oTools).AddReference(oDs, (Document.DocumentTools.ReferenceAddType)iObjectType, ref bAdded, ref sErrOut);
             if (iResult == 1 && sErrOut.Length == 0)
             {
@@ -279,15 +279,15 @@ namespace WelleRa
         /// </summary>
         private void tsmExisDocReference_Click(object sender, EventArgs e)
         {
-            DataRow dr = SelectedGridRow();
-            if (dr == null)
+            DataRow oDr = SelectedGridRow();
+            if (oDr == null)
             {
                 return;
             }
             DataSet oDs = new DataSet();
-            DataTable dt = dr.Table.Clone();
-            dt.ImportRow(dr);
-            oDs.Tables.Add(dt);
+            DataTable oDt = oDr.Table.Clone();
+            oDt.ImportRow(oDr);
+            oDs.Tables.Add(oDt);
             bool bAdded = false;
             if (new Document.DocumentTools(ref oTools).AddReference(oDs, (Document.DocumentTools.ReferenceAddType)0, ref bAdded, ref sErr) != 1)
             {
@@ -354,20 +354,20 @@ namespace WelleRa
         {
             try
             {
-                string[] aIds = sDocIds.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
-                object[] aValues = new object[aIds.Length];
-                string[] aParams = new string[aIds.Length];
-                for (int i = 0; i < aIds.Length; i++)
+                string[] sIds = sDocIds.Split(new char[] { ',' }, StringSplitOptions.RemoveEmptyEntries);
+                object[] oValues = new object[sIds.Length];
+                string[] sParams = new string[sIds.Length];
+                for (int i = 0; i < sIds.Length; i++)
                 {
-                    aValues[i] = oTools.ConvertToInt(aIds[i]);
-                    aParams[i] = "@p" + i;
+                    oValues[i] = oTools.ConvertToInt(sIds[i]);
+                    sParams[i] = "@p" + i;
                 }
-                DataTable dt = Qry("SELECT DI.IDOC_ID, DI.DOC_NO, DI.DOC_DESCRIPTION, DI.REV_NO_VALUE, DI.VERSION_NO, DI.GENO_KEY, FI.FILE_ID,"
+                DataTable oDt = Qry("SELECT DI.IDOC_ID, DI.DOC_NO, DI.DOC_DESCRIPTION, DI.REV_NO_VALUE, DI.VERSION_NO, DI.GENO_KEY, FI.FILE_ID,"
                     + " FI.ORIGINAL_F_NAME, FI.FILE_TYPE, FI.COUT_BY FROM DOC_INFO DI LEFT JOIN FILE_INDEX FI ON FI.FILE_ID = DI.FILE_ID"
-                    + " WHERE DI.IDOC_ID IN (" + string.Join(",", aParams) + ")", aValues);
-                dt.TableName = "DOCUMENTS";
+                    + " WHERE DI.IDOC_ID IN (" + string.Join(",", sParams) + ")", oValues);
+                oDt.TableName = "DOCUMENTS";
                 oDs = new DataSet();
-                oDs.Tables.Add(dt);
+                oDs.Tables.Add(oDt);
                 return 1;
             }
             catch (Exception ex)
@@ -382,12 +382,12 @@ namespace WelleRa
         /// </summary>
         private void tsmCutDocument_Click(object sender, EventArgs e)
         {
-            DataRow dr = SelectedGridRow();
-            if (dr == null)
+            DataRow oDr = SelectedGridRow();
+            if (oDr == null)
             {
                 return;
             }
-            int iDocId = oTools.ConvertToInt(dr["ITEM_ID"].ToString());
+            int iDocId = oTools.ConvertToInt(oDr["ITEM_ID"].ToString());
             ValidateForCutDocument(iDocId);
             if (oTools.iDOCID_COPY != iDocId)
             {
@@ -395,7 +395,7 @@ namespace WelleRa
             }
             oTools.DOC_OPERATION = "CUT";
             oTools.DOC_GENOKEY = NodeInt("GENO_KEY");
-            sDocmtName = dr["ITEM_NO"].ToString();
+            sDocmtName = oDr["ITEM_NO"].ToString();
         }
 
         /// <summary>
@@ -403,15 +403,15 @@ namespace WelleRa
         /// </summary>
         private void tsmCopyDocument_Click(object sender, EventArgs e)
         {
-            DataRow dr = SelectedGridRow();
-            if (dr == null)
+            DataRow oDr = SelectedGridRow();
+            if (oDr == null)
             {
                 return;
             }
-            oTools.iDOCID_COPY = oTools.ConvertToInt(dr["ITEM_ID"].ToString());
+            oTools.iDOCID_COPY = oTools.ConvertToInt(oDr["ITEM_ID"].ToString());
             oTools.DOC_OPERATION = "COPY";
             oTools.DOC_GENOKEY = NodeInt("GENO_KEY");
-            sDocmtName = dr["ITEM_NO"].ToString();
+            sDocmtName = oDr["ITEM_NO"].ToString();
         }
 
         /// <summary>
@@ -538,16 +538,16 @@ namespace WelleRa
             {
                 return;
             }
-            DataTable dt = lstRows[0].Table.Clone();
+            DataTable oDt = lstRows[0].Table.Clone();
             List<string> lstFiles = new List<string>(), lstIds = new List<string>();
-            foreach (DataRow dr in lstRows)
+            foreach (DataRow oDr in lstRows)
             {
-                dt.ImportRow(dr);
-                lstFiles.Add(dr["FILE_ID"].ToString());
-                lstIds.Add(dr["ITEM_ID"].ToString());
+                oDt.ImportRow(oDr);
+                lstFiles.Add(oDr["FILE_ID"].ToString());
+                lstIds.Add(oDr["ITEM_ID"].ToString());
             }
             DataSet oDs = new DataSet();
-            oDs.Tables.Add(dt);
+            oDs.Tables.Add(oDt);
             oTools.oIShowObj.CreateAtomDownloadLink(string.Join(",", lstFiles.ToArray()), string.Empty,
                 (int)Enumerators.Objects.Document, string.Join(",", lstIds.ToArray()), oDs);
         }
@@ -599,9 +599,9 @@ namespace WelleRa
                 return;
             }
             List<int> lstDocs = new List<int>();
-            foreach (DataRow dr in oDs.Tables[0].Rows)
+            foreach (DataRow oDr in oDs.Tables[0].Rows)
             {
-                lstDocs.Add(oTools.ConvertToInt(dr["IDOC_ID"].ToString()));
+                lstDocs.Add(oTools.ConvertToInt(oDr["IDOC_ID"].ToString()));
             }
             CopyOutAssociated(lstDocs, (int)NucleusEnumerators.Document.AssociationType.Document);
         }
@@ -624,20 +624,20 @@ namespace WelleRa
         /// </summary>
         private void CopyOutAssociated(List<int> lstDocs, int iRelationDef)
         {
-            DataTable dtFiles = new DataTable();
+            DataTable oDtFiles = new DataTable();
             foreach (int iDocId in lstDocs)
             {
-                dtFiles.Merge(Qry("SELECT FI.FILE_ID, FI.ORIGINAL_F_NAME FROM DOC_INFO_ASSO DIA INNER JOIN FILE_INDEX FI ON FI.FILE_ID = DIA.FILE_ID"
+                oDtFiles.Merge(Qry("SELECT FI.FILE_ID, FI.ORIGINAL_F_NAME FROM DOC_INFO_ASSO DIA INNER JOIN FILE_INDEX FI ON FI.FILE_ID = DIA.FILE_ID"
                     + " WHERE DIA.LINK_OBJECT_ID = @p0 AND DIA.ASSOCIATION_TYPE = @p1", iDocId, iRelationDef));
             }
-            if (dtFiles.Rows.Count == 0)
+            if (oDtFiles.Rows.Count == 0)
             {
                 MessageBox.Show(MsgManager.GetMessage("M_2815"), oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return;
             }
             // The Document module asks for the folder and hands the files to the download manager.
             DataSet oDsFiles = new DataSet();
-            oDsFiles.Tables.Add(dtFiles);
+            oDsFiles.Tables.Add(oDtFiles);
             string sErrCopy = string.Empty;
             if (new Document.DocumentTools(ref oTools).CopyOut(oDsFiles, ref sErrCopy) == -1)
             {
@@ -655,13 +655,13 @@ namespace WelleRa
         /// </summary>
         private void tsmOpenCheckoutFile_Click(object sender, EventArgs e)
         {
-            DataRow dr = SelectedGridRow();
-            if (dr == null || !dr.Table.Columns.Contains("COUT_PATH"))
+            DataRow oDr = SelectedGridRow();
+            if (oDr == null || !oDr.Table.Columns.Contains("COUT_PATH"))
             {
                 return;
             }
-            string sFile = Path.Combine(dr["COUT_PATH"].ToString(), dr.Table.Columns.Contains("ORIGINAL_F_NAME") ? dr["ORIGINAL_F_NAME"].ToString() : string.Empty);
-            if (dr["COUT_BY"].ToString() != oTools.LoginName || !File.Exists(sFile))
+            string sFile = Path.Combine(oDr["COUT_PATH"].ToString(), oDr.Table.Columns.Contains("ORIGINAL_F_NAME") ? oDr["ORIGINAL_F_NAME"].ToString() : string.Empty);
+            if (oDr["COUT_BY"].ToString() != oTools.LoginName || !File.Exists(sFile))
             {
                 MessageBox.Show(MsgManager.GetMessage("M_1402"), oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return;
@@ -681,15 +681,15 @@ namespace WelleRa
             }
             Search.frmSelectInternalStatusCode oCode = new Search.frmSelectInternalStatusCode(ref oTools);
             oCode.ShowDialog();
-            DataSet ds = oCode.coDs;
+            DataSet oDsCode = oCode.coDs;
             oCode.Dispose();
-            if (ds == null || ds.Tables.Count == 0 || ds.Tables[0].Rows.Count == 0)
+            if (oDsCode == null || oDsCode.Tables.Count == 0 || oDsCode.Tables[0].Rows.Count == 0)
             {
                 return;
             }
             foreach (int iDocId in lstDocs)
             {
-                Exec("UPDATE DOC_INFO SET INT_APPR_STATUS_CODE = @p0 WHERE IDOC_ID = @p1", ds.Tables[0].Rows[0]["INTR_STAT_CODE"].ToString(), iDocId);
+                Exec("UPDATE DOC_INFO SET INT_APPR_STATUS_CODE = @p0 WHERE IDOC_ID = @p1", oDsCode.Tables[0].Rows[0]["INTR_STAT_CODE"].ToString(), iDocId);
             }
             RefreshRightClick();
         }
@@ -699,12 +699,12 @@ namespace WelleRa
         /// </summary>
         private void tsmUpdateAppStatusCode_Click(object sender, EventArgs e)
         {
-            DataRow dr = SelectedGridRow();
-            if (dr == null)
+            DataRow oDr = SelectedGridRow();
+            if (oDr == null)
             {
                 return;
             }
-            if (oTools.ConvertToInt(dr["OBJECT"].ToString()) == (int)Enumerators.Objects.Task)
+            if (oTools.ConvertToInt(oDr["OBJECT"].ToString()) == (int)Enumerators.Objects.Task)
             {
                 tsmUpdateApprovalStatusCode_Click(sender, e);
                 return;
@@ -813,14 +813,14 @@ namespace WelleRa
                 }
                 return;
             }
-            DataRow dr = oDs.Tables[0].Rows[0];
+            DataRow oDr = oDs.Tables[0].Rows[0];
             if (bCN)
             {
-                OpenScreens(Enumerators.Objects.ChangeNote, oTools.ConvertToInt(dr["DCN_ID"].ToString()), -999, dr["DCN_REF_NO"].ToString());
+                OpenScreens(Enumerators.Objects.ChangeNote, oTools.ConvertToInt(oDr["DCN_ID"].ToString()), -999, oDr["DCN_REF_NO"].ToString());
             }
             else
             {
-                OpenCR(oTools.ConvertToInt(dr["CR_ID"].ToString()), -999, dr["CR_REF_NO"].ToString());
+                OpenCR(oTools.ConvertToInt(oDr["CR_ID"].ToString()), -999, oDr["CR_REF_NO"].ToString());
             }
         }
 
@@ -974,14 +974,14 @@ namespace WelleRa
         /// </summary>
         private void RPIView_MouseDown(object sender, MouseEventArgs e)
         {
-            GridHitInfo hi = gvObjects.CalcHitInfo(gcObjets.PointToClient(Control.MousePosition));
-            if (hi.RowHandle < 0)
+            GridHitInfo oHitInfo = gvObjects.CalcHitInfo(gcObjets.PointToClient(Control.MousePosition));
+            if (oHitInfo.RowHandle < 0)
             {
                 return;
             }
-            gvObjects.FocusedRowHandle = hi.RowHandle;
+            gvObjects.FocusedRowHandle = oHitInfo.RowHandle;
             gvObjects.ClearSelection();
-            gvObjects.SelectRow(hi.RowHandle);
+            gvObjects.SelectRow(oHitInfo.RowHandle);
         }
 
         private void RPIShowDetails_OpenLink(object sender, DevExpress.XtraEditors.Controls.OpenLinkEventArgs e)
@@ -1031,14 +1031,14 @@ namespace WelleRa
         /// </summary>
         private void gvObjects_Click(object sender, EventArgs e)
         {
-            DataRow dr = SelectedGridRow();
-            if (dr == null)
+            DataRow oDr = SelectedGridRow();
+            if (oDr == null)
             {
                 return;
             }
-            lblObjectNo.Text = dr.Table.Columns.Contains("ITEM_NO") ? dr["ITEM_NO"].ToString() : string.Empty;
-            lblObjectDesc.Text = dr.Table.Columns.Contains("ITEM_DESCR") ? dr["ITEM_DESCR"].ToString() : string.Empty;
-            lblLastEditedOn.Text = dr.Table.Columns.Contains("LAST_EDITED_ON") ? dr["LAST_EDITED_ON"].ToString() : string.Empty;
+            lblObjectNo.Text = oDr.Table.Columns.Contains("ITEM_NO") ? oDr["ITEM_NO"].ToString() : string.Empty;
+            lblObjectDesc.Text = oDr.Table.Columns.Contains("ITEM_DESCR") ? oDr["ITEM_DESCR"].ToString() : string.Empty;
+            lblLastEditedOn.Text = oDr.Table.Columns.Contains("LAST_EDITED_ON") ? oDr["LAST_EDITED_ON"].ToString() : string.Empty;
             lblCaptionLastEditedOn.Visible = lblLastEditedOn.Text.Length > 0;
         }
 
@@ -1068,13 +1068,13 @@ namespace WelleRa
             {
                 return;
             }
-            using (SaveFileDialog sfd = new SaveFileDialog())
+            using (SaveFileDialog objSaveFileDialog = new SaveFileDialog())
             {
-                sfd.Filter = "Excel files (*.xls)|*.xls";
-                sfd.FileName = lblObject.Text;
-                if (sfd.ShowDialog() == DialogResult.OK)
+                objSaveFileDialog.Filter = "Excel files (*.xls)|*.xls";
+                objSaveFileDialog.FileName = lblObject.Text;
+                if (objSaveFileDialog.ShowDialog() == DialogResult.OK)
                 {
-                    gcObjets.ExportToXls(sfd.FileName);
+                    gcObjets.ExportToXls(objSaveFileDialog.FileName);
                 }
             }
         }
@@ -1098,12 +1098,12 @@ namespace WelleRa
         /// </summary>
         private void tsmArrangeByName_Click(object sender, EventArgs e)
         {
-            DataView dv = gcObjets.DataSource as DataView;
-            if (dv == null || !dv.Table.Columns.Contains("ITEM_NO"))
+            DataView oDv = gcObjets.DataSource as DataView;
+            if (oDv == null || !oDv.Table.Columns.Contains("ITEM_NO"))
             {
                 return;
             }
-            dv.Sort = "ITEM_NO";
+            oDv.Sort = "ITEM_NO";
             gcObjets.RefreshDataSource();
             tsmArrangeByName.Checked = true;
             tsmArrangeByModified.Checked = false;
@@ -1230,17 +1230,17 @@ namespace WelleRa
             {
                 return;
             }
-            GridHitInfo hi = gridView1.CalcHitInfo(e.ControlMousePosition);
-            if (hi.RowHandle < 0)
+            GridHitInfo oHitInfo = gridView1.CalcHitInfo(e.ControlMousePosition);
+            if (oHitInfo.RowHandle < 0)
             {
                 return;
             }
-            DataRow dr = gridView1.GetDataRow(hi.RowHandle);
-            if (dr == null)
+            DataRow oDr = gridView1.GetDataRow(oHitInfo.RowHandle);
+            if (oDr == null)
             {
                 return;
             }
-            e.Info = new ToolTipControlInfo(hi.RowHandle.ToString(), dr["OBJECT_NAME"] + "\n" + dr["LAST_USED_DATE"]);
+            e.Info = new ToolTipControlInfo(oHitInfo.RowHandle.ToString(), oDr["OBJECT_NAME"] + "\n" + oDr["LAST_USED_DATE"]);
         }
 
         /// <summary>
@@ -1252,15 +1252,15 @@ namespace WelleRa
             {
                 return;
             }
-            GridHitInfo hi = gvObjects.CalcHitInfo(e.ControlMousePosition);
-            if (hi.RowHandle < 0)
+            GridHitInfo oHitInfo = gvObjects.CalcHitInfo(e.ControlMousePosition);
+            if (oHitInfo.RowHandle < 0)
             {
                 return;
             }
-            DataRow dr = gvObjects.GetDataRow(hi.RowHandle);
-            if (dr != null && dr.Table.Columns.Contains("ITEM_DESCR"))
+            DataRow oDr = gvObjects.GetDataRow(oHitInfo.RowHandle);
+            if (oDr != null && oDr.Table.Columns.Contains("ITEM_DESCR"))
             {
-                e.Info = new ToolTipControlInfo(hi.RowHandle.ToString(), dr["ITEM_NO"] + "\n" + dr["ITEM_DESCR"]);
+                e.Info = new ToolTipControlInfo(oHitInfo.RowHandle.ToString(), oDr["ITEM_NO"] + "\n" + oDr["ITEM_DESCR"]);
             }
         }
 
@@ -1279,25 +1279,25 @@ namespace WelleRa
                 return;
             }
             string sColumn = cboSearchIn.SelectedIndex == 0 ? "LEVEL_CODE" : "LVL_CODE_DISP_STRING";
-            DataRow[] drFound = oDtFolder.Select(sColumn + " LIKE '%" + oTools.CompileSQL(sFind).Replace("[", "[[]").Replace("%", "[%]").Replace("*", "[*]") + "%'");
+            DataRow[] oDrFound = oDtFolder.Select(sColumn + " LIKE '%" + oTools.CompileSQL(sFind).Replace("[", "[[]").Replace("%", "[%]").Replace("*", "[*]") + "%'");
             if (sFind != sPrevSearchWord || sColumn != sPrevSearchKey)
             {
                 iSearchCurrentRow = -1;
             }
             sPrevSearchWord = sFind;
             sPrevSearchKey = sColumn;
-            iSearchRowCount = drFound.Length;
-            if (drFound.Length == 0)
+            iSearchRowCount = oDrFound.Length;
+            if (oDrFound.Length == 0)
             {
                 MessageBox.Show(MsgManager.GetMessage("M_8119"), oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return;
             }
-            iSearchCurrentRow = (iSearchCurrentRow + 1) % drFound.Length;
+            iSearchCurrentRow = (iSearchCurrentRow + 1) % oDrFound.Length;
             if (!cboFindText.Items.Contains(sFind))
             {
                 cboFindText.Items.Insert(0, sFind);
             }
-            GotoFolder(oTools.ConvertToInt(drFound[iSearchCurrentRow]["GENO_KEY"].ToString()));
+            GotoFolder(oTools.ConvertToInt(oDrFound[iSearchCurrentRow]["GENO_KEY"].ToString()));
         }
 
         /// <summary>
@@ -1343,8 +1343,8 @@ namespace WelleRa
         /// </summary>
         private bool IsFolderOwner(int iFolderId)
         {
-            DataTable dt = Qry("SELECT COUNT(1) FROM EXPLORER_FOLDER WHERE FOLDER_ID = @p0 AND LOGIN_NAME = @p1", iFolderId, oTools.LoginName);
-            return oTools.ConvertToInt(dt.Rows[0][0].ToString()) > 0;
+            DataTable oDt = Qry("SELECT COUNT(1) FROM EXPLORER_FOLDER WHERE FOLDER_ID = @p0 AND LOGIN_NAME = @p1", iFolderId, oTools.LoginName);
+            return oTools.ConvertToInt(oDt.Rows[0][0].ToString()) > 0;
         }
 
         /// <summary>
@@ -1388,8 +1388,8 @@ namespace WelleRa
             {
                 throw new Exception(MsgManager.GetMessage("M_1766"));
             }
-            DataTable dtDup = Qry("SELECT COUNT(1) FROM EXPLORER_FOLDER WHERE LOGIN_NAME = @p0 AND PARENT_FOLDER_ID = @p1 AND FOLDER_NAME = @p2", oTools.LoginName, iParent, sName);
-            if (oTools.ConvertToInt(dtDup.Rows[0][0].ToString()) > 0)
+            DataTable oDtDup = Qry("SELECT COUNT(1) FROM EXPLORER_FOLDER WHERE LOGIN_NAME = @p0 AND PARENT_FOLDER_ID = @p1 AND FOLDER_NAME = @p2", oTools.LoginName, iParent, sName);
+            if (oTools.ConvertToInt(oDtDup.Rows[0][0].ToString()) > 0)
             {
                 throw new Exception(MsgManager.GetMessage("M_17333"));
             }
@@ -1397,12 +1397,12 @@ namespace WelleRa
             string sPath = sName;
             if (iParent > 0)
             {
-                DataTable dtParent = Qry("SELECT ISNULL(FOLDER_TYPE, 0), ISNULL(FOLDER_SUB_TYPE, 0), ISNULL(FOLDER_STRING, FOLDER_NAME) FROM EXPLORER_FOLDER WHERE FOLDER_ID = @p0", iParent);
-                if (dtParent.Rows.Count > 0)
+                DataTable oDtParent = Qry("SELECT ISNULL(FOLDER_TYPE, 0), ISNULL(FOLDER_SUB_TYPE, 0), ISNULL(FOLDER_STRING, FOLDER_NAME) FROM EXPLORER_FOLDER WHERE FOLDER_ID = @p0", iParent);
+                if (oDtParent.Rows.Count > 0)
                 {
-                    iType = oTools.ConvertToInt(dtParent.Rows[0][0].ToString());
-                    iSubType = oTools.ConvertToInt(dtParent.Rows[0][1].ToString());
-                    sPath = dtParent.Rows[0][2] + "-->" + sName;
+                    iType = oTools.ConvertToInt(oDtParent.Rows[0][0].ToString());
+                    iSubType = oTools.ConvertToInt(oDtParent.Rows[0][1].ToString());
+                    sPath = oDtParent.Rows[0][2] + "-->" + sName;
                 }
             }
             int iNewId = -1;
@@ -1493,9 +1493,9 @@ namespace WelleRa
         private void CollectFolderBranch(int iFolderId, List<int> lstIds)
         {
             lstIds.Add(iFolderId);
-            foreach (DataRow dr in oDtFolder.Select("IS_P_FOLDER_ITEM = 1 AND PARENT_GENO_KEY = " + iFolderId))
+            foreach (DataRow oDr in oDtFolder.Select("IS_P_FOLDER_ITEM = 1 AND PARENT_GENO_KEY = " + iFolderId))
             {
-                CollectFolderBranch(oTools.ConvertToInt(dr["GENO_KEY"].ToString()), lstIds);
+                CollectFolderBranch(oTools.ConvertToInt(oDr["GENO_KEY"].ToString()), lstIds);
             }
         }
 
@@ -1544,30 +1544,30 @@ namespace WelleRa
         /// </summary>
         private int CopyFolderBranch(int iFolderId, int iParent)
         {
-            DataRow[] dr = oDtFolder.Select("IS_P_FOLDER_ITEM = 1 AND GENO_KEY = " + iFolderId);
-            if (dr.Length == 0)
+            DataRow[] oDrFolder = oDtFolder.Select("IS_P_FOLDER_ITEM = 1 AND GENO_KEY = " + iFolderId);
+            if (oDrFolder.Length == 0)
             {
                 return -1;
             }
-            string sName = dr[0]["LEVEL_DESCRIPTION"].ToString();
-            DataTable dtDup = Qry("SELECT COUNT(1) FROM EXPLORER_FOLDER WHERE LOGIN_NAME = @p0 AND PARENT_FOLDER_ID = @p1 AND FOLDER_NAME = @p2", oTools.LoginName, iParent, sName);
-            if (oTools.ConvertToInt(dtDup.Rows[0][0].ToString()) > 0)
+            string sName = oDrFolder[0]["LEVEL_DESCRIPTION"].ToString();
+            DataTable oDtDup = Qry("SELECT COUNT(1) FROM EXPLORER_FOLDER WHERE LOGIN_NAME = @p0 AND PARENT_FOLDER_ID = @p1 AND FOLDER_NAME = @p2", oTools.LoginName, iParent, sName);
+            if (oTools.ConvertToInt(oDtDup.Rows[0][0].ToString()) > 0)
             {
                 sName = sName + " - Copy";
             }
             int iNewId = CreatePersonalFolder(iParent, sName);
             // The copy keeps the folder's type, rule, documents and inherited values.
-            DataRow drSrc = Qry("SELECT FOLDER_TYPE, FOLDER_SUB_TYPE, CRITERIA_ID, CUSTOM_RULE_ID, ORG_CONDITION, RULE_DESC, DISPLAY_COUNT, MANUALY_ADDED_ONLY FROM EXPLORER_FOLDER WHERE FOLDER_ID = @p0", iFolderId).Rows[0];
+            DataRow oDrSource = Qry("SELECT FOLDER_TYPE, FOLDER_SUB_TYPE, CRITERIA_ID, CUSTOM_RULE_ID, ORG_CONDITION, RULE_DESC, DISPLAY_COUNT, MANUALY_ADDED_ONLY FROM EXPLORER_FOLDER WHERE FOLDER_ID = @p0", iFolderId).Rows[0];
             Exec("UPDATE EXPLORER_FOLDER SET FOLDER_TYPE = @p1, FOLDER_SUB_TYPE = @p2, CRITERIA_ID = @p3, CUSTOM_RULE_ID = @p4, ORG_CONDITION = @p5, RULE_DESC = @p6, DISPLAY_COUNT = @p7,"
-                + " MANUALY_ADDED_ONLY = @p8 WHERE FOLDER_ID = @p0", iNewId, drSrc[0], drSrc[1], drSrc[2], drSrc[3], drSrc[4], drSrc[5], drSrc[6], drSrc[7]);
+                + " MANUALY_ADDED_ONLY = @p8 WHERE FOLDER_ID = @p0", iNewId, oDrSource[0], oDrSource[1], oDrSource[2], oDrSource[3], oDrSource[4], oDrSource[5], oDrSource[6], oDrSource[7]);
             Exec("INSERT INTO EXPLORER_FOLDER_OBJECTS (FOLDER_ID, OBJECT_ID, OBJECT_TYPE, ADDED_BY, ADDED_ON) SELECT @p0, OBJECT_ID, OBJECT_TYPE, @p2, GETDATE()"
                 + " FROM EXPLORER_FOLDER_OBJECTS WHERE FOLDER_ID = @p1", iNewId, iFolderId, oTools.LoginName);
             Exec("INSERT INTO PRSNL_FLDR_INHERIT_RULE (FOLDER_ID, FIELD_NAME, FIELD_DESCRIPTION, IS_MANDATORY, IS_CORRESPONDENCE, IS_CUSTOM, CUSTOMIZE_OBJECT, GROUP_ID, DEFAULT_VALUE,"
                 + " DEFAULT_VALUE_INTERNAL, DOC_BASIC, CORR_BASIC) SELECT @p0, FIELD_NAME, FIELD_DESCRIPTION, IS_MANDATORY, IS_CORRESPONDENCE, IS_CUSTOM, CUSTOMIZE_OBJECT, GROUP_ID,"
                 + " DEFAULT_VALUE, DEFAULT_VALUE_INTERNAL, DOC_BASIC, CORR_BASIC FROM PRSNL_FLDR_INHERIT_RULE WHERE FOLDER_ID = @p1", iNewId, iFolderId);
-            foreach (DataRow drChild in oDtFolder.Select("IS_P_FOLDER_ITEM = 1 AND PARENT_GENO_KEY = " + iFolderId))
+            foreach (DataRow oDrChild in oDtFolder.Select("IS_P_FOLDER_ITEM = 1 AND PARENT_GENO_KEY = " + iFolderId))
             {
-                CopyFolderBranch(oTools.ConvertToInt(drChild["GENO_KEY"].ToString()), iNewId);
+                CopyFolderBranch(oTools.ConvertToInt(oDrChild["GENO_KEY"].ToString()), iNewId);
             }
             return iNewId;
         }
@@ -1646,8 +1646,8 @@ namespace WelleRa
             {
                 return;
             }
-            DataTable dt = Qry("SELECT ISNULL(MANUALY_ADDED_ONLY, 0) FROM EXPLORER_FOLDER WHERE FOLDER_ID = @p0", iFolderId);
-            int iMode = dt.Rows.Count > 0 && oTools.ConvertToInt(dt.Rows[0][0].ToString()) == 3 ? 0 : 3;
+            DataTable oDt = Qry("SELECT ISNULL(MANUALY_ADDED_ONLY, 0) FROM EXPLORER_FOLDER WHERE FOLDER_ID = @p0", iFolderId);
+            int iMode = oDt.Rows.Count > 0 && oTools.ConvertToInt(oDt.Rows[0][0].ToString()) == 3 ? 0 : 3;
             Exec("UPDATE EXPLORER_FOLDER SET MANUALY_ADDED_ONLY = @p0 WHERE FOLDER_ID = @p1", iMode, iFolderId);
             tsmPHideWrenchEnt.Checked = iMode == 3;
             RefreshRightClick();
@@ -1750,20 +1750,20 @@ namespace WelleRa
         /// </summary>
         private void tsmGenerateTemplate_Click(object sender, EventArgs e)
         {
-            using (SaveFileDialog sfd = new SaveFileDialog())
+            using (SaveFileDialog objSaveFileDialog = new SaveFileDialog())
             {
-                sfd.Filter = "Excel files (*.xlsx)|*.xlsx";
-                sfd.FileName = "FolderTemplate.xlsx";
-                if (sfd.ShowDialog() != DialogResult.OK)
+                objSaveFileDialog.Filter = "Excel files (*.xlsx)|*.xlsx";
+                objSaveFileDialog.FileName = "FolderTemplate.xlsx";
+                if (objSaveFileDialog.ShowDialog() != DialogResult.OK)
                 {
                     return;
                 }
-                DataTable dt = new DataTable("FOLDERS");
-                dt.Columns.Add("FOLDER_NAME", typeof(string));
-                dt.Columns.Add("PARENT_FOLDER_NAME", typeof(string));
+                DataTable oDt = new DataTable("FOLDERS");
+                oDt.Columns.Add("FOLDER_NAME", typeof(string));
+                oDt.Columns.Add("PARENT_FOLDER_NAME", typeof(string));
                 SpreadsheetGear.IWorkbook oWB = SpreadsheetGear.Factory.GetWorkbook();
-                oWB.Worksheets["Sheet1"].Cells["A1"].CopyFromDataTable(dt, SpreadsheetGear.Data.SetDataFlags.None);
-                oWB.SaveAs(sfd.FileName, SpreadsheetGear.FileFormat.OpenXMLWorkbook);
+                oWB.Worksheets["Sheet1"].Cells["A1"].CopyFromDataTable(oDt, SpreadsheetGear.Data.SetDataFlags.None);
+                oWB.SaveAs(objSaveFileDialog.FileName, SpreadsheetGear.FileFormat.OpenXMLWorkbook);
             }
         }
 
@@ -1774,10 +1774,10 @@ namespace WelleRa
         /// </summary>
         private void tsmImportFromExcel_Click(object sender, EventArgs e)
         {
-            using (OpenFileDialog ofd = new OpenFileDialog())
+            using (OpenFileDialog objOpenFileDialog = new OpenFileDialog())
             {
-                ofd.Filter = "Excel files (*.xlsx)|*.xlsx";
-                if (ofd.ShowDialog() != DialogResult.OK)
+                objOpenFileDialog.Filter = "Excel files (*.xlsx)|*.xlsx";
+                if (objOpenFileDialog.ShowDialog() != DialogResult.OK)
                 {
                     return;
                 }
@@ -1785,14 +1785,14 @@ namespace WelleRa
                 {
                     int iTarget = NodeInt("IS_P_FOLDER_ITEM") == 1 ? NodeInt("GENO_KEY") : 0;
                     Dictionary<string, int> dicCreated = new Dictionary<string, int>(StringComparer.OrdinalIgnoreCase);
-                    foreach (string[] aRow in ReadFirstSheet(ofd.FileName))
+                    foreach (string[] sCells in ReadFirstSheet(objOpenFileDialog.FileName))
                     {
-                        string sName = aRow[0].Trim();
+                        string sName = sCells[0].Trim();
                         if (sName.Length == 0 || sName == "FOLDER_NAME")
                         {
                             continue;
                         }
-                        string sParentName = aRow[1].Trim();
+                        string sParentName = sCells[1].Trim();
                         int iParent = sParentName.Length > 0 && dicCreated.ContainsKey(sParentName) ? dicCreated[sParentName] : iTarget;
                         dicCreated[sName] = CreatePersonalFolder(iParent, sName);
                     }
@@ -1815,37 +1815,37 @@ namespace WelleRa
             using (System.IO.Packaging.Package oPkg = System.IO.Packaging.Package.Open(sFile, FileMode.Open, FileAccess.Read))
             {
                 List<string> lstShared = new List<string>();
-                Uri uShared = new Uri("/xl/sharedStrings.xml", UriKind.Relative);
-                if (oPkg.PartExists(uShared))
+                Uri oUriShared = new Uri("/xl/sharedStrings.xml", UriKind.Relative);
+                if (oPkg.PartExists(oUriShared))
                 {
-                    System.Xml.XmlDocument xShared = new System.Xml.XmlDocument();
-                    xShared.Load(oPkg.GetPart(uShared).GetStream());
-                    foreach (System.Xml.XmlNode si in xShared.DocumentElement.ChildNodes)
+                    System.Xml.XmlDocument oXmlShared = new System.Xml.XmlDocument();
+                    oXmlShared.Load(oPkg.GetPart(oUriShared).GetStream());
+                    foreach (System.Xml.XmlNode oXmlItem in oXmlShared.DocumentElement.ChildNodes)
                     {
-                        lstShared.Add(si.InnerText);
+                        lstShared.Add(oXmlItem.InnerText);
                     }
                 }
-                System.Xml.XmlDocument xSheet = new System.Xml.XmlDocument();
-                xSheet.Load(oPkg.GetPart(new Uri("/xl/worksheets/sheet1.xml", UriKind.Relative)).GetStream());
-                foreach (System.Xml.XmlNode xRow in xSheet.GetElementsByTagName("row"))
+                System.Xml.XmlDocument oXmlSheet = new System.Xml.XmlDocument();
+                oXmlSheet.Load(oPkg.GetPart(new Uri("/xl/worksheets/sheet1.xml", UriKind.Relative)).GetStream());
+                foreach (System.Xml.XmlNode oXmlRow in oXmlSheet.GetElementsByTagName("row"))
                 {
-                    string[] aRow = new string[] { string.Empty, string.Empty };
-                    foreach (System.Xml.XmlNode xCell in xRow.ChildNodes)
+                    string[] sCells = new string[] { string.Empty, string.Empty };
+                    foreach (System.Xml.XmlNode oXmlCell in oXmlRow.ChildNodes)
                     {
-                        string sRef = xCell.Attributes["r"] == null ? string.Empty : xCell.Attributes["r"].Value;
+                        string sRef = oXmlCell.Attributes["r"] == null ? string.Empty : oXmlCell.Attributes["r"].Value;
                         int iCol = sRef.StartsWith("A") ? 0 : sRef.StartsWith("B") ? 1 : -1;
                         if (iCol < 0)
                         {
                             continue;
                         }
-                        string sValue = xCell.InnerText;
-                        if (xCell.Attributes["t"] != null && xCell.Attributes["t"].Value == "s")
+                        string sValue = oXmlCell.InnerText;
+                        if (oXmlCell.Attributes["t"] != null && oXmlCell.Attributes["t"].Value == "s")
                         {
                             sValue = lstShared[int.Parse(sValue)];
                         }
-                        aRow[iCol] = sValue;
+                        sCells[iCol] = sValue;
                     }
-                    lstRows.Add(aRow);
+                    lstRows.Add(sCells);
                 }
             }
             return lstRows;
