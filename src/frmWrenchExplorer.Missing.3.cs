@@ -83,18 +83,18 @@ namespace WelleRa
         private int iLastLinkRow = int.MinValue;
 
         /// <summary>
-        /// Runs a grid link's action once per click (the editor raises click, link and button events for one click).
+        /// True once per click of a grid link, when its action runs (the editor raises click, link and button events for one click).
         /// </summary>
-        private void OnGridLink(Action fnAction)
+        private bool IsNewGridLink()
         {
             int iRow = gvObjects.FocusedRowHandle;
             if (iRow == iLastLinkRow && (DateTime.Now - dtLastLink).TotalMilliseconds < 700)
             {
-                return;
+                return false;
             }
             iLastLinkRow = iRow;
             dtLastLink = DateTime.Now;
-            fnAction();
+            return true;
         }
 
         /// <summary>
@@ -440,7 +440,15 @@ namespace WelleRa
         /// </summary>
         private void tsmFetchMail_Click(object sender, EventArgs e)
         {
-            ShowModule(ref omails, () => new Mail.frmViewMail(ref oTools, 0));
+            ShowModule(ref omails, CreateMailViewer);
+        }
+
+        /// <summary>
+        /// A new mail viewer (for ShowModule).
+        /// </summary>
+        private Mail.frmViewMail CreateMailViewer()
+        {
+            return new Mail.frmViewMail(ref oTools, 0);
         }
 
         private void nbiObjFetchMail_LinkClicked(object sender, NavBarLinkEventArgs e)
@@ -769,12 +777,28 @@ namespace WelleRa
         /// </summary>
         private void nbiBulkReaplceFiles_LinkClicked(object sender, NavBarLinkEventArgs e)
         {
-            ShowModule(ref ofrmReplaceFiles, () => new Document.frmMultipleReplace(ref oTools));
+            ShowModule(ref ofrmReplaceFiles, CreateMultipleReplace);
+        }
+
+        /// <summary>
+        /// A new bulk replace screen (for ShowModule).
+        /// </summary>
+        private Document.frmMultipleReplace CreateMultipleReplace()
+        {
+            return new Document.frmMultipleReplace(ref oTools);
         }
 
         private void nbiWrenchBlog_LinkClicked(object sender, NavBarLinkEventArgs e)
         {
-            ShowModule(ref pBlog, () => new WrenchBlog.frmBLOGMain(ref oTools));
+            ShowModule(ref pBlog, CreateBlog);
+        }
+
+        /// <summary>
+        /// A new blog screen (for ShowModule).
+        /// </summary>
+        private WrenchBlog.frmBLOGMain CreateBlog()
+        {
+            return new WrenchBlog.frmBLOGMain(ref oTools);
         }
 
         private void nbiDashBoard_LinkClicked(object sender, NavBarLinkEventArgs e)
@@ -946,27 +970,42 @@ namespace WelleRa
 
         private void RPIView_OpenLink(object sender, DevExpress.XtraEditors.Controls.OpenLinkEventArgs e)
         {
-            OnGridLink(() => tsmView_Click(sender, e));
+            if (IsNewGridLink())
+            {
+                tsmView_Click(sender, e);
+            }
         }
 
         private void RPIView_ButtonClick(object sender, DevExpress.XtraEditors.Controls.ButtonPressedEventArgs e)
         {
-            OnGridLink(() => tsmView_Click(sender, e));
+            if (IsNewGridLink())
+            {
+                tsmView_Click(sender, e);
+            }
         }
 
         private void RPIView_ButtonPressed(object sender, DevExpress.XtraEditors.Controls.ButtonPressedEventArgs e)
         {
-            OnGridLink(() => tsmView_Click(sender, e));
+            if (IsNewGridLink())
+            {
+                tsmView_Click(sender, e);
+            }
         }
 
         private void RPIView_Click(object sender, EventArgs e)
         {
-            OnGridLink(() => tsmView_Click(sender, e));
+            if (IsNewGridLink())
+            {
+                tsmView_Click(sender, e);
+            }
         }
 
         private void RPIView_DoubleClick(object sender, EventArgs e)
         {
-            OnGridLink(() => tsmView_Click(sender, e));
+            if (IsNewGridLink())
+            {
+                tsmView_Click(sender, e);
+            }
         }
 
         /// <summary>
@@ -986,22 +1025,34 @@ namespace WelleRa
 
         private void RPIShowDetails_OpenLink(object sender, DevExpress.XtraEditors.Controls.OpenLinkEventArgs e)
         {
-            OnGridLink(ShowDetails);
+            if (IsNewGridLink())
+            {
+                ShowDetails();
+            }
         }
 
         private void RPIShowDetails_ButtonClick(object sender, DevExpress.XtraEditors.Controls.ButtonPressedEventArgs e)
         {
-            OnGridLink(ShowDetails);
+            if (IsNewGridLink())
+            {
+                ShowDetails();
+            }
         }
 
         private void RPIShowDetails_ButtonPressed(object sender, DevExpress.XtraEditors.Controls.ButtonPressedEventArgs e)
         {
-            OnGridLink(ShowDetails);
+            if (IsNewGridLink())
+            {
+                ShowDetails();
+            }
         }
 
         private void RPIShowDetails_Click(object sender, EventArgs e)
         {
-            OnGridLink(ShowDetails);
+            if (IsNewGridLink())
+            {
+                ShowDetails();
+            }
         }
 
         /// <summary>
