@@ -21,6 +21,9 @@ namespace WelleRa
     {
         #region Helpers
 
+        private DateTime dtLastLink = DateTime.MinValue;
+        private int iLastLinkRow = int.MinValue;
+
         /// <summary>
         /// The selected grid rows (or the focused one).
         /// </summary>
@@ -78,9 +81,6 @@ namespace WelleRa
             MessageBox.Show(MsgManager.GetMessage("M_8119"), oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
             return -1;
         }
-
-        private DateTime dtLastLink = DateTime.MinValue;
-        private int iLastLinkRow = int.MinValue;
 
         /// <summary>
         /// True once per click of a grid link, when its action runs (the editor raises click, link and button events for one click).
@@ -451,24 +451,9 @@ namespace WelleRa
             return new Mail.frmViewMail(ref oTools, 0);
         }
 
-        private void nbiObjFetchMail_LinkClicked(object sender, NavBarLinkEventArgs e)
-        {
-            tsmFetchMail_Click(sender, e);
-        }
-
         private void tsmUpdateDocDetails_Click(object sender, EventArgs e)
         {
             UpdateDocDtails();
-        }
-
-        private void nbiUpdateDocDetails_LinkClicked(object sender, NavBarLinkEventArgs e)
-        {
-            UpdateDocDtails();
-        }
-
-        private void nbiRelease_LinkClicked(object sender, NavBarLinkEventArgs e)
-        {
-            tsmRelease_Click(sender, e);
         }
 
         private void tsmRemoveFromPersonalFolder_Click(object sender, EventArgs e)
@@ -730,17 +715,16 @@ namespace WelleRa
             RefreshRightClick();
         }
 
+        #endregion
+
+        #region Task, part and change menus
+
         private void tsmReAssignTask_Click(object sender, EventArgs e)
         {
             ShowReAssignUser();
         }
 
         private void tsmComplete_Click(object sender, EventArgs e)
-        {
-            tsmCompleteTask_Click(sender, e);
-        }
-
-        private void nbiComplete_LinkClicked(object sender, NavBarLinkEventArgs e)
         {
             tsmCompleteTask_Click(sender, e);
         }
@@ -753,70 +737,6 @@ namespace WelleRa
         private void tsmBOMComparison_Click(object sender, EventArgs e)
         {
             nbiBOMComparison_LinkClicked(sender, null);
-        }
-
-        /// <summary>
-        /// Compares BOMs in the BOM explorer (comparison view).
-        /// </summary>
-        private void nbiBOMComparison_LinkClicked(object sender, NavBarLinkEventArgs e)
-        {
-            bool bClose = true;
-            BOM.frmBOMExplorerComprehensiveView oBOMExplorer = new BOM.frmBOMExplorerComprehensiveView(2, ref oTools);
-            UIOperations.Load(oBOMExplorer.Text, oBOMExplorer, ref bClose);
-            oBOMExplorer.MdiParent = this.MdiParent;
-            oBOMExplorer.Show();
-        }
-
-        private void nbiBOMDataLoader_LinkClicked(object sender, NavBarLinkEventArgs e)
-        {
-            OpenBOMImportWizard();
-        }
-
-        /// <summary>
-        /// Replaces the files of several documents at once.
-        /// </summary>
-        private void nbiBulkReaplceFiles_LinkClicked(object sender, NavBarLinkEventArgs e)
-        {
-            ShowModule(ref ofrmReplaceFiles, CreateMultipleReplace);
-        }
-
-        /// <summary>
-        /// A new bulk replace screen (for ShowModule).
-        /// </summary>
-        private Document.frmMultipleReplace CreateMultipleReplace()
-        {
-            return new Document.frmMultipleReplace(ref oTools);
-        }
-
-        private void nbiWrenchBlog_LinkClicked(object sender, NavBarLinkEventArgs e)
-        {
-            ShowModule(ref pBlog, CreateBlog);
-        }
-
-        /// <summary>
-        /// A new blog screen (for ShowModule).
-        /// </summary>
-        private WrenchBlog.frmBLOGMain CreateBlog()
-        {
-            return new WrenchBlog.frmBLOGMain(ref oTools);
-        }
-
-        private void nbiDashBoard_LinkClicked(object sender, NavBarLinkEventArgs e)
-        {
-            ShowDashboard();
-        }
-
-        private void nbiSearchObject_LinkClicked(object sender, NavBarLinkEventArgs e)
-        {
-            ShowDocSearch();
-        }
-
-        /// <summary>
-        /// Opens the focused row's folder (a level or personal folder row) in the tree.
-        /// </summary>
-        private void nbiOpenFolder_LinkClicked(object sender, NavBarLinkEventArgs e)
-        {
-            OpenObjectDetails();
         }
 
         /// <summary>
@@ -1110,6 +1030,10 @@ namespace WelleRa
             }
         }
 
+        #endregion
+
+        #region Toolbar
+
         /// <summary>
         /// Export: the grid as an Excel file where the user chooses.
         /// </summary>
@@ -1232,6 +1156,94 @@ namespace WelleRa
             tsmiCustomView.Enabled = bIsLastSetLeafLeval;
             tsmiGenealogyDefaultView.Enabled = bIsLastSetLeafLeval;
             tsmiDetails.Checked = iViewStyle == (int)Enumerators.EnumExplorerView.Details;
+        }
+
+        #endregion
+
+        #region Navigation items
+
+        private void nbiObjFetchMail_LinkClicked(object sender, NavBarLinkEventArgs e)
+        {
+            tsmFetchMail_Click(sender, e);
+        }
+
+        private void nbiUpdateDocDetails_LinkClicked(object sender, NavBarLinkEventArgs e)
+        {
+            UpdateDocDtails();
+        }
+
+        private void nbiRelease_LinkClicked(object sender, NavBarLinkEventArgs e)
+        {
+            tsmRelease_Click(sender, e);
+        }
+
+        private void nbiComplete_LinkClicked(object sender, NavBarLinkEventArgs e)
+        {
+            tsmCompleteTask_Click(sender, e);
+        }
+
+        /// <summary>
+        /// Compares BOMs in the BOM explorer (comparison view).
+        /// </summary>
+        private void nbiBOMComparison_LinkClicked(object sender, NavBarLinkEventArgs e)
+        {
+            bool bClose = true;
+            BOM.frmBOMExplorerComprehensiveView oBOMExplorer = new BOM.frmBOMExplorerComprehensiveView(2, ref oTools);
+            UIOperations.Load(oBOMExplorer.Text, oBOMExplorer, ref bClose);
+            oBOMExplorer.MdiParent = this.MdiParent;
+            oBOMExplorer.Show();
+        }
+
+        private void nbiBOMDataLoader_LinkClicked(object sender, NavBarLinkEventArgs e)
+        {
+            OpenBOMImportWizard();
+        }
+
+        /// <summary>
+        /// Replaces the files of several documents at once.
+        /// </summary>
+        private void nbiBulkReaplceFiles_LinkClicked(object sender, NavBarLinkEventArgs e)
+        {
+            ShowModule(ref ofrmReplaceFiles, CreateMultipleReplace);
+        }
+
+        /// <summary>
+        /// A new bulk replace screen (for ShowModule).
+        /// </summary>
+        private Document.frmMultipleReplace CreateMultipleReplace()
+        {
+            return new Document.frmMultipleReplace(ref oTools);
+        }
+
+        private void nbiWrenchBlog_LinkClicked(object sender, NavBarLinkEventArgs e)
+        {
+            ShowModule(ref pBlog, CreateBlog);
+        }
+
+        /// <summary>
+        /// A new blog screen (for ShowModule).
+        /// </summary>
+        private WrenchBlog.frmBLOGMain CreateBlog()
+        {
+            return new WrenchBlog.frmBLOGMain(ref oTools);
+        }
+
+        private void nbiDashBoard_LinkClicked(object sender, NavBarLinkEventArgs e)
+        {
+            ShowDashboard();
+        }
+
+        private void nbiSearchObject_LinkClicked(object sender, NavBarLinkEventArgs e)
+        {
+            ShowDocSearch();
+        }
+
+        /// <summary>
+        /// Opens the focused row's folder (a level or personal folder row) in the tree.
+        /// </summary>
+        private void nbiOpenFolder_LinkClicked(object sender, NavBarLinkEventArgs e)
+        {
+            OpenObjectDetails();
         }
 
         #endregion
