@@ -564,6 +564,8 @@ namespace WelleRa
                     iPFCriteriaID = iCriteriaID;
                     sFieldListDoc = string.Empty;
                     GetVisibleColumns(ref sFieldListDoc, iLastSelObjType, iLastSelObjSubtype, iLastSelObject);
+                    // A page fetched later (paging, the refresh after a new reply) carries the columns the menus read, as the first fill does.
+                    CheckMandatoryColsAvailability(iLastSelObjType, iLastSelObjSubtype, iLastCriteriaID, ref sFieldListDoc);
                     TotalRecords = (oDsObjectItems != null && oDsObjectItems.Tables.Count > 0) ? oDsObjectItems.Tables[0].Rows.Count : 0;
                     NoofPages = Math.Max(1, (TotalRecords + PAGE_ROWS - 1) / PAGE_ROWS);
                     if (NoofPages > 1 && NodeInt("IS_P_FOLDER_ITEM") != 1) FetchPageDetails();
@@ -621,7 +623,11 @@ namespace WelleRa
                     FillGridNew(iGeno_Key, 0);
                     return;
                 }
-                if (sFieldListDoc.Length == 0) GetVisibleColumns(ref sFieldListDoc, iLastSelObjType, iLastSelObjSubtype, iLastSelObject);
+                if (sFieldListDoc.Length == 0)
+                {
+                    GetVisibleColumns(ref sFieldListDoc, iLastSelObjType, iLastSelObjSubtype, iLastSelObject);
+                    CheckMandatoryColsAvailability(iLastSelObjType, iLastSelObjSubtype, iLastCriteriaID, ref sFieldListDoc);
+                }
                 FrameworkTools oFramework = new FrameworkTools(ref oTools);
                 iRet = oFramework.GetExplorerObjectDetailsNucleusPageWise(CurrentPage, iGeno_Key, oObjectType, sFilterconditionDoc, ref sFieldListDoc,
                     iViewStyle, ref iPageRows, sCustomCharFieldsDoc, ref oDsPage, ref sErr, 1);

@@ -24,6 +24,8 @@ namespace Document
         public DataSet InheritPrsnlFolder, PFProperties2Inherit, oDsCorrespondence;
         private Tools oTools;
         private TextBox txtFile = new TextBox { Width = 330 }, txtNo = new TextBox { Width = 330 }, txtDesc = new TextBox { Width = 330 };
+        private ComboBox cboLevel = new ComboBox { Width = 330, DropDownStyle = ComboBoxStyle.DropDownList, Visible = false };
+        private Label lblLevel = new Label { Text = "Level", AutoSize = true, Visible = false };
 
         public frmAddDocument(ref Tools oTools)
         {
@@ -35,6 +37,7 @@ namespace Document
             tbl.Controls.Add(new Label { Text = "File", AutoSize = true }, 0, 0); tbl.Controls.Add(txtFile, 1, 0); tbl.Controls.Add(btnBrowse, 2, 0);
             tbl.Controls.Add(new Label { Text = "Document No", AutoSize = true }, 0, 1); tbl.Controls.Add(txtNo, 1, 1);
             tbl.Controls.Add(new Label { Text = "Description", AutoSize = true }, 0, 2); tbl.Controls.Add(txtDesc, 1, 2);
+            tbl.Controls.Add(lblLevel, 0, 3); tbl.Controls.Add(cboLevel, 1, 3);
             var btnOk = new Button { Text = "Add" }; var btnCancel = new Button { Text = "Cancel", DialogResult = DialogResult.Cancel };
             btnOk.Click += (s, e) => AddDocument();
             var pnl = new FlowLayoutPanel { Dock = DockStyle.Bottom, Height = 34, FlowDirection = FlowDirection.RightToLeft };
@@ -63,6 +66,14 @@ namespace Document
             if (!string.IsNullOrEmpty(FilePath)) txtFile.Text = FilePath;
             if (!string.IsNullOrEmpty(DocumentNo)) txtNo.Text = DocumentNo;
             if (txtDesc.Text.Length == 0 && !string.IsNullOrEmpty(FilePath)) txtDesc.Text = Path.GetFileNameWithoutExtension(FilePath);
+            // Without a level or folder (a level with sub-levels was focused) the user picks a document level without sub-levels.
+            if (DocGenKey <= 0 && iGENOKEY_ADD <= 0 && FolderID <= 0)
+            {
+                cboLevel.DisplayMember = "GENEALOGY_STRING"; cboLevel.ValueMember = "GENO_KEY";
+                cboLevel.DataSource = Db.Q(oTools, "SELECT GENO_KEY, GENEALOGY_STRING FROM GENEALOGY G WHERE OBJECT = @p0 AND NOT EXISTS "
+                    + "(SELECT 1 FROM GENEALOGY C WHERE C.PARENT_GENO_KEY = G.GENO_KEY) ORDER BY GENEALOGY_STRING", (int)Enumerators.Objects.Document);
+                cboLevel.Visible = lblLevel.Visible = true;
+            }
         }
 
         private void AddDocument()
@@ -71,7 +82,8 @@ namespace Document
             try
             {
                 var oDoc = new DocumentTools(ref oTools);
-                int iNewDocID = oDoc.NewDocument(txtFile.Text, DocGenKey > 0 ? DocGenKey : iGENOKEY_ADD, OrderID > 0 ? OrderID : -1, txtNo.Text.Trim(), txtDesc.Text.Trim(), FolderID,
+                if (cboLevel.Visible && cboLevel.SelectedValue == null) { MessageBox.Show("Choose the level to add to.", Text, MessageBoxButtons.OK, MessageBoxIcon.Information); return; }
+                int iNewDocID = oDoc.NewDocument(txtFile.Text, DocGenKey > 0 ? DocGenKey : cboLevel.Visible ? Convert.ToInt32(cboLevel.SelectedValue) : iGENOKEY_ADD, OrderID > 0 ? OrderID : -1, txtNo.Text.Trim(), txtDesc.Text.Trim(), FolderID,
                     PFProperties2Inherit ?? InheritPrsnlFolder);
                 if (CalledForCorrespondence == 1) oDoc.NewCorrespondence(iNewDocID, 0, -1, -1, null, -1, -1);
                 DialogResult = DialogResult.OK;

@@ -38,7 +38,7 @@ namespace Document
                 riWorkflowStarted = 0;
                 for (int i = 0; i < aFiles.Length; i++)
                 {
-                    int iDocID = NewDocument(aFiles[i], iGenoKey, iOrderID, i == 0 ? sDocNo : null, null, -1, null);
+                    int iDocID = NewDocument(aFiles[i], iGenoKey, iOrderID, i == 0 && iParentDocID <= 0 ? sDocNo : null, null, -1, null);
                     int iMailID = IsCorrespondence ? NewCorrespondence(iDocID, iMailDirection, iParentCorMailId, iGroupCorMailId, rsGroupCaption, -1, -1) : -1;
                     if (i == 0) { riDocID = iDocID; riMailID = iMailID; }
                 }
