@@ -183,6 +183,7 @@ namespace WrenchENT.Tests
             Assert.Equal(500, gv.RowCount);
             Call(frm, "tsbNext_Click", frm, EventArgs.Empty);
             Assert.Equal(1, gv.RowCount);
+            Assert.True(Rows(gv).Columns.Contains("FILE_COMPOSITION"));   // a page carries the columns the menus read (Open for Commenting)
             Call(frm, "tsbFirst_Click", frm, EventArgs.Empty);
             Assert.Equal(500, gv.RowCount);
             Assert.Empty(lstModals);
@@ -256,6 +257,12 @@ namespace WrenchENT.Tests
             Assert.Equal("DOC-00001;2;Valve.txt", TestServer.Rows(oDs.Tables[0]));
             Assert.Equal(1, Grid(frm).RowCount);
             Assert.Equal("DOC-00001", Grid(frm).GetRowCellValue(0, "ITEM_NO"));
+            // On the Project level (it has sub-levels) the document goes to the level picked in the window, with the project.
+            Focus(frm, 4);
+            Call(frm, "smSingleDocument_Click", frm, EventArgs.Empty);
+            Application.DoEvents();
+            Assert.Equal(1, oTools.GetData(oTools.Native, "*,SELECT GENO_KEY, ORDER_ID FROM DOC_INFO WHERE IDOC_ID = 2", ref oDs, ref sErr));
+            Assert.Equal("2;1", TestServer.Rows(oDs.Tables[0]));
         }
 
         [Fact]
