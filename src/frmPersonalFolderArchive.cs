@@ -723,6 +723,7 @@ namespace WelleRa
                         // export of the same folder starts with this path.
                         SaveCache();
                         sFolderPath = txtFilePath.Text;
+                        sUserSelPath = sFolderPath;
 
                         // The field names are joined in SORT_NO order, and this order becomes the
                         // column order of the main sheet. With no selected rows, Aggregate throws,

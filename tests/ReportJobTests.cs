@@ -101,7 +101,7 @@ namespace WrenchENT.Tests
                     Application.DoEvents();
                     var wiz = Field<DevExpress.XtraWizard.WizardControl>(oArchive, "wizControl");
                     var btnNext = Field<Button>(wiz, "btnNext");
-                    oArchive.sUserSelPath = Field<TextBox>(oArchive, "txtFilePath").Text = sOut;   // as the browse button sets them
+                    Field<TextBox>(oArchive, "txtFilePath").Text = sOut;   // typed, as a user may
                     while (wiz.SelectedPage.Name != "WPProcess") { btnNext.PerformClick(); Application.DoEvents(); }
                     Thread th = oArchive.oTHProcessImportResult;
                     while (th != null && th.IsAlive) { Application.DoEvents(); Thread.Sleep(20); }

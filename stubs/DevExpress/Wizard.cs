@@ -36,10 +36,10 @@ namespace DevExpress.XtraWizard
         public WelcomeWizardPage() { Controls.Add(lbl); }
         public string IntroductionText { get => lbl.Text; set => lbl.Text = value; }
     }
-    /// <summary>The last page, with its finishing text.</summary>
+    /// <summary>The last page, with its finishing text above the page's own controls.</summary>
     public class CompletionWizardPage : BaseWizardPage
     {
-        readonly Label lbl = new Label { Dock = DockStyle.Fill, Padding = new Padding(12) };
+        readonly Label lbl = new Label { Dock = DockStyle.Top, Height = 60, Padding = new Padding(12) };
         public CompletionWizardPage() { Controls.Add(lbl); }
         public string FinishText { get => lbl.Text; set => lbl.Text = value; }
     }

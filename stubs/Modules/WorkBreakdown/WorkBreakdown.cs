@@ -93,13 +93,12 @@ namespace WorkBreakdown
             return Each(oDs, ref sMsg, "UPDATE WBS_DETAILS SET APP_STATUS_CODE = @p1 WHERE TASK_ID = @p0", SrvDb.Str(oPick.Tables[0].Rows[0][0]));
         }
 
-        /// <summary>Deletes the tasks and their object links; bIsProject tells whether whole work breakdowns went.</summary>
+        /// <summary>Deletes the tasks and their object links; bIsProject tells whether the tasks went (the caller then refreshes its list).</summary>
         public void DeleteTask(DataSet oDs, ref bool bIsProject)
         {
             string sErr = string.Empty;
             Each(oDs, ref sErr, "DELETE FROM WBS_OBJECTS WHERE TASK_ID = @p0");
-            Each(oDs, ref sErr, "DELETE FROM WBS_DETAILS WHERE TASK_ID = @p0");
-            bIsProject = oDs != null && oDs.Tables.Count > 0 && oDs.Tables[0].Columns.Contains("TASK_LEVEL") && oDs.Tables[0].AsEnumerable().Any(r => SrvDb.I(r["TASK_LEVEL"]) == 0);
+            bIsProject = Each(oDs, ref sErr, "DELETE FROM WBS_DETAILS WHERE TASK_ID = @p0") == 1 && TaskIds(oDs).Any();
         }
 
         /// <summary>Keeps the copied tasks in the clipboard file.</summary>
