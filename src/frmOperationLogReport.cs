@@ -2107,7 +2107,7 @@ namespace WelleRa
             // gcRevNo
             // 
             resources.ApplyResources(this.gcRevNo, "gcRevNo");
-            this.gcRevNo.FieldName = "USER_REV_NO";
+            this.gcRevNo.FieldName = "REV_NO_VALUE";
             this.gcRevNo.Name = "gcRevNo";
             this.gcRevNo.OptionsColumn.AllowEdit = false;
             this.gcRevNo.OptionsColumn.ShowInCustomizationForm = false;

@@ -274,7 +274,8 @@ namespace WrenchENT.Tests
                 }
                 Assert.Empty(Modal(() => Call(oReport, "tsbtnGenerate_Click", null, EventArgs.Empty)));
                 DataTable oDt = ((DataView)Field<DevExpress.XtraGrid.GridControl>(oReport, "grdLog").DataSource).ToTable();
-                Assert.Equal(sDocNo + ";admin;Check Out;a.txt", string.Join("|", oDt.Rows.Cast<DataRow>().Select(r => r["DOC_NO"] + ";" + r["LOGIN_NAME"] + ";" + r["OPERATION"] + ";" + r["DESCRIPTION"])));
+                string sRevField = Field<DevExpress.XtraGrid.Columns.GridColumn>(oReport, "gcRevNo").FieldName;   // the Revision column shows the query's revision
+                Assert.Equal(sDocNo + ";0;admin;Check Out;a.txt", string.Join("|", oDt.Rows.Cast<DataRow>().Select(r => r["DOC_NO"] + ";" + r[sRevField] + ";" + r["LOGIN_NAME"] + ";" + r["OPERATION"] + ";" + r["DESCRIPTION"])));
                 Modal(() => Call(oReport, "btnExport_Click", null, EventArgs.Empty), SaveAs(sFile));
             }
             string sXml = File.ReadAllText(sFile);
