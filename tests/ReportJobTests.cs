@@ -101,7 +101,7 @@ namespace WrenchENT.Tests
                     Application.DoEvents();
                     var wiz = Field<DevExpress.XtraWizard.WizardControl>(oArchive, "wizControl");
                     var btnNext = Field<Button>(wiz, "btnNext");
-                    oArchive.sUserSelPath = Field<TextBox>(oArchive, "txtFilePath").Text = sOut;   // as the browse button sets them
+                    Field<TextBox>(oArchive, "txtFilePath").Text = sOut;   // typed, as a user may
                     while (wiz.SelectedPage.Name != "WPProcess") { btnNext.PerformClick(); Application.DoEvents(); }
                     Thread th = oArchive.oTHProcessImportResult;
                     while (th != null && th.IsAlive) { Application.DoEvents(); Thread.Sleep(20); }
@@ -274,7 +274,8 @@ namespace WrenchENT.Tests
                 }
                 Assert.Empty(Modal(() => Call(oReport, "tsbtnGenerate_Click", null, EventArgs.Empty)));
                 DataTable oDt = ((DataView)Field<DevExpress.XtraGrid.GridControl>(oReport, "grdLog").DataSource).ToTable();
-                Assert.Equal(sDocNo + ";admin;Check Out;a.txt", string.Join("|", oDt.Rows.Cast<DataRow>().Select(r => r["DOC_NO"] + ";" + r["LOGIN_NAME"] + ";" + r["OPERATION"] + ";" + r["DESCRIPTION"])));
+                string sRevField = Field<DevExpress.XtraGrid.Columns.GridColumn>(oReport, "gcRevNo").FieldName;   // the Revision column shows the query's revision
+                Assert.Equal(sDocNo + ";0;admin;Check Out;a.txt", string.Join("|", oDt.Rows.Cast<DataRow>().Select(r => r["DOC_NO"] + ";" + r[sRevField] + ";" + r["LOGIN_NAME"] + ";" + r["OPERATION"] + ";" + r["DESCRIPTION"])));
                 Modal(() => Call(oReport, "btnExport_Click", null, EventArgs.Empty), SaveAs(sFile));
             }
             string sXml = File.ReadAllText(sFile);
