@@ -108,13 +108,18 @@ namespace WelleRa
             ShowModule(ref oTimeSheet, NewTimeSheet);
         }
 
-        /// <summary>The level configurator; the tree is re-read when it closes.</summary>
+        /// <summary>The level configurator (the open one if there is one); the tree is re-read when it closes.</summary>
         public void ShowLevelConfigurator()
         {
             LevelManager.frmLevelManager oLevelManager = null;
+            foreach (Form oForm in Application.OpenForms)
+                if (oForm is LevelManager.frmLevelManager) oLevelManager = (LevelManager.frmLevelManager)oForm;
             ShowModule(ref oLevelManager, NewLevelManager);
             if (oLevelManager != null)
+            {
+                oLevelManager.FormClosed -= new FormClosedEventHandler(oLevelManager_FormClosed);
                 oLevelManager.FormClosed += new FormClosedEventHandler(oLevelManager_FormClosed);
+            }
         }
 
         /// <summary>The level configurator closed: the tree is re-read.</summary>

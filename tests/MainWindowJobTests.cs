@@ -314,6 +314,7 @@ namespace WrenchENT.Tests
             Get<ToolStripMenuItem>(frm, "tsiPersonalPreferences").PerformClick();
             Get<ToolStripMenuItem>(frm, "tsmControlPanels").PerformClick();
             Get<ToolStripMenuItem>(frm, "tsmGenealogy").PerformClick();
+            Get<ToolStripMenuItem>(frm, "tsmGenealogy").PerformClick();   // again: the open one, not a second
             Assert.Single(frm.MdiChildren.OfType<Utilities.frmPreferences>());
             Assert.Single(frm.MdiChildren.OfType<Masters.frmControlsettingsContainer>());
             Assert.Single(frm.MdiChildren.OfType<LevelManager.frmLevelManager>());
