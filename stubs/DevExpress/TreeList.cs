@@ -271,8 +271,7 @@ namespace DevExpress.XtraTreeList
             tv.AfterCollapse += (s, e) => { if (!bSuppress) AfterCollapse?.Invoke(this, new NodeEventArgs((TreeListNode)e.Node.Tag)); };
             tv.BeforeLabelEdit += (s, e) => { if (!CanEdit()) e.CancelEdit = true; else e.Node.Text = TextOf((TreeListNode)e.Node.Tag); };
             tv.AfterLabelEdit += (s, e) => EndLabelEdit(e);
-            tv.NodeMouseClick += (s, e) => { if (e.Button == MouseButtons.Right) tv.SelectedNode = e.Node; };
-            tv.MouseDown += (s, e) => OnMouseDown(Tr(e));
+            tv.MouseDown += (s, e) => { if (e.Button == MouseButtons.Right && tv.GetNodeAt(e.Location) != null) tv.SelectedNode = tv.GetNodeAt(e.Location); OnMouseDown(Tr(e)); };
             tv.MouseUp += (s, e) => OnMouseUp(Tr(e));
             tv.MouseMove += (s, e) => OnMouseMove(Tr(e));
             tv.MouseClick += (s, e) => OnMouseClick(Tr(e));
