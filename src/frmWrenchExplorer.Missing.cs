@@ -564,6 +564,7 @@ namespace WelleRa
                     iPFCriteriaID = iCriteriaID;
                     sFieldListDoc = string.Empty;
                     GetVisibleColumns(ref sFieldListDoc, iLastSelObjType, iLastSelObjSubtype, iLastSelObject);
+                    CheckMandatoryColsAvailability(iLastSelObjType, iLastSelObjSubtype, iLastCriteriaID, ref sFieldListDoc);
                     TotalRecords = (oDsObjectItems != null && oDsObjectItems.Tables.Count > 0) ? oDsObjectItems.Tables[0].Rows.Count : 0;
                     NoofPages = Math.Max(1, (TotalRecords + PAGE_ROWS - 1) / PAGE_ROWS);
                     if (NoofPages > 1 && NodeInt("IS_P_FOLDER_ITEM") != 1) FetchPageDetails();
@@ -604,7 +605,7 @@ namespace WelleRa
 
         /// <summary>
         /// Fetches page CurrentPage of the focused leaf level through the gateway (page size
-        /// PAGE_ROWS, the grid's visible columns) and shows it; the total count sets NoofPages.
+        /// PAGE_ROWS, the grid's visible columns and those the explorer's menus need) and shows it; the total count sets NoofPages.
         /// A level with child levels, or a personal folder, is simply refilled.
         /// </summary>
         private void FetchPageDetails()

@@ -204,6 +204,7 @@ namespace WrenchENT.Tests
             Call(frm, "tsmRemove_Click", null, EventArgs.Empty);   // its confirmation answered Yes
             Assert.Equal("R-2", Rows(oTools, "SELECT DOC_NO FROM DOC_INFO"));
             Assert.Equal(iDoc2.ToString(), string.Join(",", Enumerable.Range(0, Grid(frm).RowCount).Select(i => Grid(frm).GetDataRow(i)["ITEM_ID"])));   // the list shows it gone
+            Assert.True(Grid(frm).GetDataRow(0).Table.Columns.Contains("FILE_COMPOSITION"));   // with the columns the document menu reads
         }
 
         [Fact]
