@@ -334,6 +334,7 @@ namespace Document
             try
             {
                 DataRow dr = DocRowOrThrow(iDocID);
+                if (!new WSecurity.CSecurity(ref oTools).SM_CheckSecurity(NucleusEnumerators.Nucleus_Objects.Document, iDocID, oTools.LoginName, WSecurity.CSecurity.SecurityAccess.Modify, ref rsErr)) return -1;
                 if (Str(dr["COUT_BY"]).Length > 0) { rsErr = "The document is already checked out by " + dr["COUT_BY"] + "."; return -1; }
                 if (MessageBox.Show("Check out " + dr["DOC_NO"] + " (" + dr["ORIGINAL_F_NAME"] + ")?", oTools.ApplicationName, MessageBoxButtons.OKCancel, MessageBoxIcon.Question) != DialogResult.OK)
                 { bCheckOutCancelled = true; return 1; }
@@ -457,6 +458,7 @@ namespace Document
                 DataRow dr = DocRowOrThrow(iDocID);
                 string sBy = Str(dr["COUT_BY"]);
                 if (sBy.Length > 0 && !string.Equals(sBy, oTools.LoginName, StringComparison.OrdinalIgnoreCase)) { rsErr = "The document is checked out by " + sBy + "."; return -1; }
+                if (!new WSecurity.CSecurity(ref oTools).SM_CheckSecurity(NucleusEnumerators.Nucleus_Objects.Document, iDocID, oTools.LoginName, WSecurity.CSecurity.SecurityAccess.Modify, ref rsErr)) return -1;
                 string[] a = PickFiles(false, "Replace the file of " + dr["DOC_NO"]);
                 if (a == null) { bReplaceCancelled = true; return 1; }
                 int iFileID = NewFile(a[0]);
@@ -477,6 +479,7 @@ namespace Document
             try
             {
                 DataRow dr = DocRowOrThrow(iDocID);
+                if (!new WSecurity.CSecurity(ref oTools).SM_CheckSecurity(NucleusEnumerators.Nucleus_Objects.Document, iDocID, oTools.LoginName, WSecurity.CSecurity.SecurityAccess.Modify, ref rsErr)) return -1;
                 if (Str(dr["COUT_BY"]).Length > 0) { rsErr = "The document is checked out by " + dr["COUT_BY"] + "; check it in first."; return -1; }
                 int iRev = Int(dr["INT_REV_NO"], 0);
                 Db.X(oTools, "INSERT INTO DOC_INFO_REV (IDOC_ID, INT_REV_NO, REV_NO_VALUE, FILE_ID, VERSION_NO) VALUES (@p0, @p1, @p2, @p3, @p4)",
@@ -518,6 +521,7 @@ namespace Document
                 DataRow dr = DocRow(iDocID);
                 if (dr == null) { rsErr = "The document " + iDocID + " does not exist."; return -1; }
                 if (Str(dr["COUT_BY"]).Length > 0) { rsErr = "The document " + dr["DOC_NO"] + " is checked out by " + dr["COUT_BY"] + "."; return -1; }
+                if (!new WSecurity.CSecurity(ref oTools).SM_CheckSecurity(NucleusEnumerators.Nucleus_Objects.Document, iDocID, oTools.LoginName, WSecurity.CSecurity.SecurityAccess.Modify, ref rsErr)) return -1;
                 if (sMode == "check") return 1;
                 if (bPrompt && MessageBox.Show("Remove the document " + dr["DOC_NO"] + "?", oTools.ApplicationName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
                     return 0;
