@@ -200,6 +200,13 @@ namespace WrenchENT.Tests
             Tools oTools = NewTools();
             int iDoc1 = NewDocument(oTools, "R-1", "1", -1, null, 2), iDoc2 = NewDocument(oTools, "R-2", "2", -1, null, 2);
             frmWrenchExplorer frm = Explorer(oTools, 2);
+            Srv(oTools).Execute("INSERT INTO USER_MSTR (USER_ID, LOGIN_NAME, USER_NAME) VALUES (2, 'bob', 'Bob')");
+            Srv(oTools).Execute("UPDATE DOC_INFO SET ORDER_ID = 1");   // a project that bob is no resource of
+            oTools.LoginName = "bob";
+            Select(frm, iDoc1);
+            Call(frm, "tsmRemove_Click", null, EventArgs.Empty);
+            Assert.Equal("2", Rows(oTools, "SELECT COUNT(*) FROM DOC_INFO"));   // refused
+            oTools.LoginName = "admin";
             Select(frm, iDoc1);
             Call(frm, "tsmRemove_Click", null, EventArgs.Empty);   // its confirmation answered Yes
             Assert.Equal("R-2", Rows(oTools, "SELECT DOC_NO FROM DOC_INFO"));
