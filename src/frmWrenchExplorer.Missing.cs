@@ -606,7 +606,7 @@ namespace WelleRa
 
         /// <summary>
         /// Fetches page CurrentPage of the focused leaf level through the gateway (page size
-        /// PAGE_ROWS, the grid's visible columns) and shows it; the total count sets NoofPages.
+        /// PAGE_ROWS, the grid's visible columns and those the explorer's menus need) and shows it; the total count sets NoofPages.
         /// A level with child levels, or a personal folder, is simply refilled.
         /// </summary>
         private void FetchPageDetails()
