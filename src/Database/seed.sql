@@ -228,7 +228,7 @@ INSERT INTO LOC_MESSAGE_MASTER (MESSAGE_ID, MESSAGE) VALUES
   ('M_381', 'The target level needs a project, and this document has none.'),
   ('M_3877', 'The reply cannot be one of the selected documents.'),
   ('M_3901', 'The document is not checked out.'),
-  ('M_3920', 'The folder has been published.'),
+  ('M_3920', 'The folder''s publish list has been saved.'),
   ('M_3921', 'The document carries an external transmittal number or date. Do you want to clear them and paste it?'),
   ('M_3936', 'The task has been revised. Its files have been marked invalid.'),
   ('M_3958', 'The document is already checked out.'),
