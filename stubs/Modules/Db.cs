@@ -17,6 +17,18 @@ namespace Modules
         internal static object S(Tools oTools, string sSql, params object[] aValues) { return SrvDb.S(oTools, sSql, aValues); }
         internal static int I(Tools oTools, string sSql, params object[] aValues) { return SrvDb.I(SrvDb.S(oTools, sSql, aValues)); }
 
+        /// <summary>The project (ORDER_MASTER) of the level or of the nearest level above it; -1 when none.</summary>
+        internal static int ProjectOfLevel(Tools oTools, int iGenoKey)
+        {
+            int iOrderId = -1;
+            while (iGenoKey > 0 && iOrderId <= 0)
+            {
+                iOrderId = I(oTools, "SELECT ORDER_ID FROM ORDER_MASTER WHERE GENO_KEY = @p0", iGenoKey);
+                iGenoKey = I(oTools, "SELECT PARENT_GENO_KEY FROM GENEALOGY WHERE GENO_KEY = @p0", iGenoKey);
+            }
+            return iOrderId;
+        }
+
         /// <summary>A DataSet holding the table (renamed "Table" when it has no name).</summary>
         internal static DataSet Ds(DataTable dt)
         {

@@ -144,8 +144,7 @@ namespace Document
             if (string.IsNullOrEmpty(sDocNo)) sDocNo = "DOC-" + iDocID.ToString("00000");
             if (string.IsNullOrEmpty(sDescr)) sDescr = string.IsNullOrEmpty(sFile) ? sDocNo : Path.GetFileNameWithoutExtension(sFile);
             // Without a project given, the document belongs to the project of its level or of the nearest level above it (ORDER_MASTER.GENO_KEY).
-            if (iOrderID <= 0) iOrderID = Db.I(oTools, "WITH L(K) AS (SELECT @p0 UNION SELECT G.PARENT_GENO_KEY FROM GENEALOGY G JOIN L ON G.GENO_KEY = L.K) "
-                + "SELECT OM.ORDER_ID FROM ORDER_MASTER OM JOIN L ON OM.GENO_KEY = L.K", iGenoKey);
+            if (iOrderID <= 0) iOrderID = Db.ProjectOfLevel(oTools, iGenoKey);
             Db.X(oTools, "INSERT INTO DOC_INFO (IDOC_ID, FILE_ID, GENO_KEY, ORDER_ID, DOC_NO, DOC_DESCRIPTION, INT_REV_NO, REV_NO_VALUE, VERSION_NO, DOC_STATUS, " +
                 "CREATED_BY, CREATED_ON, LAST_EDITED_BY, LAST_EDITED_ON) VALUES (@p0, @p1, @p2, @p3, @p4, @p5, 0, '0', 1, @p6, @p7, @p8, @p7, @p8)",
                 iDocID, iFileID, iGenoKey, iOrderID, sDocNo, sDescr, (int)DocumentStatus.In_Work, oTools.LoginName, DateTime.Now);
@@ -323,6 +322,12 @@ namespace Document
         #endregion
 
         #region lifecycle: check out, check in, copy out, replace, revise, remove
+        /// <summary>Whether the session's user may change the document (the security module's Modify check); rsErr says why not.</summary>
+        bool MayModify(int iDocID, ref string rsErr)
+        {
+            return new WSecurity.CSecurity(ref oTools).SM_CheckSecurity(NucleusEnumerators.Nucleus_Objects.Document, iDocID, oTools.LoginName, WSecurity.CSecurity.SecurityAccess.Modify, ref rsErr);
+        }
+
         /// <summary>
         /// Checks the document out (after the user confirms; a cancel returns 1 with bCheckOutCancelled): its file is copied
         /// into the user's work folder and opened; COUT_BY holds the user.
@@ -334,7 +339,7 @@ namespace Document
             try
             {
                 DataRow dr = DocRowOrThrow(iDocID);
-                if (!new WSecurity.CSecurity(ref oTools).SM_CheckSecurity(NucleusEnumerators.Nucleus_Objects.Document, iDocID, oTools.LoginName, WSecurity.CSecurity.SecurityAccess.Modify, ref rsErr)) return -1;
+                if (!MayModify(iDocID, ref rsErr)) return -1;
                 if (Str(dr["COUT_BY"]).Length > 0) { rsErr = "The document is already checked out by " + dr["COUT_BY"] + "."; return -1; }
                 if (MessageBox.Show("Check out " + dr["DOC_NO"] + " (" + dr["ORIGINAL_F_NAME"] + ")?", oTools.ApplicationName, MessageBoxButtons.OKCancel, MessageBoxIcon.Question) != DialogResult.OK)
                 { bCheckOutCancelled = true; return 1; }
@@ -458,7 +463,7 @@ namespace Document
                 DataRow dr = DocRowOrThrow(iDocID);
                 string sBy = Str(dr["COUT_BY"]);
                 if (sBy.Length > 0 && !string.Equals(sBy, oTools.LoginName, StringComparison.OrdinalIgnoreCase)) { rsErr = "The document is checked out by " + sBy + "."; return -1; }
-                if (!new WSecurity.CSecurity(ref oTools).SM_CheckSecurity(NucleusEnumerators.Nucleus_Objects.Document, iDocID, oTools.LoginName, WSecurity.CSecurity.SecurityAccess.Modify, ref rsErr)) return -1;
+                if (!MayModify(iDocID, ref rsErr)) return -1;
                 string[] a = PickFiles(false, "Replace the file of " + dr["DOC_NO"]);
                 if (a == null) { bReplaceCancelled = true; return 1; }
                 int iFileID = NewFile(a[0]);
@@ -479,7 +484,7 @@ namespace Document
             try
             {
                 DataRow dr = DocRowOrThrow(iDocID);
-                if (!new WSecurity.CSecurity(ref oTools).SM_CheckSecurity(NucleusEnumerators.Nucleus_Objects.Document, iDocID, oTools.LoginName, WSecurity.CSecurity.SecurityAccess.Modify, ref rsErr)) return -1;
+                if (!MayModify(iDocID, ref rsErr)) return -1;
                 if (Str(dr["COUT_BY"]).Length > 0) { rsErr = "The document is checked out by " + dr["COUT_BY"] + "; check it in first."; return -1; }
                 int iRev = Int(dr["INT_REV_NO"], 0);
                 Db.X(oTools, "INSERT INTO DOC_INFO_REV (IDOC_ID, INT_REV_NO, REV_NO_VALUE, FILE_ID, VERSION_NO) VALUES (@p0, @p1, @p2, @p3, @p4)",
@@ -502,7 +507,7 @@ namespace Document
             try
             {
                 DataRow dr = DocRowOrThrow(iDocID);
-                if (!new WSecurity.CSecurity(ref oTools).SM_CheckSecurity(NucleusEnumerators.Nucleus_Objects.Document, iDocID, oTools.LoginName, WSecurity.CSecurity.SecurityAccess.Modify, ref rsErr)) return -1;
+                if (!MayModify(iDocID, ref rsErr)) return -1;
                 if (Str(dr["COUT_BY"]).Length > 0) { rsErr = "The document " + dr["DOC_NO"] + " is checked out by " + dr["COUT_BY"] + "."; return -1; }
                 Db.X(oTools, "UPDATE DOC_INFO SET DOC_STATUS = @p0, RELEASED_BY = @p1, RELEASED_ON = @p2 WHERE IDOC_ID = @p3", (int)DocumentStatus.Released, oTools.LoginName, DateTime.Now, iDocID);
                 return 1;
@@ -521,7 +526,7 @@ namespace Document
                 DataRow dr = DocRow(iDocID);
                 if (dr == null) { rsErr = "The document " + iDocID + " does not exist."; return -1; }
                 if (Str(dr["COUT_BY"]).Length > 0) { rsErr = "The document " + dr["DOC_NO"] + " is checked out by " + dr["COUT_BY"] + "."; return -1; }
-                if (!new WSecurity.CSecurity(ref oTools).SM_CheckSecurity(NucleusEnumerators.Nucleus_Objects.Document, iDocID, oTools.LoginName, WSecurity.CSecurity.SecurityAccess.Modify, ref rsErr)) return -1;
+                if (!MayModify(iDocID, ref rsErr)) return -1;
                 if (sMode == "check") return 1;
                 if (bPrompt && MessageBox.Show("Remove the document " + dr["DOC_NO"] + "?", oTools.ApplicationName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
                     return 0;

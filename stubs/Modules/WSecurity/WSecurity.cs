@@ -72,7 +72,7 @@ namespace WSecurity
                     if (!IsRead(eAccess)) sErr = "Only the administrators have " + eAccess + " access to this object type.";
                     return IsRead(eAccess);
                 }
-                int iOrderId = sProjectSql != null ? SrvDb.I(SrvDb.S(oTools, sProjectSql, iId)) : ProjectOfLevel(SrvDb.I(SrvDb.S(oTools, sLevelSql, iId)));
+                int iOrderId = sProjectSql != null ? SrvDb.I(SrvDb.S(oTools, sProjectSql, iId)) : Db.ProjectOfLevel(oTools, SrvDb.I(SrvDb.S(oTools, sLevelSql, iId)));
                 if (iOrderId <= 0) return true;
                 DataTable oDt = SrvDb.Q(oTools, "SELECT (SELECT COUNT(*) FROM ORDER_RESOURCES WHERE ORDER_ID = @p0) AS N_RES, "
                     + "(SELECT COUNT(*) FROM ORDER_RESOURCES WHERE ORDER_ID = @p0 AND LOGIN_NAME = @p1) AS IS_RES, "
@@ -97,18 +97,6 @@ namespace WSecurity
                 + "WHERE P.FOLDER_ID = @p0 AND G.LOGIN_NAME = @p1 AND (@p2 = 1 OR P.CAN_MANAGE = 1))", iFolderId, sLoginName, IsRead(eAccess) ? 1 : 0)) > 0;
             if (!bAllowed) sErr = "You have no " + eAccess + " access to this personal folder.";
             return bAllowed;
-        }
-
-        /// <summary>The project (ORDER_MASTER) of the level or of the nearest level above it; -1 when none.</summary>
-        int ProjectOfLevel(int iGenoKey)
-        {
-            int iOrderId = -1;
-            while (iGenoKey > 0 && iOrderId <= 0)
-            {
-                iOrderId = SrvDb.I(SrvDb.S(oTools, "SELECT ORDER_ID FROM ORDER_MASTER WHERE GENO_KEY = @p0", iGenoKey));
-                iGenoKey = SrvDb.I(SrvDb.S(oTools, "SELECT PARENT_GENO_KEY FROM GENEALOGY WHERE GENO_KEY = @p0", iGenoKey));
-            }
-            return iOrderId;
         }
 
         /// <summary>The SQL that lets a project's view resources (and all, when the project says so) see its objects:
