@@ -313,7 +313,11 @@ namespace WelleRa
                 {
                     if (oForm != null)
                     {
+                        // Mono restores a minimised window to its minimised bar's place and size, so the
+                        // bounds it reports while minimised are set back.
+                        Rectangle oBounds = oForm.Bounds;
                         oForm.WindowState = FormWindowState.Normal;
+                        oForm.Bounds = oBounds;
                         oForm.Visible = true;
                         oForm.BringToFront();
                         oForm.TopMost = true;

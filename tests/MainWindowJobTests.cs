@@ -296,12 +296,16 @@ namespace WrenchENT.Tests
             frmWrenchExplorer frmExp = WithExplorer(frm);
             Get<ToolStripMenuItem>(frm, "tsmTransmittal").PerformClick();
             Form frmTrans2 = Child(frm, "Document Transmittal");
+            System.Drawing.Rectangle rcTrans = frmTrans2.Bounds;
             Get<ToolStripMenuItem>(frm, "TsishowDesktop").PerformClick();
             Assert.Equal(FormWindowState.Minimized, frmTrans2.WindowState);
             Assert.False(frmTrans2.IsDisposed || frmExp.IsDisposed);
             Assert.True(frmExp.Visible);
             Assert.Equal(new[] { "Show Desktop" }, tsTaskBar.Items.OfType<ToolStripButton>().Select(b => b.Text));
             Assert.Empty(tsTaskBar.Items.OfType<ToolStripSeparator>());
+            Get<ToolStripMenuItem>(frm, "tsmTransmittal").PerformClick();   // reopened: its place and full size, and its button's size
+            Assert.Equal(rcTrans, frmTrans2.Bounds);
+            Assert.Equal(rcTrans.Height + " - " + rcTrans.Width, tsTaskBar.Items.OfType<ToolStripButton>().Single(b => b.Text == frmTrans2.Text).Tag);
             Assert.Empty(lstModals);
         }
 
