@@ -773,6 +773,8 @@ namespace WelleRa
                     MessageBox.Show(sErr, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     try
                     {
+                        // Mono shows a maximised form after its Load and fails when Load disposed it.
+                        WindowState = FormWindowState.Normal;
                         Dispose();
                         Application.Exit();
                     }
@@ -785,6 +787,7 @@ namespace WelleRa
                 {
                     try
                     {
+                        WindowState = FormWindowState.Normal;
                         Dispose();
                         Application.Exit();
                     }
@@ -799,6 +802,7 @@ namespace WelleRa
                 {
                     try
                     {
+                        WindowState = FormWindowState.Normal;
                         Dispose();
                         Application.Exit();
                     }

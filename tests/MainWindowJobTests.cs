@@ -189,6 +189,11 @@ namespace WrenchENT.Tests
             // The same entry again brings the open window forward instead of a second one.
             Get<ToolStripMenuItem>(frm, "tsmMailNew").PerformClick();
             Assert.Single(frm.MdiChildren.OfType<Mail.frmInternalMail>());
+            // Module > Work Breakdown Structure: the work breakdown picked opens in its window.
+            Execute(ToolsOf(frm), "INSERT INTO WBS_HEADER (WBS_ID, WBS_NAME) VALUES (3, 'W3')");
+            fnModal = f => { f.DialogResult = DialogResult.OK; return true; };
+            Get<ToolStripMenuItem>(frm, "tsmWBS").PerformClick();
+            Assert.Equal(3, ((WorkBreakdown.frmWBSMain)Child(frm, "WBS-W3")).iWBS_ID);
         }
 
         [Fact]

@@ -141,6 +141,11 @@ namespace WrenchENT.Tests
         public void Start_LoginThenMainWindowWithExplorerOfSeededLevels()
         {
             Db.Execute("UPDATE USER_MSTR SET HIDE_WELCOME_SCREEN = 1");
+            // Cancel on the login ends the start quietly: the main window is disposed, showing it throws nothing.
+            Answer("frmLogin", f => ((Button)f.CancelButton).PerformClick());
+            oMain = new frmMain();
+            Pump(() => oMain.IsDisposed, () => oMain.Show());
+            Application.DoEvents();   // takes Application.Exit's quit message
             Start();
             Stopwatch sw = Stopwatch.StartNew();
             Pump(() => sw.ElapsedMilliseconds > 1000);
@@ -315,6 +320,10 @@ namespace WrenchENT.Tests
             r["VI_COMPONENT"] = "Missing.dll";
             oDs.WriteXml(sVersion, XmlWriteMode.WriteSchema);
             Assert.Equal(0, fCheck());
+            // Its box, before any login and with no MessageMap.xml, reads the text on the server of WrenchConfig.xml.
+            typeof(WMsg.MsgManager).GetField("oServer", NP).SetValue(null, null);
+            ((System.Collections.IDictionary)typeof(WMsg.MsgManager).GetField("oMessages", NP).GetValue(null)).Clear();
+            Assert.Equal(Db.Scalar("SELECT MESSAGE FROM LOC_MESSAGE_MASTER WHERE MESSAGE_ID = 'M_2241'"), WMsg.MsgManager.GetMessage("M_2241"));
 
             r["VI_COMPONENT"] = "Help.chm";
             oDs.Tables[0].Rows.Cast<DataRow>().Skip(1).ToList().ForEach(x => x.Delete());

@@ -52,7 +52,7 @@ namespace Shared
             BOM = 8,
             Tasks = 1,
             TimeSheet = 54,
-            WBSMaster = 55,
+            WBSMaster = 6,
             Project = 5,
             Search = 56,
             None = -1,

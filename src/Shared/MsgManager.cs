@@ -8,8 +8,8 @@ namespace WMsg
     /// <summary>
     /// The program's message texts by id ("M_825"): read from MessageMap.xml beside the program, the
     /// cache that the main window builds from LOC_MESSAGE_MASTER (MESSAGE_ID, MESSAGE); an id missing
-    /// there is read from LOC_MESSAGE_MASTER on the server last connected to. An unknown id is
-    /// returned as it is.
+    /// there is read from LOC_MESSAGE_MASTER on the server last connected to (before any, the one
+    /// WrenchConfig.xml's SERVER_URL names). An unknown id is returned as it is.
     /// </summary>
     public static class MsgManager
     {
@@ -39,7 +39,14 @@ namespace WMsg
                 if (oMessages.TryGetValue(sMessageID.Trim(), out sText)) return sText;
                 try
                 {
-                    object oMessage = oServer == null ? null : oServer.Scalar("SELECT MESSAGE FROM LOC_MESSAGE_MASTER WHERE MESSAGE_ID = @p0", sMessageID.Trim());
+                    if (oServer == null)
+                    {
+                        string sUrl = string.Empty, sErr = string.Empty;
+                        Shared.Manager.ReadData("SERVER", "SERVER_URL", ref sUrl, Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "WrenchConfig.xml"), ref sErr);
+                        Shared.Cryptography.Decrypt_String(sUrl, ref sUrl, ref sErr);
+                        oServer = new Shared.Tools { ServerURL = sUrl }.Server;
+                    }
+                    object oMessage = oServer.Scalar("SELECT MESSAGE FROM LOC_MESSAGE_MASTER WHERE MESSAGE_ID = @p0", sMessageID.Trim());
                     if (oMessage != null && oMessage != DBNull.Value)
                     {
                         oMessages[sMessageID.Trim()] = oMessage.ToString();
