@@ -1498,7 +1498,9 @@ namespace WelleRa
             RN_FolderId = iFolderId;
             string sErrRename = string.Empty;
             xtlExplorer.FocusedNode.SetValue("LVL_CODE_DISP_STRING", sName);
+            bRenameUnderWay = true;
             RenamePersonalFolders(ref sErrRename);
+            bRenameUnderWay = false;
             RN_FolderId = 0;
             if (sErrRename.Length > 0)
             {

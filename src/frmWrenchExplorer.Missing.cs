@@ -969,10 +969,13 @@ namespace WelleRa
 
         #region Tree events
 
+        /// <summary>True while tsmRenameFolder_Click's rename runs: its refresh moves the focus, which must not start it again.</summary>
+        private bool bRenameUnderWay = false;
+
         /// <summary>Finishes a rename in progress before the focus moves to another node.</summary>
         private void xtlExplorer_BeforeFocusNode(object sender, BeforeFocusNodeEventArgs e)
         {
-            if (RN_FolderId != 0)
+            if (RN_FolderId != 0 && !bRenameUnderWay)
             {
                 string sErrRename = string.Empty;
                 RenamePersonalFolders(ref sErrRename);

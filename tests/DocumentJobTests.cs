@@ -289,6 +289,27 @@ namespace WrenchENT.Tests
 
             Call(frm, "tsmDeleteFolder_Click", null, EventArgs.Empty);
             Assert.Equal("", Rows(oTools, "SELECT FOLDER_ID FROM EXPLORER_FOLDER WHERE FOLDER_ID = @p0", iFolder));
+
+            Focus(frm, 3);   // a root folder can't take its sibling's name ("Ours - Copy")
+            sInput = "Mine";
+            Call(frm, "tsmSingleFolder_Click", null, EventArgs.Empty);
+            int iMine = Convert.ToInt32(Srv(oTools).Scalar("SELECT FOLDER_ID FROM EXPLORER_FOLDER WHERE FOLDER_NAME = 'Mine'"));
+            sInput = "Ours - Copy";
+            Call(frm, "tsmRenameFolder_Click", null, EventArgs.Empty);
+            Assert.EndsWith("A folder with this name already exists here.", lstModals.Last());
+            sInput = "Sub";   // a sub-folder made in it can take its name
+            Call(frm, "tsmSingleFolder_Click", null, EventArgs.Empty);
+            sInput = "Mine";
+            Call(frm, "tsmRenameFolder_Click", null, EventArgs.Empty);
+            Assert.Equal("Mine;0|Mine;" + iMine + "|Ours - Copy;0", Rows(oTools, "SELECT FOLDER_NAME, PARENT_FOLDER_ID FROM EXPLORER_FOLDER ORDER BY FOLDER_NAME, FOLDER_ID"));
+            // bob's "Mine", published to the user, carries the address of the user's "Mine": its rename ends (the refresh focuses bob's)
+            Srv(oTools).Execute("INSERT INTO EXPLORER_FOLDER (FOLDER_ID, PARENT_FOLDER_ID, FOLDER_NAME, LOGIN_NAME) VALUES (900, 0, 'Mine', 'bob')");
+            Srv(oTools).Execute("INSERT INTO PUBLISH_FOLDER_USER (FOLDER_ID, LOGIN_NAME) VALUES (900, 'admin')");
+            Call(frm, "RefreshExplorerTree");
+            Focus(frm, iMine);
+            sInput = "Yours";
+            Call(frm, "tsmRenameFolder_Click", null, EventArgs.Empty);
+            Assert.Equal("Yours", Rows(oTools, "SELECT FOLDER_NAME FROM EXPLORER_FOLDER WHERE FOLDER_ID = @p0", iMine));
         }
 
         [Fact]

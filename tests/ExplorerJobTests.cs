@@ -125,9 +125,10 @@ namespace WrenchENT.Tests
             AddDocument(oTools, 2, "Pump layout.txt");
             var tl = Tree(frm);
             var gv = Grid(frm);
-            // The load focuses My Desktop, the root; its grid lists the modules' levels.
+            // The load focuses My Desktop, the root; its grid lists the modules' levels. Smart Folders, no module, is a root beside it.
             Assert.Equal(1, Convert.ToInt32(tl.FocusedNode["GENO_KEY"]));
-            Assert.Equal("PRJ|Smart Folders", TestServer.Rows(Rows(gv).DefaultView.ToTable(false, "ITEM_NO")));
+            Assert.Equal("PRJ", TestServer.Rows(Rows(gv).DefaultView.ToTable(false, "ITEM_NO")));
+            Assert.Equal("My Desktop|Smart Folders", string.Join("|", tl.Nodes.Cast<TreeListNode>().Select(n => n["LVL_CODE_DISP_STRING"])));
             // A document level shows nothing until its content is asked for.
             tl.FocusedNode = AllNodes(tl).First(n => n["GENO_KEY"].ToString() == "2");
             Assert.Null(gv.DataSource);
@@ -148,13 +149,13 @@ namespace WrenchENT.Tests
         }
 
         [Fact]
-        public void Hide_module_takes_Smart_Folders_off_the_tree_and_unhide_modules_brings_it_back()
+        public void Hide_module_takes_Project_off_the_tree_and_unhide_modules_brings_it_back()
         {
             Tools oTools;
             frmWrenchExplorer frm = NewExplorer(out oTools);
-            Focus(frm, 3);
+            Focus(frm, 4);
             Call(frm, "tsmHideModule_Click", frm, EventArgs.Empty);
-            Assert.DoesNotContain(AllNodes(Tree(frm)), n => n["GENO_KEY"].ToString() == "3");
+            Assert.DoesNotContain(AllNodes(Tree(frm)), n => n["GENO_KEY"].ToString() == "4");
             fnModal = f =>   // frmUnhidePF lists the module: the user ticks it and clicks OK
             {
                 if (!(f is frmUnhidePF)) return false;
@@ -164,7 +165,7 @@ namespace WrenchENT.Tests
             };
             Call(frm, "tsmUnhideModule_Click", frm, EventArgs.Empty);
             Assert.Equal(new[] { "handled Unhide Module" }, lstModals);
-            Assert.Contains(AllNodes(Tree(frm)), n => n["GENO_KEY"].ToString() == "3");
+            Assert.Contains(AllNodes(Tree(frm)), n => n["GENO_KEY"].ToString() == "4");
         }
 
         [Fact]

@@ -68,9 +68,10 @@ INSERT INTO ORDER_RESOURCES (LOGIN_NAME, ORDER_ID) VALUES ('admin', 1);
 
 -- The root of the personal ("smart") folders (OBJECT 27 = Enumerators.Objects.PersonalFolder: the explorer gives it the
 -- personal-folder menu, whose Add Folder makes the first folder); folder ids (SYS_COUNTERS.NEXT_FOLDER_ID) start above the levels' GENO_KEYs.
+-- It is no module: it stands at the top of the tree beside My Desktop (PARENT_GENO_KEY 0), where rename takes its folders as root folders.
 INSERT INTO GENEALOGY (GENO_KEY, PARENT_GENO_KEY, OBJECT, LEVEL_NUMBER, LEVEL_CODE, LEVEL_DESCRIPTION, GENEALOGY_STRING,
   GEN_STR_DISP_STYLE_CODE, GEN_STR_DISP_STYLE_DESCR, GEN_STR_DISP_STYLE_CODE_DESCR, GEN_STR_DISP_STYLE_DESCR_CODE, LVL_STR_CODE_DESC, LVL_STR_DESC_CODE)
-  VALUES (3, 1, 27, 1, 'Smart Folders', 'Smart Folders', 'Smart Folders', 'Smart Folders', 'Smart Folders', 'Smart Folders', 'Smart Folders', 'Smart Folders', 'Smart Folders');
+  VALUES (3, 0, 27, 1, 'Smart Folders', 'Smart Folders', 'Smart Folders', 'Smart Folders', 'Smart Folders', 'Smart Folders', 'Smart Folders', 'Smart Folders', 'Smart Folders');
 
 -- The default document menu of the explorer's grid (cmnuProjs): its items, in the order of the menu.
 INSERT INTO FORM_MENU_MSTR (MENU_ID, LOGIN_NAME, FORM_NAME, MENU_NAME, OBJECT, PROJECT) VALUES (1, 'WRENCH', 'frmWrenchExplorer', 'cmnuProjs', 2, 'FrameWork');
