@@ -460,9 +460,24 @@ namespace WrenchENT.Tests
             Application.DoEvents();
             DataTable dt = Get<DataSet>(frm, "oDsDocProp").Tables[0];
             dt.Select("FIELD_NAME = 'CLIENT_DOC_NO'")[0]["DEFAULT_VALUE"] = "CL-7";
-            DataRow drGeno = dt.Select("FIELD_NAME = 'GENO_KEY'")[0];
-            drGeno["DEFAULT_VALUE"] = "PRJ-->DOC";
-            drGeno["DEFAULT_VALUE_INTERNAL"] = "2";
+            // The user clicks the Genealogy row's value and its "..." (the editor's first button), and picks PRJ-->DOC.
+            var gv = Get<DevExpress.XtraGrid.Views.Grid.GridView>(frm, "grdviewDoc");
+            gv.FocusedRowHandle = Enumerable.Range(0, gv.RowCount).First(h => gv.GetDataRow(h)["FIELD_NAME"].ToString() == "GENO_KEY");
+            gv.FocusedColumn = Get<DevExpress.XtraGrid.Columns.GridColumn>(frm, "gcPropertyValue");
+            var dgv = Get<DataGridView>(Get<DevExpress.XtraGrid.GridControl>(frm, "grdDocProperties"), "dgv");
+            Call(dgv, "OnCellClick", new DataGridViewCellEventArgs(dgv.CurrentCell.ColumnIndex, dgv.CurrentCell.RowIndex));
+            fnModal = f =>
+            {
+                if (f.GetType().Name != "PickList") return false;
+                var grd = Get<DataGridView>(f, "grd");
+                grd.ClearSelection();
+                foreach (DataGridViewRow r in grd.Rows) r.Selected = r.Cells["GENO_KEY"].Value.ToString() == "2";
+                f.DialogResult = DialogResult.OK;
+                return true;
+            };
+            Button btnPick = Buttons(gv.ActiveEditor).OrderBy(b => b.Left).First();
+            Assert.Equal("...", btnPick.Text);
+            btnPick.PerformClick();
             Call(frm, "btnOk_Click", null, EventArgs.Empty);
             Assert.Equal("CL-7", Rows(oTools, "SELECT DEFAULT_VALUE FROM PRSNL_FLDR_INHERIT_RULE WHERE FOLDER_ID = 6 AND FIELD_NAME = 'CLIENT_DOC_NO'"));
             // Picking a genealogy reads its custom properties (GET_CUSTOM_CHAR_DETAILS).
@@ -474,8 +489,8 @@ namespace WrenchENT.Tests
             string sOrderNo = string.Empty;
             oTools.oIShowObj.Prepare_PFPropertiesToInherit_New(6, 0, ref oDsInherit, ref iGeno, ref iOrder, ref sOrderNo);
             Assert.Equal(2, iGeno);
-            int iDoc = NewDocument(oTools, "D-1", "d", 6, oDsInherit);
-            Assert.Equal("CL-7;2", Rows(oTools, "SELECT CLIENT_DOC_NO, GENO_KEY FROM DOC_INFO WHERE IDOC_ID = @p0", iDoc));
+            int iDoc = NewDocument(oTools, "D-1", "d", 6, oDsInherit, iGeno);
+            Assert.Equal("CL-7;2;1", Rows(oTools, "SELECT CLIENT_DOC_NO, GENO_KEY, ORDER_ID FROM DOC_INFO WHERE IDOC_ID = @p0", iDoc));
             Assert.Equal("6", Rows(oTools, "SELECT FOLDER_ID FROM EXPLORER_FOLDER_OBJECTS WHERE OBJECT_ID = @p0", iDoc));
         }
     }

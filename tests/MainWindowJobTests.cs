@@ -425,14 +425,16 @@ namespace WrenchENT.Tests
             File.WriteAllText(sFile, "%PDF report");
             int iFileID = 0;
             Assert.Equal(1, oTools.oIShowObj.Add_File(ref iFileID, sFile, ref sErr));
-            Execute(oTools, "INSERT INTO PDF_CONVERSION_REQUEST (LOGIN_NAME, OBJECT_TYPE, QUEUE_ID, STATUS, FILE_ID, ORIGINAL_FILENAME) VALUES (N'admin', 16, 1, 1, " + iFileID + ", N'Monthly.rpt'), (N'admin', 16, 2, 2, 0, N'Old.rpt'), (N'other', 16, 3, 1, 0, N'Theirs.rpt')");
+            Execute(oTools, "INSERT INTO PDF_CONVERSION_REQUEST (LOGIN_NAME, OBJECT_TYPE, QUEUE_ID, STATUS, FILE_ID, ORIGINAL_FILENAME) VALUES (N'admin', 16, 1, 2, 0, N'Old.rpt'), (N'other', 16, 2, 1, 0, N'Theirs.rpt')");
+            Execute(oTools, "INSERT INTO REPORT_CONFIG_VIEW (VIEW_ID, VIEW_NAME, MODE, RDL_FILE_ID, RDL_FILE_NAME) VALUES (3, N'Monthly', 1, " + iFileID + ", N'Monthly.rpt')");
             Timer timPDFReport = Get<Timer>(frm, "timPDFReport");
-            oTools.bStopReportChecking = false;   // as a report's PDF request starts the checking
+            // The explorer's Open Report queues the view's report file and starts the checking.
+            Call(WithExplorer(frm), "OpenScreens", Enumerators.Objects.Reports, 3, -999, "Monthly");
             Assert.True(timPDFReport.Enabled);
             Call(frm, "timPDFReport_Tick", frm, EventArgs.Empty);
             WaitFor(frm, "oStartBackgroundPDFReports");
             Assert.Equal("%PDF report", File.ReadAllText(Path.Combine(sAppDir, "Cache", "Monthly.pdf")));
-            Assert.Equal("1;4|2;16|3;16", Query(oTools, "SELECT QUEUE_ID, OBJECT_TYPE FROM PDF_CONVERSION_REQUEST ORDER BY QUEUE_ID"));
+            Assert.Equal("1;16|2;16|3;4", Query(oTools, "SELECT QUEUE_ID, OBJECT_TYPE FROM PDF_CONVERSION_REQUEST ORDER BY QUEUE_ID"));
             Assert.True(timPDFReport.Enabled);
             // Only finished requests are left for this user: the check stops the timer.
             Call(frm, "timPDFReport_Tick", frm, EventArgs.Empty);

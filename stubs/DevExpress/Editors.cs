@@ -180,10 +180,10 @@ namespace DevExpress.XtraEditors
         public MemoEdit() { txt.Multiline = true; txt.ScrollBars = ScrollBars.Vertical; }
     }
 
-    /// <summary>A text editor with buttons (Properties.Buttons) at its right; raises ButtonClick.</summary>
+    /// <summary>A text editor with buttons (Properties.Buttons, in their order) at its right; raises ButtonClick. A button shows its Image only for Kind Glyph, as DevExpress draws it.</summary>
     public class ButtonEdit : TextEdit
     {
-        readonly FlowLayoutPanel pnlButtons = new FlowLayoutPanel { Dock = DockStyle.Right, AutoSize = true, FlowDirection = FlowDirection.RightToLeft, WrapContents = false, Margin = Padding.Empty };
+        readonly FlowLayoutPanel pnlButtons = new FlowLayoutPanel { Dock = DockStyle.Right, AutoSize = true, FlowDirection = FlowDirection.LeftToRight, WrapContents = false, Margin = Padding.Empty };
         public ButtonEdit() { Controls.Add(pnlButtons); pnlButtons.SendToBack(); txt.BringToFront(); }
         public new RepositoryItemButtonEdit Properties => (RepositoryItemButtonEdit)base.Properties;
         protected override RepositoryItem CreateRepositoryItem() => new RepositoryItemButtonEdit();
@@ -196,7 +196,7 @@ namespace DevExpress.XtraEditors
             foreach (var b in Properties.Buttons)
             {
                 if (!b.Visible) continue;
-                var btn = new Button { Text = b.Image == null ? b.Glyph : "", Image = b.Image, Enabled = b.Enabled, Width = b.Width > 0 ? b.Width : 24, Height = Math.Max(20, Height), Margin = Padding.Empty, Padding = Padding.Empty, Tag = b, Font = new Font(Font.FontFamily, 7f) };
+                var btn = new Button { Text = b.Image == null || b.Kind != ButtonPredefines.Glyph ? b.Glyph : "", Image = b.Kind == ButtonPredefines.Glyph ? b.Image : null, Enabled = b.Enabled, Width = b.Width > 0 ? b.Width : 24, Height = Math.Max(20, Height), Margin = Padding.Empty, Padding = Padding.Empty, Tag = b, Font = new Font(Font.FontFamily, 7f) };
                 btn.Click += (s, e) => PerformClick((EditorButton)((Control)s).Tag);
                 pnlButtons.Controls.Add(btn);
             }

@@ -1,6 +1,7 @@
 // Stand-in for the maker's Reports module assembly (namespaces Reports, Reports.CustomReports): opening a report
-// view copies its report file (REPORT_CONFIG_VIEW.RDL_FILE_ID) out of the vault and opens it; the pickers list the
-// database's rows; the other windows the program only opens.
+// view queues its report file (REPORT_CONFIG_VIEW.RDL_FILE_ID) as a PDF_CONVERSION_REQUEST, which the program's
+// PDF-report checking copies out of the vault and opens; the pickers list the database's rows; the other windows
+// the program only opens.
 using System;
 using System.Data;
 using System.Linq;
@@ -15,7 +16,7 @@ namespace Reports
         Tools oTools;
         public CustomReport(ref Tools roTools) { oTools = roTools; }
 
-        /// <summary>Opens the report view's file when the login may see it (REPORT_VIEW_USERS / REPORT_VIEW_GROUPS, or a view shared with no one in particular).</summary>
+        /// <summary>Queues the report view's file for the PDF-report checking when the login may see it (REPORT_VIEW_USERS / REPORT_VIEW_GROUPS, or a view shared with no one in particular).</summary>
         public int OpenReport(int? iViewID, int iObjectKey, ref string sErr)
         {
             try
@@ -27,7 +28,10 @@ namespace Reports
                 if (oDt.Rows.Count == 0) { sErr = "The report view does not exist."; return -1; }
                 DataRow r = oDt.Rows[0];
                 if (SrvDb.I(r["N_SHARED"]) > 0 && SrvDb.I(r["N_MINE"]) < 1) { sErr = "You have no access to this report."; return -1; }
-                return ViewRdlFiles(SrvDb.Str(r["RDL_FILE_ID"]), SrvDb.Str(r["RDL_FILE_NAME"]));
+                SrvDb.X(oTools, "INSERT INTO PDF_CONVERSION_REQUEST (LOGIN_NAME, OBJECT_TYPE, QUEUE_ID, STATUS, FILE_ID, ORIGINAL_FILENAME) "
+                    + "SELECT @p0, 16, COALESCE(MAX(QUEUE_ID), 0) + 1, 1, @p1, @p2 FROM PDF_CONVERSION_REQUEST", oTools.LoginName, SrvDb.I(r["RDL_FILE_ID"]), SrvDb.Str(r["RDL_FILE_NAME"]));
+                oTools.bStopReportChecking = false;
+                return 1;
             }
             catch (Exception ex) { sErr = ex.Message; return -1; }
         }
