@@ -388,6 +388,7 @@ namespace WelleRa
                     case (int)Shared.Enumerators.Objects.Transmittal:
                     case (int)Shared.Enumerators.Objects.MOM:
                     case (int)Shared.Enumerators.Objects.Timesheet:
+                    case (int)Shared.Enumerators.Objects.ReportView:
                     {
                         // -- To show content for object on click Explorer only when chosen.
                         if (chkAlwaysContent.CheckState == CheckState.Unchecked)

@@ -127,7 +127,7 @@ namespace WrenchENT.Tests
             var gv = Grid(frm);
             // The load focuses My Desktop, the root; its grid lists the modules' levels. Smart Folders, no module, is a root beside it.
             Assert.Equal(1, Convert.ToInt32(tl.FocusedNode["GENO_KEY"]));
-            Assert.Equal("PRJ", TestServer.Rows(Rows(gv).DefaultView.ToTable(false, "ITEM_NO")));
+            Assert.Equal("PRJ|RPT", TestServer.Rows(Rows(gv).DefaultView.ToTable(false, "ITEM_NO")));
             Assert.Equal("My Desktop|Smart Folders", string.Join("|", tl.Nodes.Cast<TreeListNode>().Select(n => n["LVL_CODE_DISP_STRING"])));
             // A document level shows nothing until its content is asked for.
             tl.FocusedNode = AllNodes(tl).First(n => n["GENO_KEY"].ToString() == "2");

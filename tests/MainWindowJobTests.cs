@@ -437,8 +437,17 @@ namespace WrenchENT.Tests
             Execute(oTools, "INSERT INTO PDF_CONVERSION_REQUEST (LOGIN_NAME, OBJECT_TYPE, QUEUE_ID, STATUS, FILE_ID, ORIGINAL_FILENAME) VALUES (N'admin', 16, 1, 2, 0, N'Old.rpt'), (N'other', 16, 2, 1, 0, N'Theirs.rpt')");
             Execute(oTools, "INSERT INTO REPORT_CONFIG_VIEW (VIEW_ID, VIEW_NAME, MODE, RDL_FILE_ID, RDL_FILE_NAME) VALUES (3, N'Monthly', 1, " + iFileID + ", N'Monthly.rpt')");
             Timer timPDFReport = Get<Timer>(frm, "timPDFReport");
-            // The explorer's Open Report queues the view's report file and starts the checking.
-            Call(WithExplorer(frm), "OpenScreens", Enumerators.Objects.Reports, 3, -999, "Monthly");
+            // The user shows the seed's Reports level and double-clicks its view: Open Report queues the view's report file and starts the checking.
+            oTools.ApplicationPath = AppDomain.CurrentDomain.BaseDirectory; // the explorer's default views beside the program
+            frmWrenchExplorer frmExp = WithExplorer(frm);
+            Call(frmExp, "frmWrenchExplorer_Activated", frmExp, EventArgs.Empty);
+            var tl = Get<DevExpress.XtraTreeList.TreeList>(frmExp, "xtlExplorer");
+            tl.FocusedNode = tl.Nodes[0].Nodes.Cast<DevExpress.XtraTreeList.Nodes.TreeListNode>().Single(n => n["GENO_KEY"].ToString() == "7");
+            Get<CheckBox>(frmExp, "chkAlwaysContent").Checked = true;
+            var gv = Get<DevExpress.XtraGrid.Views.Grid.GridView>(frmExp, "gvObjects");
+            Assert.Equal("Monthly", gv.GetRowCellValue(0, "ITEM_NO"));
+            gv.SelectRow(0);
+            Call(frmExp, "gcObjets_DoubleClick", frmExp, EventArgs.Empty);
             Assert.True(timPDFReport.Enabled);
             Call(frm, "timPDFReport_Tick", frm, EventArgs.Empty);
             WaitFor(frm, "oStartBackgroundPDFReports");

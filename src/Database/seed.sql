@@ -66,6 +66,12 @@ INSERT INTO ORDER_MASTER (ORDER_ID, ORDER_NO, ORDER_DESCRIPTION, ORDER_SHORT_DES
   VALUES (1, 'PRJ', 'Project', 'Project', 4, 0);
 INSERT INTO ORDER_RESOURCES (LOGIN_NAME, ORDER_ID) VALUES ('admin', 1);
 
+-- The Reports module's level (GENO_KEY 7, OBJECT 16 = Enumerators.Objects.ReportView): it lists the report views that the
+-- Reports module makes (REPORT_CONFIG_VIEW). A level made in the Level Manager takes its parent's OBJECT, so only the seed makes it.
+INSERT INTO GENEALOGY (GENO_KEY, PARENT_GENO_KEY, OBJECT, LEVEL_NUMBER, LEVEL_CODE, LEVEL_DESCRIPTION, GENEALOGY_STRING,
+  GEN_STR_DISP_STYLE_CODE, GEN_STR_DISP_STYLE_DESCR, GEN_STR_DISP_STYLE_CODE_DESCR, GEN_STR_DISP_STYLE_DESCR_CODE, LVL_STR_CODE_DESC, LVL_STR_DESC_CODE)
+  VALUES (7, 1, 16, 1, 'RPT', 'Reports', 'RPT', 'RPT', 'Reports', 'RPT - Reports', 'Reports - RPT', 'RPT - Reports', 'Reports - RPT');
+
 -- The root of the personal ("smart") folders (OBJECT 27 = Enumerators.Objects.PersonalFolder: the explorer gives it the
 -- personal-folder menu, whose Add Folder makes the first folder); folder ids (SYS_COUNTERS.NEXT_FOLDER_ID) start above the levels' GENO_KEYs.
 -- It is no module: it stands at the top of the tree beside My Desktop (PARENT_GENO_KEY 0), where rename takes its folders as root folders.
