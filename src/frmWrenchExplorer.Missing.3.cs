@@ -649,17 +649,27 @@ namespace WelleRa
         private void tsmOpenCheckoutFile_Click(object sender, EventArgs e)
         {
             DataRow oDr = SelectedGridRow();
-            if (oDr == null || !oDr.Table.Columns.Contains("COUT_PATH"))
+            if (oDr == null || !oDr.Table.Columns.Contains("FILE_ID"))
             {
                 return;
             }
-            string sFile = Path.Combine(oDr["COUT_PATH"].ToString(), oDr.Table.Columns.Contains("ORIGINAL_F_NAME") ? oDr["ORIGINAL_F_NAME"].ToString() : string.Empty);
-            if (oDr["COUT_BY"].ToString() != oTools.LoginName || !File.Exists(sFile))
+            // The grid's columns need not include the check out's, so they are read from the file's row: COUT_PATH is the work folder.
+            DataTable oDt = Qry("SELECT COUT_BY, COUT_PATH, ORIGINAL_F_NAME FROM FILE_INDEX WHERE FILE_ID = @p0", oTools.ConvertToInt(oDr["FILE_ID"].ToString()));
+            string sFile = oDt.Rows.Count == 0 ? string.Empty : Path.Combine(oDt.Rows[0]["COUT_PATH"].ToString(), oDt.Rows[0]["ORIGINAL_F_NAME"].ToString());
+            if (oDt.Rows.Count == 0 || oDt.Rows[0]["COUT_BY"].ToString() != oTools.LoginName || !File.Exists(sFile))
             {
                 MessageBox.Show(MsgManager.GetMessage("M_1402"), oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
                 return;
             }
-            Process.Start(sFile);
+            try
+            {
+                Process.Start(sFile);
+            }
+            catch (Exception ex)
+            {
+                // No program opens the file (a bare X server has no desktop opener): the user is told, with the work copy's path.
+                MessageBox.Show(ex.Message + Environment.NewLine + sFile, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+            }
         }
 
         /// <summary>

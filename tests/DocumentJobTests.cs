@@ -172,9 +172,14 @@ namespace WrenchENT.Tests
             int iDoc = NewDocument(oTools, "L-1", "first", -1, null, 2);
             frmWrenchExplorer frm = Explorer(oTools, 2);
             Select(frm, iDoc);
+            Call(frm, "tsmOpenCheckoutFile_Click", null, EventArgs.Empty);   // not checked out yet
+            Assert.EndsWith("The item no longer exists.", lstModals.Last());
             Call(frm, "tsmCheckOut_Click", null, EventArgs.Empty);
-            Assert.Equal("ADMIN;0;1", Rows(oTools, "SELECT UPPER(FI.COUT_BY), DI.DOC_STATUS, DI.VERSION_NO FROM DOC_INFO DI JOIN FILE_INDEX FI ON FI.FILE_ID = DI.FILE_ID WHERE IDOC_ID = @p0", iDoc));
+            int iBoxes = lstModals.Count;
+            Call(frm, "tsmOpenCheckoutFile_Click", null, EventArgs.Empty);   // the work copy goes to the desktop's opener (none on a bare Xvfb: its error is shown)
+            Assert.DoesNotContain(lstModals.Skip(iBoxes), m => m.EndsWith("The item no longer exists."));
             string sWork = Path.Combine(sAppDir, "CheckOut", iDoc.ToString(), "L-1.txt");
+            Assert.Equal("ADMIN;0;1;1;" + Path.GetDirectoryName(sWork), Rows(oTools, "SELECT UPPER(FI.COUT_BY), DI.DOC_STATUS, DI.VERSION_NO, FI.COUT_ON IS NOT NULL, FI.COUT_PATH FROM DOC_INFO DI JOIN FILE_INDEX FI ON FI.FILE_ID = DI.FILE_ID WHERE IDOC_ID = @p0", iDoc));
             Assert.Equal("first", File.ReadAllText(sWork));
             File.WriteAllText(sWork, "second");
             Call(frm, "tsmRelease_Click", null, EventArgs.Empty);   // refused while checked out
@@ -182,7 +187,7 @@ namespace WrenchENT.Tests
 
             Select(frm, iDoc);
             Call(frm, "tsmCheckIn_Click", null, EventArgs.Empty);
-            Assert.Equal(";0;2", Rows(oTools, "SELECT FI.COUT_BY, DI.DOC_STATUS, DI.VERSION_NO FROM DOC_INFO DI JOIN FILE_INDEX FI ON FI.FILE_ID = DI.FILE_ID WHERE IDOC_ID = @p0", iDoc));
+            Assert.Equal(";;;0;2", Rows(oTools, "SELECT FI.COUT_BY, FI.COUT_ON, FI.COUT_PATH, DI.DOC_STATUS, DI.VERSION_NO FROM DOC_INFO DI JOIN FILE_INDEX FI ON FI.FILE_ID = DI.FILE_ID WHERE IDOC_ID = @p0", iDoc));
             string sOut = Path.Combine(sAppDir, "out.txt");
             Srv(oTools).GetFile(Convert.ToString(Srv(oTools).Scalar("SELECT VAULT_PATH FROM FILE_INDEX FI JOIN DOC_INFO DI ON FI.FILE_ID = DI.FILE_ID WHERE IDOC_ID = @p0", iDoc)), sOut);
             Assert.Equal("second", File.ReadAllText(sOut));
@@ -237,6 +242,14 @@ namespace WrenchENT.Tests
             sPickFolder = Path.Combine(sAppDir, "picked");
             Directory.CreateDirectory(sPickFolder);
             for (int i = 0; i < Grid(frm).RowCount; i++) Grid(frm).SelectRow(i);
+            fnModal = f =>   // Cancel in the folder picker
+            {
+                if (!(f.GetType().GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance)?.GetValue(f) is FolderBrowserDialog)) return false;
+                f.DialogResult = DialogResult.Cancel;
+                return true;
+            };
+            Call(frm, "tsmCopyOut_Click", null, EventArgs.Empty);
+            Assert.Empty(lstModals);   // a cancelled folder pick shows no message
             fnModal = f => f is frmDownloadManager;   // the download manager copies the files (and stays open)
             int iDone = 0;   // its reports of finished copies (each refreshes the explorer)
             UIOperations.EH_ExplorerViewOperations fnDone = e => System.Threading.Interlocked.Increment(ref iDone);

@@ -410,10 +410,17 @@ namespace WrenchENT.Tests
                 lstBoxes.AddRange(Menu(oExplorer, "tsmAddRelatedItem_Click", pick("IDOC_ID", aDocs[1].ToString()), 2));
                 lstBoxes.AddRange(Menu(oExplorer, "tsmCopyTask_Click", 1, 3));
                 lstBoxes.AddRange(Menu(oExplorer, "tsmPasteTask_Click", pick("WBS_ID", "2"), 1));
+                // Add task: the work breakdown picked, then the new task's name in the task window
+                lstBoxes.AddRange(Menu(oExplorer, "tsmAddtask_Click", f =>
+                {
+                    if (!(f is WorkBreakdown.frmTaskDetails)) { pick("WBS_ID", "2")(f); return; }
+                    All(f).OfType<TextBox>().First(t => !t.ReadOnly).Text = "Review";
+                    All(f).OfType<Button>().First(x => x.Text == "Add").PerformClick();
+                }));
             }
-            Assert.Equal(new[] { "Related Item: PRJ Project", "Work Breakdowns" }, lstBoxes.ToArray());
+            Assert.Equal(new[] { "Related Item: PRJ Project", "Work Breakdowns", "Work Breakdowns", "Task Details" }, lstBoxes.ToArray());
             Assert.Equal("2;" + aDocs[1] + ";0;1", TestServer.Rows(Q(oTools, "SELECT TASK_ID, OBJECT_ID, OBJECT_TYPE, LINK_TYPE FROM WBS_OBJECTS")));
-            Assert.Equal("1;Layout|1;Model|1;Survey|2;Model|2;Survey", TestServer.Rows(Q(oTools, "SELECT WBS_ID, TASK_NAME FROM WBS_DETAILS ORDER BY WBS_ID, TASK_NAME")));
+            Assert.Equal("1;Layout|1;Model|1;Survey|2;Model|2;Review|2;Survey", TestServer.Rows(Q(oTools, "SELECT WBS_ID, TASK_NAME FROM WBS_DETAILS ORDER BY WBS_ID, TASK_NAME")));
         }
 
         [Fact]

@@ -176,7 +176,7 @@ namespace Document
             {
                 DataRow dr = DocRow(iDocID);
                 if (dr == null || !string.Equals(Str(dr["COUT_BY"]), oTools.LoginName, StringComparison.OrdinalIgnoreCase)) continue;
-                Db.X(oTools, "UPDATE FILE_INDEX SET COUT_BY = NULL WHERE FILE_ID = @p0", Int(dr["FILE_ID"]));
+                Db.X(oTools, "UPDATE FILE_INDEX SET COUT_BY = NULL, COUT_ON = NULL, COUT_PATH = NULL WHERE FILE_ID = @p0", Int(dr["FILE_ID"]));
             }
         }
 

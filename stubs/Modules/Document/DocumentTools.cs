@@ -330,7 +330,7 @@ namespace Document
 
         /// <summary>
         /// Checks the document out (after the user confirms; a cancel returns 1 with bCheckOutCancelled): its file is copied
-        /// into the user's work folder and opened; COUT_BY holds the user.
+        /// into the user's work folder and opened; COUT_BY holds the user, COUT_ON the time and COUT_PATH the work folder.
         /// </summary>
         public int Checkout(int iDocID, ref DataSet roDsWS, out string rsErr)
         {
@@ -344,7 +344,7 @@ namespace Document
                 if (MessageBox.Show("Check out " + dr["DOC_NO"] + " (" + dr["ORIGINAL_F_NAME"] + ")?", oTools.ApplicationName, MessageBoxButtons.OKCancel, MessageBoxIcon.Question) != DialogResult.OK)
                 { bCheckOutCancelled = true; return 1; }
                 string sLocal = GetFileTo(Int(dr["FILE_ID"]), WorkFolder(iDocID) + Path.DirectorySeparatorChar);
-                Db.X(oTools, "UPDATE FILE_INDEX SET COUT_BY = @p0 WHERE FILE_ID = @p1", oTools.LoginName, Int(dr["FILE_ID"]));
+                Db.X(oTools, "UPDATE FILE_INDEX SET COUT_BY = @p0, COUT_ON = @p1, COUT_PATH = @p2 WHERE FILE_ID = @p3", oTools.LoginName, DateTime.Now, WorkFolder(iDocID), Int(dr["FILE_ID"]));
                 Db.X(oTools, "UPDATE DOC_INFO SET LAST_EDITED_BY = @p0, LAST_EDITED_ON = @p1 WHERE IDOC_ID = @p2", oTools.LoginName, DateTime.Now, iDocID);
                 Log(iDocID, dr, 7);
                 roDsWS = Db.Ds(Db.Q(oTools, SelDoc + "WHERE DI.IDOC_ID = @p0", iDocID));
@@ -404,14 +404,15 @@ namespace Document
             int iFileID = Int(dr["FILE_ID"]);
             string sName = Str(dr["ORIGINAL_F_NAME"]);
             Db.Srv(oTools).PutFile(sFile, VaultName(iFileID, sName, Str(dr["VAULT_PATH"])));
-            Db.X(oTools, "UPDATE FILE_INDEX SET COUT_BY = NULL, FILE_UPLOADED_ON = @p0 WHERE FILE_ID = @p1", DateTime.Now, iFileID);
+            Db.X(oTools, "UPDATE FILE_INDEX SET COUT_BY = NULL, COUT_ON = NULL, COUT_PATH = NULL, FILE_UPLOADED_ON = @p0 WHERE FILE_ID = @p1", DateTime.Now, iFileID);
             Db.X(oTools, "UPDATE DOC_INFO SET VERSION_NO = IFNULL(VERSION_NO, 0) + 1, LAST_EDITED_BY = @p0, LAST_EDITED_ON = @p1 WHERE IDOC_ID = @p2",
                 oTools.LoginName, DateTime.Now, iDocID);
             Log(iDocID, DocRow(iDocID), 6);
             return 1;
         }
 
-        /// <summary>Copies the files of the documents (rows with FILE_ID, or document ids) into a folder the user picks.</summary>
+        /// <summary>Copies the files of the documents (rows with FILE_ID, or document ids) into a folder the user picks
+        /// (a cancelled pick returns 1, as a cancelled check out does).</summary>
         public int CopyOut(DataSet oDs, ref string rsErr)
         {
             try
@@ -420,7 +421,7 @@ namespace Document
                 string sFolder;
                 using (var dlg = new FolderBrowserDialog { Description = "Copy out to" })
                 {
-                    if (dlg.ShowDialog() != DialogResult.OK) return 0;
+                    if (dlg.ShowDialog() != DialogResult.OK) return 1;
                     sFolder = dlg.SelectedPath;
                 }
                 // The program's download manager (IShowObjects.ShowDownload) copies the files: one job per file,

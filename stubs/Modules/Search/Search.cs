@@ -52,7 +52,8 @@ namespace Search
         public int GetPartType(ref DataSet oDs) { string sErr = string.Empty; return Pick("Part Types", true, ref oDs, ref sErr, "SELECT PART_TYPE_ID, PART_TYPE_CODE FROM PART_TYPE_MASTER ORDER BY PART_TYPE_CODE"); }
         public int Get_LifeCycleStatus(int iRevSeries, int iType, int iOrderId, ref DataSet oDs, ref string sErr, bool bMulti) { return Pick("Lifecycle Status", true, ref oDs, ref sErr, "SELECT DISTINCT STATUS_CODE, STATUS_DESC, STATUS_DESC AS TRANS_DESC FROM LIFECYCLE_STATUS_MASTER ORDER BY STATUS_CODE"); }
         public int Get_WBS(ref DataSet oDs, ref string sErr) { return Pick("Work Breakdowns", false, ref oDs, ref sErr, "SELECT W.WBS_ID, W.WBS_NAME, W.ORDER_ID, O.ORDER_NO, O.GENO_KEY FROM WBS_HEADER W LEFT JOIN ORDER_MASTER O ON O.ORDER_ID = W.ORDER_ID ORDER BY W.WBS_ID"); }
-        public int Get_WBS(int iWBS_ID, ref DataSet oDs, ref string sErr) { return SrvDb.Fill(oTools, ref oDs, ref sErr, "SELECT W.WBS_ID, W.WBS_NAME, W.ORDER_ID, O.ORDER_NO, O.GENO_KEY FROM WBS_HEADER W LEFT JOIN ORDER_MASTER O ON O.ORDER_ID = W.ORDER_ID WHERE W.WBS_ID = @p0", iWBS_ID); }
+        /// <summary>The work breakdown iWBS_ID; without one (below 1) the one the user picks.</summary>
+        public int Get_WBS(int iWBS_ID, ref DataSet oDs, ref string sErr) { return iWBS_ID < 1 ? Get_WBS(ref oDs, ref sErr) : SrvDb.Fill(oTools, ref oDs, ref sErr, "SELECT W.WBS_ID, W.WBS_NAME, W.ORDER_ID, O.ORDER_NO, O.GENO_KEY FROM WBS_HEADER W LEFT JOIN ORDER_MASTER O ON O.ORDER_ID = W.ORDER_ID WHERE W.WBS_ID = @p0", iWBS_ID); }
 
         /// <summary>Shows the transmittals and opens the one picked.</summary>
         public int Get_Transmittal(ref DataSet oDs, Form oMdiParent, ref string sErr)

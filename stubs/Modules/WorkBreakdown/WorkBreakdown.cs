@@ -251,12 +251,32 @@ namespace WorkBreakdown
             return iRet;
         }
 
-        /// <summary>Shows the task; the task's WBS goes to the recent items (they open a WBS, not a task).</summary>
+        /// <summary>Shows the task (in AddTask mode asks the new task's name); the task's WBS goes to the recent items (they open a WBS, not a task).</summary>
         protected override void OnLoad(EventArgs e)
         {
             base.OnLoad(e);
+            if (eOperationMode == OperationMode.AddTask) AddTaskName();
             SetArgs(eOperationMode, iTask_ID > 0 ? (object)("Task " + iTask_ID) : ODsTasks);
             SaveRecentItem(oTools, SrvDb.I(SrvDb.S(oTools, "SELECT WBS_ID FROM WBS_DETAILS WHERE TASK_ID = @p0", iTask_ID)), 2, "WBS", "SELECT WBS_NAME FROM WBS_HEADER WHERE WBS_ID = @p0");
+        }
+
+        /// <summary>A box for the new task's name; Add makes it a task of the work breakdown IWBS_ID at level iTasklevel and closes.</summary>
+        void AddTaskName()
+        {
+            var txtName = new TextBox { Dock = DockStyle.Top };
+            var btnAdd = new Button { Text = "Add", Dock = DockStyle.Bottom };
+            btnAdd.Click += (s, e) =>
+            {
+                if (txtName.Text.Trim().Length == 0) return;
+                iTask_ID = SrvDb.I(SrvDb.S(oTools, "SELECT COALESCE(MAX(TASK_ID), 0) + 1 FROM WBS_DETAILS"));
+                SrvDb.X(oTools, "INSERT INTO WBS_DETAILS (TASK_ID, WBS_ID, TASK_NAME, TASK_LEVEL, TASK_REVNO, STATUS, PERCENT_COMPLETED) VALUES (@p0, @p1, @p2, @p3, 0, 0, 0)",
+                    iTask_ID, IWBS_ID, txtName.Text.Trim(), iTasklevel);
+                DialogResult = DialogResult.OK;
+            };
+            Controls.Add(txtName);
+            Controls.Add(btnAdd);
+            Controls.Add(new Label { Text = "Name of the new task", Dock = DockStyle.Top });
+            AcceptButton = btnAdd;
         }
     }
 
