@@ -180,6 +180,8 @@ namespace WrenchENT.Tests
             Assert.DoesNotContain(lstModals.Skip(iBoxes), m => m.EndsWith("The item no longer exists."));
             string sWork = Path.Combine(sAppDir, "CheckOut", iDoc.ToString(), "L-1.txt");
             Assert.Equal("ADMIN;0;1;1;" + Path.GetDirectoryName(sWork), Rows(oTools, "SELECT UPPER(FI.COUT_BY), DI.DOC_STATUS, DI.VERSION_NO, FI.COUT_ON IS NOT NULL, FI.COUT_PATH FROM DOC_INFO DI JOIN FILE_INDEX FI ON FI.FILE_ID = DI.FILE_ID WHERE IDOC_ID = @p0", iDoc));
+            Select(frm, iDoc);   // the default view shows the check out's date
+            Assert.True(Grid(frm).Columns["COUT_ON"].Visible && Grid(frm).GetFocusedRowCellValue("COUT_ON") is DateTime);
             Assert.Equal("first", File.ReadAllText(sWork));
             File.WriteAllText(sWork, "second");
             Call(frm, "tsmRelease_Click", null, EventArgs.Empty);   // refused while checked out
