@@ -193,7 +193,14 @@ namespace WrenchENT.Tests
             Execute(ToolsOf(frm), "INSERT INTO WBS_HEADER (WBS_ID, WBS_NAME) VALUES (3, 'W3')");
             fnModal = f => { f.DialogResult = DialogResult.OK; return true; };
             Get<ToolStripMenuItem>(frm, "tsmWBS").PerformClick();
-            Assert.Equal(3, ((WorkBreakdown.frmWBSMain)Child(frm, "WBS-W3")).iWBS_ID);
+            Form frmWbs = Child(frm, "WBS-W3");
+            Assert.Equal(3, ((WorkBreakdown.frmWBSMain)frmWbs).iWBS_ID);
+            // Picked again after Show Desktop, the open window comes back at its size, with its button.
+            System.Drawing.Rectangle rcWbs = frmWbs.Bounds;
+            Get<ToolStripButton>(frm, "tsbShowDesktop").PerformClick();
+            Get<ToolStripMenuItem>(frm, "tsmWBS").PerformClick();
+            Assert.Equal(rcWbs, frmWbs.Bounds);
+            Assert.Single(tsTaskBar.Items.OfType<ToolStripButton>(), b => b.Text == "WBS-W3");
         }
 
         [Fact]

@@ -186,7 +186,10 @@ namespace Shared
         {
             Form oFrm = GetExistingFormObject(sCode);
             if (oFrm == null) return 0;
-            if (oFrm.WindowState == FormWindowState.Minimized) oFrm.WindowState = FormWindowState.Normal;
+            // A minimised module window goes through the main window's Load, which restores it at its size and
+            // gives it back the task-bar button that Show Desktop cleared.
+            if (oFrm.WindowState == FormWindowState.Minimized && oFrm.IsMdiChild) Raise("Load", new UIEventArgs { ObjectCode = oFrm.Text, CurrentForm = oFrm });
+            else if (oFrm.WindowState == FormWindowState.Minimized) oFrm.WindowState = FormWindowState.Normal;
             oFrm.Show();
             oFrm.BringToFront();
             oFrm.Activate();
