@@ -72,12 +72,12 @@ namespace Search
             return iRet;
         }
 
-        /// <summary>Picks a genealogy level of the object's kind: its key, its name and the table of the picked rows.</summary>
+        /// <summary>Picks a genealogy level of the object's kind (any level with bShowAllGen): its key, its name and the table of the picked rows.</summary>
         public int Get_Genealogy(Enumerators.Objects eObject, bool bMulti, ref int iGenoKey, ref string sGenoName, ref DataTable oDt, ref string sErr)
         {
             DataSet oDs = null;
             int iRet = bShowAllGen || eObject != Enumerators.Objects.Project
-                ? Pick("Genealogy", bMulti, ref oDs, ref sErr, "SELECT GENO_KEY, GENEALOGY_STRING, GEN_STR_DISP_STYLE_CODE, LEVEL_CODE, LEVEL_DESCRIPTION, LEVEL_NUMBER FROM GENEALOGY ORDER BY GENEALOGY_STRING")
+                ? Pick("Genealogy", bMulti, ref oDs, ref sErr, "SELECT GENO_KEY, GENEALOGY_STRING, GEN_STR_DISP_STYLE_CODE, LEVEL_CODE, LEVEL_DESCRIPTION, LEVEL_NUMBER FROM GENEALOGY WHERE @p0 = 1 OR OBJECT = @p1 ORDER BY GENEALOGY_STRING", bShowAllGen ? 1 : 0, (int)eObject)
                 : Pick("Genealogy", bMulti, ref oDs, ref sErr, "SELECT G.GENO_KEY, G.GENEALOGY_STRING, G.GEN_STR_DISP_STYLE_CODE, O.ORDER_NO FROM GENEALOGY G INNER JOIN ORDER_MASTER O ON O.GENO_KEY = G.GENO_KEY ORDER BY O.ORDER_NO");
             if (iRet == 1 && oDs.Tables[0].Rows.Count > 0)
             {
