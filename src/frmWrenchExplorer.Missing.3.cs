@@ -1475,7 +1475,7 @@ namespace WelleRa
                 {
                     iType = oTools.ConvertToInt(oDtParent.Rows[0][0].ToString());
                     iSubType = oTools.ConvertToInt(oDtParent.Rows[0][1].ToString());
-                    sPath = oDtParent.Rows[0][2] + "-->" + sName;
+                    sPath = oDtParent.Rows[0][2] + " --> " + sName;
                 }
             }
             int iNewId = -1;
