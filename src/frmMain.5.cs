@@ -511,13 +511,14 @@ namespace WelleRa
                     if (oForm.WindowState == FormWindowState.Minimized || oForm != oForm.MdiParent.ActiveMdiChild)
                     {
                         // The saved "Height - Width" tag sets the size the form is restored to;
-                        // index 0 is height and index 1 is width.
+                        // index 0 is height and index 1 is width. The form is set back to Normal
+                        // first: a size set while it is minimized is lost on the restore.
                         string[] hw = ((ToolStripButton)sender).Tag.ToString().Split(new Char[] { '-' });
+                        oForm.WindowState = FormWindowState.Normal;
                         oForm.Left = 0;
                         oForm.Top = 0;
                         oForm.Height = Convert.ToInt32(hw[0].ToString());
                         oForm.Width = Convert.ToInt32(hw[1].ToString());
-                        oForm.WindowState = FormWindowState.Normal;
                         oForm.StartPosition = FormStartPosition.CenterScreen;
                         oForm.Visible = true;
                         oForm.TopMost = true;
@@ -531,11 +532,11 @@ namespace WelleRa
                         if (oForm.WindowState == FormWindowState.Normal && oForm.DisplayRectangle.Size.Height == 0 && oForm.DisplayRectangle.Size.Width == 0)
                         {
                             string[] hw = ((ToolStripButton)sender).Tag.ToString().Split(new Char[] { '-' });
+                            oForm.WindowState = FormWindowState.Normal;
                             oForm.Left = 0;
                             oForm.Top = 0;
                             oForm.Height = Convert.ToInt32(hw[0].ToString());
                             oForm.Width = Convert.ToInt32(hw[1].ToString());
-                            oForm.WindowState = FormWindowState.Normal;
                             oForm.StartPosition = FormStartPosition.CenterScreen;
                             oForm.Visible = true;
                             oForm.TopMost = true;

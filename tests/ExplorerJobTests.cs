@@ -214,8 +214,42 @@ namespace WrenchENT.Tests
             DataSet oDsRecent = null;
             string sErr = "";
             oTools.LoadRecentItems(ref oDsRecent, oTools.LoginName, ref sErr);
-            Assert.Equal(iDocID + ";1", TestServer.Rows(oDsRecent.Tables[0].DefaultView.ToTable(false, "OBJECT_ID", "OBJECT_TYPE")));
+            Assert.Equal(iDocID + ";1;.TXT", TestServer.Rows(oDsRecent.Tables[0].DefaultView.ToTable(false, "OBJECT_ID", "OBJECT_TYPE", "ICON_TYPE")));
             fiCached.SetValue(null, 0);
+        }
+
+        [Fact]
+        public void Open_add_reference_to_existing_documents_links_the_picked_ones_and_cancel_links_none()
+        {
+            Tools oTools;
+            frmWrenchExplorer frm = NewExplorer(out oTools);
+            int iDocID = AddDocument(oTools, 2, "Pump layout.txt"), iRefID = AddDocument(oTools, 2, "Valve list.txt");
+            Focus(frm, 2);
+            var gv = Grid(frm);
+            int iRow = Enumerable.Range(0, gv.RowCount).First(h => gv.GetRowCellValue(h, "ITEM_ID").ToString() == iDocID.ToString());
+            gv.FocusedRowHandle = iRow;
+            gv.SelectRow(iRow);
+            // the pick list offers the project's other documents; Cancel links none, OK links the picked one
+            List<string> lstOffered = null;
+            Func<DialogResult, Func<Form, bool>> answer = r => f =>
+            {
+                DataGridView grd = f.Controls.OfType<DataGridView>().Single();
+                lstOffered = grd.Rows.Cast<DataGridViewRow>().Select(x => x.Cells["IDOC_ID"].Value.ToString()).ToList();
+                grd.ClearSelection();
+                grd.Rows[0].Selected = true;
+                f.DialogResult = r;
+                return true;
+            };
+            fnModal = answer(DialogResult.Cancel);
+            Call(frm, "tsmExisDocReference_Click", frm, EventArgs.Empty);
+            Assert.Equal(new[] { iRefID.ToString() }, lstOffered);
+            fnModal = answer(DialogResult.OK);
+            Call(frm, "tsmExisDocReference_Click", frm, EventArgs.Empty);
+            Assert.Equal(2, lstModals.Count);
+            DataSet oDs = null;
+            string sErr = "";
+            new Nucleus_GateWay.cDocument(ref oTools).GetDocumentDetails(new[] { iDocID }, null, ref oDs, ref sErr);
+            Assert.Equal(iRefID + ";Valve list.txt", TestServer.Rows(oDs.Tables["DOC_REFERENCES"].DefaultView.ToTable(false, "REF_IDOC_ID", "ORIGINAL_F_NAME")));
         }
 
         [Fact]

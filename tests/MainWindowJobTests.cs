@@ -291,9 +291,11 @@ namespace WrenchENT.Tests
             Get<ToolStripMenuItem>(frm, "tsmTransmittal").PerformClick();
             Form frmMail = Child(frm, "Mail"), frmTrans = Child(frm, "Document Transmittal");
             // A button brings its window back; closing a window removes its button.
+            ToolStripButton btnMail = tsTaskBar.Items.OfType<ToolStripButton>().Single(b => b.Text == "Mail");
             frmMail.WindowState = FormWindowState.Minimized;
-            tsTaskBar.Items.OfType<ToolStripButton>().Single(b => b.Text == "Mail").PerformClick();
+            btnMail.PerformClick();
             Assert.NotEqual(FormWindowState.Minimized, frmMail.WindowState);
+            Assert.Equal(btnMail.Tag, frmMail.Height + " - " + frmMail.Width);   // at its full size, not the minimised bar's
             frmTrans.Close();
             Assert.DoesNotContain(tsTaskBar.Items.OfType<ToolStripButton>(), b => b.Text == "Document Transmittal");
             Assert.Contains(tsTaskBar.Items.OfType<ToolStripButton>(), b => b.Text == "Mail");

@@ -170,6 +170,11 @@ namespace WrenchENT.Tests
         {
             Tools oTools = Session();
             TwoUsersLogIn(oTools);
+            // bob's latest session was on 10 December, a day whose number could also be a month's
+            string[] aRes = null;
+            string sErr = "";
+            Assert.Equal(1, oTools.ExecuteSQL(oTools.Native, "*,UPDATE USER_LOG SET LOGIN_ON = '2026-12-10 09:30:00', LOGOUT_ON = '2026-12-10 10:30:00'"
+                + " WHERE ROWID = (SELECT MAX(ROWID) FROM USER_LOG WHERE LOGIN_NAME = 'bob')", ref aRes, ref sErr));
             string sFile = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".xls");
             using (var oReport = new frmUserLogReport(ref oTools))
             {
@@ -177,7 +182,9 @@ namespace WrenchENT.Tests
                 {
                     oReport.Show();
                     Application.DoEvents();
-                    Call(oReport, "tsbtnClear_Click", null, EventArgs.Empty);          // the whole current day
+                    Call(oReport, "tsbtnClear_Click", null, EventArgs.Empty);          // a whole day: 10 December
+                    Field<DateTimePicker>(oReport, "dateTimePicker1").Value = new DateTime(2026, 12, 10);
+                    Field<DateTimePicker>(oReport, "dateTimePicker2").Value = new DateTime(2026, 12, 10, 23, 59, 0);
                     Field<ComboBox>(oReport, "cboSelection").Text = "Users";
                     Call(oReport, "btnSelection_Click", null, EventArgs.Empty);
                 }, f =>
@@ -192,11 +199,12 @@ namespace WrenchENT.Tests
                 var grdLog = Field<DevExpress.XtraGrid.GridControl>(oReport, "grdLog");
                 DataTable oDt = ((DataView)grdLog.DataSource).ToTable();
                 Assert.Equal(new[] { "bob" }, oDt.Rows.Cast<DataRow>().Select(r => r["LOGIN_NAME"].ToString()).ToArray());
-                Assert.Equal(DateTime.Today.ToString("dd/MM/yyyy"), oDt.Rows[0]["DATE"].ToString());
+                Assert.Equal("10/12/2026", ((DevExpress.XtraGrid.Views.Grid.GridView)grdLog.MainView).GetRowCellDisplayText(0, "DATE"));   // shown as the query gives it
                 Modal(() => Call(oReport, "btnExport_Click", null, EventArgs.Empty), SaveAs(sFile));
             }
             string sXml = File.ReadAllText(sFile);
             Assert.Contains("Bob Smith", sXml);
+            Assert.Contains("10/12/2026", sXml);
             Assert.DoesNotContain("Administrator", sXml);
         }
 
@@ -266,12 +274,30 @@ namespace WrenchENT.Tests
             {
                 oReport.Show();
                 Application.DoEvents();
-                foreach (DataRow dr in Field<DataSet>(oReport, "oDsLocal").Tables[0].Rows)
+                DataTable oDtCriteria = Field<DataSet>(oReport, "oDsLocal").Tables[0];
+                foreach (DataRow dr in oDtCriteria.Rows)
                 {
                     string sField = dr["FIELD"].ToString();
-                    dr["VALUE"] = sField == "DOC_NO" ? sDocNo : sField == "LOGIN_NAME" ? "admin" : sField == "OPERATION" ? "Check Out"
+                    dr["VALUE"] = sField == "DOC_NO" ? sDocNo : sField == "OPERATION" ? "Check Out"
                         : sField == "DT_FROM" ? DateTime.Now.AddHours(-1).ToString() : sField == "DT_TO" ? DateTime.Now.AddHours(1).ToString() : "";
                 }
+                // the login name is picked with its cell's "..." button, and stays once the cell's editor is posted
+                var grdCriteria = Field<DevExpress.XtraGrid.GridControl>(oReport, "GrdCriteria");
+                DataGridView dgvCriteria = All(grdCriteria).OfType<DataGridView>().First();
+                int iLoginRow = oDtCriteria.Rows.IndexOf(oDtCriteria.Select("FIELD = 'LOGIN_NAME'")[0]);
+                dgvCriteria.CurrentCell = dgvCriteria.Rows[iLoginRow].Cells.Cast<DataGridViewCell>().First(c => c.OwningColumn.DataPropertyName == "VALUE");
+                dgvCriteria.BeginEdit(true);
+                var gvCriteria = (DevExpress.XtraGrid.Views.Grid.GridView)grdCriteria.MainView;
+                Button btnBrowse = All(gvCriteria.ActiveEditor).OfType<Button>().First();
+                Modal(() => btnBrowse.PerformClick(), f =>
+                {
+                    DataGridView grd = All(f).OfType<DataGridView>().First();
+                    grd.ClearSelection();
+                    grd.Rows.Cast<DataGridViewRow>().First(r => r.Cells["LOGIN_NAME"].Value.ToString() == "admin").Selected = true;
+                    f.DialogResult = DialogResult.OK;
+                });
+                gvCriteria.PostEditor();
+                Assert.Equal("admin", oDtCriteria.Rows[iLoginRow]["VALUE"]);
                 Assert.Empty(Modal(() => Call(oReport, "tsbtnGenerate_Click", null, EventArgs.Empty)));
                 DataTable oDt = ((DataView)Field<DevExpress.XtraGrid.GridControl>(oReport, "grdLog").DataSource).ToTable();
                 string sRevField = Field<DevExpress.XtraGrid.Columns.GridColumn>(oReport, "gcRevNo").FieldName;   // the Revision column shows the query's revision

@@ -384,6 +384,8 @@ namespace DevExpress.XtraGrid.Views.Base
         {
             if (dgv == null) return;
             Quiet(() => { if (!(oList is IBindingList)) { dgv.DataSource = null; dgv.DataSource = oList; } dgv.Refresh(); }, false);
+            // An open editor takes its cell's value as it is now, so that posting it keeps what was written into the row.
+            if (ActiveEditor != null && ActiveEditor.Tag is EditTarget t && IsValidRowHandle(t.Row)) SetRaw(ActiveEditor, GetRowCellValue(t.Row, t.Col));
         }
         /// <summary>Runs a change of the rows or columns without raising focus and selection events on
         /// the way; afterwards the focused and selected rows are those of the same data rows where they

@@ -24,14 +24,8 @@ namespace DevExpress.Utils
         public string GetDisplayText(object val)
         {
             if (val == null || val == DBNull.Value) return "";
-            if (FormatType == FormatType.None || string.IsNullOrEmpty(FormatString)) return val.ToString();
-            // Text from the database is formatted as the date or number it holds.
-            if (val is string s)
-            {
-                if (FormatType == FormatType.Numeric && decimal.TryParse(s, out var d)) val = d;
-                else if (FormatType != FormatType.Numeric && System.Text.RegularExpressions.Regex.IsMatch(FormatString, "[dMyHhms]") && DateTime.TryParse(s, out var dt)) val = dt;
-            }
-            if (!(val is IFormattable f)) return val.ToString();
+            // Text (as the database gives it) is shown as it is.
+            if (FormatType == FormatType.None || string.IsNullOrEmpty(FormatString) || !(val is IFormattable f)) return val.ToString();
             try { return FormatString.Contains("{") ? string.Format(Format, FormatString, val) : f.ToString(FormatString, Format); }
             catch (FormatException) { return val.ToString(); }
         }

@@ -386,7 +386,7 @@ namespace Document
             DataRow dr = new DocumentTools(ref oTools).DocRow(DocumentID);
             if (dr != null)
                 txtArgs.Text += Environment.NewLine + string.Join(Environment.NewLine, dr.Table.Columns.Cast<DataColumn>().Select(c => c.ColumnName + ": " + DocumentTools.Str(dr[c])));
-            SaveRecentItem(oTools, DocumentID, 1, ".DOCX", "SELECT DOC_NO FROM DOC_INFO WHERE IDOC_ID = @p0");
+            SaveRecentItem(oTools, DocumentID, 1, dr == null ? "" : Path.GetExtension(DocumentTools.Str(dr["ORIGINAL_F_NAME"])).ToUpperInvariant(), "SELECT DOC_NO FROM DOC_INFO WHERE IDOC_ID = @p0");
         }
 
         /// <summary>Attaches comment files (association type iComment) to the document.</summary>

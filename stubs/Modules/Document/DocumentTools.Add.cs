@@ -326,16 +326,23 @@ namespace Document
             catch (Exception ex) { return Db.Fail(oTools, ex, ref rsErr, "DelinkDocument", "Document"); }
         }
 
-        /// <summary>Links each selected document (column IDOC_ID) as a reference (DOC_REF_DOC).</summary>
+        /// <summary>
+        /// Lets the user pick existing documents of the source document's project (the first row of oDsSelected) and links each
+        /// as a reference (DOC_REF_DOC): Incoming refers the source to the picks, Outgoing the picks to the source. Cancel adds nothing (1, rbAdded false).
+        /// </summary>
         public int AddReference(DataSet oDsSelected, ReferenceAddType eType, ref bool rbAdded, ref string rsErr)
         {
             try
             {
                 rbAdded = false;
-                if (oDsSelected == null || oDsSelected.Tables.Count == 0) return 0;
-                foreach (DataRow dr in oDsSelected.Tables[0].Rows)
+                if (oDsSelected == null || oDsSelected.Tables.Count == 0 || oDsSelected.Tables[0].Rows.Count == 0) return 0;
+                DataRow drSource = DocRowOrThrow(RowDocID(oDsSelected.Tables[0].Rows[0]));
+                DataTable dt = StandInForm.Pick("Reference documents of " + drSource["DOC_NO"], Db.Q(oTools, SelPick + "WHERE DI.ORDER_ID IS @p0 AND DI.IDOC_ID <> @p1 ORDER BY DI.DOC_NO",
+                    drSource["ORDER_ID"], drSource["IDOC_ID"]), true);
+                foreach (DataRow dr in dt == null ? new DataRow[0] : dt.Select())
                 {
-                    Db.X(oTools, "INSERT INTO DOC_REF_DOC (IDOC_ID, DOC_INT_REV_NO) VALUES (@p0, @p1)", RowDocID(dr), dr.Table.Columns.Contains("INT_REV_NO") ? Int(dr["INT_REV_NO"], 0) : 0);
+                    DataRow drFrom = eType == ReferenceAddType.Outgoing ? dr : drSource, drTo = eType == ReferenceAddType.Outgoing ? drSource : dr;
+                    Db.X(oTools, "INSERT INTO DOC_REF_DOC (IDOC_ID, DOC_INT_REV_NO, REF_IDOC_ID) VALUES (@p0, @p1, @p2)", Int(drFrom["IDOC_ID"]), Int(drFrom["INT_REV_NO"], 0), Int(drTo["IDOC_ID"]));
                     rbAdded = true;
                 }
                 return 1;
