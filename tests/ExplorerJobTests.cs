@@ -250,6 +250,8 @@ namespace WrenchENT.Tests
             string sErr = "";
             new Nucleus_GateWay.cDocument(ref oTools).GetDocumentDetails(new[] { iDocID }, null, ref oDs, ref sErr);
             Assert.Equal(iRefID + ";Valve list.txt", TestServer.Rows(oDs.Tables["DOC_REFERENCES"].DefaultView.ToTable(false, "REF_IDOC_ID", "ORIGINAL_F_NAME")));
+            // the refreshed grid counts it (the row's tooltip: "Refered Document(s) : 1")
+            Assert.Equal(iDocID + ";1", string.Join("|", Rows(gv).Rows.Cast<DataRow>().Where(r => r["REFERRED_DOC_COUNT"] != DBNull.Value).Select(r => r["ITEM_ID"] + ";" + r["REFERRED_DOC_COUNT"])));
         }
 
         [Fact]
