@@ -55,6 +55,15 @@ namespace Shared
             return lstSql.ToArray();
         }
 
+        /// <summary>A failed call: rsErr gets the message, the lights turn red and the error is logged with its SQL; returns -1.</summary>
+        int Failed(Exception ex, string sSql, string sMethod, ref string rsErr)
+        {
+            rsErr = ex.Message;
+            RaiseLights(LightsMode.Red);
+            ErrorLog(ex.ToString() + "\r\n" + sSql, ex.Message, sMethod, "Tools", "Shared");
+            return -1;
+        }
+
         /// <summary>Runs the SELECTs of the batch; roDs gets one table per entry, in order.</summary>
         public int GetData(int iMode, string[] aSql, ref DataSet roDs, ref string rsErr)
         {
@@ -67,10 +76,7 @@ namespace Shared
             }
             catch (Exception ex)
             {
-                rsErr = ex.Message;
-                RaiseLights(LightsMode.Red);
-                ErrorLog(ex.ToString() + "\r\n" + (aSql == null ? "" : string.Join("\r\n", aSql)), ex.Message, "GetData", "Tools", "Shared");
-                return -1;
+                return Failed(ex, aSql == null ? "" : string.Join("\r\n", aSql), "GetData", ref rsErr);
             }
         }
 
@@ -93,10 +99,7 @@ namespace Shared
             }
             catch (Exception ex)
             {
-                rsErr = ex.Message;
-                RaiseLights(LightsMode.Red);
-                ErrorLog(ex.ToString() + "\r\n" + sSql, ex.Message, "GetData", "Tools", "Shared");
-                return -1;
+                return Failed(ex, sSql, "GetData", ref rsErr);
             }
         }
 
@@ -120,10 +123,7 @@ namespace Shared
             }
             catch (Exception ex)
             {
-                rsErr = ex.Message;
-                RaiseLights(LightsMode.Red);
-                ErrorLog(ex.ToString() + "\r\n" + (aSql == null ? "" : string.Join("\r\n", aSql)), ex.Message, "ExecuteSQL", "Tools", "Shared");
-                return -1;
+                return Failed(ex, aSql == null ? "" : string.Join("\r\n", aSql), "ExecuteSQL", ref rsErr);
             }
         }
 
@@ -147,10 +147,7 @@ namespace Shared
             }
             catch (Exception ex)
             {
-                rsErr = ex.Message;
-                RaiseLights(LightsMode.Red);
-                ErrorLog(ex.ToString() + "\r\n" + sSql, ex.Message, "ExecuteSQL", "Tools", "Shared");
-                return -1;
+                return Failed(ex, sSql, "ExecuteSQL", ref rsErr);
             }
         }
 
