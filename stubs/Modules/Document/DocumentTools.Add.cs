@@ -339,7 +339,8 @@ namespace Document
                 DataRow drSource = DocRowOrThrow(RowDocID(oDsSelected.Tables[0].Rows[0]));
                 DataTable dt = StandInForm.Pick("Reference documents of " + drSource["DOC_NO"], Db.Q(oTools, SelPick + "WHERE DI.ORDER_ID IS @p0 AND DI.IDOC_ID <> @p1 ORDER BY DI.DOC_NO",
                     drSource["ORDER_ID"], drSource["IDOC_ID"]), true);
-                foreach (DataRow dr in dt == null ? new DataRow[0] : dt.Select())
+                if (dt == null) return 1;
+                foreach (DataRow dr in dt.Rows)
                 {
                     DataRow drFrom = eType == ReferenceAddType.Outgoing ? dr : drSource, drTo = eType == ReferenceAddType.Outgoing ? drSource : dr;
                     Db.X(oTools, "INSERT INTO DOC_REF_DOC (IDOC_ID, DOC_INT_REV_NO, REF_IDOC_ID) VALUES (@p0, @p1, @p2)", Int(drFrom["IDOC_ID"]), Int(drFrom["INT_REV_NO"], 0), Int(drTo["IDOC_ID"]));
