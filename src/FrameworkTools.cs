@@ -743,12 +743,12 @@ namespace WelleRa
                         }
                     }
 
-                    // The loop runs once per value up to the highest TABLE_ID in the cache, so a
-                    // cache whose highest id is 0 adds no join. If every TABLE_ID is NULL, Compute
-                    // returns DBNull, its empty text fails Convert.ToInt32, and the method returns
-                    // -1.
+                    // The join is added once when the highest TABLE_ID in the cache is 1 or more,
+                    // so a cache whose highest id is 0 adds no join. If every TABLE_ID is NULL,
+                    // Compute returns DBNull, its empty text fails Convert.ToInt32, and the method
+                    // returns -1.
                     int iMaxTableId = Convert.ToInt32(oDsCustom.Tables[0].Compute("MAX(TABLE_ID)", "").ToString());
-                    for (int iTable = 1; iTable <= iMaxTableId; iTable++)
+                    if (iMaxTableId >= 1)
                     {
                         switch (eObjectType)
                         {
@@ -990,11 +990,11 @@ namespace WelleRa
                         // the join text does not already contain it.
                         if (sRuleQuery.Contains("WFTS.STAGE_NAME"))
                         {
-                            if (!sJoins.Contains("WF_RUN WR"))
+                            if (!sJoins.Contains("WF_RUN WR ON"))
                             {
                                 sJoins = sJoins + " LEFT JOIN WF_RUN WR ON WR.OBJECT_ID=WF_RUN_TD.OBJECT_ID AND WR.OBJECT_TYPE=WF_RUN_TD.OBJECT_TYPE AND WR.STATUS=0 ";
                             }
-                            if (!sJoins.Contains("WF_RUN_ROUTING_HISTORY WRRH"))
+                            if (!sJoins.Contains("WF_RUN_ROUTING_HISTORY WRRH ON"))
                             {
                                 sJoins = sJoins + " LEFT JOIN WF_RUN_ROUTING_HISTORY WRRH ON WR.RUN_ID=WRRH.RUN_ID AND WRRH.STATUS=0 AND WR.OBJECT_TYPE = WF_RUN_TD.OBJECT_TYPE  ";
                             }
@@ -1017,11 +1017,11 @@ namespace WelleRa
                         }
                         if (sRuleQuery.Contains("WFTS.STAGE_NAME"))
                         {
-                            if (!sJoins.Contains("WF_RUN WR"))
+                            if (!sJoins.Contains("WF_RUN WR ON"))
                             {
                                 sJoins = sJoins + " LEFT JOIN WF_RUN WR ON WR.OBJECT_ID=WD.TASK_ID AND WR.STATUS=0";
                             }
-                            if (!sJoins.Contains("WF_RUN_ROUTING_HISTORY WRRH"))
+                            if (!sJoins.Contains("WF_RUN_ROUTING_HISTORY WRRH ON"))
                             {
                                 sJoins = sJoins + " LEFT JOIN WF_RUN_ROUTING_HISTORY WRRH ON WR.RUN_ID=WRRH.RUN_ID AND WRRH.STATUS=0 AND WR.OBJECT_TYPE = N'TSK'";
                             }
@@ -1064,7 +1064,7 @@ namespace WelleRa
                     if (oDsCustom != null && oDsCustom.Tables.Count > 0 && oDsCustom.Tables[0].Rows.Count > 0)
                     {
                         int iMaxTableId = Convert.ToInt32(oDsCustom.Tables[0].Compute("MAX(TABLE_ID)", "").ToString());
-                        for (int iTable = 1; iTable <= iMaxTableId; iTable++)
+                        if (iMaxTableId >= 1)
                         {
                             switch (eObjectType)
                             {
