@@ -163,7 +163,7 @@ namespace WelleRa
             {
                 if (oDocTools == null)
                     oDocTools = new Document.DocumentTools(ref oTools);
-                if (oDocTools.Show(viDocID, out riMoveUpDownStatus, out rsErr, iRevNo,-1) == 1)
+                if (oDocTools.Show(viDocID, out riMoveUpDownStatus, out rsErr, iRevNo,iVersioNo) == 1)
                     functionReturnValue = 1;
             }
             catch (Exception ex)
