@@ -399,6 +399,8 @@ namespace WelleRa
             catch (Exception e)
             {
                 rsError = e.Message;
+                if (iRetVal == -1)
+                    oTools.LoginSuccessStatus = false;
             }
             return iRetVal;
 
@@ -477,6 +479,8 @@ namespace WelleRa
             catch (Exception e)
             {
                 rsError = e.Message;
+                if (iRetVal == -1)
+                    oTools.LoginSuccessStatus = false;
             }
             return iRetVal;
 
