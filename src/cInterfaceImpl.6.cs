@@ -343,6 +343,7 @@ namespace WelleRa
                                                     oDr["Sheet Number"] = dr["SHEET_NO"].ToString();                                                        
                                                     oDsDocProp.Tables[0].Rows.Add(oDr);
                                                 }
+                                                bValidationFailedForAnyDocs = true;
                                             }
 
                                             #endregion
