@@ -492,7 +492,7 @@ namespace WelleRa
                     oDsPassed.Tables[0].Rows[0]["GENO_KEY"] = iGenoKey;
                 }
 
-                oDsPassed.Tables[0].Rows[0]["ORDER_ID"] = iOrderId;
+                oDsPassed.Tables[0].Rows[0]["ORDER_ID"] = iOrderID;
                 oDsPassed.Tables[0].Rows[0]["ORDER_NO"] = sRemarks;
                 // CLIENT_REF is optional. Without it, no client comment document number is
                 // fetched, and ASSO_DOC_NO and ASSO_DOC_DESC stay empty.
