@@ -452,7 +452,7 @@ namespace WelleRa
             DocumentTools oDocTools = new DocumentTools(ref oTools);
             try
             {
-                iRetValue = oDocTools.Add(viOrderID, ref riDocID, ref riWorkflowStarted, IsCorrespondence, ref oDsCorDet, iGroupCorMailId, iParentCorMailId, ref sGroupCaption, iMailDirection, iGenoKey, ref Mail_ID, iParentDoc_id, sDocNo, ref rsErr, null);
+                iRetValue = oDocTools.Add(viOrderID, ref riDocID, ref riWorkflowStarted, IsCorrespondence, ref oDsCorDet, iGroupCorMailId, iParentCorMailId, ref sGroupCaption, iMailDirection, iGenoKey, ref Mail_ID, iParentDoc_id, sDocNo, ref rsErr, scFileList);
             }
             catch { }
             return (iRetValue);
@@ -775,6 +775,7 @@ namespace WelleRa
                             ofrmBOMcategory.BOMCategory = WBizLogics.CEnum.BOMCategory.MFG;
                         }
                         oBOMDetails = new BOM.frmBOMPropertyValues(ref oTools, WBizLogics.CEnum.Action.VIEW);
+                        oBOMDetails.BOMCategory = ofrmBOMcategory.BOMCategory;
                         Cursor.Current = Cursors.Default;
                         oBOMDetails.GenoKey = iGeno_Key;
                         oBOMDetails.BOM_ID = iBOMId;
