@@ -534,6 +534,7 @@ namespace WelleRa
 
                     if (iRetVal == 1) //Success
                     {
+                        iRetVal = -1;
                         eReturnCode = oCUtilities.ManageLink(NucleusEnumerators.Utilities.LinkOperations.Create, ref oDsCreateLink, ref sErr);
 
                         // A Warning from ManageLink is treated as a created link.
