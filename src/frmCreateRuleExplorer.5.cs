@@ -301,6 +301,7 @@ namespace WelleRa
                                 // stops this folder from being validated again.
                                 sQry = sValidatedQuery;
                                 bNeedValidate = true;
+                                iRet = 1;
                             }
                             if (bNeedToReplace)
                             {
