@@ -537,7 +537,7 @@ namespace WelleRa
                                                     }
                                                     else if (oDtLoadRules.Rows.Count == j + 1)
                                                     {
-                                                        sConStr = oDtLoadRules.Rows[j - 1]["APPEND_OPERATOR"].ToString() + OarayCustProp[k];
+                                                        sConStr = oDtLoadRules.Rows[j]["APPEND_OPERATOR"].ToString() + OarayCustProp[k];
                                                     }
                                                     else
                                                         sConStr = OarayCustProp[k];
