@@ -119,17 +119,35 @@ namespace WelleRa
             }
         }
         /// <summary>
-        /// Compares the whole upper-cased culture name. For example, "es" gives ES, but "es-ES"
-        /// gives ES-ES and leaves sClientType empty. Errors here leave it empty as well.
+        /// Compares the upper-cased two-letter language code of the culture. For example, "es" and
+        /// "es-ES" both give ES; unmatched codes leave sClientType empty. Errors here leave it empty as well.
         /// </summary>
         private void ClientType()
         {
             try
             {
-                switch (System.Threading.Thread.CurrentThread.CurrentCulture.ToString().ToUpper())
+                switch (System.Threading.Thread.CurrentThread.CurrentCulture.TwoLetterISOLanguageName.ToUpper())
                 {
                     case "ES":
                         sClientType = "ES";
+                        break;
+                    case "JA":
+                        sClientType = "JA";
+                        break;
+                    case "RU":
+                        sClientType = "RU";
+                        break;
+                    case "PT":
+                        sClientType = "PT";
+                        break;
+                    case "DE":
+                        sClientType = "DE";
+                        break;
+                    case "FR":
+                        sClientType = "FR";
+                        break;
+                    case "HI":
+                        sClientType = "HI";
                         break;
                     case "ZH":
                         sClientType = "ZH";
