@@ -1558,6 +1558,11 @@ namespace WelleRa
                                         throw new Exception(sErr);
                                 }
                             }
+                            else
+                            {
+                                drType[0]["DEFAULT_VALUE_INTERNAL"] = string.Empty;
+                                oDsDocProp.AcceptChanges();
+                            }
                         }
                     }
                 }
