@@ -414,6 +414,7 @@ namespace WelleRa
             try
             {
                 iRetVal = oTools.GetData(oTools.Native, new string[1] { "*,SELECT DLL_NAME FROM CONFIG_INTEGRATION_DTL" }, ref odsInteg, ref sErr);
+                iRetVal = 0;
 
                 // Builds a snapshot of the component rows before removing any. Removing rows from
                 // the same table that is being enumerated would throw.
@@ -474,10 +475,8 @@ namespace WelleRa
                     if (dr["VI_TARGET_PATH"].ToString().Trim() != "")
                     {
                          
-                        // A path such as "C:\Tools" has ':' as its second character, at index 1,
-                        // but this tests index 2. A target path shorter than three characters
-                        // throws here.
-                        if (dr["VI_TARGET_PATH"].ToString().Trim().Substring(2,1)==":")
+                        // A path such as "C:\Tools" has ':' as its second character, at index 1.
+                        if (dr["VI_TARGET_PATH"].ToString().Trim().Length > 1 && dr["VI_TARGET_PATH"].ToString().Trim().Substring(1,1)==":")
                         {
                              
                             rsTargetPath = dr["VI_TARGET_PATH"].ToString().Trim() + "\\" + dr["VI_COMPONENT"].ToString().Trim();                            
@@ -533,10 +532,8 @@ namespace WelleRa
 
                         if (iCheckVer == 1)
                         {
-                            // iRetVal tracks only the last row checked, so a later matching file
-                            // resets an earlier 1 to 0. Only the early returns and breaks keep a 1
-                            // in place.
-                            iRetVal = 0;
+                            // A matching file leaves any update already marked as pending in
+                            // place.
                             IsComponent = false;
                         }
                         else
