@@ -843,6 +843,8 @@ namespace WelleRa
         }
 
         
+        private volatile bool bSplashCloseRequested;
+
         private delegate void delSetVisibility();
 
         //To make windows as visible
@@ -904,7 +906,9 @@ namespace WelleRa
                     {
                         // The splash is shown modally on its own pool thread, so it is closed
                         // through its own Invoke. This runs in finally so the splash goes away
-                        // even when creation fails.
+                        // even when creation fails. A splash not yet shown closes itself on Shown.
+                        bSplashCloseRequested = true;
+                        if (frmSplash != null && frmSplash.IsHandleCreated)
                         frmSplash.Invoke(new MethodInvoker(() => 
                         {
                             frmSplash.Close();
@@ -923,6 +927,7 @@ namespace WelleRa
             // Unsubscribing here undoes the subscription made in CreateExplorerObject, so
             // StartExplorer is not left attached after creation.
             oTools.eventStartExplorer -= new Tools.delegateStartExplorer(StartExplorer);
+            bSplashCloseRequested = false;
             delShowSplash oDel = new delShowSplash(SetSplashWindow);
             // SetSplashWindow blocks its pool thread in ShowDialog until CreateExplorerObject
             // closes the splash.
@@ -1047,6 +1052,17 @@ namespace WelleRa
         {
             this.frmSplash = new frmLoadingSplash();
             this.frmSplash.Dock = DockStyle.Fill;
+            this.frmSplash.Shown += (s, e) =>
+            {
+                try
+                {
+                    if (bSplashCloseRequested)
+                        ((Form)s).Close();
+                }
+                catch
+                {
+                }
+            };
             this.frmSplash.ShowDialog();
         }
 
