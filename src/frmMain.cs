@@ -537,8 +537,8 @@ namespace WelleRa
                 //Start Check whether WrenchENT is present or not
                 if (!(File.Exists(oTools.ApplicationPath + "\\WrenchENT.exe")))
                 {
-                    // Application.Exit does not stop this method, so execution continues past each
-                    // of these warnings.
+                    // Application.Exit does not stop this method, so execution continues past this
+                    // warning.
                     MessageBox.Show(MsgManager.GetMessage("M_3643"), oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
                     try
                     {
@@ -563,6 +563,7 @@ namespace WelleRa
                         Application.Exit();
                     }
                     catch { }
+                    return;
                 }
 
                 iRet = Manager.ReadData("SERVER", "LAST_CONNECTION_MODE", ref strConnMode, sPath, ref sErr);
@@ -575,6 +576,7 @@ namespace WelleRa
                         Application.Exit();
                     }
                     catch { }
+                    return;
                 }
 
                 iRet = Cryptography.Decrypt_String(sServerURL, ref sMsg, ref sErr);
@@ -591,6 +593,7 @@ namespace WelleRa
                         Application.Exit();
                     }
                     catch { }
+                    return;
                 }
 
                 // An empty or unknown connection mode is reset to LOCAL and written back to the
@@ -629,8 +632,11 @@ namespace WelleRa
                     {
                         if (sErr.Length > 0)
                             MessageBox.Show(sErr, sApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                        // Mono shows a maximised form after its Load and fails when Load disposed it.
+                        WindowState = FormWindowState.Normal;
                         Dispose();
                         Application.Exit();
+                        return;
                     }
                 }
                 else
@@ -680,8 +686,10 @@ namespace WelleRa
                         }
                         else
                         {
+                            WindowState = FormWindowState.Normal;
                             Dispose();
                             Application.Exit();
+                            return;
                         }
                     }
                 }
