@@ -44,6 +44,7 @@ namespace WelleRa
         /// </summary>
         string sFolderPath = string.Empty;
         public System.Threading.Thread oTHProcessImportResult;
+        private volatile bool bStopExport = false;
         string sViewColumns = string.Empty;
         int iExportSucc = 0;
         List<DocumentProperties> eDocProperties = new List<DocumentProperties>();
@@ -751,6 +752,7 @@ namespace WelleRa
                         };
                         // A new Thread is a foreground thread by default, so the process stays
                         // alive until the export finishes.
+                        bStopExport = false;
                         oTHProcessImportResult = new Thread(StartArchiveProcess);
                         oTHProcessImportResult.Start();
                     }
@@ -1164,6 +1166,8 @@ namespace WelleRa
             try
             {
                 CreateFolderStructure(sfPath, iflg, iFoldID);
+                if (bStopExport)
+                    return;
                 CheckBoxGenExcelfile();
                 // ProgressArchiveValue adds to the bar's value rather than setting it. The
                 // percentage label shows the given figure directly.
@@ -1628,6 +1632,8 @@ namespace WelleRa
             {
                 // The root call restarts the count at 1, and each recursive call adds one, so the
                 // label counts folders in visit order.
+                if (bStopExport)
+                    return;
                 if (iflg == 0)
                     ifldCount = 1;
                 else
@@ -1853,6 +1859,8 @@ namespace WelleRa
                 {
                     for (int i = 0; i < oDsDownload.Tables[0].Rows.Count; i++)
                     {
+                        if (bStopExport)
+                            break;
                         IDocID[0] = Convert.ToInt32(oDsDownload.Tables[0].Rows[i]["ITEM_ID"]);
                         eReturnCode = oDoc.GetDocumentDetails(IDocID, this.eDocProperties, ref oDsDocumentDetails, ref sErrorDescription);
                         if (eReturnCode == ReturnCode.Successful)
@@ -2833,20 +2841,27 @@ namespace WelleRa
         #endregion
 
         /// <summary>
-        /// bCancel is set when the user answered No to the cancel prompt, which also vetoes this
-        /// close. The static counters are reset so they do not carry over into the next form in the
-        /// same process.
+        /// bCancel is set while the Cancel click that the user answered No to is handled, so a
+        /// close raised by that click is vetoed once. The static counters are reset so they do not
+        /// carry over into the next form in the same process.
         /// </summary>
         private void frmPersonalFolderArchive_FormClosing(object sender, FormClosingEventArgs e)
         {
             try
             {
                 if (bCancel)
+                {
                     e.Cancel = true;
+                    bCancel = false;
+                    return;
+                }
                 iExcelSheetColumnCounter=2;
                 ifldCount=0;
                 if ((oTHProcessImportResult != null) && oTHProcessImportResult.IsAlive)
-                    oTHProcessImportResult.Suspend();
+                {
+                    bStopExport = true;
+                    oTHProcessImportResult.IsBackground = true;
+                }
 
                 oTHProcessImportResult = null;
             }
@@ -2903,17 +2918,22 @@ namespace WelleRa
                         iExcelSheetColumnCounter = 2;
                         ifldCount = 0;
                         if ((oTHProcessImportResult != null) && oTHProcessImportResult.IsAlive)
-                            oTHProcessImportResult.Suspend();
+                        {
+                            bStopExport = true;
+                            oTHProcessImportResult.IsBackground = true;
+                        }
                         oTHProcessImportResult = null;
                         bCancel = false;
                       
                     }
                     else 
                     {
-                        // This keeps the wizard open, and bCancel makes the following FormClosing
-                        // veto the close as well.
+                        // This keeps the wizard open. bCancel vetoes a close raised by this same
+                        // click and is cleared once the click has been handled, so a later close
+                        // by the user is not vetoed.
                         e.Cancel = true;
                         bCancel = true;
+                        BeginInvoke(new MethodInvoker(delegate { bCancel = false; }));
                     }
             }
             catch
