@@ -172,7 +172,7 @@ namespace WelleRa
         /// Replaces the user list with the picker's result. The current login is kept out unless it
         /// was already in the list before the picker opened. For example, the list was {A,B}, the
         /// current login is C and the picker returns {A,C}: C is removed and the list becomes {A}.
-        /// If the picker returns {C} alone, M_1469 is shown and nothing is rebound.
+        /// If the picker returns {C} alone, M_1469 is shown and the previous list is kept.
         /// </summary>
         private void btnUser_Click(object sender, EventArgs e)
         {
@@ -192,6 +192,9 @@ namespace WelleRa
                 // view.
                 if (oDsUser == null || oDsUser.Tables.Count == 0 || oDsUser.Tables[0].Rows.Count == 0)
                 {
+                    oDsUser = oDsUserTemp;
+                    oDsUser.Tables[0].DefaultView.RowFilter = ((DataView)this.grdUser.DataSource).RowFilter;
+                    this.grdUser.DataSource = oDsUser.Tables[0].DefaultView;
                     MessageBox.Show(MsgManager.GetMessage("M_2189"),
                     oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                     return;
@@ -205,6 +208,9 @@ namespace WelleRa
                     // donot allow user to publiish if current user is not selected...           
                     if (oDsUser.Tables[0].Rows.Count == 1 && oSelRowcurrUser.Length == 1)
                     {
+                        oDsUser = oDsUserTemp;
+                        oDsUser.Tables[0].DefaultView.RowFilter = ((DataView)this.grdUser.DataSource).RowFilter;
+                        this.grdUser.DataSource = oDsUser.Tables[0].DefaultView;
                         MessageBox.Show(MsgManager.GetMessage("M_1469"),
                                         oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                         return;
@@ -344,7 +350,8 @@ namespace WelleRa
                 if (bAssign)
                 {
                     //for back from form close:
-                    this.grdGroup.DataSource = odsTemp.Tables[0].DefaultView;
+                    oDsGp = odsTemp;
+                    this.grdGroup.DataSource = oDsGp.Tables[0].DefaultView;
                     bAssign = false;
                     ofrmGrps.bFromformClose = false;
                 }
