@@ -247,7 +247,7 @@ namespace WelleRa
         /// <param name="e"></param>
         private void frmSelectDate_Load(object sender, EventArgs e)
         {
-            // Every exception in Load ends in the empty catch with no message. The steps after the
+            // Every exception in Load is shown in a message and disables OK. The steps after the
             // failing one are skipped.
             try
             {
@@ -388,8 +388,10 @@ namespace WelleRa
                 oChk.Initialise(System.Reflection.Assembly.GetExecutingAssembly().ManifestModule.Name, this.Name.ToString(), ref oFr, ref sWhere);
 
             }
-            catch
+            catch (Exception Ex)
             {
+                btnOk.Enabled = false;
+                MessageBox.Show(Ex.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }
 
