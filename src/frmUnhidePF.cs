@@ -317,7 +317,7 @@ namespace WelleRa
 
                 else
                 {
-                    drFolders = oDsHiddenFolders.Tables[0].Select("IS_CHKD = 1");
+                    drFolders = (iUnhideModule == 2) ? oDtHidden_SmartFolders.Select("IS_CHKD = 1") : oDsHiddenFolders.Tables[0].Select("IS_CHKD = 1");
                     iRecordsCount = drFolders.Length;
 
                     if (iRecordsCount > 0)
