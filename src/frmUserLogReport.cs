@@ -282,7 +282,7 @@ namespace WelleRa
                 // DATE, LOGIN_ON and LOGOUT_ON come back as varchar (styles 103 dd/mm/yyyy and 108
                 // hh:mi:ss), not as datetime values.
                 oSQLStatement.Append("*,SELECT DISTINCT USER_LOG.LOGIN_NAME,USER_MSTR.USER_NAME,CONVERT(VARCHAR,USER_LOG.LOGIN_ON,108)LOGIN_ON,");
-                oSQLStatement.Append("CONVERT(VARCHAR,USER_LOG.LOGOUT_ON,108)LOGOUT_ON,CONVERT(VARCHAR,USER_LOG.LOGIN_ON,103)DATE,");
+                oSQLStatement.Append("CONVERT(VARCHAR,USER_LOG.LOGOUT_ON,108)LOGOUT_ON,CONVERT(VARCHAR,USER_LOG.LOGIN_ON,103)DATE,CONVERT(VARCHAR,USER_LOG.LOGIN_ON,112)SORT_DATE,");
                 // MINS holds hours rather than minutes: minutes divided by 60, rounded to two
                 // places. For example, 95 minutes gives 1.58. A session whose LOGOUT_ON equals the
                 // base date is measured up to the database's current time.
@@ -337,7 +337,7 @@ namespace WelleRa
 
                     oSQLStatement.Append(sCondition);
                 }
-                sOptions[0] = oSQLStatement.ToString() + " ORDER BY DATE,LOGIN_ON ";
+                sOptions[0] = oSQLStatement.ToString() + " ORDER BY SORT_DATE,LOGIN_ON ";
 
                 iRetVal = oTools.GetData(oTools.Native, sOptions, ref oDsQuery, ref sErrMsg);
                 // GetData returns 1 on success. Any other value is rethrown with sErrMsg so it is
@@ -386,8 +386,14 @@ namespace WelleRa
                     grdLog.ExportToXls(sfd.FileName);
                 }
             }
-            catch
+            catch (Exception Ex)
             {
+                try
+                {
+                    oTools.ErrorLog(Ex.ToString(), Ex.Message, "", this.Name, "Freamework");
+                }
+                catch { }
+                System.Windows.Forms.MessageBox.Show(Ex.Message, oTools.ApplicationName, System.Windows.Forms.MessageBoxButtons.OK, System.Windows.Forms.MessageBoxIcon.Information);
             }
         }
 
