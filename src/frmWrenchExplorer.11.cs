@@ -208,8 +208,7 @@ namespace WelleRa
                 if (oUserPreferences != null && oUserPreferences.iCacheCleared == 1)
                 {
                     bCacheCleared = true;
-                    // The existence check uses LocalUserAppDataPath, but the file is read from
-                    // ApplicationPath.
+                    // The existence check and the read both use LocalUserAppDataPath.
                     if (File.Exists(oTools.LocalUserAppDataPath + "\\WRENCH TEMP\\ExplorerOptionsDefault.XML"))
                     {
                         // The ActiveGroupChanged handler is detached while the layout is restored
@@ -219,7 +218,7 @@ namespace WelleRa
 
                         try
                         {
-                            nbcOptions.RestoreFromXml(oTools.ApplicationPath + "\\WRENCH TEMP\\ExplorerOptionsDefault.XML");
+                            nbcOptions.RestoreFromXml(oTools.LocalUserAppDataPath + "\\WRENCH TEMP\\ExplorerOptionsDefault.XML");
                             // The restored layout can show items again, so any integration that is
                             // off has its item hidden once more.
                             if (oTools.IntegratePart == 0)
