@@ -884,6 +884,13 @@ namespace WelleRa
                                             sAlis = vsIN.Substring(iPos, iPosNextOne - iPos);//Ex: Document_Info.Doc_Type_Name
                                             sCom = vsIN.Substring(vsIN.IndexOf(sAlis) + sAlis.Length + ("" + " In " + "('").Length, vsIN.LastIndexOf("')") - (vsIN.IndexOf(sAlis) + sAlis.Length + ("" + "In " + "('").Length + 1));
                                         }
+                                        else
+                                        {//( Project.Project_Type_Name In('InternalHardware ev')
+                                            iPosNextAnd = vsIN.IndexOf(a_Andis, iPosNextOne + 3, StringComparison.CurrentCultureIgnoreCase);
+                                            if (iPosNextAnd < 0) iPosNextAnd = vsIN.Length;
+                                            sAlis = vsIN.Substring(iPos, iPosNextOne - iPos);
+                                            sCom = vsIN.Substring(iPosNextOne + 5, vsIN.IndexOf("')", iPosNextOne + 5) - (iPosNextOne + 5));
+                                        }
 
                                         sKey = vsIN.Substring(iPos + sPre.Length, iPosNextOne - iPos - sPre.Length);//Ex:Document_Info.Doc_Number
                                         iPos = iPosNextAnd;
