@@ -233,7 +233,7 @@ namespace WelleRa
                         else
                         {
 
-                            sSql[0] = "*,SELECT FOLDER_ID FROM PERSONAL_FOLDER WHERE FOLDER_ID=" + iFolderId;
+                            sSql[0] = "*,SELECT FOLDER_ID, GENO_KEY FROM PERSONAL_FOLDER WHERE FOLDER_ID=" + iFolderId;
                                     if (oTools.GetData(oTools.Native, sSql, ref oDs, ref sErr) > 0)
                                       {
                                           if (oDs != null && oDs.Tables.Count > 0 && oDs.Tables[0].Rows.Count > 0)
