@@ -433,10 +433,11 @@ namespace WelleRa
                             if (dsFinalData.Tables[0].Rows.Count > 1)
                             {
                                 iRetVal = -1;
-                                // Only the correspondence-level path, where the object type stayed
-                                // -1, links the extra documents. For other types iRetVal stays -1,
-                                // so no success message is shown for a multi-row selection.
-                                if (iObjectType == -1)
+                                // The correspondence-level path, where the object type stayed -1,
+                                // and the factory-order and WBS paths link the extra documents.
+                                // For other types iRetVal stays -1, so no success message is shown
+                                // for a multi-row selection.
+                                if (iObjectType == -1 || iObjectType == (int)Document.DocumentTools.DocType.FACTORY_ORDER || iObjectType == (int)Document.DocumentTools.DocType.WBS)
                                 {
                                     // Field<int> requires IDOC_ID to be typed as int in the result
                                     // set; any other type makes it throw.
