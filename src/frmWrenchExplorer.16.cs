@@ -311,8 +311,8 @@ namespace WelleRa
                         e.Graphics.Clear(this.pctObjectIcon.BackColor);
                         // Images are offset by one, so object type 0 draws image 1 and object type
                         // 5 draws image 6. Negative types only clear the box.
-                        Icon icn = System.Drawing.Icon.FromHandle(((Bitmap)this.imgImages32.Images[iObjectType + 1]).GetHicon());
-                        e.Graphics.DrawIcon(icn, 10, 10);
+                        // The image list draws the image itself, so no icon handle is made.
+                        this.imgImages32.Draw(e.Graphics, 10, 10, iObjectType + 1);
                     }
                     else e.Graphics.Clear(this.pctObjectIcon.BackColor);
                 }
