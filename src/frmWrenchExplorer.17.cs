@@ -121,7 +121,7 @@ namespace WelleRa
                             string[] sIdArr = sIdStr.Split(new string[] { "," }, StringSplitOptions.RemoveEmptyEntries);
                             for (int i = 0; i < sIdArr.Length; i++)
                             {
-                                iIndex = clView.LocateByDisplayText(0, tempGridColumn, sIdArr[i]);
+                                iIndex = clView.LocateByDisplayText(0, tempGridColumn, sIdArr[i].Trim());
                                 if (iIndex != int.MinValue)
                                 {
                                     // Each match takes the focus in turn, so the last located row
@@ -931,8 +931,8 @@ namespace WelleRa
                 {
                 }
                 tsComboAddress.Text = sAddText;
-                // Detached so GotoFolder does not fire the focus handler. It is reattached at the
-                // end of the try.
+                // Detached so GotoFolder does not fire the focus handler. It is reattached in the
+                // finally block.
                 xtlExplorer.FocusedNodeChanged -= new DevExpress.XtraTreeList.FocusedNodeChangedEventHandler(xtlExplorer_FocusedNodeChanged);
                 
                 // GotoFolder is skipped while iRemoveClicked is 1.
@@ -981,7 +981,7 @@ namespace WelleRa
                     }
                     catch { }
                 }
-                xtlExplorer.FocusedNodeChanged += new DevExpress.XtraTreeList.FocusedNodeChangedEventHandler(xtlExplorer_FocusedNodeChanged);
+
             }
             catch 
             {
@@ -989,6 +989,8 @@ namespace WelleRa
             finally
             {
                 iLoadFromCache = 1;
+                xtlExplorer.FocusedNodeChanged -= new DevExpress.XtraTreeList.FocusedNodeChangedEventHandler(xtlExplorer_FocusedNodeChanged);
+                xtlExplorer.FocusedNodeChanged += new DevExpress.XtraTreeList.FocusedNodeChangedEventHandler(xtlExplorer_FocusedNodeChanged);
             }
         }             
     }
