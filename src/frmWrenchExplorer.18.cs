@@ -170,10 +170,8 @@ namespace WelleRa
                         if (dr.Table.Columns.Contains("PROJECT_ENQUIRY"))
                             if (iObject == 5)
                                 int.TryParse(dr["PROJECT_ENQUIRY"].ToString(), out iProjectEnquiry);
-                        // Once iShortcutType becomes 1, it stays 1 for every later row and for all
-                        // the local rows added below.
-                        if (iResult != -999)
-                            iShortcutType = 1;
+                        // Each row gets its own type: 1 for level rows and 0 for item rows.
+                        iShortcutType = (iResult != -999) ? 1 : 0;
                         // The command has the form CREATE_SHORTCUT object,id,N'login',N'Shortcut
                         // to itemNo',N'descr',type. For example, object 5, id 42, item A1 and type
                         // 0 give "CREATE_SHORTCUT 5,42,N'…',N'Shortcut to A1', N'…',0". Text
@@ -218,7 +216,8 @@ namespace WelleRa
                             drCreateShortCuts["SHORTCUT_NAME"] =
                                 "Shortcut to " + dtTempMainTable.Rows[idr]["ITEM_NO"].ToString();
                             drCreateShortCuts["SHORTCUT_DESCR"] = dtTempMainTable.Rows[idr]["ITEM_DESCR"];
-                            drCreateShortCuts["SHORTCUT_TYPE"] = iShortcutType;
+                            drCreateShortCuts["SHORTCUT_TYPE"] =
+                                Convert.ToInt32(dtTempMainTable.Rows[idr]["LEVEL_NUMBER"].ToString()) != -999 ? 1 : 0;
                             drCreateShortCuts["OBJECT_NO"] = dtTempMainTable.Rows[idr]["ITEM_NO"];
                             if (dtTempMainTable.Columns.Contains("PROJECT_ENQUIRY"))
                                 drCreateShortCuts["PROJECT_ENQUIRY"] = dtTempMainTable.Rows[idr]["PROJECT_ENQUIRY"];
