@@ -253,6 +253,7 @@ namespace WelleRa
                                         {
                                             if (errmsg != string.Empty)
                                                 throw new Exception(errmsg);
+                                            return;
                                         }
 
                                         Correspondence.frmMailPreview ofrmMailPreview = new Correspondence.frmMailPreview(ref oTools);
@@ -518,8 +519,10 @@ namespace WelleRa
                 }
 
             }
-            catch
+            catch (Exception ex)
             {
+                if (ex.Message.Length > 0)
+                    MessageBox.Show(ex.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }
             finally
             {
@@ -613,11 +616,11 @@ namespace WelleRa
                 {
 
                     // Mode 2 is a custom view shared with listed users or groups. The first query
-                    // counts user entries for the view, and the second counts group entries that
-                    // contain the current login.
+                    // counts user entries for the view that name the current login, and the second
+                    // counts group entries that contain the current login.
                     sSql[0] = "*,SELECT COUNT(1) CNT FROM REPORT_VIEW_USERS RVU " +
                              " INNER JOIN USER_MSTR UM ON RVU.LOGIN_NAME=UM.LOGIN_NAME" +
-                             " WHERE RVU.VIEW_ID=" + iView;
+                             " WHERE RVU.VIEW_ID=" + iView + " AND RVU.LOGIN_NAME=N'" + oTools.CompileSQL(oTools.LoginName) + "'";
                     sSql[1] = "*,SELECT COUNT(1) CNT FROM REPORT_VIEW_GROUPS RVG " +
                               " INNER JOIN USERS_IN_GROUP UIG ON RVG.GROUP_CODE=UIG.GROUP_CODE" +
                              " WHERE RVG.VIEW_ID=" + iView + " AND UIG.LOGIN_NAME=N'" + oTools.CompileSQL(oTools.LoginName) + "'";
@@ -628,14 +631,13 @@ namespace WelleRa
                     // No tables means no access information, so 0 is returned rather than -1.
                     if (oDsSelect == null || oDsSelect.Tables.Count == 0) return iResult = 0;
                     // The user count in the first table is examined first. The group count is
-                    // looked at only when the first table has no rows.
+                    // looked at only when the user count is not positive.
                     if (oDsSelect.Tables[0].Rows.Count > 0)
                     {
                         int.TryParse(oDsSelect.Tables[0].Rows[0]["CNT"].ToString(), out iResult);
                         if (iResult > 0) return iResult;
-                        else throw new Exception("You don't have enough permissions to view this Report.");
                     }
-                    else if (oDsSelect.Tables[1].Rows.Count > 0)
+                    if (oDsSelect.Tables[1].Rows.Count > 0)
                     {
                         int.TryParse(oDsSelect.Tables[1].Rows[0]["CNT"].ToString(), out iResult);
                         if (iResult > 0) return iResult;
@@ -646,8 +648,8 @@ namespace WelleRa
                 {
                     iResult = 1;
                 }
-                // For a mode outside 0, 1 and 2, iResult is still 0, so the caller's test for 1
-                // fails.
+                // For a mode outside 0, 1 and 2, iResult is still 0, which the caller's test
+                // (below 1) refuses.
                 return iResult;
             }
             catch (Exception e)
@@ -685,9 +687,8 @@ namespace WelleRa
                 {
                     throw new Exception("Failed to retrieve the basic details.");
                 }
-                // Only an exact result of 1 lets the view open. A positive count above 1 from mode
-                // 2 also fails this test.
-                if (GetViewSecurity(iViewId, oDsSec, ref sErr) != 1)
+                // Any positive result lets the view open.
+                if (GetViewSecurity(iViewId, oDsSec, ref sErr) < 1)
                 {
                     throw new Exception(sErr);
                 }
