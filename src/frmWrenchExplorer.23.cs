@@ -591,6 +591,8 @@ namespace WelleRa
 
                             nbiObjNew.Visible = true;
                             nbiObjRefresh.Enabled = true;
+                            nbiObjRefresh.Visible = true;
+                            nbiObjCreateShortcut.Visible = true;
 
                             // For factory orders the two items are always visible. Only their
                             // enabled state changes: shortcut is enabled with a row selected,
