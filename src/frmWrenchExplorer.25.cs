@@ -140,12 +140,12 @@ namespace WelleRa
                                 sFields = sFields + ",CONVERT(VARCHAR, CUSTOM_OBJECT_CHAR_DETAILS." + dr["FIELD_NAME"].ToString() + ") AS " + dr["FIELD_NAME"].ToString();
                         }
                         sJoinQuery = string.Empty;
-                        // One LEFT JOIN is appended for each table id from 1 up to the highest
-                        // TABLE_ID returned. For example, a highest id of 3 gives three joins. If
+                        // A single LEFT JOIN is appended when the highest TABLE_ID returned is 1
+                        // or more. For example, a highest id of 3 still gives one join. If
                         // MAX(TABLE_ID) is null or not numeric, the conversion throws and the
                         // catch below ends the method.
                         Int32 iMaxTableID = Convert.ToInt32(oDsCustom.Tables[0].Compute("MAX(TABLE_ID)", "").ToString());
-                        for (int iCnt = 1; iCnt <= iMaxTableID; iCnt++)
+                        for (int iCnt = 1; iCnt <= iMaxTableID && sJoinQuery == string.Empty; iCnt++)
                         {
                             switch (eObject)
                             {
