@@ -273,23 +273,31 @@ namespace WelleRa
                 string sErr = string.Empty;
                 DataSet dsRevId = new DataSet();
 
-                // Any positive return from GetData is accepted here. If it fails, printing still
-                // goes ahead with an empty revision list.
+                // Any positive return from GetData is accepted here. If it fails, printing does
+                // not go ahead.
                 if (oTools.GetData(oTools.Native, SQLs, ref dsRevId, ref sErr) > 0)
                 {
+                    ArrayList arrPrintItemID = new ArrayList(arrItemID.Count);
                     if (dsRevId != null && dsRevId.Tables.Count > 0)
                     {
-                        foreach (DataTable dtResult in dsRevId.Tables)
+                        for (int t = 0; t < dsRevId.Tables.Count && t < arrItemID.Count; t++)
                         {
+                            DataTable dtResult = dsRevId.Tables[t];
                             if (dtResult != null && dtResult.Rows.Count > 0)
                             {
-                                // A revision is added only for a result table that has rows.
-                                // arrItemID and arrRevID line up by position only when every
-                                // selected item has a DOC_INFO row.
+                                // An item and its revision are added only for a result table
+                                // that has rows, so arrItemID and arrRevID line up by position.
+                                arrPrintItemID.Add(arrItemID[t]);
                                 arrRevID.Add(Convert.ToInt32(dtResult.Rows[0]["INT_REV_NO"].ToString()));
                             }
                         }
                     }
+                    arrItemID = arrPrintItemID;
+                }
+                else
+                {
+                    if (sErr.Length > 0) MessageBox.Show(sErr, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                    return;
                 }
 
                 // The -1 arguments ask for the viewer setting without naming a particular item.
@@ -676,7 +684,7 @@ namespace WelleRa
 
                 if (gcObjets.Visible)
                 {
-                    if (hit.Group.Name == this.nbgFolders.Name)
+                    if (hit.Group != null && hit.Group.Name == this.nbgFolders.Name)
                     {
                     }
                 }
