@@ -578,12 +578,12 @@ namespace WelleRa
                                             for (int iCount = 0; iCount < coDsResult.Tables[3].Rows.Count; iCount++)
                                             {
                                                 selRestrictOrgs = null;
-                                                // Removed origins are matched by ORIGIN_ID alone.
-                                                // The entry sent carries the ORDER_ID of the project
-                                                // currently being walked.
-                                                selRestrictOrgs = lDsRestrictedOrgin.Tables[0].Select("ROW_STATUS = 'D' AND ORIGIN_ID =" + oTools.ConvertToInt(coDsResult.Tables[3].Rows[iCount]["ORIGIN_ID"].ToString()));
+                                                // Removed origins are matched by ORIGIN_ID and by the
+                                                // ORDER_ID of the project currently being walked.
+                                                // The entry sent carries that ORDER_ID.
+                                                selRestrictOrgs = lDsRestrictedOrgin.Tables[0].Select("ROW_STATUS = 'D' AND ORDER_ID =" + oTools.ConvertToInt(coDsResult.Tables[2].Rows[iCounter]["ORDER_ID"].ToString()) + " AND ORIGIN_ID =" + oTools.ConvertToInt(coDsResult.Tables[3].Rows[iCount]["ORIGIN_ID"].ToString()));
 
-                                                if (selRestrictOrgs != null && selRestrictOrgs.Length > 0)
+                                                if (selRestrictOrgs != null && selRestrictOrgs.Length > 0 && oTools.ConvertToInt(coDsResult.Tables[3].Rows[iCount]["ORDER_ID"].ToString()) == oTools.ConvertToInt(coDsResult.Tables[2].Rows[iCounter]["ORDER_ID"].ToString()))
                                                 {
                                                     coPfPublishtemp = new Nucleus_GateWay.PersonalFolder.PersonalFolderPublish();
                                                     coPfPublishtemp.OPERATION_ID = (int)ProcessOperation.UNPUBLISH;
