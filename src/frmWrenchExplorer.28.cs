@@ -517,10 +517,10 @@ namespace WelleRa
                 }
 
                 odsFolderID = new DataSet();
-                sSqlArray[0] = "*,SELECT FOLDER_STRING FROM EXPLORER_FOLDER WHERE LOGIN_NAME =N'" + oTools.CompileSQL(oTools.LoginName) +
-                                         "'AND FOLDER_ID=" + iChildID;
-                sSqlArray[1] = "*,SELECT FOLDER_STRING FROM EXPLORER_FOLDER WHERE LOGIN_NAME =N'" + oTools.CompileSQL(oTools.LoginName) +
-                                         "'AND FOLDER_ID=" + iParentID;
+                sSqlArray[0] = "*,SELECT FOLDER_STRING FROM EXPLORER_FOLDER WHERE " +
+                                         "FOLDER_ID=" + iChildID;
+                sSqlArray[1] = "*,SELECT FOLDER_STRING FROM EXPLORER_FOLDER WHERE " +
+                                         "FOLDER_ID=" + iParentID;
 
 
                 iRc = oTools.GetData(oTools.Native, sSqlArray, ref odsFolderID, ref sErr);
