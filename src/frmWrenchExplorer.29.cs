@@ -352,6 +352,7 @@ namespace WelleRa
                                 System.Data.DataSet odstemp = new DataSet();
                                 int iOrderId = -1;
                                 int.TryParse(odsDocument.Tables[0].Rows[0]["ORDER_ID"].ToString(), out iOrderId);
+                                Int32.TryParse(odsDocument.Tables[0].Rows[0]["REV_NO_INDEX"].ToString(), out iLatestRevNo);
                                 // iOrderId is a parsed integer, so only a number is concatenated
                                 // into the SQL text.
                                 sqlCommand[0] = "*,SELECT REV_SERIES_ID " +
