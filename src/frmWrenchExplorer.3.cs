@@ -539,9 +539,9 @@ namespace WelleRa
                 if (sOtherColList.Length > 0 && sOtherColList.Contains(",TO,"))
                     sOtherColList = sOtherColList.Replace(",TO,", ",[TO],");
                 else if (sOtherColList.Length > 0 && sOtherColList.StartsWith("TO,", StringComparison.Ordinal))
-                    sOtherColList = sOtherColList.Replace("TO,", "[TO],");
+                    sOtherColList = "[TO]," + sOtherColList.Substring(3);
                 else if (sOtherColList.Length > 0 && sOtherColList.EndsWith(",TO", StringComparison.Ordinal))
-                    sOtherColList = sOtherColList.Replace(",TO", ",[TO]");
+                    sOtherColList = sOtherColList.Substring(0, sOtherColList.Length - 3) + ",[TO]";
                 else if (sOtherColList.Length > 0 && sOtherColList.Equals("TO"))
                     sOtherColList = sOtherColList.Replace("TO", "[TO]");
 
