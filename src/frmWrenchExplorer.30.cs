@@ -351,7 +351,7 @@ namespace WelleRa
                                         if (oDsMails.Relations.Count > 0 && oDsMails.Relations.Contains("Relation_Attachments"))
                                             oDsMails.Relations.Remove("Relation_Attachments");
 
-                                        for (int i = 0; i < oDsMails.Tables["Attachments"].Constraints.Count; i++)
+                                        for (int i = oDsMails.Tables["Attachments"].Constraints.Count - 1; i >= 0; i--)
                                         {
                                             oDsMails.Tables["Attachments"].Constraints.Remove(oDsMails.Tables["Attachments"].Constraints[i]);
                                         }
@@ -372,7 +372,7 @@ namespace WelleRa
                                     if (oDsMails.Relations.Count > 0 && oDsMails.Relations.Contains("Relation_Attachments"))
                                         oDsMails.Relations.Remove("Relation_Attachments");
 
-                                    for (int i = 0; i < oDsMails.Tables["Attachments"].Constraints.Count; i++)
+                                    for (int i = oDsMails.Tables["Attachments"].Constraints.Count - 1; i >= 0; i--)
                                     {
                                         oDsMails.Tables["Attachments"].Constraints.Remove(oDsMails.Tables["Attachments"].Constraints[i]);
                                     }
@@ -623,9 +623,8 @@ namespace WelleRa
 
                         int iRegExplorInt = System.Convert.ToInt32(xtlExplorer.Selection[0]["GENO_KEY"].ToString());
                         string[] ssql = new string[1];
-                        // The correspondence mode is read for the current iGeno_Key field, not for
-                        // iRegExplorInt.
-                        ssql[0] = "*,SELECT ISNULL(GENO_CORRES,0) GENO_CORRES FROM DP_LEVEL_DOC WHERE GENO_KEY = " + iGeno_Key;
+                        // The correspondence mode is read for the selected level, iRegExplorInt.
+                        ssql[0] = "*,SELECT ISNULL(GENO_CORRES,0) GENO_CORRES FROM DP_LEVEL_DOC WHERE GENO_KEY = " + iRegExplorInt;
                         iRet = oTools.GetData(oTools.Native, ssql, ref oDsgeno_corres, ref sErr);
                         if (iRet != -1)
                         {
