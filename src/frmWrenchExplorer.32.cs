@@ -92,6 +92,7 @@ namespace WelleRa
                         // each user keeps a separate layout per folder.
                         string strSql = "LOGIN_NAME = '" + oTools.LoginName + "' AND GENO_KEY=" + iGenoKey;
                         DataRow[] oDataRow = oDataSet.Tables[0].Select(strSql);
+                        iViewFileId = 0;
                         if (oDataRow.Length > 0)
                         {
                             int.TryParse(oDataRow[0]["FILE_ID"].ToString(), out iViewFileId);
@@ -100,8 +101,7 @@ namespace WelleRa
                                 sCachedViewFilePath = oDataRow[0]["FILE_NAME"].ToString();
                         }
 
-                        // These fields are set from the cache row even when no row matched, so
-                        // they keep whatever iViewFileId held before this call.
+                        // These fields are set from the cache row, or to 0 when no row matched.
                         iFileID = iViewFileId;
                         iViewFileIdToCache = iViewFileId;
 
@@ -867,16 +867,13 @@ namespace WelleRa
 
                     blSecurity = oSecurity.SM_CheckSecurity(Shared.NucleusEnumerators.Nucleus_Objects.Transmittal, -1, this.oTools.LoginName, CSecurity.SecurityAccess.SECURITY_VIEW, ref strTransSecurity);
 
-                    // Access is blocked only when the check fails and returns a message; a failed
-                    // check with no message still opens the transmittal.
+                    // A failed check blocks access; its message is shown when there is one.
                     if (!blSecurity)
                     {
                         if (strTransSecurity != string.Empty)
-                        {
                             MsgBox.Show(strTransSecurity, this.oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
-                            System.Windows.Forms.Cursor.Current = Cursors.Default;
-                            return;
-                        }
+                        System.Windows.Forms.Cursor.Current = Cursors.Default;
+                        return;
                     }
 
                     oTools.oIShowObj.ShowTransmittal(iItemID, true);
