@@ -222,6 +222,8 @@ namespace WelleRa
                                 // descendants. Each selected key is looked up there to get its
                                 // level code for the in-use list.
                                 DataRow[] objectType = this.oDsCopy.Tables[1].Select("GENO_KEY = " + Convert.ToInt32(sindex.ToString()));
+                                if (objectType.Length == 0)
+                                    continue;
                                 sWarning = objectType[0]["LEVEL_CODE"].ToString();
 
                                 // Skips a level whose code is already in the list, so the database
