@@ -51,6 +51,7 @@ namespace WelleRa
             string[] arlOutParams = new string[1];
             int iLvlOutput=0;
             int PasteGenoKey = -1;
+            int iTargetGenoKey = -1;
             int iResult=-1;
             bool hasAccess = false;
             LevelTools oLevelTools = new LevelTools(ref oTools);
@@ -114,8 +115,15 @@ namespace WelleRa
 
                         sCode = xtlExplorer.Selection[0]["LEVEL_CODE"].ToString();
                         PasteGenoKey = Convert.ToInt32(xtlExplorer.Selection[0]["GENO_KEY"].ToString());
+                        iTargetGenoKey = PasteGenoKey;
                         sLvlDesc = xtlExplorer.Selection[0]["LEVEL_DESCRIPTION"].ToString();
                         iObjectType = Convert.ToInt32(xtlExplorer.Selection[0]["OBJECT"].ToString());
+                    }
+                    PasteGenoKey = iTargetGenoKey;
+                    if (GenoKeys.AsEnumerable().Any(row => Convert.ToInt32(oDsCopy.Tables[1].Rows[iCpyCnt]["PARENT_GENO_KEY"].ToString()) == row.Field<int>("Geno_Key_Result")))
+                    {
+                        DataRow[] ParentData = GenoKeys.Select("Geno_Key_Result=" + Convert.ToInt32(oDsCopy.Tables[1].Rows[iCpyCnt]["PARENT_GENO_KEY"].ToString()));
+                        int.TryParse(ParentData[0]["Paste_Geno_Key_Result"].ToString(), out PasteGenoKey);
                     }
                     // These three queries return, in order: Tables[0] with the child count of the
                     // target, Tables[1] with the target's own row, and Tables[2] with the
@@ -323,7 +331,7 @@ namespace WelleRa
                             {
                                 // If the copied parent was created earlier in this paste, its new
                                 // key becomes the parent for this row. Otherwise PasteGenoKey
-                                // stays as the last value it held.
+                                // stays as the selected target.
                                 if (GenoKeys.AsEnumerable().Any(row => Convert.ToInt32(oDsCopy.Tables[1].Rows[iCpyCnt]["PARENT_GENO_KEY"].ToString()) == row.Field<int>("Geno_Key_Result")))
                                 {
                                     DataRow[] FilterData = GenoKeys.Select("Geno_Key_Result=" + Convert.ToInt32(oDsCopy.Tables[1].Rows[iCpyCnt]["PARENT_GENO_KEY"].ToString()));
@@ -413,9 +421,9 @@ namespace WelleRa
                         {
                             iLvlOutput = oTools.GetData(oTools.Native, NArlSQL, ref dsRes, ref sErrMsg);
                             // Any result other than 1 aborts the paste. The message comes from
-                            // sCheckErr, not from sErrMsg.
+                            // sErrMsg.
                             if (iLvlOutput != 1)
-                                throw new ApplicationException(sCheckErr);
+                                throw new ApplicationException(sErrMsg);
 
                             NArlSQL = new string[1];
 
