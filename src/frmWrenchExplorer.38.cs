@@ -144,12 +144,12 @@ namespace WelleRa
 
                         // The delete starts from the selected GENO_KEY and follows PARENT_GENO_KEY
                         // links down. It removes the selected level together with every level
-                        // under it in one statement.
+                        // under it that has the same OBJECT in one statement.
                         strSql[0] = "with cte as ("+ 
                             " SELECT GENO_KEY from GENEALOGY where GENO_KEY =" + iGenoKey+ 
                             " UNION ALL "+
                             " SELECT  g.GENO_KEY from GENEALOGY g inner join cte on "+
-                            " g.PARENT_GENO_KEY = cte.GENO_KEY " + 
+                            " g.PARENT_GENO_KEY = cte.GENO_KEY AND g.OBJECT = " + objectid + 
                             " ) "+
                             " delete GENEALOGY where GENO_KEY in(select cte.geno_key from cte) "; 
 
@@ -424,13 +424,14 @@ namespace WelleRa
         /// <summary>
         /// Maps OBJECT 0, 2, 5 and 1 to Documents, Part, FACTORYORDER and Tasks, and checks
         /// ManageLevel access for the current login. Any exception returns false. For any other
-        /// object type, the earlier value of bCSecurity decides the result.
+        /// object type, the result is false.
         /// </summary>
         private bool CheckManageSecurity()
         {
             try
             {
                 iObjectType = -1;
+                bCSecurity = false;
                 oCsecurity = new WSecurity.CSecurity(ref oTools);
                 if(xtlExplorer.Selection.Count < 0)
                 {
@@ -466,11 +467,11 @@ namespace WelleRa
         }
         private void xtlExplorer_KeyDown(object sender, KeyEventArgs e)
         {
-            // Reads LEVEL_NUMBER before the try block. F2 opens the edit only when the level
+            // Reads LEVEL_NUMBER inside the try block. F2 opens the edit only when the level
             // number is zero or greater.
-            LevelNumber = Convert.ToInt32(xtlExplorer.Selection[0]["LEVEL_NUMBER"]);
             try
             {
+                LevelNumber = Convert.ToInt32(xtlExplorer.Selection[0]["LEVEL_NUMBER"]);
                 if (LevelNumber >= 0)
                 {
                     if (e.KeyCode == Keys.F2)
