@@ -705,10 +705,9 @@ namespace WelleRa
                             }
                             else if (ibPromptTrackMail == 2)
                             {
-                                // iconReadOption is only ever 0 or 1, so this test is never true.
-                                // With the prompt setting at 2, READ_STATUS is therefore left
-                                // unset.
-                                if (iconReadOption < 0)
+                                // iconReadOption is only ever 0 or 1. The user is asked only
+                                // while it is 0, that is on the first read.
+                                if (iconReadOption < 1)
                                 {
                                     // The question defaults to No. Answering No stores
                                     // ReadWithReceipt and answering Yes stores
