@@ -85,9 +85,10 @@ namespace WelleRa
                             sErr = "Operation cancelled by User.";
                             return -1;
                         }
-                        // sErr from Copy is not checked, so the completion dialog shows even if
-                        // the copy reported an error.
-                        objFileManager.Copy(iFileID, sDocumentDirectoryPath, ref sErr);
+                        // A failed Copy ends the method with -1 (sErr says why) before the
+                        // completion dialog shows.
+                        if (objFileManager.Copy(iFileID, sDocumentDirectoryPath, ref sErr) != 1)
+                            return -1;
                         // The second argument is 0 here for a single file and 1 for a folder of
                         // files.
                         Utilities.frmCopyComplete objfrmCopyComplete = new Utilities.frmCopyComplete(ref oTools, 0, sDocumentDirectoryPath);
