@@ -398,8 +398,8 @@ namespace WelleRa
                                                 iViewID = oTools.ConvertToInt(oRowView["VIEW_ID"].ToString());
                                                 sViewName = oRowView["VIEW_NAME"].ToString();
 
-                                                // Condition if the last edited on times are different in citrix in Cache folder then copying file
-                                                if (Convert.ToDateTime(sNewLastEd).ToString("yyyy/MMM/dd HH:mm", CultureInfo.CreateSpecificCulture("en-US")) != Convert.ToDateTime(sLastEditedOn).ToString("yyyy/MMM/dd HH:mm", CultureInfo.CreateSpecificCulture("en-US")))
+                                                // Condition if the cache file is missing or the last edited on times are different in citrix in Cache folder then copying file
+                                                if (bUseDefaultView || Convert.ToDateTime(sNewLastEd).ToString("yyyy/MMM/dd HH:mm", CultureInfo.CreateSpecificCulture("en-US")) != Convert.ToDateTime(sLastEditedOn).ToString("yyyy/MMM/dd HH:mm", CultureInfo.CreateSpecificCulture("en-US")))
                                                 {
                                                     // File id is extracted
                                                     iFileID = oTools.ConvertToInt(oRowView["FILE_ID"].ToString());
@@ -500,7 +500,13 @@ namespace WelleRa
                 }
 
                 //Writing time into file
-                System.IO.File.AppendAllText(Application.StartupPath + "\\\\WBS.txt", "\r\nFORM NAME : frmTaskDetails " + "\r\nEVENT : LoadDetails" + " \r\nOBJECT NAME : " + this.Text + "  " + "\r\nStart Time : " + DateTime.Now + "\r\n");
+                try
+                {
+                    System.IO.File.AppendAllText(Application.StartupPath + "\\\\WBS.txt", "\r\nFORM NAME : frmTaskDetails " + "\r\nEVENT : LoadDetails" + " \r\nOBJECT NAME : " + this.Text + "  " + "\r\nStart Time : " + DateTime.Now + "\r\n");
+                }
+                catch
+                {
+                }
 
                 // Setting custom view file path in Cache
                 if (System.IO.File.Exists(sCacheFileName))
