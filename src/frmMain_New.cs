@@ -171,10 +171,8 @@ namespace WelleRa
                                 {
                                     // A colon in the second character marks an absolute drive path
                                     // such as "C:\Help", which is used as it stands. Anything else
-                                    // is taken as relative to the startup folder. A target path
-                                    // only one character long makes Substring throw, and the
-                                    // surrounding catch returns -1.
-                                    if (oHlpRow2["VI_TARGET_PATH"].ToString().Substring(1, 1) == ":")
+                                    // is taken as relative to the startup folder.
+                                    if (oHlpRow2["VI_TARGET_PATH"].ToString().Length > 1 && oHlpRow2["VI_TARGET_PATH"].ToString().Substring(1, 1) == ":")
                                     {
                                         if (!Directory.Exists(oHlpRow2["VI_TARGET_PATH"].ToString()))
                                         {
