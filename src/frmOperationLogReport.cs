@@ -655,7 +655,6 @@ namespace WelleRa
 
         private void btnExport_Click(object sender, System.EventArgs e)
         {
-            // Exceptions here are caught without logging or a message.
             try
             {   SaveFileDialog svfDialog = new SaveFileDialog();
                 svfDialog.RestoreDirectory = true;
@@ -672,8 +671,16 @@ namespace WelleRa
                     grdLog.ExportToXls(svfDialog.FileName);
                 }
             }
-            catch
-            {}
+            catch (Exception ex)
+            {
+                try
+                {
+                    oTools.ErrorLog(ex.ToString(), ex.Message, "", this.Name, "Freamework");
+                }
+                catch { }
+
+                System.Windows.Forms.MessageBox.Show(ex.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Information);
+            }
         }
 
         private void tsbtnClear_Click(object sender, System.EventArgs e)
