@@ -265,7 +265,7 @@ namespace WelleRa
                                                     // Since user has selected email only, we need to remove Attachments.
                                                     if (oDs.Relations.Count > 0 && oDs.Relations.Contains("Relation_Attachments"))
                                                         oDs.Relations.Remove("Relation_Attachments");
-                                                    for (int i = 0; i < oDs.Tables["Attachments"].Constraints.Count; i++)
+                                                    for (int i = oDs.Tables["Attachments"].Constraints.Count - 1; i >= 0; i--)
                                                     {
                                                         oDs.Tables["Attachments"].Constraints.Remove(oDs.Tables["Attachments"].Constraints[i]);
                                                     }
@@ -288,7 +288,7 @@ namespace WelleRa
                                             // Since we donot allow user to send attachments, we need to remove Attachments.
                                             if (oDs.Relations.Count > 0 && oDs.Relations.Contains("Relation_Attachments"))
                                                 oDs.Relations.Remove("Relation_Attachments");
-                                            for (int i = 0; i < oDs.Tables["Attachments"].Constraints.Count; i++)
+                                            for (int i = oDs.Tables["Attachments"].Constraints.Count - 1; i >= 0; i--)
                                             {
                                                 oDs.Tables["Attachments"].Constraints.Remove(oDs.Tables["Attachments"].Constraints[i]);
                                             }
