@@ -325,6 +325,14 @@ namespace WrenchENT.Tests
             sInput = "Yours";
             Call(frm, "tsmRenameFolder_Click", null, EventArgs.Empty);
             Assert.Equal("Yours", Rows(oTools, "SELECT FOLDER_NAME FROM EXPLORER_FOLDER WHERE FOLDER_ID = @p0", iMine));
+            // bob's sub-folder, published to the user with manage rights, renamed by the user keeps its parent's address
+            Srv(oTools).Execute("INSERT INTO EXPLORER_FOLDER (FOLDER_ID, PARENT_FOLDER_ID, FOLDER_NAME, LOGIN_NAME, FOLDER_STRING) VALUES (910, 0, 'Top', 'bob', 'Top'), (911, 910, 'Sub', 'bob', 'Top --> Sub')");
+            Srv(oTools).Execute("INSERT INTO PUBLISH_FOLDER_USER (FOLDER_ID, LOGIN_NAME, CAN_MANAGE) VALUES (910, 'admin', 1), (911, 'admin', 1)");
+            Call(frm, "RefreshExplorerTree");
+            Focus(frm, 911);
+            sInput = "Renamed";
+            Call(frm, "tsmRenameFolder_Click", null, EventArgs.Empty);
+            Assert.Equal("Top --> Renamed", Rows(oTools, "SELECT FOLDER_STRING FROM EXPLORER_FOLDER WHERE FOLDER_ID = 911"));
         }
 
         [Fact]
@@ -359,9 +367,12 @@ namespace WrenchENT.Tests
             Tools oTools = NewTools();
             Folder(oTools, 5, "Shared");
             Srv(oTools).Execute("INSERT INTO USER_MSTR (USER_ID, LOGIN_NAME, USER_NAME) VALUES (2, 'bob', 'Bob')");
+            Srv(oTools).Execute("INSERT INTO USER_GROUP_MSTR (GROUP_CODE, GROUP_DESC) VALUES ('2', 'Designers')");
+            Srv(oTools).Execute("INSERT INTO PUBLISH_FOLDER_GROUP (FOLDER_ID, GROUP_CODE, CAN_MANAGE) VALUES (5, '2', 0)");
             frmWrenchExplorer frm = Explorer(oTools, 5);
-            fnModal = f =>   // frmPublishPF: Users..., bob picked, then OK
+            fnModal = f =>   // frmPublishPF: Users..., bob picked, Groups... closed without a pick, then OK
             {
+                if (f.GetType().Name == "PickList" && f.Text == "Groups") { f.DialogResult = DialogResult.Cancel; return true; }
                 if (f.GetType().Name == "PickList")
                 {
                     var grd = Get<DataGridView>(f, "grd");
@@ -373,11 +384,12 @@ namespace WrenchENT.Tests
                 if (!(f is frmPublishPF)) return false;
                 if (f.Tag != null) return true;
                 f.Tag = "answered";
-                f.BeginInvoke(new Action(() => { Call(f, "btnUser_Click", null, EventArgs.Empty); Call(f, "btnOk_Click", null, EventArgs.Empty); }));
+                f.BeginInvoke(new Action(() => { Call(f, "btnUser_Click", null, EventArgs.Empty); Call(f, "btnUserGroup_Click", null, EventArgs.Empty); Call(f, "btnOk_Click", null, EventArgs.Empty); }));
                 return true;
             };
             Call(frm, "tsmPublishFolder_Click", null, EventArgs.Empty);
             Assert.Equal("bob;1", Rows(oTools, "SELECT PU.LOGIN_NAME, EF.IS_PUBLISHED_FOLDER FROM PUBLISH_FOLDER_USER PU INNER JOIN EXPLORER_FOLDER EF ON EF.FOLDER_ID = PU.FOLDER_ID WHERE PU.FOLDER_ID = 5"));
+            Assert.Equal("2", Rows(oTools, "SELECT GROUP_CODE FROM PUBLISH_FOLDER_GROUP WHERE FOLDER_ID = 5"));   // the group stays published
         }
 
         [Fact]
@@ -528,6 +540,15 @@ namespace WrenchENT.Tests
             int iDoc = NewDocument(oTools, "D-1", "d", 6, oDsInherit, iGeno);
             Assert.Equal("CL-7;2;1", Rows(oTools, "SELECT CLIENT_DOC_NO, GENO_KEY, ORDER_ID FROM DOC_INFO WHERE IDOC_ID = @p0", iDoc));
             Assert.Equal("6", Rows(oTools, "SELECT FOLDER_ID FROM EXPLORER_FOLDER_OBJECTS WHERE OBJECT_ID = @p0", iDoc));
+            // The explorer's Add on a task folder opens the add window for the folder, with the folder's genealogy.
+            Folder(oTools, 8, "Task docs", 0, 1);
+            Srv(oTools).Execute("UPDATE EXPLORER_FOLDER SET GENO_KEY = 2 WHERE FOLDER_ID = 8");
+            Document.frmAddDocument frmAdd = null;
+            fnModal = f => { if (!(f is Document.frmAddDocument)) return false; frmAdd = (Document.frmAddDocument)f; f.Close(); return true; };
+            Call(Explorer(oTools, 8), "tsmAddSingleDoc_Click", null, EventArgs.Empty);
+            Assert.NotNull(frmAdd);
+            Assert.Equal(8, frmAdd.FolderID);
+            Assert.Equal(2, frmAdd.DocGenKey);
         }
     }
 }

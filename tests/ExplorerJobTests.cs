@@ -440,6 +440,15 @@ namespace WrenchENT.Tests
                 }
             }
             Assert.Empty(lFailed);
+            // A document characteristic kept in the second custom table: the views join the details table once.
+            Assert.Equal(1, oTools.ExecuteSQL(oTools.Native, new[] { "*,ALTER TABLE CUSTOM_DOC_CHAR_DETAILS ADD COLUMN COLOUR TEXT",
+                "*,INSERT INTO CUSTOM_CHAR_MSTR (CHAR_ID, CHAR_NAME, DATA_TYPE, LOV_TYPE, TABLE_ID) VALUES (1, 'Colour', 1, 0, 2)", "*,INSERT INTO CUSTOM_CLASS_CHAR_MSTR (CLASS_ID, CHAR_ID) VALUES (1, 1)",
+                "*,INSERT INTO CUSTOM_OBJ_TYPE_CLASS_LINK (OBJ_TYPE, OBJ_TYPE_ID, CLASS_ID, FIELD_OBJECT_TYPE) VALUES (0, 2, 1, 0)", "*,INSERT INTO CUSTOM_OBJECT_TYPE_CHAR_LINK (CHAR_ID, FIELD_NAME, OBJECT_TYPE) VALUES (1, 'COLOUR', 0)" }, ref aRes, ref sErr));
+            string sCustFields = "", sCustJoins = "", sCustWhere = "", sCustOrderBy = "";
+            DataSet oDsCust = new DataSet();
+            Assert.Equal(1, new FrameworkTools(ref oTools).GetObjectTypeSQL(Enumerators.Objects.Document, 2, Enumerators.EnumExplorerView.Advanced, "", ref sCustFields, ref sCustJoins, ref sCustWhere, ref sCustOrderBy, ref sErr));
+            Assert.Equal(1, oTools.GetData(oTools.Native, sCustFields + sCustJoins + sCustWhere + sCustOrderBy, ref oDsCust, ref sErr));
+            Assert.True(oDsCust.Tables[0].Columns.Contains("COLOUR"));
         }
     }
 }

@@ -543,6 +543,13 @@ namespace WrenchENT.Tests
             Assert.Equal(1, oTaskFromEvent.iCalledFromUsageInformation);
             Assert.Contains("sLoginName = admin", lstModals[3]);
             Assert.Contains("bUserMaster = True", lstModals[3]);
+            // IExplorer: a folder rule's conditions split into the values they set, an In list written without a space too.
+            IExplorer oExplorer = WithExplorer(frm);
+            DataSet oDsSplit = null;
+            var tSplit = System.Threading.Tasks.Task.Run(() => oExplorer.GetItSplit("(DOC_INFO.DOC_TYPE_NAME In('Drawing'))", 0, ref oDsSplit, ref sErr));
+            Assert.True(tSplit.Wait(5000));
+            Assert.Equal(1, tSplit.Result);
+            Assert.Equal("DOC_TYPE_NAME;Drawing;1", TestServer.Rows(oDsSplit.Tables[0].DefaultView.ToTable(false, "PROPERTY_COLUMN_NAME", "PROPERTY_VALUE", "IN")));
         }
     }
 }
