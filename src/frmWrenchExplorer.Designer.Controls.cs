@@ -1,6 +1,6 @@
 // First part of frmWrenchExplorer's designer code: creates the form's controls and components,
 // builds the grid and tree context menus and wires the menu items that parts 2 to 4
-// (frmWrenchExplorer.Designer.cs, .2.Designer.cs, .3.Designer.cs) leave unwired, then runs those parts.
+// (frmWrenchExplorer.Designer.cs, .Designer.NavBar.cs, .Designer.Menus.cs) leave unwired, then runs those parts.
 namespace WelleRa
 {
     public partial class frmWrenchExplorer
