@@ -22,7 +22,7 @@ namespace WrenchENT.Tests
     /// </summary>
     public class StartJobTests : IDisposable
     {
-        static readonly BindingFlags NP = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static;
+        static readonly BindingFlags Any = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static;
         readonly string sDir = Application.StartupPath;
         readonly string sUrl = TestServer.NewUrl();
         readonly Dictionary<string, byte[]> oSaved = new Dictionary<string, byte[]>();
@@ -52,10 +52,10 @@ namespace WrenchENT.Tests
         }
 
         ServerCore.AppServer Db { get { return ServerCore.AppServer.Connect(sUrl); } }
-        static T Get<T>(object o, string sName) { return (T)o.GetType().GetField(sName, NP).GetValue(o); }
+        static T Get<T>(object o, string sName) { return (T)o.GetType().GetField(sName, Any).GetValue(o); }
         static object Call(object o, string sName, params object[] a)
         {
-            MethodInfo m = (o as Type ?? o.GetType()).GetMethods(NP).First(x => x.Name == sName && x.GetParameters().Length == a.Length);
+            MethodInfo m = (o as Type ?? o.GetType()).GetMethods(Any).First(x => x.Name == sName && x.GetParameters().Length == a.Length);
             try { return m.Invoke(o is Type ? null : o, a); }
             catch (TargetInvocationException ex) { throw ex.InnerException; }
         }
@@ -126,7 +126,7 @@ namespace WrenchENT.Tests
         /// <summary>Closes the main window (exit), without Application.Exit ending the test run's loop.</summary>
         void Exit()
         {
-            typeof(frmMain).GetField("bAppClosed", NP).SetValue(oMain, true);
+            typeof(frmMain).GetField("bAppClosed", Any).SetValue(oMain, true);
             oMain.Close();
             Application.DoEvents();
         }
@@ -321,8 +321,8 @@ namespace WrenchENT.Tests
             oDs.WriteXml(sVersion, XmlWriteMode.WriteSchema);
             Assert.Equal(0, fCheck());
             // Its box, before any login and with no MessageMap.xml, reads the text on the server of WrenchConfig.xml.
-            typeof(WMsg.MsgManager).GetField("oServer", NP).SetValue(null, null);
-            ((System.Collections.IDictionary)typeof(WMsg.MsgManager).GetField("oMessages", NP).GetValue(null)).Clear();
+            typeof(WMsg.MsgManager).GetField("oServer", Any).SetValue(null, null);
+            ((System.Collections.IDictionary)typeof(WMsg.MsgManager).GetField("oMessages", Any).GetValue(null)).Clear();
             Assert.Equal(Db.Scalar("SELECT MESSAGE FROM LOC_MESSAGE_MASTER WHERE MESSAGE_ID = 'M_2241'"), WMsg.MsgManager.GetMessage("M_2241"));
 
             r["VI_COMPONENT"] = "Help.chm";
@@ -341,7 +341,7 @@ namespace WrenchENT.Tests
             using (frmMain f = new frmMain())
             {
                 Tools oTools = new Tools { ServerURL = sUrl, LoginName = "ADMIN", ApplicationPath = sDir };
-                typeof(frmMain).GetField("oTools", NP).SetValue(f, oTools);
+                typeof(frmMain).GetField("oTools", Any).SetValue(f, oTools);
                 Func<int> fCheck = () => (int)Call(f, "HandleVersions", string.Empty, null, null);
                 Assert.Equal(0, fCheck());
                 Db.Execute("INSERT INTO VERSION_INDEX (VI_ID, VI_COMPONENT, VI_VERSION, FILE_VERSION, FILE_TYPE, VI_IS_ESSENTIAL, VI_TARGET_PATH, VI_VAULT_PATH, IS_COMPONENT) VALUES (8, 'New.dll', 1, '', 2, 1, '', '', 0)");

@@ -12,10 +12,10 @@ namespace Modules
         /// <summary>The session last used by a stand-in (for the few classes the program makes without a Tools).</summary>
         internal static Tools Last { get { return SrvDb.Session; } }
         internal static AppServer Srv(Tools oTools) { return SrvDb.Srv(oTools); }
-        internal static DataTable Q(Tools oTools, string sSql, params object[] aValues) { return SrvDb.Q(oTools, sSql, aValues); }
-        internal static int X(Tools oTools, string sSql, params object[] aValues) { return SrvDb.X(oTools, sSql, aValues); }
-        internal static object S(Tools oTools, string sSql, params object[] aValues) { return SrvDb.S(oTools, sSql, aValues); }
-        internal static int I(Tools oTools, string sSql, params object[] aValues) { return SrvDb.I(SrvDb.S(oTools, sSql, aValues)); }
+        internal static DataTable Query(Tools oTools, string sSql, params object[] aValues) { return SrvDb.Query(oTools, sSql, aValues); }
+        internal static int Execute(Tools oTools, string sSql, params object[] aValues) { return SrvDb.Execute(oTools, sSql, aValues); }
+        internal static object Scalar(Tools oTools, string sSql, params object[] aValues) { return SrvDb.Scalar(oTools, sSql, aValues); }
+        internal static int ScalarInt(Tools oTools, string sSql, params object[] aValues) { return SrvDb.ToInt(SrvDb.Scalar(oTools, sSql, aValues)); }
 
         /// <summary>The project (ORDER_MASTER) of the level or of the nearest level above it; -1 when none.</summary>
         internal static int ProjectOfLevel(Tools oTools, int iGenoKey)
@@ -23,14 +23,14 @@ namespace Modules
             int iOrderId = -1;
             while (iGenoKey > 0 && iOrderId <= 0)
             {
-                iOrderId = I(oTools, "SELECT ORDER_ID FROM ORDER_MASTER WHERE GENO_KEY = @p0", iGenoKey);
-                iGenoKey = I(oTools, "SELECT PARENT_GENO_KEY FROM GENEALOGY WHERE GENO_KEY = @p0", iGenoKey);
+                iOrderId = ScalarInt(oTools, "SELECT ORDER_ID FROM ORDER_MASTER WHERE GENO_KEY = @p0", iGenoKey);
+                iGenoKey = ScalarInt(oTools, "SELECT PARENT_GENO_KEY FROM GENEALOGY WHERE GENO_KEY = @p0", iGenoKey);
             }
             return iOrderId;
         }
 
         /// <summary>A DataSet holding the table (renamed "Table" when it has no name).</summary>
-        internal static DataSet Ds(DataTable dt)
+        internal static DataSet AsDataSet(DataTable dt)
         {
             var oDs = new DataSet();
             if (dt != null) { if (string.IsNullOrEmpty(dt.TableName)) dt.TableName = "Table"; oDs.Tables.Add(dt); }

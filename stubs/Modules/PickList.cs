@@ -23,10 +23,10 @@ namespace Modules
             return AppServer.Connect(string.IsNullOrEmpty(sUrl) ? "local://Server" : sUrl);
         }
 
-        internal static DataTable Q(Tools oTools, string sSql, params object[] a) { return Srv(oTools).Query(sSql, a); }
-        internal static int X(Tools oTools, string sSql, params object[] a) { return Srv(oTools).Execute(sSql, a); }
-        internal static object S(Tools oTools, string sSql, params object[] a) { return Srv(oTools).Scalar(sSql, a); }
-        internal static int I(object o) { int i; return o == null || o == DBNull.Value || !int.TryParse(o.ToString(), out i) ? -1 : i; }
+        internal static DataTable Query(Tools oTools, string sSql, params object[] a) { return Srv(oTools).Query(sSql, a); }
+        internal static int Execute(Tools oTools, string sSql, params object[] a) { return Srv(oTools).Execute(sSql, a); }
+        internal static object Scalar(Tools oTools, string sSql, params object[] a) { return Srv(oTools).Scalar(sSql, a); }
+        internal static int ToInt(object o) { int i; return o == null || o == DBNull.Value || !int.TryParse(o.ToString(), out i) ? -1 : i; }
         internal static string Str(object o) { return o == null || o == DBNull.Value ? string.Empty : o.ToString(); }
 
         /// <summary>Runs the query into oDs (one table); 1 on success, -1 with sErr on failure.</summary>
@@ -34,7 +34,7 @@ namespace Modules
         {
             try
             {
-                DataTable oDt = Q(oTools, sSql, a);
+                DataTable oDt = Query(oTools, sSql, a);
                 oDs = new DataSet();
                 oDs.Tables.Add(oDt.Copy());
                 return 1;
@@ -46,7 +46,7 @@ namespace Modules
         internal static int Pick(Tools oTools, string sTitle, bool bMulti, ref DataSet oDs, ref string sErr, string sSql, params object[] a)
         {
             DataTable oDt;
-            try { oDt = Q(oTools, sSql, a); }
+            try { oDt = Query(oTools, sSql, a); }
             catch (Exception ex) { sErr = ex.Message; return -1; }
             DataTable oSel = PickList.Show(sTitle, oDt, bMulti);
             if (oSel == null) return 0;

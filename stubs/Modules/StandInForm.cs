@@ -73,7 +73,7 @@ namespace Modules
         protected static void SaveRecentItem(Shared.Tools oTools, int iObjectId, int iObjectType, string sIconType, string sNameSql)
         {
             string sErr = string.Empty;
-            DataTable oDt = oTools == null ? null : SrvDb.Q(oTools, sNameSql, iObjectId);
+            DataTable oDt = oTools == null ? null : SrvDb.Query(oTools, sNameSql, iObjectId);
             if (oDt != null && oDt.Rows.Count > 0)
                 oTools.saveRecentItems(iObjectId, iObjectType, 1, SrvDb.Str(oDt.Rows[0][0]), sIconType, oTools.LoginName, ref sErr);
         }

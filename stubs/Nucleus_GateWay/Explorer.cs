@@ -14,13 +14,13 @@ namespace Nucleus.Model
 {
     internal static class Explorer
     {
-        const string Fix = ",'-999' AS LEVEL_NUMBER,0 AS SHORTCUT,-999 AS OBJECT_KEY";
+        const string ObjectRowColumns = ",'-999' AS LEVEL_NUMBER,0 AS SHORTCUT,-999 AS OBJECT_KEY";
 
         /// <summary>The base query of an object type (an Enumerators.Objects number); null for a type without a list.</summary>
         internal static string Base(int iType)
         {
             if (iType == (int)Obj.Document)
-                return "SELECT DI.*, DI.IDOC_ID AS ITEM_ID, DI.DOC_NO AS ITEM_NO, IFNULL(DI.DOC_DESCRIPTION,'') AS ITEM_DESCR, " + iType + " AS OBJECT" + Fix +
+                return "SELECT DI.*, DI.IDOC_ID AS ITEM_ID, DI.DOC_NO AS ITEM_NO, IFNULL(DI.DOC_DESCRIPTION,'') AS ITEM_DESCR, " + iType + " AS OBJECT" + ObjectRowColumns +
                     ", '' AS DETAILS, '' AS DOC_VIEW, FI.ORIGINAL_F_NAME, FI.VAULT_PATH, FI.SERVER_ID, FI.IS_ENCRYPTED, FI.TN_STATUS, FI.TN_FILE_PATH, FI.COUT_BY, FI.COUT_ON," +
                     " LOWER(FI.FILE_TYPE) AS FILE_TYPE, CASE WHEN FI.COUT_BY IS NULL OR FI.COUT_BY = '' THEN 'IN' ELSE 'OUT' END AS COUT_STATUS," +
                     " UPPER(CASE IFNULL(FI.COUT_BY,'') WHEN '' THEN (CASE IFNULL(FI.FILE_TYPE,'') WHEN '' THEN '.UNKNOWN' ELSE FI.FILE_TYPE END) ELSE '.CHECKOUTICON' END) AS FILE_ICONS," +
@@ -30,46 +30,46 @@ namespace Nucleus.Model
                     " FROM DOC_INFO DI LEFT JOIN FILE_INDEX FI ON FI.FILE_ID = DI.FILE_ID LEFT JOIN GENEALOGY G ON G.GENO_KEY = DI.GENO_KEY" +
                     " LEFT JOIN ORDER_MASTER OM ON OM.ORDER_ID = DI.ORDER_ID LEFT JOIN GENEALOGY G1 ON G1.GENO_KEY = OM.GENO_KEY WHERE IFNULL(DI.IS_DEPENDENT,0) = 0";
             if (iType == (int)Obj.Task)
-                return "SELECT WD.*, WD.TASK_ID AS ITEM_ID, WD.TASK_NAME AS ITEM_NO, OM.ORDER_NO AS ITEM_DESCR, " + iType + " AS OBJECT" + Fix + ", '' AS COUT_STATUS," +
+                return "SELECT WD.*, WD.TASK_ID AS ITEM_ID, WD.TASK_NAME AS ITEM_NO, OM.ORDER_NO AS ITEM_DESCR, " + iType + " AS OBJECT" + ObjectRowColumns + ", '' AS COUT_STATUS," +
                     " OM.ORDER_ID, OM.ORDER_DESCRIPTION AS ORDER_DESC, OM.ORDER_NO AS WBS_REF_NO, WH.WBS_NAME, WH.STATUS AS WBS_STATUS, G2.GENEALOGY_STRING AS TASK_GENEALOGY," +
                     " G3.GENEALOGY_STRING AS DOC_GENEALOGY, G4.GENEALOGY_STRING AS PART_GENEALOGY, WD.STATUS AS TASK_STATUS" +
                     " FROM WBS_HEADER WH INNER JOIN WBS_DETAILS WD ON WH.WBS_ID = WD.WBS_ID LEFT JOIN ORDER_MASTER OM ON WH.ORDER_ID = OM.ORDER_ID" +
                     " LEFT JOIN GENEALOGY G2 ON G2.GENO_KEY = WD.GENO_KEY LEFT JOIN GENEALOGY G3 ON G3.GENO_KEY = WD.DOC_GENO_KEY LEFT JOIN GENEALOGY G4 ON G4.GENO_KEY = WD.PART_GENO_KEY";
             if (iType == (int)Obj.Part)
-                return "SELECT PM.*, PM.PART_ID AS ITEM_ID, PM.PART_NO AS ITEM_NO, PM.PART_DESC AS ITEM_DESCR, " + iType + " AS OBJECT" + Fix + ", '' AS COUT_STATUS," +
+                return "SELECT PM.*, PM.PART_ID AS ITEM_ID, PM.PART_NO AS ITEM_NO, PM.PART_DESC AS ITEM_DESCR, " + iType + " AS OBJECT" + ObjectRowColumns + ", '' AS COUT_STATUS," +
                     " G.GENEALOGY_STRING FROM PART_MASTER PM LEFT JOIN GENEALOGY G ON G.GENO_KEY = PM.GENO_KEY";
             if (iType == (int)Obj.ChangeRequest)
-                return "SELECT CR.*, CR.CR_ID AS ITEM_ID, CR.CR_REF_NO AS ITEM_NO, '' AS ITEM_DESCR, " + iType + " AS OBJECT" + Fix + ", '' AS COUT_STATUS," +
+                return "SELECT CR.*, CR.CR_ID AS ITEM_ID, CR.CR_REF_NO AS ITEM_NO, '' AS ITEM_DESCR, " + iType + " AS OBJECT" + ObjectRowColumns + ", '' AS COUT_STATUS," +
                     " CASE CR.STATUS WHEN 0 THEN 'Open' WHEN 1 THEN 'Forwarded' WHEN 2 THEN 'Approved' WHEN 3 THEN 'Rejected' WHEN 4 THEN 'Submitted' WHEN 5 THEN 'Closed' ELSE 'Unknown' END AS CR_STATUS" +
                     " FROM CR_MST CR";
             if (iType == (int)Obj.ChangeNote)
-                return "SELECT CN.*, CN.DCN_ID AS ITEM_ID, CN.DCN_REF_NO AS ITEM_NO, '' AS ITEM_DESCR, " + iType + " AS OBJECT" + Fix + ", '' AS COUT_STATUS," +
+                return "SELECT CN.*, CN.DCN_ID AS ITEM_ID, CN.DCN_REF_NO AS ITEM_NO, '' AS ITEM_DESCR, " + iType + " AS OBJECT" + ObjectRowColumns + ", '' AS COUT_STATUS," +
                     " CASE CN.STATUS WHEN 0 THEN 'Open' WHEN 1 THEN 'Work In Progress' WHEN 2 THEN 'Approved' WHEN 3 THEN 'Rejected' ELSE 'Unknown' END AS CN_STATUS, CR.CR_REF_NO" +
                     " FROM DCN_MST CN LEFT JOIN CR_MST CR ON CN.CR_ID = CR.CR_ID";
             if (iType == (int)Obj.Project)
-                return "SELECT OM.*, OM.ORDER_ID AS ITEM_ID, OM.ORDER_NO AS ITEM_NO, OM.ORDER_DESCRIPTION AS ITEM_DESCR, " + iType + " AS OBJECT" + Fix + ", '' AS COUT_STATUS," +
+                return "SELECT OM.*, OM.ORDER_ID AS ITEM_ID, OM.ORDER_NO AS ITEM_NO, OM.ORDER_DESCRIPTION AS ITEM_DESCR, " + iType + " AS OBJECT" + ObjectRowColumns + ", '' AS COUT_STATUS," +
                     " OM.LAST_EDITED_ON AS LAST_MODIFIED, CU.NAME AS CUSTOEMR_NAME, G1.GENEALOGY_STRING AS PROJECT_GENEALOGY," +
                     " CASE OM.PROJECT_ENQUIRY WHEN 0 THEN 'Project' ELSE 'Enquiry' END AS PROJECT_ENQUIRY_DESC" +
                     " FROM ORDER_MASTER OM LEFT JOIN CUSTOMER_MSTR CU ON OM.CUSTOMER = CU.CUSTOMER_CODE LEFT JOIN GENEALOGY G1 ON OM.GENO_KEY = G1.GENO_KEY";
             if (iType == (int)Obj.WBS)
-                return "SELECT WBS.*, WBS.WBS_ID AS ITEM_ID, OM.ORDER_NO AS ITEM_NO, WBS.WBS_NAME AS ITEM_DESCR, " + iType + " AS OBJECT" + Fix + ", '' AS COUT_STATUS," +
+                return "SELECT WBS.*, WBS.WBS_ID AS ITEM_ID, OM.ORDER_NO AS ITEM_NO, WBS.WBS_NAME AS ITEM_DESCR, " + iType + " AS OBJECT" + ObjectRowColumns + ", '' AS COUT_STATUS," +
                     " WBS.LAST_EDITED_ON AS LAST_MODIFIED, G1.GENEALOGY_STRING AS PROJECT_GENEALOGY, OM.ORDER_NO AS PROJECT_ID, OM.ORDER_DESCRIPTION AS ORDER_DESC," +
                     " OM.PROJECT_MANAGER, WBS.WBS_REVNO AS ISSUE_LEVEL, OM.START_DATE" +
                     " FROM WBS_HEADER WBS LEFT JOIN ORDER_MASTER OM ON WBS.ORDER_ID = OM.ORDER_ID LEFT JOIN GENEALOGY G1 ON OM.GENO_KEY = G1.GENO_KEY";
             if (iType == (int)Obj.BOM)
-                return "SELECT BH.*, BH.BOM_ID AS ITEM_ID, PM.PART_NO AS ITEM_NO, PM.PART_DESC AS ITEM_DESCR, " + iType + " AS OBJECT" + Fix + ", '' AS COUT_STATUS," +
+                return "SELECT BH.*, BH.BOM_ID AS ITEM_ID, PM.PART_NO AS ITEM_NO, PM.PART_DESC AS ITEM_DESCR, " + iType + " AS OBJECT" + ObjectRowColumns + ", '' AS COUT_STATUS," +
                     " PM.PART_NO, PM.PART_DESC FROM BOM_HDR BH INNER JOIN PART_MASTER PM ON BH.PARENT_PART_ID = PM.PART_ID";
             if (iType == (int)Obj.Transmittal)
-                return "SELECT TM.*, TM.TRANS_ID AS ITEM_ID, TM.TRANS_REF_NO AS ITEM_NO, OM.ORDER_NO AS ITEM_DESCR, " + iType + " AS OBJECT" + Fix + ", '' AS COUT_STATUS," +
+                return "SELECT TM.*, TM.TRANS_ID AS ITEM_ID, TM.TRANS_REF_NO AS ITEM_NO, OM.ORDER_NO AS ITEM_DESCR, " + iType + " AS OBJECT" + ObjectRowColumns + ", '' AS COUT_STATUS," +
                     " CASE TM.TRANS_STATUS WHEN 0 THEN 'Not Released' WHEN 1 THEN 'Released' WHEN 2 THEN 'Acknowledged' WHEN 3 THEN 'Deleted' END AS STATUS" +
                     " FROM TRANSMITTAL_MST TM LEFT JOIN ORDER_MASTER OM ON OM.ORDER_ID = TM.PROJECT_ID";
             if (iType == (int)Obj.FactoryOrder)
-                return "SELECT FO.*, FO.FO_ID AS ITEM_ID, FO.FO_NO AS ITEM_NO, OM.ORDER_NO AS ITEM_DESCR, " + iType + " AS OBJECT" + Fix + ", '' AS COUT_STATUS," +
+                return "SELECT FO.*, FO.FO_ID AS ITEM_ID, FO.FO_NO AS ITEM_NO, OM.ORDER_NO AS ITEM_DESCR, " + iType + " AS OBJECT" + ObjectRowColumns + ", '' AS COUT_STATUS," +
                     " FO.CREATED_ON AS LAST_EDITED_ON FROM FO_HDR FO LEFT JOIN ORDER_MASTER OM ON OM.ORDER_ID = FO.ORDER_ID";
             if (iType == (int)Obj.CBS)
-                return "SELECT CBS.*, CBS.CBS_ID AS ITEM_ID, CBS.CBS_REF_NO AS ITEM_NO, CBS.CBS_NAME AS ITEM_DESCR, " + iType + " AS OBJECT" + Fix + ", '' AS COUT_STATUS FROM CBS_HEADER CBS";
+                return "SELECT CBS.*, CBS.CBS_ID AS ITEM_ID, CBS.CBS_REF_NO AS ITEM_NO, CBS.CBS_NAME AS ITEM_DESCR, " + iType + " AS OBJECT" + ObjectRowColumns + ", '' AS COUT_STATUS FROM CBS_HEADER CBS";
             if (iType == (int)Obj.ReportView)
-                return "SELECT RCV.*, RCV.VIEW_ID AS ITEM_ID, RCV.VIEW_NAME AS ITEM_NO, RCV.VIEW_DES AS ITEM_DESCR, " + iType + " AS OBJECT" + Fix + ", '' AS COUT_STATUS," +
+                return "SELECT RCV.*, RCV.VIEW_ID AS ITEM_ID, RCV.VIEW_NAME AS ITEM_NO, RCV.VIEW_DES AS ITEM_DESCR, " + iType + " AS OBJECT" + ObjectRowColumns + ", '' AS COUT_STATUS," +
                     " RCV.LAST_EDITED_ON AS LAST_MODIFIED FROM REPORT_CONFIG_VIEW RCV";
             return null;
         }
@@ -81,11 +81,11 @@ namespace Nucleus.Model
         /// </summary>
         internal static int LevelType(Shared.Tools oTools, int iGenoKey, out bool bAll)
         {
-            DataTable oDt = Gw.Q(oTools, "SELECT OBJECT, PARENT_GENO_KEY FROM GENEALOGY WHERE GENO_KEY = @p0", iGenoKey);
-            int iObject = oDt.Rows.Count == 0 ? -1 : Gw.I(oDt.Rows[0][0]);
+            DataTable oDt = GatewayDb.Query(oTools, "SELECT OBJECT, PARENT_GENO_KEY FROM GENEALOGY WHERE GENO_KEY = @p0", iGenoKey);
+            int iObject = oDt.Rows.Count == 0 ? -1 : GatewayDb.ToInt(oDt.Rows[0][0]);
             bAll = false;
             if (iObject == (int)Obj.Document || Base(iObject) == null) return (int)Obj.Document;
-            bAll = Gw.I(oDt.Rows[0][1]) <= 1 || !Gw.Q(oTools, "SELECT * FROM (" + Base(iObject) + ") T LIMIT 0").Columns.Contains("GENO_KEY");
+            bAll = GatewayDb.ToInt(oDt.Rows[0][1]) <= 1 || !GatewayDb.Query(oTools, "SELECT * FROM (" + Base(iObject) + ") T LIMIT 0").Columns.Contains("GENO_KEY");
             return iObject;
         }
 
@@ -97,7 +97,7 @@ namespace Nucleus.Model
         {
             var lFields = new List<string>();
             if (string.IsNullOrWhiteSpace(sFieldList)) { lFields.Add("T.*"); return lFields; }
-            DataTable oDt = Gw.Q(oTools, "SELECT * FROM (" + sBase + ") T LIMIT 0");
+            DataTable oDt = GatewayDb.Query(oTools, "SELECT * FROM (" + sBase + ") T LIMIT 0");
             var lNames = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
             foreach (string sRaw in SplitFields(sFieldList))
             {
@@ -153,7 +153,7 @@ namespace Nucleus.Model
             DataTable oDt = null;
             while (oDt == null)
             {
-                try { oDt = Gw.Q(oTools, "SELECT " + string.Join(", ", lFields) + sFrom + " ORDER BY T.ITEM_ID DESC" + (iRowCount > 0 ? " LIMIT " + iRowCount + " OFFSET " + iOffset : string.Empty), aValues).Copy(); }
+                try { oDt = GatewayDb.Query(oTools, "SELECT " + string.Join(", ", lFields) + sFrom + " ORDER BY T.ITEM_ID DESC" + (iRowCount > 0 ? " LIMIT " + iRowCount + " OFFSET " + iOffset : string.Empty), aValues).Copy(); }
                 catch (Exception ex)
                 {
                     // A field expression on a column the database lacks comes back empty under its name.
@@ -170,7 +170,7 @@ namespace Nucleus.Model
             oDs.Tables.Add(oDt);
             if (bCount)
             {
-                DataTable oDtCount = Gw.Q(oTools, "SELECT COUNT(*) AS TOTAL_COUNT" + sFrom, aValues).Copy();
+                DataTable oDtCount = GatewayDb.Query(oTools, "SELECT COUNT(*) AS TOTAL_COUNT" + sFrom, aValues).Copy();
                 oDtCount.TableName = "Table1";
                 oDs.Tables.Add(oDtCount);
             }

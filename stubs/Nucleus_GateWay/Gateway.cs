@@ -9,7 +9,7 @@ using ServerCore;
 namespace Nucleus_GateWay.Network
 {
     /// <summary>Database access for the gateway classes: the server that the session's SERVER_URL names.</summary>
-    internal static class Gw
+    internal static class GatewayDb
     {
         internal const string DefaultUrl = "local://Server";
 
@@ -19,11 +19,11 @@ namespace Nucleus_GateWay.Network
             return AppServer.Connect(string.IsNullOrEmpty(sUrl) ? DefaultUrl : sUrl);
         }
 
-        internal static DataTable Q(Shared.Tools oTools, string sSql, params object[] aValues) { return Srv(oTools).Query(sSql, aValues); }
-        internal static int X(Shared.Tools oTools, string sSql, params object[] aValues) { return Srv(oTools).Execute(sSql, aValues); }
-        internal static object S(Shared.Tools oTools, string sSql, params object[] aValues) { return Srv(oTools).Scalar(sSql, aValues); }
+        internal static DataTable Query(Shared.Tools oTools, string sSql, params object[] aValues) { return Srv(oTools).Query(sSql, aValues); }
+        internal static int Execute(Shared.Tools oTools, string sSql, params object[] aValues) { return Srv(oTools).Execute(sSql, aValues); }
+        internal static object Scalar(Shared.Tools oTools, string sSql, params object[] aValues) { return Srv(oTools).Scalar(sSql, aValues); }
 
-        internal static int I(object o) { int i; return o == null || o == DBNull.Value || !int.TryParse(o.ToString(), out i) ? -1 : i; }
+        internal static int ToInt(object o) { int i; return o == null || o == DBNull.Value || !int.TryParse(o.ToString(), out i) ? -1 : i; }
         internal static string Str(object o) { return o == null || o == DBNull.Value ? string.Empty : o.ToString(); }
 
         /// <summary>The server's clock as the program's SQL sees it.</summary>
@@ -32,9 +32,9 @@ namespace Nucleus_GateWay.Network
         /// <summary>Next value of a counter column of SYS_COUNTERS (read, then advanced by one).</summary>
         internal static int NextId(Shared.Tools oTools, string sColumn)
         {
-            int iId = I(S(oTools, "SELECT " + sColumn + " FROM SYS_COUNTERS"));
+            int iId = ToInt(Scalar(oTools, "SELECT " + sColumn + " FROM SYS_COUNTERS"));
             if (iId < 1) iId = 1;
-            X(oTools, "UPDATE SYS_COUNTERS SET " + sColumn + " = @p0", iId + 1);
+            Execute(oTools, "UPDATE SYS_COUNTERS SET " + sColumn + " = @p0", iId + 1);
             return iId;
         }
 
@@ -42,7 +42,7 @@ namespace Nucleus_GateWay.Network
         internal static HashSet<string> Columns(Shared.Tools oTools, string sTable)
         {
             var h = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
-            foreach (DataColumn oCol in Q(oTools, "SELECT * FROM " + sTable + " LIMIT 0").Columns) h.Add(oCol.ColumnName);
+            foreach (DataColumn oCol in Query(oTools, "SELECT * FROM " + sTable + " LIMIT 0").Columns) h.Add(oCol.ColumnName);
             return h;
         }
 
@@ -51,7 +51,7 @@ namespace Nucleus_GateWay.Network
         {
             var h = Columns(oTools, sTable);
             var l = dValues.Where(kv => h.Contains(kv.Key)).ToList();
-            return X(oTools, "INSERT INTO " + sTable + " (" + string.Join(", ", l.Select(kv => kv.Key)) + ") VALUES (" +
+            return Execute(oTools, "INSERT INTO " + sTable + " (" + string.Join(", ", l.Select(kv => kv.Key)) + ") VALUES (" +
                 string.Join(", ", l.Select((kv, i) => "@p" + i)) + ")", l.Select(kv => kv.Value ?? DBNull.Value).ToArray());
         }
 
@@ -62,7 +62,7 @@ namespace Nucleus_GateWay.Network
             var l = dValues.Where(kv => h.Contains(kv.Key)).ToList();
             if (l.Count == 0) return 0;
             var a = l.Select(kv => kv.Value ?? DBNull.Value).ToList(); a.Add(oKey);
-            return X(oTools, "UPDATE " + sTable + " SET " + string.Join(", ", l.Select((kv, i) => kv.Key + " = @p" + i)) + " WHERE " + sKey + " = @p" + l.Count, a.ToArray());
+            return Execute(oTools, "UPDATE " + sTable + " SET " + string.Join(", ", l.Select((kv, i) => kv.Key + " = @p" + i)) + " WHERE " + sKey + " = @p" + l.Count, a.ToArray());
         }
 
         /// <summary>A schema DataSet: each table given as "NAME:COL,COL:type,..." (type i=int, d=DateTime, default string).</summary>

@@ -38,19 +38,19 @@ namespace Nucleus_GateWay
         {
             try
             {
-                DataTable oDt = Gw.Q(oTools, "SELECT LOGIN_NAME, PASSWORD, TEMP_PASSWORD FROM USER_MSTR WHERE LOGIN_NAME = @p0 COLLATE NOCASE", (sLoginName ?? string.Empty).Trim());
+                DataTable oDt = GatewayDb.Query(oTools, "SELECT LOGIN_NAME, PASSWORD, TEMP_PASSWORD FROM USER_MSTR WHERE LOGIN_NAME = @p0 COLLATE NOCASE", (sLoginName ?? string.Empty).Trim());
                 string sHash = Hash(sPassword);
-                if (oDt.Rows.Count == 0 || !(sHash.Equals(Gw.Str(oDt.Rows[0]["PASSWORD"]), StringComparison.OrdinalIgnoreCase)
-                                            || sHash.Equals(Gw.Str(oDt.Rows[0]["TEMP_PASSWORD"]), StringComparison.OrdinalIgnoreCase)))
+                if (oDt.Rows.Count == 0 || !(sHash.Equals(GatewayDb.Str(oDt.Rows[0]["PASSWORD"]), StringComparison.OrdinalIgnoreCase)
+                                            || sHash.Equals(GatewayDb.Str(oDt.Rows[0]["TEMP_PASSWORD"]), StringComparison.OrdinalIgnoreCase)))
                 {
                     iActionFlag = (int)Shared.IntDetails.UserLoginAction.NOT_ALLOWED;
                     rsError = "The login name or the password is not correct.";
                     return RC.Fail;
                 }
-                sLoginId = Gw.Str(oDt.Rows[0]["LOGIN_NAME"]);
+                sLoginId = GatewayDb.Str(oDt.Rows[0]["LOGIN_NAME"]);
                 sToken = Guid.NewGuid().ToString();
                 DateTime dtNow = DateTime.Now;
-                Gw.X(oTools, "INSERT INTO USER_LOG (LOGIN_NAME, LOGIN_ON, LOGOUT_ON, SESSION_TOKEN, LAST_ACTIVE_ON, WORKSTATION_ID, WORKSTATION_NAME) VALUES (@p0, @p1, @p2, @p3, @p1, @p4, @p5)",
+                GatewayDb.Execute(oTools, "INSERT INTO USER_LOG (LOGIN_NAME, LOGIN_ON, LOGOUT_ON, SESSION_TOKEN, LAST_ACTIVE_ON, WORKSTATION_ID, WORKSTATION_NAME) VALUES (@p0, @p1, @p2, @p3, @p1, @p4, @p5)",
                     sLoginId, dtNow, new DateTime(1900, 1, 1), sToken, sWorkStationId ?? string.Empty, sWorkStationName ?? string.Empty);
                 iActionFlag = (int)Shared.IntDetails.UserLoginAction.ALLOWED;
                 return RC.Success;
@@ -78,7 +78,7 @@ namespace Nucleus_GateWay
         {
             try
             {
-                if (Gw.X(oTools, "UPDATE USER_LOG SET LOGOUT_ON = @p1 WHERE SESSION_TOKEN = @p0 AND " + OpenSession, sToken ?? string.Empty, DateTime.Now) > 0)
+                if (GatewayDb.Execute(oTools, "UPDATE USER_LOG SET LOGOUT_ON = @p1 WHERE SESSION_TOKEN = @p0 AND " + OpenSession, sToken ?? string.Empty, DateTime.Now) > 0)
                     return RC.Success;
                 rsError = "No open session has this token.";
                 return RC.Fail;
@@ -91,7 +91,7 @@ namespace Nucleus_GateWay
         {
             try
             {
-                DataTable oDt = Gw.Q(oTools, "SELECT LAST_ACTIVE_ON FROM USER_LOG WHERE SESSION_TOKEN = @p0 AND " + OpenSession, oTools.sToken ?? string.Empty);
+                DataTable oDt = GatewayDb.Query(oTools, "SELECT LAST_ACTIVE_ON FROM USER_LOG WHERE SESSION_TOKEN = @p0 AND " + OpenSession, oTools.sToken ?? string.Empty);
                 if (oDt.Rows.Count == 0 || oDt.Rows[0][0] == DBNull.Value) { sError = "No open session has this token."; return RC.Fail; }
                 dtExpiry = Convert.ToDateTime(oDt.Rows[0][0]).AddMinutes(SessionMinutes);
                 return RC.Success;
@@ -104,10 +104,10 @@ namespace Nucleus_GateWay
         /// </summary>
         internal static string Session(Shared.Tools oTools, string sToken)
         {
-            DataTable oDt = Gw.Q(oTools, "SELECT LOGIN_NAME, LAST_ACTIVE_ON FROM USER_LOG WHERE SESSION_TOKEN = @p0 AND " + OpenSession, sToken ?? string.Empty);
+            DataTable oDt = GatewayDb.Query(oTools, "SELECT LOGIN_NAME, LAST_ACTIVE_ON FROM USER_LOG WHERE SESSION_TOKEN = @p0 AND " + OpenSession, sToken ?? string.Empty);
             if (oDt.Rows.Count == 0 || oDt.Rows[0][1] == DBNull.Value || Convert.ToDateTime(oDt.Rows[0][1]).AddMinutes(SessionMinutes) < DateTime.Now) return null;
-            Gw.X(oTools, "UPDATE USER_LOG SET LAST_ACTIVE_ON = @p1 WHERE SESSION_TOKEN = @p0", sToken, DateTime.Now);
-            return Gw.Str(oDt.Rows[0][0]);
+            GatewayDb.Execute(oTools, "UPDATE USER_LOG SET LAST_ACTIVE_ON = @p1 WHERE SESSION_TOKEN = @p0", sToken, DateTime.Now);
+            return GatewayDb.Str(oDt.Rows[0][0]);
         }
 
         /// <summary>Licence details: this server grants no licence, so it always refuses with an empty DataSet.</summary>

@@ -46,7 +46,7 @@ namespace Nucleus_GateWay
 
         void Add(DataSet oDs, string sName, string sSql, object[] aValues)
         {
-            DataTable oDt = Gw.Q(oTools, sSql, aValues).Copy();
+            DataTable oDt = GatewayDb.Query(oTools, sSql, aValues).Copy();
             oDt.TableName = sName;
             oDs.Tables.Add(oDt);
         }
@@ -59,14 +59,14 @@ namespace Nucleus_GateWay
         {
             try
             {
-                DataTable oDt = Gw.Q(oTools, "SELECT DI.IDOC_ID, DI.RELEASED_ON, DI.DOC_STATUS, DI.USER_REV_SERIES_ID, FI.COUT_BY FROM DOC_INFO DI LEFT JOIN FILE_INDEX FI ON FI.FILE_ID = DI.FILE_ID WHERE DI.IDOC_ID = @p0", iDocId);
+                DataTable oDt = GatewayDb.Query(oTools, "SELECT DI.IDOC_ID, DI.RELEASED_ON, DI.DOC_STATUS, DI.USER_REV_SERIES_ID, FI.COUT_BY FROM DOC_INFO DI LEFT JOIN FILE_INDEX FI ON FI.FILE_ID = DI.FILE_ID WHERE DI.IDOC_ID = @p0", iDocId);
                 if (oDt.Rows.Count == 0) { sErr = "The document does not exist."; return RC.Fail; }
                 DataRow oDr = oDt.Rows[0];
-                string sBy = Gw.Str(oDr["COUT_BY"]);
+                string sBy = GatewayDb.Str(oDr["COUT_BY"]);
                 if (sBy.Length > 0 && !sBy.Equals(oTools.LoginName, StringComparison.OrdinalIgnoreCase)) { sErr = "The document is checked out by " + sBy + "."; return RC.Fail; }
-                bool bReleased = oDr["RELEASED_ON"] != DBNull.Value || Gw.I(oDr["DOC_STATUS"]) == 3; // Document.DocumentStatus.Released
-                oDs = Gw.Schema("PREREQUISITES:IDOC_ID/i,REVISION_REQUIRED/i,USER_REVISION_REQUIRED/i");
-                oDs.Tables[0].Rows.Add(iDocId, bReleased ? 1 : 0, bReleased && Gw.I(oDr["USER_REV_SERIES_ID"]) > 0 ? 1 : 0);
+                bool bReleased = oDr["RELEASED_ON"] != DBNull.Value || GatewayDb.ToInt(oDr["DOC_STATUS"]) == 3; // Document.DocumentStatus.Released
+                oDs = GatewayDb.Schema("PREREQUISITES:IDOC_ID/i,REVISION_REQUIRED/i,USER_REVISION_REQUIRED/i");
+                oDs.Tables[0].Rows.Add(iDocId, bReleased ? 1 : 0, bReleased && GatewayDb.ToInt(oDr["USER_REV_SERIES_ID"]) > 0 ? 1 : 0);
                 oDs.AcceptChanges();
                 return RC.Success;
             }
@@ -75,7 +75,7 @@ namespace Nucleus_GateWay
 
         public RC GetSchemaUpdateDocument(ref DataSet oDs, ref string sErr)
         {
-            oDs = Gw.Schema("INPUT_MAIN:PROCESS_ID/i,IDOC_ID/i,REV_NO_VALUE,REV_SERIES_ID/i,REV_NO_INDEX/i,GENO_KEY/i,EXT_AGENCY_TRN_NO,EXT_AGENCY_TRN_RCPT_DATE");
+            oDs = GatewayDb.Schema("INPUT_MAIN:PROCESS_ID/i,IDOC_ID/i,REV_NO_VALUE,REV_SERIES_ID/i,REV_NO_INDEX/i,GENO_KEY/i,EXT_AGENCY_TRN_NO,EXT_AGENCY_TRN_RCPT_DATE");
             return RC.Success;
         }
 
@@ -89,16 +89,16 @@ namespace Nucleus_GateWay
             {
                 foreach (DataRow oDr in oDs.Tables["INPUT_MAIN"].Rows)
                 {
-                    int iDoc = Gw.I(oDr["IDOC_ID"]);
-                    if (Gw.I(Gw.S(oTools, "SELECT COUNT(*) FROM DOC_INFO WHERE IDOC_ID = @p0", iDoc)) == 0) { sErr = "Document " + iDoc + " does not exist."; return RC.Error; }
+                    int iDoc = GatewayDb.ToInt(oDr["IDOC_ID"]);
+                    if (GatewayDb.ToInt(GatewayDb.Scalar(oTools, "SELECT COUNT(*) FROM DOC_INFO WHERE IDOC_ID = @p0", iDoc)) == 0) { sErr = "Document " + iDoc + " does not exist."; return RC.Error; }
                     if (bValidateOnly) continue;
                     var d = new Dictionary<string, object>();
                     foreach (DataColumn oCol in oDr.Table.Columns)
                         if (oCol.ColumnName != "PROCESS_ID" && oCol.ColumnName != "IDOC_ID" && oDr[oCol] != DBNull.Value)
-                            d[oCol.ColumnName] = oCol.ColumnName.EndsWith("_DATE") && Gw.Str(oDr[oCol]).Length == 0 ? null : oDr[oCol];
+                            d[oCol.ColumnName] = oCol.ColumnName.EndsWith("_DATE") && GatewayDb.Str(oDr[oCol]).Length == 0 ? null : oDr[oCol];
                     d["LAST_EDITED_BY"] = oTools.LoginName;
                     d["LAST_EDITED_ON"] = DateTime.Now;
-                    Gw.Update(oTools, "DOC_INFO", d, "IDOC_ID", iDoc);
+                    GatewayDb.Update(oTools, "DOC_INFO", d, "IDOC_ID", iDoc);
                 }
                 return RC.Success;
             }
@@ -107,7 +107,7 @@ namespace Nucleus_GateWay
 
         public RC GetSchemaAddAssoDocument(ref DataSet oDs, ref string sErr)
         {
-            oDs = Gw.Schema("INPUT_MAIN:PROCESS_ID/i,MAIN_DOC_ID/i,MAIN_DOC_REV_NO/i",
+            oDs = GatewayDb.Schema("INPUT_MAIN:PROCESS_ID/i,MAIN_DOC_ID/i,MAIN_DOC_REV_NO/i",
                 "INPUT_DOC_ATTACHMENTS:PROCESS_ID/i,ASSO_TYPE/i,SHARE_TYPE/o,FILE_NAME,FILE_ID/i,DESCRIPTION,ASSO_PURPOSE,RUN_ID/i,ROUTING_ID/i,ROUTING_SUB_ID/i");
             return RC.PROCSSED;
         }
@@ -119,16 +119,16 @@ namespace Nucleus_GateWay
             {
                 foreach (DataRow oDrMain in oDs.Tables["INPUT_MAIN"].Rows)
                 {
-                    int iDoc = Gw.I(oDrMain["MAIN_DOC_ID"]);
-                    foreach (DataRow oDr in oDs.Tables["INPUT_DOC_ATTACHMENTS"].Select("PROCESS_ID = " + Gw.I(oDrMain["PROCESS_ID"])))
+                    int iDoc = GatewayDb.ToInt(oDrMain["MAIN_DOC_ID"]);
+                    foreach (DataRow oDr in oDs.Tables["INPUT_DOC_ATTACHMENTS"].Select("PROCESS_ID = " + GatewayDb.ToInt(oDrMain["PROCESS_ID"])))
                     {
-                        Gw.Insert(oTools, "DOC_INFO_ASSO", new Dictionary<string, object> {
+                        GatewayDb.Insert(oTools, "DOC_INFO_ASSO", new Dictionary<string, object> {
                             { "LINK_OBJECT_ID", iDoc }, { "LINK_OBJECT_VER_NO", oDrMain["MAIN_DOC_REV_NO"] }, { "LINK_OBJECT_INT_REV_NO", oDrMain["MAIN_DOC_REV_NO"] },
                             { "FILE_ID", oDr["FILE_ID"] }, { "ASSOCIATION_TYPE", oDr["ASSO_TYPE"] }, { "ASSOC_PURPOSE", oDr["ASSO_PURPOSE"] }, { "SHARE_TYPE", oDr["SHARE_TYPE"] },
                             { "DESCRIPTION", oDr["DESCRIPTION"] }, { "RUN_ID", oDr["RUN_ID"] }, { "ROUTING_ID", oDr["ROUTING_ID"] }, { "ROUTING_SUB_ID", oDr["ROUTING_SUB_ID"] },
                             { "CREATED_BY", oTools.LoginName }, { "CREATED_ON", DateTime.Now } });
                     }
-                    Gw.X(oTools, "UPDATE DOC_INFO SET ASSOCIATION_STATUS = 1 WHERE IDOC_ID = @p0", iDoc);
+                    GatewayDb.Execute(oTools, "UPDATE DOC_INFO SET ASSOCIATION_STATUS = 1 WHERE IDOC_ID = @p0", iDoc);
                 }
                 return RC.PROCSSED;
             }
@@ -137,7 +137,7 @@ namespace Nucleus_GateWay
 
         public RC GetSchemaManageCorrespondenceReadStatus(ref DataSet oDs, ref string sErr)
         {
-            oDs = Gw.Schema("INPUT_MAIN:PROCESS_ID/i,IDOC_ID/i,RECIPIENTS,RECIPIENTS_TYPE/i,READ_STATUS/i,READ_ON/d");
+            oDs = GatewayDb.Schema("INPUT_MAIN:PROCESS_ID/i,IDOC_ID/i,RECIPIENTS,RECIPIENTS_TYPE/i,READ_STATUS/i,READ_ON/d");
             return RC.Success;
         }
 
@@ -148,10 +148,10 @@ namespace Nucleus_GateWay
             {
                 foreach (DataRow oDr in oDs.Tables[0].Rows)
                 {
-                    int iCorr = Gw.I(Gw.S(oTools, "SELECT CORR_ID FROM DOC_CORRESPONDENCE WHERE IDOC_ID = @p0", Gw.I(oDr["IDOC_ID"])));
+                    int iCorr = GatewayDb.ToInt(GatewayDb.Scalar(oTools, "SELECT CORR_ID FROM DOC_CORRESPONDENCE WHERE IDOC_ID = @p0", GatewayDb.ToInt(oDr["IDOC_ID"])));
                     if (iCorr < 0) { sErr = "Document " + oDr["IDOC_ID"] + " is no correspondence."; return RC.Failure; }
-                    Gw.X(oTools, "UPDATE CORRESPONDENCE_RECIPIENTS SET READ_STATUS = @p2, READ_ON = COALESCE(@p3, READ_ON, @p4) WHERE CORR_ID = @p0 AND RECIPIENTS = @p1",
-                        iCorr, Gw.Str(oDr["RECIPIENTS"]), Gw.I(oDr["READ_STATUS"]), oDr["READ_ON"], DateTime.Now);
+                    GatewayDb.Execute(oTools, "UPDATE CORRESPONDENCE_RECIPIENTS SET READ_STATUS = @p2, READ_ON = COALESCE(@p3, READ_ON, @p4) WHERE CORR_ID = @p0 AND RECIPIENTS = @p1",
+                        iCorr, GatewayDb.Str(oDr["RECIPIENTS"]), GatewayDb.ToInt(oDr["READ_STATUS"]), oDr["READ_ON"], DateTime.Now);
                 }
                 return RC.Success;
             }

@@ -22,12 +22,12 @@ namespace Nucleus_GateWay
         {
             try
             {
-                DataTable oDt = Gw.Q(oTools, "SELECT OM.*, OM.START_DATE AS ORDER_PLANNED_START_DATE FROM ORDER_MASTER OM WHERE OM.ORDER_ID = @p0", iOrderId).Copy();
+                DataTable oDt = GatewayDb.Query(oTools, "SELECT OM.*, OM.START_DATE AS ORDER_PLANNED_START_DATE FROM ORDER_MASTER OM WHERE OM.ORDER_ID = @p0", iOrderId).Copy();
                 if (oDt.Rows.Count == 0) { sMsg = "Project " + iOrderId + " does not exist."; return RC.NoRecords; }
-                int iAll = Gw.I(oDt.Rows[0]["ORDER_VIEW_ALL_RESOURCES"]);
-                int iRes = Gw.I(Gw.S(oTools, "SELECT COUNT(*) FROM (SELECT LOGIN_NAME FROM ORDER_RESOURCES WHERE ORDER_ID = @p0 UNION ALL SELECT LOGIN_NAME FROM ORDER_VIEW_RESOURCES WHERE ORDER_ID = @p0) R", iOrderId));
-                int iMine = Gw.I(Gw.S(oTools, "SELECT COUNT(*) FROM (SELECT LOGIN_NAME FROM ORDER_RESOURCES WHERE ORDER_ID = @p0 UNION ALL SELECT LOGIN_NAME FROM ORDER_VIEW_RESOURCES WHERE ORDER_ID = @p0) R WHERE R.LOGIN_NAME = @p1", iOrderId, sLoginName ?? string.Empty));
-                if (iAll != 1 && iRes > 0 && iMine == 0) { sMsg = sLoginName + " has no access to project " + Gw.Str(oDt.Rows[0]["ORDER_NO"]) + "."; return RC.Failure; }
+                int iAll = GatewayDb.ToInt(oDt.Rows[0]["ORDER_VIEW_ALL_RESOURCES"]);
+                int iRes = GatewayDb.ToInt(GatewayDb.Scalar(oTools, "SELECT COUNT(*) FROM (SELECT LOGIN_NAME FROM ORDER_RESOURCES WHERE ORDER_ID = @p0 UNION ALL SELECT LOGIN_NAME FROM ORDER_VIEW_RESOURCES WHERE ORDER_ID = @p0) R", iOrderId));
+                int iMine = GatewayDb.ToInt(GatewayDb.Scalar(oTools, "SELECT COUNT(*) FROM (SELECT LOGIN_NAME FROM ORDER_RESOURCES WHERE ORDER_ID = @p0 UNION ALL SELECT LOGIN_NAME FROM ORDER_VIEW_RESOURCES WHERE ORDER_ID = @p0) R WHERE R.LOGIN_NAME = @p1", iOrderId, sLoginName ?? string.Empty));
+                if (iAll != 1 && iRes > 0 && iMine == 0) { sMsg = sLoginName + " has no access to project " + GatewayDb.Str(oDt.Rows[0]["ORDER_NO"]) + "."; return RC.Failure; }
                 oDt.TableName = "PROJECT_DETAILS";
                 oDs = new DataSet();
                 oDs.Tables.Add(oDt);
@@ -55,7 +55,7 @@ namespace Nucleus_GateWay
                     " INNER JOIN WF_RUN_STAGE_RES_LIST L ON L.RUN_ID = R.RUN_ID AND L.STAGE_ID = S.STAGE_ID LEFT JOIN WBS_DETAILS WD ON WD.TASK_ID = R.OBJECT_ID" +
                     " WHERE R.OBJECT_TYPE = 'TSK' AND L.LOGIN_NAME = @p0" + (iWfTeamId > 0 ? " AND R.WF_TEAM_ID = @p1" : string.Empty) + ") W WHERE 1 = 1 " + (sWhere ?? string.Empty);
                 oDs = new DataSet();
-                oDs.Tables.Add(Gw.Q(oTools, sSql, (sLoginName ?? string.Empty).Replace("''", "'"), iWfTeamId).Copy());
+                oDs.Tables.Add(GatewayDb.Query(oTools, sSql, (sLoginName ?? string.Empty).Replace("''", "'"), iWfTeamId).Copy());
                 return RC.Successful;
             }
             catch (Exception ex) { sErr = ex.Message; return RC.Failure; }
@@ -66,10 +66,10 @@ namespace Nucleus_GateWay
         {
             try
             {
-                bool bRev = Gw.Columns(oTools, "WBS_DETAILS").Contains("TASK_REVNO");
+                bool bRev = GatewayDb.Columns(oTools, "WBS_DETAILS").Contains("TASK_REVNO");
                 string sSql = "SELECT WD.*, WH.WBS_NAME, WH.ORDER_ID FROM WBS_DETAILS WD LEFT JOIN WBS_HEADER WH ON WH.WBS_ID = WD.WBS_ID WHERE WD.TASK_ID = @p0" +
                     (bRev ? (iRevNo > 0 ? " AND WD.TASK_REVNO = @p1" : " ORDER BY WD.TASK_REVNO DESC LIMIT 1") : string.Empty);
-                DataTable oDt = Gw.Q(oTools, sSql, iTaskId, iRevNo).Copy();
+                DataTable oDt = GatewayDb.Query(oTools, sSql, iTaskId, iRevNo).Copy();
                 if (oDt.Rows.Count == 0) { sErr = "Task " + iTaskId + " does not exist."; return RC.NoRecords; }
                 oDt.TableName = "TASK_DETAILS";
                 oDs = new DataSet();
@@ -87,13 +87,13 @@ namespace Nucleus_GateWay
         {
             try
             {
-                DataTable oDtH = Gw.Q(oTools, "SELECT WH.*, OM.ORDER_NO, OM.START_DATE, OM.END_DATE FROM WBS_HEADER WH LEFT JOIN ORDER_MASTER OM ON OM.ORDER_ID = WH.ORDER_ID WHERE WH.WBS_ID = @p0", iWbsId).Copy();
+                DataTable oDtH = GatewayDb.Query(oTools, "SELECT WH.*, OM.ORDER_NO, OM.START_DATE, OM.END_DATE FROM WBS_HEADER WH LEFT JOIN ORDER_MASTER OM ON OM.ORDER_ID = WH.ORDER_ID WHERE WH.WBS_ID = @p0", iWbsId).Copy();
                 if (oDtH.Rows.Count == 0) { sErr = "WBS " + iWbsId + " does not exist."; return RC.NoRecords; }
-                var hCols = Gw.Columns(oTools, "WBS_DETAILS");
+                var hCols = GatewayDb.Columns(oTools, "WBS_DETAILS");
                 var lCols = (aColumns ?? new string[0]).Select(c => c.Trim()).Where(c => hCols.Contains(c)).Distinct(StringComparer.OrdinalIgnoreCase).ToList();
                 string sSql = "SELECT " + (lCols.Count == 0 ? "*" : string.Join(", ", lCols)) + " FROM WBS_DETAILS WHERE WBS_ID = @p0" +
                     (!bWithUnpublished && hCols.Contains("IS_PUBLISHED") ? " AND IFNULL(IS_PUBLISHED, 1) = 1" : string.Empty);
-                DataTable oDtT = Gw.Q(oTools, sSql, iWbsId).Copy();
+                DataTable oDtT = GatewayDb.Query(oTools, sSql, iWbsId).Copy();
                 oDtH.TableName = "WBS_HEADER"; oDtT.TableName = "WBS_DETAILS";
                 oDs = new DataSet();
                 oDs.Tables.Add(oDtH); oDs.Tables.Add(oDtT);
@@ -131,14 +131,14 @@ namespace Nucleus_GateWay
             try
             {
                 string sTable = Table(iObjectType);
-                var hCols = Gw.Columns(oTools, sTable);
-                DataTable oDtV = Gw.Q(oTools, "SELECT * FROM " + sTable + " WHERE OBJECT_ID = @p0" + (hCols.Contains("OBJECT_REV_NO") ? " AND IFNULL(OBJECT_REV_NO, @p1) = @p1" : string.Empty), iObjectId, iRevNo);
-                DataTable oDt = Gw.Schema("CUSTOM_PROPERTIES:CHAR_ID/i,CHAR_NAME,FIELD_NAME,CHAR_VALUE").Tables[0];
-                foreach (DataRow oDr in Gw.Q(oTools, "SELECT CHAR_ID, CHAR_NAME, FIELD_NAME FROM CUSTOM_CHAR_MSTR").Rows)
+                var hCols = GatewayDb.Columns(oTools, sTable);
+                DataTable oDtV = GatewayDb.Query(oTools, "SELECT * FROM " + sTable + " WHERE OBJECT_ID = @p0" + (hCols.Contains("OBJECT_REV_NO") ? " AND IFNULL(OBJECT_REV_NO, @p1) = @p1" : string.Empty), iObjectId, iRevNo);
+                DataTable oDt = GatewayDb.Schema("CUSTOM_PROPERTIES:CHAR_ID/i,CHAR_NAME,FIELD_NAME,CHAR_VALUE").Tables[0];
+                foreach (DataRow oDr in GatewayDb.Query(oTools, "SELECT CHAR_ID, CHAR_NAME, FIELD_NAME FROM CUSTOM_CHAR_MSTR").Rows)
                 {
-                    string sField = Gw.Str(oDr["FIELD_NAME"]);
+                    string sField = GatewayDb.Str(oDr["FIELD_NAME"]);
                     if (sField.Length > 0 && oDtV.Columns.Contains(sField))
-                        oDt.Rows.Add(oDr["CHAR_ID"], oDr["CHAR_NAME"], sField, oDtV.Rows.Count > 0 ? Gw.Str(oDtV.Rows[0][sField]) : string.Empty);
+                        oDt.Rows.Add(oDr["CHAR_ID"], oDr["CHAR_NAME"], sField, oDtV.Rows.Count > 0 ? GatewayDb.Str(oDtV.Rows[0][sField]) : string.Empty);
                 }
                 oDt.AcceptChanges();
                 oDs = oDt.DataSet;
@@ -157,7 +157,7 @@ namespace Nucleus_GateWay
 
         public RC GetSchema(Shared.NucleusEnumerators.Mail.Operations eOperation, ref DataSet oDs, ref string[] aMessages)
         {
-            oDs = Gw.Schema("INPUT_MAIN:PROCESS_ID/i,LOGIN_NAME,EXT_MAIL_TYPE/i,SEND_RECEIVE/i");
+            oDs = GatewayDb.Schema("INPUT_MAIN:PROCESS_ID/i,LOGIN_NAME,EXT_MAIL_TYPE/i,SEND_RECEIVE/i");
             return RC.SUCCESS;
         }
 
@@ -167,8 +167,8 @@ namespace Nucleus_GateWay
             try
             {
                 foreach (DataRow oDr in oDs.Tables["INPUT_MAIN"].Rows)
-                    Gw.X(oTools, "DELETE FROM USER_CACHE WHERE LOGIN_NAME = @p0 AND CACHE_TYPE = @p1 AND CACHE_ITEM_TYPE = @p2",
-                        Gw.Str(oDr["LOGIN_NAME"]), MailAttachmentCache, Gw.I(oDr["EXT_MAIL_TYPE"]));
+                    GatewayDb.Execute(oTools, "DELETE FROM USER_CACHE WHERE LOGIN_NAME = @p0 AND CACHE_TYPE = @p1 AND CACHE_ITEM_TYPE = @p2",
+                        GatewayDb.Str(oDr["LOGIN_NAME"]), MailAttachmentCache, GatewayDb.ToInt(oDr["EXT_MAIL_TYPE"]));
                 return RC.SUCCESS;
             }
             catch (Exception ex) { aMessages = new[] { ex.Message }; return RC.Failure; }

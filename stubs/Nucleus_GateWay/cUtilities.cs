@@ -97,14 +97,14 @@ namespace Nucleus_GateWay
         {
             try
             {
-                DataTable oDtF = Gw.Q(oTools, "SELECT FOLDER_TYPE, ORG_CONDITION, RULE_DESC, MANUALY_ADDED_ONLY FROM EXPLORER_FOLDER WHERE FOLDER_ID = @p0", iFolderID);
+                DataTable oDtF = GatewayDb.Query(oTools, "SELECT FOLDER_TYPE, ORG_CONDITION, RULE_DESC, MANUALY_ADDED_ONLY FROM EXPLORER_FOLDER WHERE FOLDER_ID = @p0", iFolderID);
                 if (oDtF.Rows.Count == 0) { sError = "Personal folder " + iFolderID + " does not exist."; return RC.NoRecords; }
-                int iType = Gw.I(oDtF.Rows[0]["FOLDER_TYPE"]);
+                int iType = GatewayDb.ToInt(oDtF.Rows[0]["FOLDER_TYPE"]);
                 string sBase = Explorer.Base(iType < 0 ? (int)Shared.Enumerators.Objects.Document : iType);
                 if (sBase == null) { sError = "Personal folders of object type " + iType + " have no list."; return RC.Failure; }
                 string sWhere = "T.ITEM_ID IN (SELECT OBJECT_ID FROM EXPLORER_FOLDER_OBJECTS WHERE FOLDER_ID = @p0)";
-                string sRule = RuleWhere(iType, RuleSql(Explorer.Condition(oTools, Gw.Str(oDtF.Rows[0][Gw.Str(oDtF.Rows[0]["RULE_DESC"]).Trim().Length > 0 ? "RULE_DESC" : "ORG_CONDITION"]))));
-                if (sRule.Length > 0 && Gw.I(oDtF.Rows[0]["MANUALY_ADDED_ONLY"]) != 1) sWhere = "(" + sWhere + " OR (" + sRule + "))";
+                string sRule = RuleWhere(iType, RuleSql(Explorer.Condition(oTools, GatewayDb.Str(oDtF.Rows[0][GatewayDb.Str(oDtF.Rows[0]["RULE_DESC"]).Trim().Length > 0 ? "RULE_DESC" : "ORG_CONDITION"]))));
+                if (sRule.Length > 0 && GatewayDb.ToInt(oDtF.Rows[0]["MANUALY_ADDED_ONLY"]) != 1) sWhere = "(" + sWhere + " OR (" + sRule + "))";
                 string sCond = Explorer.Condition(oTools, sFiltercondition);
                 if (sCond.Length > 0) sWhere += " AND (" + sCond + ")";
                 oDsExplorer = Explorer.Run(oTools, sBase, sWhere, new object[] { iFolderID }, sFieldList, iPageNumber > 0 ? iRowCount : -1, iPageNumber, bGetCount);
@@ -112,8 +112,8 @@ namespace Nucleus_GateWay
                 if (oDt.Columns.Contains("ITEM_ID"))
                 {
                     if (!oDt.Columns.Contains("ADDED_BY_USER")) oDt.Columns.Add("ADDED_BY_USER", typeof(int));
-                    var hManual = new HashSet<string>(Gw.Q(oTools, "SELECT OBJECT_ID FROM EXPLORER_FOLDER_OBJECTS WHERE FOLDER_ID = @p0", iFolderID).Rows.Cast<DataRow>().Select(r => Gw.Str(r[0])));
-                    foreach (DataRow oDr in oDt.Rows) oDr["ADDED_BY_USER"] = hManual.Contains(Gw.Str(oDr["ITEM_ID"])) ? 1 : 0;
+                    var hManual = new HashSet<string>(GatewayDb.Query(oTools, "SELECT OBJECT_ID FROM EXPLORER_FOLDER_OBJECTS WHERE FOLDER_ID = @p0", iFolderID).Rows.Cast<DataRow>().Select(r => GatewayDb.Str(r[0])));
+                    foreach (DataRow oDr in oDt.Rows) oDr["ADDED_BY_USER"] = hManual.Contains(GatewayDb.Str(oDr["ITEM_ID"])) ? 1 : 0;
                     oDt.AcceptChanges();
                 }
                 return RC.Success;
@@ -129,13 +129,13 @@ namespace Nucleus_GateWay
         {
             try
             {
-                int iType = Gw.I(Gw.S(oTools, "SELECT FOLDER_TYPE FROM EXPLORER_FOLDER WHERE FOLDER_ID = @p0", iFolderID));
+                int iType = GatewayDb.ToInt(GatewayDb.Scalar(oTools, "SELECT FOLDER_TYPE FROM EXPLORER_FOLDER WHERE FOLDER_ID = @p0", iFolderID));
                 string sBase = Explorer.Base(iType < 0 ? (int)Shared.Enumerators.Objects.Document : iType);
                 if (sBase == null) { bSuccess = false; sError = "Personal folders of object type " + iType + " have no list."; return RC.Success; }
                 string sWhere = RuleWhere(iType, RuleSql(Explorer.Condition(oTools, sRuleCriteria)));
                 try
                 {
-                    Gw.Q(oTools, "SELECT COUNT(*) FROM (" + sBase + ") T" + (sWhere.Length > 0 ? " WHERE " + sWhere : string.Empty));
+                    GatewayDb.Query(oTools, "SELECT COUNT(*) FROM (" + sBase + ") T" + (sWhere.Length > 0 ? " WHERE " + sWhere : string.Empty));
                     bSuccess = true;
                 }
                 catch (Exception exRule) { bSuccess = false; sError = exRule.Message; }
@@ -173,7 +173,7 @@ namespace Nucleus_GateWay
                 string sSql = "SELECT CACHE_TYPE, CACHE_ITEM_TYPE, CACHE_ITEM_ID, CACHE_VALUE, CREATED_ON FROM USER_CACHE WHERE LOGIN_NAME = @p0 AND CACHE_TYPE = @p1";
                 if (!string.IsNullOrEmpty(sCacheName)) sSql += " AND CACHE_ITEM_ID = @p2";
                 oDs = new DataSet();
-                oDs.Tables.Add(Gw.Q(oTools, sSql, oTools.LoginName, iCacheTypeKey, sCacheName).Copy());
+                oDs.Tables.Add(GatewayDb.Query(oTools, sSql, oTools.LoginName, iCacheTypeKey, sCacheName).Copy());
                 return RC.SUCCESS;
             }
             catch (Exception ex) { sErr = ex.Message; return RC.Error; }
@@ -181,7 +181,7 @@ namespace Nucleus_GateWay
 
         public RC GetSchemaCreateCache(ref DataSet oDs, ref string sErr)
         {
-            oDs = Gw.Schema("INPUT_MAIN:PROCESS_ID/i,CACHE_TYPE/i,CACHE_ITEM_TYPE/i,CACHE_ITEM_ID,CACHE_VALUE/o");
+            oDs = GatewayDb.Schema("INPUT_MAIN:PROCESS_ID/i,CACHE_TYPE/i,CACHE_ITEM_TYPE/i,CACHE_ITEM_ID,CACHE_VALUE/o");
             return RC.Success;
         }
 
@@ -192,9 +192,9 @@ namespace Nucleus_GateWay
             {
                 foreach (DataRow oDr in oDs.Tables["INPUT_MAIN"].Rows)
                 {
-                    Gw.X(oTools, "DELETE FROM USER_CACHE WHERE LOGIN_NAME = @p0 AND CACHE_TYPE = @p1 AND CACHE_ITEM_ID = @p2", oTools.LoginName, Gw.I(oDr["CACHE_TYPE"]), Gw.Str(oDr["CACHE_ITEM_ID"]));
-                    Gw.X(oTools, "INSERT INTO USER_CACHE (LOGIN_NAME, CACHE_TYPE, CACHE_ITEM_TYPE, CACHE_ITEM_ID, CACHE_VALUE, CREATED_ON) VALUES (@p0, @p1, @p2, @p3, @p4, @p5)",
-                        oTools.LoginName, Gw.I(oDr["CACHE_TYPE"]), Gw.I(oDr["CACHE_ITEM_TYPE"]), Gw.Str(oDr["CACHE_ITEM_ID"]), Gw.Str(oDr["CACHE_VALUE"]), DateTime.Now);
+                    GatewayDb.Execute(oTools, "DELETE FROM USER_CACHE WHERE LOGIN_NAME = @p0 AND CACHE_TYPE = @p1 AND CACHE_ITEM_ID = @p2", oTools.LoginName, GatewayDb.ToInt(oDr["CACHE_TYPE"]), GatewayDb.Str(oDr["CACHE_ITEM_ID"]));
+                    GatewayDb.Execute(oTools, "INSERT INTO USER_CACHE (LOGIN_NAME, CACHE_TYPE, CACHE_ITEM_TYPE, CACHE_ITEM_ID, CACHE_VALUE, CREATED_ON) VALUES (@p0, @p1, @p2, @p3, @p4, @p5)",
+                        oTools.LoginName, GatewayDb.ToInt(oDr["CACHE_TYPE"]), GatewayDb.ToInt(oDr["CACHE_ITEM_TYPE"]), GatewayDb.Str(oDr["CACHE_ITEM_ID"]), GatewayDb.Str(oDr["CACHE_VALUE"]), DateTime.Now);
                 }
                 return RC.Success;
             }
@@ -206,9 +206,9 @@ namespace Nucleus_GateWay
         public RC GetSchemaManageLink(LinkOperations eOperation, ref DataSet oDs, ref string sErr)
         {
             oDs = eOperation == LinkOperations.Create
-                ? Gw.Schema("INPUT_MAIN:PROCESS_ID/i,OBJECT_TYPE/i,EXPIRY_DATE/d,VERSION_SPECIFIC/i,ALLOW_EXTERNAL_ACCESS/i,LINK_ID/i",
+                ? GatewayDb.Schema("INPUT_MAIN:PROCESS_ID/i,OBJECT_TYPE/i,EXPIRY_DATE/d,VERSION_SPECIFIC/i,ALLOW_EXTERNAL_ACCESS/i,LINK_ID/i",
                             "INPUT_LINK_OBJECT_ADD:PROCESS_ID/i,OBJECT_ID/o", "INPUT_LINK_DISTRIBUTION_OPTION_ADD:PROCESS_ID/i,DISTRIBUTION_OPTION/i")
-                : Gw.Schema("INPUT_MAIN:PROCESS_ID/i,LINK_ID/i");
+                : GatewayDb.Schema("INPUT_MAIN:PROCESS_ID/i,LINK_ID/i");
             return RC.Success;
         }
 
@@ -220,7 +220,7 @@ namespace Nucleus_GateWay
         {
             try
             {
-                DataTable oDtPD = Gw.ProcessDetails(oDs);
+                DataTable oDtPD = GatewayDb.ProcessDetails(oDs);
                 oDtPD.Rows.Clear();
                 if (eOperation == LinkOperations.Create)
                 {
@@ -228,13 +228,13 @@ namespace Nucleus_GateWay
                     if (oDrMain == null) { sErr = "The link has no details."; return RC.Error; }
                     if (oDrMain["EXPIRY_DATE"] != DBNull.Value && Convert.ToDateTime(oDrMain["EXPIRY_DATE"]) < DateTime.Now)
                         oDtPD.Rows.Add(1, 50, null, "260118", "The expiry date of the link is in the past.");
-                    else if (Gw.I(oDrMain["ALLOW_EXTERNAL_ACCESS"]) == 1 && Gw.Str(Gw.S(oTools, "SELECT GUEST_USER_LOGIN_NAME FROM SYS_CONFIG")).Trim().Length == 0)
+                    else if (GatewayDb.ToInt(oDrMain["ALLOW_EXTERNAL_ACCESS"]) == 1 && GatewayDb.Str(GatewayDb.Scalar(oTools, "SELECT GUEST_USER_LOGIN_NAME FROM SYS_CONFIG")).Trim().Length == 0)
                         oDtPD.Rows.Add(1, 50, null, "260119", "No guest user is configured, so the link is restricted to Wrench users.");
                     foreach (DataRow oDr in oDs.Tables["INPUT_LINK_OBJECT_ADD"].Rows)
-                        if (Gw.I(Gw.S(oTools, "SELECT COUNT(*) FROM DOC_INFO DI INNER JOIN FILE_INDEX FI ON FI.FILE_ID = DI.FILE_ID WHERE DI.IDOC_ID = @p0", Gw.I(oDr["OBJECT_ID"]))) == 0)
-                            oDtPD.Rows.Add(1, 0, Gw.Str(oDr["OBJECT_ID"]), "260120", "The document has no file.");
+                        if (GatewayDb.ToInt(GatewayDb.Scalar(oTools, "SELECT COUNT(*) FROM DOC_INFO DI INNER JOIN FILE_INDEX FI ON FI.FILE_ID = DI.FILE_ID WHERE DI.IDOC_ID = @p0", GatewayDb.ToInt(oDr["OBJECT_ID"]))) == 0)
+                            oDtPD.Rows.Add(1, 0, GatewayDb.Str(oDr["OBJECT_ID"]), "260120", "The document has no file.");
                 }
-                else if (Gw.I(Gw.S(oTools, "SELECT COUNT(*) FROM WEB_LINK WHERE LINK_ID = @p0", Gw.I(oDs.Tables["INPUT_MAIN"].Rows[0]["LINK_ID"]))) == 0)
+                else if (GatewayDb.ToInt(GatewayDb.Scalar(oTools, "SELECT COUNT(*) FROM WEB_LINK WHERE LINK_ID = @p0", GatewayDb.ToInt(oDs.Tables["INPUT_MAIN"].Rows[0]["LINK_ID"]))) == 0)
                     oDtPD.Rows.Add(1, 50, null, "260121", "The link does not exist.");
                 return oDtPD.Rows.Count > 0 ? RC.Warning : RC.Success;
             }
@@ -249,22 +249,22 @@ namespace Nucleus_GateWay
                 DataRow oDrMain = oDs.Tables["INPUT_MAIN"].Rows[0];
                 if (eOperation == LinkOperations.Delete)
                 {
-                    int iLink = Gw.I(oDrMain["LINK_ID"]);
-                    Gw.X(oTools, "DELETE FROM WEB_LINK_OBJECT WHERE LINK_ID = @p0", iLink);
-                    Gw.X(oTools, "DELETE FROM WEB_LINK_OPTION WHERE LINK_ID = @p0", iLink);
-                    return Gw.X(oTools, "DELETE FROM WEB_LINK WHERE LINK_ID = @p0", iLink) > 0 ? RC.Success : RC.NoRecords;
+                    int iLink = GatewayDb.ToInt(oDrMain["LINK_ID"]);
+                    GatewayDb.Execute(oTools, "DELETE FROM WEB_LINK_OBJECT WHERE LINK_ID = @p0", iLink);
+                    GatewayDb.Execute(oTools, "DELETE FROM WEB_LINK_OPTION WHERE LINK_ID = @p0", iLink);
+                    return GatewayDb.Execute(oTools, "DELETE FROM WEB_LINK WHERE LINK_ID = @p0", iLink) > 0 ? RC.Success : RC.NoRecords;
                 }
-                int iLinkId = Gw.I(Gw.S(oTools, "SELECT IFNULL(MAX(LINK_ID),0) + 1 FROM WEB_LINK"));
-                var lObjects = oDs.Tables["INPUT_LINK_OBJECT_ADD"].Rows.Cast<DataRow>().Select(r => Gw.I(r["OBJECT_ID"])).Where(i => i > 0).ToList();
+                int iLinkId = GatewayDb.ToInt(GatewayDb.Scalar(oTools, "SELECT IFNULL(MAX(LINK_ID),0) + 1 FROM WEB_LINK"));
+                var lObjects = oDs.Tables["INPUT_LINK_OBJECT_ADD"].Rows.Cast<DataRow>().Select(r => GatewayDb.ToInt(r["OBJECT_ID"])).Where(i => i > 0).ToList();
                 DateTime dtExpiry = oDrMain["EXPIRY_DATE"] == DBNull.Value ? DateTime.Now.AddDays(30) : Convert.ToDateTime(oDrMain["EXPIRY_DATE"]);
                 string sDesc = "Link to " + lObjects.Count + " document(s), valid until " + dtExpiry.ToString("dd-MMM-yyyy HH:mm");
-                Gw.X(oTools, "INSERT INTO WEB_LINK (LINK_ID, LINK_KEY, OBJECT_TYPE, EXPIRY_DATE, VERSION_SPECIFIC, ALLOW_EXTERNAL_ACCESS, CREATED_BY, CREATED_ON, LINK_DESC) VALUES (@p0,@p1,@p2,@p3,@p4,@p5,@p6,@p7,@p8)",
-                    iLinkId, Guid.NewGuid().ToString("N"), Gw.I(oDrMain["OBJECT_TYPE"]), dtExpiry, Gw.I(oDrMain["VERSION_SPECIFIC"]), Gw.I(oDrMain["ALLOW_EXTERNAL_ACCESS"]), oTools.LoginName, DateTime.Now, sDesc);
+                GatewayDb.Execute(oTools, "INSERT INTO WEB_LINK (LINK_ID, LINK_KEY, OBJECT_TYPE, EXPIRY_DATE, VERSION_SPECIFIC, ALLOW_EXTERNAL_ACCESS, CREATED_BY, CREATED_ON, LINK_DESC) VALUES (@p0,@p1,@p2,@p3,@p4,@p5,@p6,@p7,@p8)",
+                    iLinkId, Guid.NewGuid().ToString("N"), GatewayDb.ToInt(oDrMain["OBJECT_TYPE"]), dtExpiry, GatewayDb.ToInt(oDrMain["VERSION_SPECIFIC"]), GatewayDb.ToInt(oDrMain["ALLOW_EXTERNAL_ACCESS"]), oTools.LoginName, DateTime.Now, sDesc);
                 foreach (int iObject in lObjects)
-                    Gw.X(oTools, "INSERT INTO WEB_LINK_OBJECT (LINK_ID, OBJECT_ID, OBJECT_INT_REV_NO) SELECT @p0, IDOC_ID, INT_REV_NO FROM DOC_INFO WHERE IDOC_ID = @p1", iLinkId, iObject);
+                    GatewayDb.Execute(oTools, "INSERT INTO WEB_LINK_OBJECT (LINK_ID, OBJECT_ID, OBJECT_INT_REV_NO) SELECT @p0, IDOC_ID, INT_REV_NO FROM DOC_INFO WHERE IDOC_ID = @p1", iLinkId, iObject);
                 if (oDs.Tables.Contains("INPUT_LINK_DISTRIBUTION_OPTION_ADD"))
                     foreach (DataRow oDr in oDs.Tables["INPUT_LINK_DISTRIBUTION_OPTION_ADD"].Rows)
-                        Gw.X(oTools, "INSERT INTO WEB_LINK_OPTION (LINK_ID, DISTRIBUTION_OPTION) VALUES (@p0, @p1)", iLinkId, Gw.I(oDr["DISTRIBUTION_OPTION"]));
+                        GatewayDb.Execute(oTools, "INSERT INTO WEB_LINK_OPTION (LINK_ID, DISTRIBUTION_OPTION) VALUES (@p0, @p1)", iLinkId, GatewayDb.ToInt(oDr["DISTRIBUTION_OPTION"]));
                 oDrMain["LINK_ID"] = iLinkId;
                 oDs.AcceptChanges();
                 return RC.Success;
@@ -280,12 +280,12 @@ namespace Nucleus_GateWay
         {
             try
             {
-                DataTable oDt = Gw.Q(oTools, "SELECT L.LINK_ID, L.LINK_KEY, L.LINK_DESC, L.EXPIRY_DATE, S.EXTERNAL_ATOM_URL AS EXT_BASE, S.SERVER_URL AS INT_BASE" +
+                DataTable oDt = GatewayDb.Query(oTools, "SELECT L.LINK_ID, L.LINK_KEY, L.LINK_DESC, L.EXPIRY_DATE, S.EXTERNAL_ATOM_URL AS EXT_BASE, S.SERVER_URL AS INT_BASE" +
                     " FROM WEB_LINK L LEFT JOIN SERVER_MST S ON S.SERVER_ID = @p1 WHERE L.LINK_ID = @p0", iLinkId, oTools.LogOnServerID).Copy();
                 if (oDt.Rows.Count == 0) { sErr = "The link does not exist."; return RC.NoRecords; }
                 foreach (string sCol in new[] { "EXT_URL", "INT_URL", "RESTRICTED_EXT_URL", "RESTRICTED_INT_URL" }) oDt.Columns.Add(sCol, typeof(string));
                 DataRow oDr = oDt.Rows[0];
-                string sExt = Gw.Str(oDr["EXT_BASE"]).TrimEnd('/'), sInt = Gw.Str(oDr["INT_BASE"]).TrimEnd('/'), sKey = Gw.Str(oDr["LINK_KEY"]);
+                string sExt = GatewayDb.Str(oDr["EXT_BASE"]).TrimEnd('/'), sInt = GatewayDb.Str(oDr["INT_BASE"]).TrimEnd('/'), sKey = GatewayDb.Str(oDr["LINK_KEY"]);
                 if (sExt.Length == 0) sExt = sInt;
                 oDr["EXT_URL"] = sExt + "/link/" + sKey;
                 oDr["INT_URL"] = sInt + "/link/" + sKey;

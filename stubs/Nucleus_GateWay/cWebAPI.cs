@@ -82,7 +82,7 @@ namespace Nucleus_GateWay
         /// <summary>Tables in the order asked: USER (USER_ID, LOGIN_NAME, USER_NAME, CAN_MANAGE), GROUP, MASTER (projects), TASK (restricted origins), 4 (linked LOV_IDs).</summary>
         List<DataTable> FolderDetails(DataRequest oReq)
         {
-            int iFolder = Gw.I(Value(oReq.objectProperties, "FOLDER_ID"));
+            int iFolder = GatewayDb.ToInt(Value(oReq.objectProperties, "FOLDER_ID"));
             var lProps = Value(oReq.objectProperties, "PERSONAL_FOLDER_PROPERTIES") as IEnumerable<int> ?? new int[0];
             var lTables = new List<DataTable>();
             foreach (int iProp in lProps)
@@ -94,7 +94,7 @@ namespace Nucleus_GateWay
                     iProp == (int)PersonalFolderProperties.TASK ? "SELECT ORDER_ID, ORIGIN_ID, NULL AS ORIGIN_CODE, NULL AS ORIGIN, NULL AS CODE, NULL AS ORIGIN_NAME, NULL AS ORIGIN_TYPE FROM PUBLISH_FOLDER_ORIGIN WHERE FOLDER_ID = @p0" :
                     iProp == CustomLovProperty ? "SELECT LOV_ID FROM PF_CUSTOM_LOV_LINK WHERE FOLDER_ID = @p0" : null;
                 if (sSql == null) throw new Exception("Personal folder property " + iProp + " is not served.");
-                lTables.Add(Gw.Q(oTools, sSql, iFolder).Copy());
+                lTables.Add(GatewayDb.Query(oTools, sSql, iFolder).Copy());
             }
             return lTables;
         }
@@ -104,8 +104,8 @@ namespace Nucleus_GateWay
         {
             var l = new List<int> { iFolder };
             for (int i = 0; bChildren && i < l.Count; i++)
-                foreach (DataRow oDr in Gw.Q(oTools, "SELECT FOLDER_ID FROM EXPLORER_FOLDER WHERE PARENT_FOLDER_ID = @p0", l[i]).Rows)
-                    if (!l.Contains(Gw.I(oDr[0]))) l.Add(Gw.I(oDr[0]));
+                foreach (DataRow oDr in GatewayDb.Query(oTools, "SELECT FOLDER_ID FROM EXPLORER_FOLDER WHERE PARENT_FOLDER_ID = @p0", l[i]).Rows)
+                    if (!l.Contains(GatewayDb.ToInt(oDr[0]))) l.Add(GatewayDb.ToInt(oDr[0]));
             return l;
         }
 
@@ -116,41 +116,41 @@ namespace Nucleus_GateWay
             {
                 foreach (PersonalFolderPublish oItem in oPf.personalFolderPublish ?? new List<PersonalFolderPublish>())
                 {
-                    int iCanManage = Gw.I(oItem.objectProperties?.FirstOrDefault(p => Gw.I(p.PROPERTY) == (int)ObjectProperties.CAN_MANAGE)?.PROPERTY_VALUE);
-                    var lOrigins = (oItem.objectSubTypes ?? new List<ObjectProperty>()).Where(p => Gw.I(p.PROPERTY) == (int)ObjectProperties.ORIGIN).Select(p => Gw.I(p.PROPERTY_VALUE)).ToList();
+                    int iCanManage = GatewayDb.ToInt(oItem.objectProperties?.FirstOrDefault(p => GatewayDb.ToInt(p.PROPERTY) == (int)ObjectProperties.CAN_MANAGE)?.PROPERTY_VALUE);
+                    var lOrigins = (oItem.objectSubTypes ?? new List<ObjectProperty>()).Where(p => GatewayDb.ToInt(p.PROPERTY) == (int)ObjectProperties.ORIGIN).Select(p => GatewayDb.ToInt(p.PROPERTY_VALUE)).ToList();
                     if (oItem.OBJECT_TYPE == (int)ObjectTypes.PERSONAL_FOLDER_USER)
                     {
-                        string sLogin = Gw.Str(Gw.S(oTools, "SELECT LOGIN_NAME FROM USER_MSTR WHERE USER_ID = @p0", oItem.OBJECT_ID));
-                        Gw.X(oTools, "DELETE FROM PUBLISH_FOLDER_USER WHERE FOLDER_ID = @p0 AND LOGIN_NAME = @p1", iFolder, sLogin);
-                        if (bPublish) Gw.X(oTools, "INSERT INTO PUBLISH_FOLDER_USER (FOLDER_ID, LOGIN_NAME, CAN_MANAGE) VALUES (@p0, @p1, @p2)", iFolder, sLogin, Math.Max(iCanManage, 0));
+                        string sLogin = GatewayDb.Str(GatewayDb.Scalar(oTools, "SELECT LOGIN_NAME FROM USER_MSTR WHERE USER_ID = @p0", oItem.OBJECT_ID));
+                        GatewayDb.Execute(oTools, "DELETE FROM PUBLISH_FOLDER_USER WHERE FOLDER_ID = @p0 AND LOGIN_NAME = @p1", iFolder, sLogin);
+                        if (bPublish) GatewayDb.Execute(oTools, "INSERT INTO PUBLISH_FOLDER_USER (FOLDER_ID, LOGIN_NAME, CAN_MANAGE) VALUES (@p0, @p1, @p2)", iFolder, sLogin, Math.Max(iCanManage, 0));
                     }
                     else if (oItem.OBJECT_TYPE == (int)ObjectTypes.PERSONAL_FOLDER_GROUP)
                     {
-                        Gw.X(oTools, "DELETE FROM PUBLISH_FOLDER_GROUP WHERE FOLDER_ID = @p0 AND GROUP_CODE = @p1", iFolder, oItem.OBJECT_ID);
-                        if (bPublish) Gw.X(oTools, "INSERT INTO PUBLISH_FOLDER_GROUP (FOLDER_ID, GROUP_CODE, CAN_MANAGE) VALUES (@p0, @p1, @p2)", iFolder, oItem.OBJECT_ID, Math.Max(iCanManage, 0));
+                        GatewayDb.Execute(oTools, "DELETE FROM PUBLISH_FOLDER_GROUP WHERE FOLDER_ID = @p0 AND GROUP_CODE = @p1", iFolder, oItem.OBJECT_ID);
+                        if (bPublish) GatewayDb.Execute(oTools, "INSERT INTO PUBLISH_FOLDER_GROUP (FOLDER_ID, GROUP_CODE, CAN_MANAGE) VALUES (@p0, @p1, @p2)", iFolder, oItem.OBJECT_ID, Math.Max(iCanManage, 0));
                     }
                     else if (oItem.OBJECT_TYPE == (int)ObjectTypes.PERSONAL_FOLDER_PROJECT)
                     {
                         if (bPublish)
                         {
-                            if (Gw.I(Gw.S(oTools, "SELECT COUNT(*) FROM PUBLISH_FOLDER_PROJECT WHERE FOLDER_ID = @p0 AND ORDER_ID = @p1", iFolder, oItem.OBJECT_ID)) == 0)
-                                Gw.X(oTools, "INSERT INTO PUBLISH_FOLDER_PROJECT (FOLDER_ID, ORDER_ID) VALUES (@p0, @p1)", iFolder, oItem.OBJECT_ID);
+                            if (GatewayDb.ToInt(GatewayDb.Scalar(oTools, "SELECT COUNT(*) FROM PUBLISH_FOLDER_PROJECT WHERE FOLDER_ID = @p0 AND ORDER_ID = @p1", iFolder, oItem.OBJECT_ID)) == 0)
+                                GatewayDb.Execute(oTools, "INSERT INTO PUBLISH_FOLDER_PROJECT (FOLDER_ID, ORDER_ID) VALUES (@p0, @p1)", iFolder, oItem.OBJECT_ID);
                             foreach (int iOrigin in lOrigins)
-                                if (Gw.I(Gw.S(oTools, "SELECT COUNT(*) FROM PUBLISH_FOLDER_ORIGIN WHERE FOLDER_ID = @p0 AND ORDER_ID = @p1 AND ORIGIN_ID = @p2", iFolder, oItem.OBJECT_ID, iOrigin)) == 0)
-                                    Gw.X(oTools, "INSERT INTO PUBLISH_FOLDER_ORIGIN (FOLDER_ID, ORDER_ID, ORIGIN_ID) VALUES (@p0, @p1, @p2)", iFolder, oItem.OBJECT_ID, iOrigin);
+                                if (GatewayDb.ToInt(GatewayDb.Scalar(oTools, "SELECT COUNT(*) FROM PUBLISH_FOLDER_ORIGIN WHERE FOLDER_ID = @p0 AND ORDER_ID = @p1 AND ORIGIN_ID = @p2", iFolder, oItem.OBJECT_ID, iOrigin)) == 0)
+                                    GatewayDb.Execute(oTools, "INSERT INTO PUBLISH_FOLDER_ORIGIN (FOLDER_ID, ORDER_ID, ORIGIN_ID) VALUES (@p0, @p1, @p2)", iFolder, oItem.OBJECT_ID, iOrigin);
                         }
                         else if (lOrigins.Count > 0)
                             foreach (int iOrigin in lOrigins)
-                                Gw.X(oTools, "DELETE FROM PUBLISH_FOLDER_ORIGIN WHERE FOLDER_ID = @p0 AND ORDER_ID = @p1 AND ORIGIN_ID = @p2", iFolder, oItem.OBJECT_ID, iOrigin);
+                                GatewayDb.Execute(oTools, "DELETE FROM PUBLISH_FOLDER_ORIGIN WHERE FOLDER_ID = @p0 AND ORDER_ID = @p1 AND ORIGIN_ID = @p2", iFolder, oItem.OBJECT_ID, iOrigin);
                         else
                         {
-                            Gw.X(oTools, "DELETE FROM PUBLISH_FOLDER_ORIGIN WHERE FOLDER_ID = @p0 AND ORDER_ID = @p1", iFolder, oItem.OBJECT_ID);
-                            Gw.X(oTools, "DELETE FROM PUBLISH_FOLDER_PROJECT WHERE FOLDER_ID = @p0 AND ORDER_ID = @p1", iFolder, oItem.OBJECT_ID);
+                            GatewayDb.Execute(oTools, "DELETE FROM PUBLISH_FOLDER_ORIGIN WHERE FOLDER_ID = @p0 AND ORDER_ID = @p1", iFolder, oItem.OBJECT_ID);
+                            GatewayDb.Execute(oTools, "DELETE FROM PUBLISH_FOLDER_PROJECT WHERE FOLDER_ID = @p0 AND ORDER_ID = @p1", iFolder, oItem.OBJECT_ID);
                         }
                     }
                 }
-                int iShared = Gw.I(Gw.S(oTools, "SELECT (SELECT COUNT(*) FROM PUBLISH_FOLDER_USER WHERE FOLDER_ID = @p0) + (SELECT COUNT(*) FROM PUBLISH_FOLDER_GROUP WHERE FOLDER_ID = @p0) + (SELECT COUNT(*) FROM PUBLISH_FOLDER_PROJECT WHERE FOLDER_ID = @p0)", iFolder));
-                Gw.X(oTools, "UPDATE EXPLORER_FOLDER SET IS_PUBLISHED_FOLDER = @p1 WHERE FOLDER_ID = @p0", iFolder, iShared > 0 ? 1 : 0);
+                int iShared = GatewayDb.ToInt(GatewayDb.Scalar(oTools, "SELECT (SELECT COUNT(*) FROM PUBLISH_FOLDER_USER WHERE FOLDER_ID = @p0) + (SELECT COUNT(*) FROM PUBLISH_FOLDER_GROUP WHERE FOLDER_ID = @p0) + (SELECT COUNT(*) FROM PUBLISH_FOLDER_PROJECT WHERE FOLDER_ID = @p0)", iFolder));
+                GatewayDb.Execute(oTools, "UPDATE EXPLORER_FOLDER SET IS_PUBLISHED_FOLDER = @p1 WHERE FOLDER_ID = @p0", iFolder, iShared > 0 ? 1 : 0);
             }
             return this;
         }
@@ -160,9 +160,9 @@ namespace Nucleus_GateWay
         {
             var l = new List<int> { oPf.personalFolderHeader.FOLDER_ID };
             for (int i = 0; i < l.Count; i++)
-                foreach (DataRow oDr in Gw.Q(oTools, "SELECT WS_FOLDER_ID FROM WS_HIDDEN_DETAILS WHERE WS_PARENT_FOLDER_ID = @p0 AND LOGIN_NAME = @p1", l[i], sLogin).Rows)
-                    if (!l.Contains(Gw.I(oDr[0]))) l.Add(Gw.I(oDr[0]));
-            foreach (int iFolder in l) Gw.X(oTools, "DELETE FROM WS_HIDDEN_DETAILS WHERE WS_FOLDER_ID = @p0 AND LOGIN_NAME = @p1", iFolder, sLogin);
+                foreach (DataRow oDr in GatewayDb.Query(oTools, "SELECT WS_FOLDER_ID FROM WS_HIDDEN_DETAILS WHERE WS_PARENT_FOLDER_ID = @p0 AND LOGIN_NAME = @p1", l[i], sLogin).Rows)
+                    if (!l.Contains(GatewayDb.ToInt(oDr[0]))) l.Add(GatewayDb.ToInt(oDr[0]));
+            foreach (int iFolder in l) GatewayDb.Execute(oTools, "DELETE FROM WS_HIDDEN_DETAILS WHERE WS_FOLDER_ID = @p0 AND LOGIN_NAME = @p1", iFolder, sLogin);
             return this;
         }
 
@@ -173,8 +173,8 @@ namespace Nucleus_GateWay
             foreach (PersonalFolderCustomCharacteristic oC in oPf.personalFolderCustomCharacteristics ?? new List<PersonalFolderCustomCharacteristic>())
             {
                 int iOp = oC.OPERATION_ID > 0 ? oC.OPERATION_ID : oPf.personalFolderHeader.OPERATION_ID;
-                Gw.X(oTools, "DELETE FROM PF_CUSTOM_LOV_LINK WHERE FOLDER_ID = @p0 AND LOV_ID = @p1", iFolder, oC.LOV_ID);
-                if (iOp == LinkCustomChar) Gw.X(oTools, "INSERT INTO PF_CUSTOM_LOV_LINK (FOLDER_ID, LOV_ID) VALUES (@p0, @p1)", iFolder, oC.LOV_ID);
+                GatewayDb.Execute(oTools, "DELETE FROM PF_CUSTOM_LOV_LINK WHERE FOLDER_ID = @p0 AND LOV_ID = @p1", iFolder, oC.LOV_ID);
+                if (iOp == LinkCustomChar) GatewayDb.Execute(oTools, "INSERT INTO PF_CUSTOM_LOV_LINK (FOLDER_ID, LOV_ID) VALUES (@p0, @p1)", iFolder, oC.LOV_ID);
                 else if (iOp != DeLinkCustomChar) throw new Exception("Operation " + iOp + " is not a custom list value link.");
             }
             return this;

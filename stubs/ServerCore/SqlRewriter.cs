@@ -14,7 +14,7 @@ namespace ServerCore
         /// <summary>Tells whether a column name is declared TEXT in the schema ('+' on it joins strings).</summary>
         public static Func<string, bool> IsTextColumn = s => false;
 
-        const RegexOptions RI = RegexOptions.IgnoreCase;
+        const RegexOptions IgnoreCase = RegexOptions.IgnoreCase;
 
         /// <summary>Rewrites one T-SQL statement (or a batch without IF/BEGIN) into SQLite SQL.</summary>
         public static string Rewrite(string sTsql)
@@ -146,7 +146,7 @@ namespace ServerCore
         /// <summary>Rewrites every call NAME(args): fn gets the arguments (already rewritten) and returns the new text.</summary>
         static string Calls(string s, string sName, Func<List<string>, string> fn)
         {
-            var re = new Regex(@"(?<![\w.@#])" + sName + @"\s*\(", RI);
+            var re = new Regex(@"(?<![\w.@#])" + sName + @"\s*\(", IgnoreCase);
             int iPos = 0;
             Match m;
             while ((m = re.Match(s, iPos)).Success)
@@ -167,11 +167,11 @@ namespace ServerCore
         /// <summary>dbo. prefixes, [names], WITH (NOLOCK) hints.</summary>
         public static string Names(string s)
         {
-            s = Regex.Replace(s, @"\bdbo\s*\.\s*", "", RI);
-            s = Regex.Replace(s, @"\bWITH\s*\(\s*NOLOCK\s*\)|\(\s*NOLOCK\s*\)", " ", RI);
+            s = Regex.Replace(s, @"\bdbo\s*\.\s*", "", IgnoreCase);
+            s = Regex.Replace(s, @"\bWITH\s*\(\s*NOLOCK\s*\)|\(\s*NOLOCK\s*\)", " ", IgnoreCase);
             s = Regex.Replace(s, @"(?<![\w\u0002])#(\w+)", "tmp_$1");
             // A number glued to a keyword (FOLDER_ID=5AND ...): SQL Server reads it, SQLite does not.
-            s = Regex.Replace(s, @"(?<![\w.\u0001])(\d+)(?=(AND|OR|ORDER|GROUP|UNION|WHERE|THEN|ELSE|END)\b)", "$1 ", RI);
+            s = Regex.Replace(s, @"(?<![\w.\u0001])(\d+)(?=(AND|OR|ORDER|GROUP|UNION|WHERE|THEN|ELSE|END)\b)", "$1 ", IgnoreCase);
             return Regex.Replace(s, @"\[([^\]\u0001]*)\]", "\"$1\"");
         }
 
@@ -181,12 +181,12 @@ namespace ServerCore
         /// </summary>
         public static string Statements(string s)
         {
-            var m = Regex.Match(s, @"\bINTO\s+(tmp_\w+)\s+(?=FROM\b)", RI);
-            if (m.Success && Regex.IsMatch(s, @"^\s*(WITH|SELECT)\b", RI))
+            var m = Regex.Match(s, @"\bINTO\s+(tmp_\w+)\s+(?=FROM\b)", IgnoreCase);
+            if (m.Success && Regex.IsMatch(s, @"^\s*(WITH|SELECT)\b", IgnoreCase))
                 s = "CREATE TEMP TABLE " + m.Groups[1].Value + " AS " + s.Remove(m.Index, m.Length);
-            s = Regex.Replace(s, @"^\s*CREATE\s+TABLE\s+(tmp_\w+)", "CREATE TEMP TABLE $1", RI);
-            s = Regex.Replace(s, @"^\s*DROP\s+TABLE\s+(tmp_\w+)", "DROP TABLE IF EXISTS $1", RI);
-            return Regex.Replace(s, @"\bDELETE\s+(?!FROM\b)(\w+)\s+(?=WHERE\b|$)", "DELETE FROM $1 ", RI);
+            s = Regex.Replace(s, @"^\s*CREATE\s+TABLE\s+(tmp_\w+)", "CREATE TEMP TABLE $1", IgnoreCase);
+            s = Regex.Replace(s, @"^\s*DROP\s+TABLE\s+(tmp_\w+)", "DROP TABLE IF EXISTS $1", IgnoreCase);
+            return Regex.Replace(s, @"\bDELETE\s+(?!FROM\b)(\w+)\s+(?=WHERE\b|$)", "DELETE FROM $1 ", IgnoreCase);
         }
 
         /// <summary>
@@ -199,13 +199,13 @@ namespace ServerCore
             while ((i = FindTop(s, "ORDER", iOrder + 1)) >= 0) iOrder = i;
             int iFrom = FindTop(s, "FROM");
             if (iOrder < 0 || iFrom < 0 || iFrom > iOrder) return s;
-            var aList = Args(Regex.Replace(s.Substring(0, iFrom), @"^\s*SELECT\s+(DISTINCT\s+)?", "", RI)).Select(a => a.Trim()).ToList();
+            var aList = Args(Regex.Replace(s.Substring(0, iFrom), @"^\s*SELECT\s+(DISTINCT\s+)?", "", IgnoreCase)).Select(a => a.Trim()).ToList();
             string sTail = Regex.Replace(s.Substring(iOrder), @"(?<=\bBY\s+|,\s*)(\w+)(?=\s*(,|ASC\b|DESC\b|LIMIT\b|$))", mm =>
             {
-                if (aList.Any(a => Regex.IsMatch(a, @"(^|\s)AS\s+" + mm.Value + "$|^" + mm.Value + "$", RI))) return mm.Value;
-                string sQual = aList.FirstOrDefault(a => Regex.IsMatch(a, @"^\w+\s*\.\s*" + mm.Value + "$", RI));
+                if (aList.Any(a => Regex.IsMatch(a, @"(^|\s)AS\s+" + mm.Value + "$|^" + mm.Value + "$", IgnoreCase))) return mm.Value;
+                string sQual = aList.FirstOrDefault(a => Regex.IsMatch(a, @"^\w+\s*\.\s*" + mm.Value + "$", IgnoreCase));
                 return sQual ?? mm.Value;
-            }, RI);
+            }, IgnoreCase);
             return s.Substring(0, iOrder) + sTail;
         }
 
@@ -215,29 +215,29 @@ namespace ServerCore
         /// </summary>
         public static string Apply(string s)
         {
-            var re = new Regex(@"\b(OUTER|CROSS)\s+APPLY\s*\(", RI);
+            var re = new Regex(@"\b(OUTER|CROSS)\s+APPLY\s*\(", IgnoreCase);
             Match m;
             while ((m = re.Match(s)).Success)
             {
                 int iOpen = m.Index + m.Length - 1, iClose = Close(s, iOpen);
                 if (iClose < 0) break;
                 string sInner = s.Substring(iOpen + 1, iClose - iOpen - 1).Trim();
-                var mAlias = new Regex(@"\G\s*(?:AS\s+)?(\w+)", RI).Match(s, iClose + 1);
+                var mAlias = new Regex(@"\G\s*(?:AS\s+)?(\w+)", IgnoreCase).Match(s, iClose + 1);
                 string sAlias = mAlias.Groups[1].Value;
                 s = s.Substring(0, m.Index) + " " + s.Substring(mAlias.Index + mAlias.Length);
-                sInner = Regex.Replace(sInner, @"^SELECT\s+(TOP\s*\(?\s*\d+\s*\)?\s+)?", "", RI);
+                sInner = Regex.Replace(sInner, @"^SELECT\s+(TOP\s*\(?\s*\d+\s*\)?\s+)?", "", IgnoreCase);
                 int iFrom = FindTop(sInner, "FROM");
                 string sRest = iFrom < 0 ? "" : " " + sInner.Substring(iFrom);
                 foreach (string sCol in Args(iFrom < 0 ? sInner : sInner.Substring(0, iFrom)))
                 {
-                    var mc = Regex.Match(sCol.Trim(), @"^(.*?)(?:\s+AS\s+|\s+)(\w+|""[^""]+"")$", RI | RegexOptions.Singleline);
+                    var mc = Regex.Match(sCol.Trim(), @"^(.*?)(?:\s+AS\s+|\s+)(\w+|""[^""]+"")$", IgnoreCase | RegexOptions.Singleline);
                     string sExpr = mc.Success ? mc.Groups[1].Value : sCol.Trim();
                     string sName = mc.Success ? mc.Groups[2].Value.Trim('"') : Regex.Match(sCol, @"(\w+)\s*$").Groups[1].Value;
                     if (sName.Length == 0 || sAlias.Length == 0) continue;
                     string sSub = "(SELECT " + sExpr.Replace("$", "$$") + sRest.Replace("$", "$$") + " LIMIT 1)", sRef = sAlias + @"\s*\.\s*(""?)" + sName + @"\1(?!\w)";
                     // a select-list item keeps its name
-                    s = Regex.Replace(s, @"(?<=(?:\bSELECT|,)\s*)" + sRef + @"(?=\s*(?:,|\bFROM\b))", sSub + " AS " + sName, RI);
-                    s = Regex.Replace(s, @"(?<![\w.])" + sRef, sSub, RI);
+                    s = Regex.Replace(s, @"(?<=(?:\bSELECT|,)\s*)" + sRef + @"(?=\s*(?:,|\bFROM\b))", sSub + " AS " + sName, IgnoreCase);
+                    s = Regex.Replace(s, @"(?<![\w.])" + sRef, sSub, IgnoreCase);
                 }
             }
             return s;
@@ -246,7 +246,7 @@ namespace ServerCore
         /// <summary>UNION (SELECT ...): SQLite takes no parentheses around a compound's part.</summary>
         public static string Unions(string s)
         {
-            var re = new Regex(@"\b(UNION(?:\s+ALL)?|EXCEPT|INTERSECT)\s*\((?=\s*SELECT\b)", RI);
+            var re = new Regex(@"\b(UNION(?:\s+ALL)?|EXCEPT|INTERSECT)\s*\((?=\s*SELECT\b)", IgnoreCase);
             Match m;
             while ((m = re.Match(s)).Success)
             {
@@ -260,7 +260,7 @@ namespace ServerCore
         /// <summary>(SELECT expr FROM ... FOR XML PATH('')) becomes (SELECT group_concat(v,'') FROM (SELECT expr AS v FROM ...)).</summary>
         public static string ForXmlPath(string s)
         {
-            var re = new Regex(@"\bFOR\s+XML\s+PATH\s*\(\s*\u0001\d+\u0002\s*\)\s*\)", RI);
+            var re = new Regex(@"\bFOR\s+XML\s+PATH\s*\(\s*\u0001\d+\u0002\s*\)\s*\)", IgnoreCase);
             Match m;
             while ((m = re.Match(s)).Success)
             {
@@ -272,7 +272,7 @@ namespace ServerCore
                 }
                 if (iOpen < 0) break;
                 string sInner = s.Substring(iOpen + 1, m.Index - iOpen - 1);
-                var mSel = Regex.Match(sInner, @"^\s*SELECT\s+(DISTINCT\s+)?", RI);
+                var mSel = Regex.Match(sInner, @"^\s*SELECT\s+(DISTINCT\s+)?", IgnoreCase);
                 int iFrom = FindTop(sInner, "FROM");
                 string sExpr = iFrom < 0 ? sInner.Substring(mSel.Length) : sInner.Substring(mSel.Length, iFrom - mSel.Length);
                 string sRest = iFrom < 0 ? "" : sInner.Substring(iFrom);
@@ -345,11 +345,11 @@ namespace ServerCore
         /// <summary>The SQL Server functions that SQLite lacks or names otherwise.</summary>
         public static string Functions(string s)
         {
-            s = Regex.Replace(s, @"\bGETDATE\s*\(\s*\)", "datetime('now','localtime')", RI);
-            s = Regex.Replace(s, @"\bGETUTCDATE\s*\(\s*\)", "datetime('now')", RI);
-            s = Regex.Replace(s, @"\bSCOPE_IDENTITY\s*\(\s*\)|@@IDENTITY\b", "last_insert_rowid()", RI);
-            s = Regex.Replace(s, @"(?<![\w.])ISNULL\s*\(", "ifnull(", RI);
-            s = Regex.Replace(s, @"(?<![\w.])SUBSTRING\s*\(", "substr(", RI);
+            s = Regex.Replace(s, @"\bGETDATE\s*\(\s*\)", "datetime('now','localtime')", IgnoreCase);
+            s = Regex.Replace(s, @"\bGETUTCDATE\s*\(\s*\)", "datetime('now')", IgnoreCase);
+            s = Regex.Replace(s, @"\bSCOPE_IDENTITY\s*\(\s*\)|@@IDENTITY\b", "last_insert_rowid()", IgnoreCase);
+            s = Regex.Replace(s, @"(?<![\w.])ISNULL\s*\(", "ifnull(", IgnoreCase);
+            s = Regex.Replace(s, @"(?<![\w.])SUBSTRING\s*\(", "substr(", IgnoreCase);
             s = Calls(s, "LEN", a => "length(rtrim(" + a[0] + "))");
             s = Calls(s, "CHARINDEX", a => a.Count < 3 ? "instr(" + a[1] + "," + a[0] + ")"
                 : "(CASE WHEN instr(substr(" + a[1] + "," + a[2] + ")," + a[0] + ")>0 THEN instr(substr(" + a[1] + "," + a[2] + ")," + a[0] + ")+(" + a[2] + ")-1 ELSE 0 END)");
@@ -359,7 +359,7 @@ namespace ServerCore
             s = Calls(s, "CONVERT", a => Convert(a[0], a[1], a.Count > 2 ? a[2] : null));
             s = Calls(s, "CAST", a =>
             {
-                var m = Regex.Match(a[0], @"^(.*)\s+AS\s+([\w\s(),]+)$", RI | RegexOptions.Singleline);
+                var m = Regex.Match(a[0], @"^(.*)\s+AS\s+([\w\s(),]+)$", IgnoreCase | RegexOptions.Singleline);
                 return m.Success ? Convert(m.Groups[2].Value, m.Groups[1].Value, null) : "CAST(" + a[0] + ")";
             });
             s = Calls(s, "DATEADD", a => "datetime(" + a[2] + ",(" + a[1] + ")||' " + DatePart(a[0]) + "')");
@@ -378,7 +378,7 @@ namespace ServerCore
         /// <summary>SELECT [DISTINCT] TOP n ... becomes SELECT [DISTINCT] ... LIMIT n at the end of that SELECT.</summary>
         public static string Top(string s)
         {
-            var re = new Regex(@"\bSELECT(\s+DISTINCT)?\s+TOP\s*(\(\s*)?(\d+)(\s*\))?(\s+PERCENT)?\s", RI);
+            var re = new Regex(@"\bSELECT(\s+DISTINCT)?\s+TOP\s*(\(\s*)?(\d+)(\s*\))?(\s+PERCENT)?\s", IgnoreCase);
             Match m;
             while ((m = re.Match(s)).Success)
             {
@@ -397,7 +397,7 @@ namespace ServerCore
 
         // ---- '+' between strings ---------------------------------------------------------------
 
-        static readonly Regex StringFn = new Regex(@"^(substr|replace|upper|lower|ltrim|rtrim|trim|strftime|group_concat|char|nchar|printf|format|date|datetime|time)\s*\(", RI);
+        static readonly Regex StringFn = new Regex(@"^(substr|replace|upper|lower|ltrim|rtrim|trim|strftime|group_concat|char|nchar|printf|format|date|datetime|time)\s*\(", IgnoreCase);
 
         /// <summary>Whether an operand gives a string: a literal, a TEXT column, a string function, a CAST to TEXT, ...</summary>
         static bool IsString(string sOp, List<string> aLits)
@@ -405,8 +405,8 @@ namespace ServerCore
             sOp = sOp.Trim();
             if (sOp.Length == 0) return false;
             if (Regex.IsMatch(sOp, "^\u0001\\d+\u0002$") || sOp.StartsWith("'")) return true;
-            if (StringFn.IsMatch(sOp) || Regex.IsMatch(sOp, @"^CAST\s*\(.*\s+AS\s+TEXT\s*\)$", RI | RegexOptions.Singleline)) return true;
-            if (Regex.IsMatch(sOp, @"^(ifnull|coalesce)\s*\(", RI))
+            if (StringFn.IsMatch(sOp) || Regex.IsMatch(sOp, @"^CAST\s*\(.*\s+AS\s+TEXT\s*\)$", IgnoreCase | RegexOptions.Singleline)) return true;
+            if (Regex.IsMatch(sOp, @"^(ifnull|coalesce)\s*\(", IgnoreCase))
             {
                 int i = sOp.IndexOf('(');
                 return Args(sOp.Substring(i + 1, sOp.Length - i - 2)).Any(a => IsString(a, aLits));
@@ -414,17 +414,17 @@ namespace ServerCore
             if (sOp.StartsWith("("))
             {
                 string sIn = sOp.Substring(1, sOp.Length - 2).Trim();
-                if (Regex.IsMatch(sIn, @"^SELECT\s", RI))
+                if (Regex.IsMatch(sIn, @"^SELECT\s", IgnoreCase))
                 {
                     int iFrom = FindTop(sIn, "FROM");
-                    string sList = Regex.Replace(iFrom < 0 ? sIn : sIn.Substring(0, iFrom), @"^SELECT\s+(DISTINCT\s+)?", "", RI);
-                    sList = Regex.Replace(sList.Trim(), @"\s+(AS\s+)?\w+$", "", RI);
+                    string sList = Regex.Replace(iFrom < 0 ? sIn : sIn.Substring(0, iFrom), @"^SELECT\s+(DISTINCT\s+)?", "", IgnoreCase);
+                    sList = Regex.Replace(sList.Trim(), @"\s+(AS\s+)?\w+$", "", IgnoreCase);
                     return IsString(sList, aLits) || sList.Contains("||");
                 }
                 return sIn.Contains("||") || IsString(sIn, aLits);
             }
-            if (Regex.IsMatch(sOp, @"^CASE\b", RI))
-                return Regex.IsMatch(sOp, "\\b(THEN|ELSE)\\s+\u0001\\d+\u0002", RI);
+            if (Regex.IsMatch(sOp, @"^CASE\b", IgnoreCase))
+                return Regex.IsMatch(sOp, "\\b(THEN|ELSE)\\s+\u0001\\d+\u0002", IgnoreCase);
             var mCol = Regex.Match(sOp, @"^(?:\w+\s*\.\s*)?""?(\w+)""?$");
             return mCol.Success && !Regex.IsMatch(sOp, @"^\d") && IsTextColumn(mCol.Groups[1].Value);
         }
@@ -436,11 +436,11 @@ namespace ServerCore
         {
             while (i < s.Length && char.IsWhiteSpace(s[i])) i++;
             if (i < s.Length && (s[i] == '-' || s[i] == '+')) i++;
-            var mCase = new Regex(@"\GCASE\b", RI).Match(s, i);
+            var mCase = new Regex(@"\GCASE\b", IgnoreCase).Match(s, i);
             if (mCase.Success)
             {
                 int d = 0;
-                foreach (Match w in new Regex(@"\b(CASE|END)\b", RI).Matches(s, i))
+                foreach (Match w in new Regex(@"\b(CASE|END)\b", IgnoreCase).Matches(s, i))
                 {
                     d += w.Value.ToUpperInvariant() == "CASE" ? 1 : -1;
                     if (d == 0) return w.Index + 3;
@@ -473,12 +473,12 @@ namespace ServerCore
                 while (k > 0 && char.IsWhiteSpace(s[k - 1])) k--;
                 int w = k;
                 while (w > 0 && (IsWord(s[w - 1]) || s[w - 1] == '.')) w--;
-                if (w < k && !Regex.IsMatch(s.Substring(w, k - w), @"^(AND|OR|NOT|IN|EXISTS|THEN|ELSE|WHEN|SELECT|WHERE|ON|AS|CASE|=)$", RI)) return w;
+                if (w < k && !Regex.IsMatch(s.Substring(w, k - w), @"^(AND|OR|NOT|IN|EXISTS|THEN|ELSE|WHEN|SELECT|WHERE|ON|AS|CASE|=)$", IgnoreCase)) return w;
                 return j;
             }
-            if (i >= 3 && Regex.IsMatch(s.Substring(i - 3, 3), "END", RI) && (i - 3 == 0 || !IsWord(s[i - 4])))
+            if (i >= 3 && Regex.IsMatch(s.Substring(i - 3, 3), "END", IgnoreCase) && (i - 3 == 0 || !IsWord(s[i - 4])))
             {
-                var ms = new Regex(@"\b(CASE|END)\b", RI).Matches(s.Substring(0, i));
+                var ms = new Regex(@"\b(CASE|END)\b", IgnoreCase).Matches(s.Substring(0, i));
                 int d = 0;
                 for (int k = ms.Count - 1; k >= 0; k--)
                 {
@@ -501,7 +501,7 @@ namespace ServerCore
                 if (s[i] != '+') continue;
                 int iPrev = i - 1;
                 while (iPrev >= 0 && char.IsWhiteSpace(s[iPrev])) iPrev--;
-                if (iPrev < 0 || "(,=<>+-*/".IndexOf(s[iPrev]) >= 0 || Regex.IsMatch(s.Substring(0, iPrev + 1), @"\b(SELECT|THEN|ELSE|WHEN|AND|OR|WHERE)$", RI)) continue;
+                if (iPrev < 0 || "(,=<>+-*/".IndexOf(s[iPrev]) >= 0 || Regex.IsMatch(s.Substring(0, iPrev + 1), @"\b(SELECT|THEN|ELSE|WHEN|AND|OR|WHERE)$", IgnoreCase)) continue;
                 if (iPrev > 0 && char.IsDigit(s[iPrev]) && (s[iPrev - 1] == 'e' || s[iPrev - 1] == 'E')) continue;
                 int iStart = OperandStart(s, i), iEnd = OperandEnd(s, i + 1);
                 string sLeft = s.Substring(iStart, i - iStart), sRight = s.Substring(i + 1, iEnd - i - 1);
@@ -581,7 +581,7 @@ namespace ServerCore
                 case ";": case "END": case "ELSE": case "COMMIT": case "ROLLBACK": case "PRINT": case "RETURN":
                     return null;
                 case "BEGIN":
-                    if (Regex.IsMatch(p.Value, @"^BEGIN\s+TRAN", RI)) return null;
+                    if (Regex.IsMatch(p.Value, @"^BEGIN\s+TRAN", IgnoreCase)) return null;
                     var aBlock = new List<Stmt>();
                     while (i < a.Count && a[i].Key != "END") { var st = Parse(a, ref i, aLits); if (st != null) aBlock.Add(st); }
                     i++;

@@ -82,8 +82,8 @@ namespace SpreadsheetGear
         readonly ExcelWorksheet oWs;
         readonly string sAddress;
         public Range(ExcelWorksheet s, string a) { oWs = s; sAddress = a; }
-        ExcelRange R { get { return sAddress == null ? oWs.Cells : oWs.Cells[sAddress]; } }
-        ExcelStyle St { get { return R.Style; } }
+        ExcelRange Cells { get { return sAddress == null ? oWs.Cells : oWs.Cells[sAddress]; } }
+        ExcelStyle Style { get { return Cells.Style; } }
 
         public IRange this[string a] { get { return new Range(oWs, a); } }
         public IRange this[int iRow, int iCol] { get { return new Range(oWs, ExcelCellBase.GetAddress(iRow + 1, iCol + 1)); } }
@@ -97,32 +97,32 @@ namespace SpreadsheetGear
         /// </summary>
         public void CopyFromDataTable(DataTable oDt, Data.SetDataFlags eFlags)
         {
-            R.LoadFromDataTable(oDt, true);
+            Cells.LoadFromDataTable(oDt, true);
             if (oDt.Rows.Count == 0 || oDt.Columns.Count == 0) return;
-            foreach (ExcelRangeBase c in oWs.Cells[R.Start.Row + 1, R.Start.Column, R.Start.Row + oDt.Rows.Count, R.Start.Column + oDt.Columns.Count - 1])
+            foreach (ExcelRangeBase c in oWs.Cells[Cells.Start.Row + 1, Cells.Start.Column, Cells.Start.Row + oDt.Rows.Count, Cells.Start.Column + oDt.Columns.Count - 1])
                 if (c.Value is string && ((string)c.Value).StartsWith("=")) c.Formula = ((string)c.Value).Substring(1);
         }
 
         public void AutoFit()
         {
-            try { R.AutoFitColumns(); }
+            try { Cells.AutoFitColumns(); }
             catch (Exception)
             {
                 // Measuring text needs a font system; without one the widths follow the longest text of each column.
-                ExcelAddressBase a = new ExcelAddressBase(R.Address);
+                ExcelAddressBase a = new ExcelAddressBase(Cells.Address);
                 for (int c = a.Start.Column; c <= a.End.Column; c++)
                     oWs.Column(c).Width = 2 + Enumerable.Range(a.Start.Row, a.End.Row - a.Start.Row + 1).Max(r => (oWs.Cells[r, c].Text ?? "").Length);
             }
         }
 
-        bool IFont.Bold { get { return St.Font.Bold; } set { St.Font.Bold = value; } }
-        bool IFont.Italic { get { return St.Font.Italic; } set { St.Font.Italic = value; } }
-        UnderlineStyle IFont.Underline { get { return St.Font.UnderLine ? UnderlineStyle.Single : UnderlineStyle.None; } set { St.Font.UnderLine = value != UnderlineStyle.None; } }
-        Color IFont.Color { get { return Parse(St.Font.Color.Rgb); } set { St.Font.Color.SetColor(value.ToDrawing()); } }
+        bool IFont.Bold { get { return Style.Font.Bold; } set { Style.Font.Bold = value; } }
+        bool IFont.Italic { get { return Style.Font.Italic; } set { Style.Font.Italic = value; } }
+        UnderlineStyle IFont.Underline { get { return Style.Font.UnderLine ? UnderlineStyle.Single : UnderlineStyle.None; } set { Style.Font.UnderLine = value != UnderlineStyle.None; } }
+        Color IFont.Color { get { return Parse(Style.Font.Color.Rgb); } set { Style.Font.Color.SetColor(value.ToDrawing()); } }
         Color IInterior.Color
         {
-            get { return Parse(St.Fill.BackgroundColor.Rgb); }
-            set { St.Fill.PatternType = ExcelFillStyle.Solid; St.Fill.BackgroundColor.SetColor(value.ToDrawing()); }
+            get { return Parse(Style.Fill.BackgroundColor.Rgb); }
+            set { Style.Fill.PatternType = ExcelFillStyle.Solid; Style.Fill.BackgroundColor.SetColor(value.ToDrawing()); }
         }
 
         static Color Parse(string sArgb)

@@ -25,7 +25,7 @@ namespace BOM
         private int Pick(string sTitle, DataTable dt, bool bMulti, ref DataSet roDs)
         {
             DataTable dtPick = StandInForm.Pick(sTitle, dt, bMulti);
-            roDs = Db.Ds(dtPick ?? dt.Clone());
+            roDs = Db.AsDataSet(dtPick ?? dt.Clone());
             return 1;
         }
 
@@ -34,7 +34,7 @@ namespace BOM
         {
             try
             {
-                DataTable dt = iPartID > 0 ? Db.Q(oTools, SelBom + "WHERE BH.PARENT_PART_ID = @p0 ORDER BY PM.PART_NO", iPartID) : Db.Q(oTools, SelBom + "ORDER BY PM.PART_NO");
+                DataTable dt = iPartID > 0 ? Db.Query(oTools, SelBom + "WHERE BH.PARENT_PART_ID = @p0 ORDER BY PM.PART_NO", iPartID) : Db.Query(oTools, SelBom + "ORDER BY PM.PART_NO");
                 return Pick("BOMs (" + eCategory + ")", dt, bMulti, ref roDs);
             }
             catch (Exception ex) { return Db.Fail(oTools, ex, ref rsErr, "Get_BOM", "BOM"); }
@@ -42,13 +42,13 @@ namespace BOM
 
         public int Get_BOMGroup(int iConfigurable, ref DataSet roDs, ref string rsErr)
         {
-            try { return Pick("BOM Groups", Db.Q(oTools, "SELECT BOM_GROUP_ID, BOM_GROUP FROM BOM_GROUP_MASTER ORDER BY BOM_GROUP"), false, ref roDs); }
+            try { return Pick("BOM Groups", Db.Query(oTools, "SELECT BOM_GROUP_ID, BOM_GROUP FROM BOM_GROUP_MASTER ORDER BY BOM_GROUP"), false, ref roDs); }
             catch (Exception ex) { return Db.Fail(oTools, ex, ref rsErr, "Get_BOMGroup", "BOM"); }
         }
 
         public int Get_BOMUsage(ref DataSet roDs, ref string rsErr)
         {
-            try { return Pick("BOM Usages", Db.Q(oTools, "SELECT BOM_USAGE_ID, BOM_USAGE FROM BOM_USAGE_MASTER ORDER BY BOM_USAGE"), false, ref roDs); }
+            try { return Pick("BOM Usages", Db.Query(oTools, "SELECT BOM_USAGE_ID, BOM_USAGE FROM BOM_USAGE_MASTER ORDER BY BOM_USAGE"), false, ref roDs); }
             catch (Exception ex) { return Db.Fail(oTools, ex, ref rsErr, "Get_BOMUsage", "BOM"); }
         }
 
@@ -103,7 +103,7 @@ namespace BOM
         {
             try
             {
-                DataTable dt = Db.Q(oTools, "SELECT RELEASED_ON FROM BOM_HDR WHERE BOM_ID = @p0", iBOMID);
+                DataTable dt = Db.Query(oTools, "SELECT RELEASED_ON FROM BOM_HDR WHERE BOM_ID = @p0", iBOMID);
                 if (dt.Rows.Count == 0) { rsErr = "The BOM " + iBOMID + " does not exist."; return -1; }
                 rsStatus = dt.Rows[0]["RELEASED_ON"] == DBNull.Value ? "In work" : "Released";
                 return 1;

@@ -58,8 +58,8 @@ namespace Correspondence
                     oExplorer?.GetType().GetProperty("BOMAction")?.SetValue(oExplorer, iAction);
                     if (chkRemember.Checked)
                     {
-                        Db.X(oSession, "DELETE FROM MESSAGE_SETTING WHERE LOGIN_NAME = @p0", oSession.LoginName);
-                        Db.X(oSession, "INSERT INTO MESSAGE_SETTING (LOGIN_NAME, BOM_ACTION) VALUES (@p0, @p1)", oSession.LoginName, iAction.ToString());
+                        Db.Execute(oSession, "DELETE FROM MESSAGE_SETTING WHERE LOGIN_NAME = @p0", oSession.LoginName);
+                        Db.Execute(oSession, "INSERT INTO MESSAGE_SETTING (LOGIN_NAME, BOM_ACTION) VALUES (@p0, @p1)", oSession.LoginName, iAction.ToString());
                     }
                     DialogResult = DialogResult.OK;
                 };

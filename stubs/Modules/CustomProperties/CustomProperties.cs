@@ -22,7 +22,7 @@ namespace CustomProperties
         {
             try
             {
-                roDs = Db.Ds(Db.Q(oTools, "SELECT CCM.CHAR_ID, CCM.CHAR_NAME, CCM.LOV_TYPE, CCM.DATA_TYPE, COTCL.FIELD_NAME, '' AS VALUE FROM CUSTOM_OBJECT_TYPE_CHAR_LINK COTCL " +
+                roDs = Db.AsDataSet(Db.Query(oTools, "SELECT CCM.CHAR_ID, CCM.CHAR_NAME, CCM.LOV_TYPE, CCM.DATA_TYPE, COTCL.FIELD_NAME, '' AS VALUE FROM CUSTOM_OBJECT_TYPE_CHAR_LINK COTCL " +
                     "INNER JOIN CUSTOM_CHAR_MSTR CCM ON CCM.CHAR_ID = COTCL.CHAR_ID WHERE COTCL.OBJECT_TYPE = @p0 ORDER BY CCM.CHAR_NAME", iObjectType));
                 return 1;
             }
@@ -32,7 +32,7 @@ namespace CustomProperties
         /// <summary>Fills the rows' VALUE with what the object holds (its CUSTOM_OBJECT_CHAR_DETAILS row).</summary>
         internal void FillValues(int iObjectID, int iObjectType, DataSet oDs)
         {
-            DataTable dt = Db.Q(oTools, "SELECT * FROM CUSTOM_OBJECT_CHAR_DETAILS WHERE OBJECT_ID = @p0 AND OBJECT_TYPE = @p1 ORDER BY OBJECT_REV_NO DESC", iObjectID, iObjectType);
+            DataTable dt = Db.Query(oTools, "SELECT * FROM CUSTOM_OBJECT_CHAR_DETAILS WHERE OBJECT_ID = @p0 AND OBJECT_TYPE = @p1 ORDER BY OBJECT_REV_NO DESC", iObjectID, iObjectType);
             if (dt.Rows.Count == 0 || oDs == null || oDs.Tables.Count == 0) return;
             foreach (DataRow dr in oDs.Tables[0].Rows)
             {
@@ -58,14 +58,14 @@ namespace CustomProperties
             try
             {
                 if (roDs == null || roDs.Tables.Count == 0) return 0;
-                var lCols = Db.Q(oTools, "SELECT * FROM CUSTOM_OBJECT_CHAR_DETAILS WHERE 1 = 0").Columns.Cast<DataColumn>().Select(c => c.ColumnName).ToList();
-                if (Db.I(oTools, "SELECT COUNT(*) FROM CUSTOM_OBJECT_CHAR_DETAILS WHERE OBJECT_ID = @p0 AND OBJECT_TYPE = @p1 AND OBJECT_REV_NO = @p2", iObjectID, iObjectType, iRevNo) == 0)
-                    Db.X(oTools, "INSERT INTO CUSTOM_OBJECT_CHAR_DETAILS (OBJECT_ID, OBJECT_TYPE, OBJECT_REV_NO) VALUES (@p0, @p1, @p2)", iObjectID, iObjectType, iRevNo);
+                var lCols = Db.Query(oTools, "SELECT * FROM CUSTOM_OBJECT_CHAR_DETAILS WHERE 1 = 0").Columns.Cast<DataColumn>().Select(c => c.ColumnName).ToList();
+                if (Db.ScalarInt(oTools, "SELECT COUNT(*) FROM CUSTOM_OBJECT_CHAR_DETAILS WHERE OBJECT_ID = @p0 AND OBJECT_TYPE = @p1 AND OBJECT_REV_NO = @p2", iObjectID, iObjectType, iRevNo) == 0)
+                    Db.Execute(oTools, "INSERT INTO CUSTOM_OBJECT_CHAR_DETAILS (OBJECT_ID, OBJECT_TYPE, OBJECT_REV_NO) VALUES (@p0, @p1, @p2)", iObjectID, iObjectType, iRevNo);
                 foreach (DataRow dr in roDs.Tables[0].Rows)
                 {
                     string sCol = lCols.FirstOrDefault(c => string.Equals(c, Document.DocumentTools.Str(dr["FIELD_NAME"]), StringComparison.OrdinalIgnoreCase));
                     if (sCol == null) continue;
-                    Db.X(oTools, "UPDATE CUSTOM_OBJECT_CHAR_DETAILS SET " + sCol + " = @p0 WHERE OBJECT_ID = @p1 AND OBJECT_TYPE = @p2 AND OBJECT_REV_NO = @p3",
+                    Db.Execute(oTools, "UPDATE CUSTOM_OBJECT_CHAR_DETAILS SET " + sCol + " = @p0 WHERE OBJECT_ID = @p1 AND OBJECT_TYPE = @p2 AND OBJECT_REV_NO = @p3",
                         Document.DocumentTools.Str(dr["VALUE"]), iObjectID, iObjectType, iRevNo);
                 }
                 return 1;
@@ -155,11 +155,11 @@ namespace CustomProperties
 
         public new DialogResult ShowDialog()
         {
-            DataTable dt = Db.Q(oTools, "SELECT LOV_ID, LOV_VALUE, LOV_VALUE AS LOV_DISPLAY, LOV_DESCRIPTION, CHAR_ID FROM CUSTOM_LOV_MSTR WHERE CHAR_ID = @p0 AND (@p1 <= 0 OR CLASS_ID = @p1) ORDER BY LOV_VALUE",
+            DataTable dt = Db.Query(oTools, "SELECT LOV_ID, LOV_VALUE, LOV_VALUE AS LOV_DISPLAY, LOV_DESCRIPTION, CHAR_ID FROM CUSTOM_LOV_MSTR WHERE CHAR_ID = @p0 AND (@p1 <= 0 OR CLASS_ID = @p1) ORDER BY LOV_VALUE",
                 iCharID, iClassID);
             DataTable dtPick = StandInForm.Pick(Text + (string.IsNullOrEmpty(sLOVvalues) ? "" : " (now: " + sLOVvalues + ")"), dt, !bDontAllowMultySelect);
             if (dtPick == null) return DialogResult = DialogResult.Cancel;
-            coDs = Db.Ds(dtPick);
+            coDs = Db.AsDataSet(dtPick);
             sLOVvalues = string.Join(",", dtPick.Rows.Cast<DataRow>().Select(dr => Document.DocumentTools.Str(dr["LOV_VALUE"])));
             return DialogResult = DialogResult.OK;
         }

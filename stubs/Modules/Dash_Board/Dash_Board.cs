@@ -28,7 +28,7 @@ namespace Dash_Board
 
         public new DialogResult ShowDialog()
         {
-            DataTable dtPick = StandInForm.Pick(Text, Db.Q(oTools, "SELECT GENO_KEY, LEVEL_DESCRIPTION, GENEALOGY_STRING, LEVEL_NUMBER FROM GENEALOGY WHERE OBJECT = @p0 ORDER BY GENEALOGY_STRING",
+            DataTable dtPick = StandInForm.Pick(Text, Db.Query(oTools, "SELECT GENO_KEY, LEVEL_DESCRIPTION, GENEALOGY_STRING, LEVEL_NUMBER FROM GENEALOGY WHERE OBJECT = @p0 ORDER BY GENEALOGY_STRING",
                 (int)Enumerators.Objects.Document), true);
             if (dtPick == null) return DialogResult = DialogResult.Cancel;
             sGeno = string.Join(",", dtPick.Rows.Cast<DataRow>().Select(dr => dr["GENO_KEY"].ToString()));

@@ -70,7 +70,7 @@ namespace Document
             if (DocGenKey <= 0 && iGENOKEY_ADD <= 0 && FolderID <= 0)
             {
                 cboLevel.DisplayMember = "GENEALOGY_STRING"; cboLevel.ValueMember = "GENO_KEY";
-                cboLevel.DataSource = Db.Q(oTools, "SELECT GENO_KEY, GENEALOGY_STRING FROM GENEALOGY G WHERE OBJECT = @p0 AND NOT EXISTS "
+                cboLevel.DataSource = Db.Query(oTools, "SELECT GENO_KEY, GENEALOGY_STRING FROM GENEALOGY G WHERE OBJECT = @p0 AND NOT EXISTS "
                     + "(SELECT 1 FROM GENEALOGY C WHERE C.PARENT_GENO_KEY = G.GENO_KEY) ORDER BY GENEALOGY_STRING", (int)Enumerators.Objects.Document);
                 cboLevel.Visible = lblLevel.Visible = true;
             }
@@ -400,7 +400,7 @@ namespace Document
         /// <summary>The size of the file in the vault, shown in the window's text.</summary>
         public long ShowFileSize(int iFileID)
         {
-            DataTable dt = Db.Q(oTools, "SELECT ORIGINAL_F_NAME, VAULT_PATH FROM FILE_INDEX WHERE FILE_ID = @p0", iFileID);
+            DataTable dt = Db.Query(oTools, "SELECT ORIGINAL_F_NAME, VAULT_PATH FROM FILE_INDEX WHERE FILE_ID = @p0", iFileID);
             if (dt.Rows.Count == 0) return -1;
             var fi = new FileInfo(Path.Combine(Db.Srv(oTools).VaultFolder, DocumentTools.VaultName(iFileID, DocumentTools.Str(dt.Rows[0]["ORIGINAL_F_NAME"]), DocumentTools.Str(dt.Rows[0]["VAULT_PATH"]))));
             long lSize = fi.Exists ? fi.Length : -1;
@@ -464,7 +464,7 @@ namespace Document
         {
             if (sFolder == null)
                 using (var dlg = new FolderBrowserDialog { Description = Text }) { if (dlg.ShowDialog() != DialogResult.OK) return 0; sFolder = dlg.SelectedPath; }
-            DataTable dt = Db.Q(oTools, "SELECT FILE_ID FROM DOC_INFO_ASSO WHERE LINK_OBJECT_ID = @p0 AND ASSOCIATION_TYPE IN (@p1, @p2, @p3)", iDocID,
+            DataTable dt = Db.Query(oTools, "SELECT FILE_ID FROM DOC_INFO_ASSO WHERE LINK_OBJECT_ID = @p0 AND ASSOCIATION_TYPE IN (@p1, @p2, @p3)", iDocID,
                 (int)NucleusEnumerators.Document.AssociationType.COMMENT, (int)NucleusEnumerators.Document.AssociationType.CLIENTCOMMENT, (int)NucleusEnumerators.Document.AssociationType.SQUADCHECKCOMMENT);
             if (dt.Rows.Count == 0) { rsErr = "no comment files"; return 0; }
             foreach (DataRow dr in dt.Rows) oDoc.GetFileTo(DocumentTools.Int(dr["FILE_ID"]), sFolder + Path.DirectorySeparatorChar);

@@ -42,7 +42,7 @@ namespace Document
                     int iMailID = IsCorrespondence ? NewCorrespondence(iDocID, iMailDirection, iParentCorMailId, iGroupCorMailId, rsGroupCaption, -1, -1) : -1;
                     if (i == 0) { riDocID = iDocID; riMailID = iMailID; }
                 }
-                roDsCorDet = IsCorrespondence ? Db.Ds(Db.Q(oTools, "SELECT * FROM DOC_CORRESPONDENCE WHERE IDOC_ID = @p0", riDocID)) : roDsCorDet;
+                roDsCorDet = IsCorrespondence ? Db.AsDataSet(Db.Query(oTools, "SELECT * FROM DOC_CORRESPONDENCE WHERE IDOC_ID = @p0", riDocID)) : roDsCorDet;
                 return 1;
             }
             catch (Exception ex) { return Db.Fail(oTools, ex, ref rsErr, "Add", "Document"); }
@@ -68,7 +68,7 @@ namespace Document
             {
                 if (string.IsNullOrEmpty(sFilePath)) { string[] a = PickFiles(false, "Add a document"); if (a == null) return 0; sFilePath = a[0]; }
                 riDocID = NewDocument(sFilePath, iGenoKey, iOrderID, sDocumentNo, null, -1, null);
-                Db.X(oTools, "UPDATE DOC_INFO SET CLIENT_DOC_NO = @p0, VENDOR_DOC_NO = @p1, SHEET_NO = @p2 WHERE IDOC_ID = @p3", sClientDocNo, sVendorDocNo, sSheetNumber, riDocID);
+                Db.Execute(oTools, "UPDATE DOC_INFO SET CLIENT_DOC_NO = @p0, VENDOR_DOC_NO = @p1, SHEET_NO = @p2 WHERE IDOC_ID = @p3", sClientDocNo, sVendorDocNo, sSheetNumber, riDocID);
                 if (IsCorrespondence) NewCorrespondence(riDocID, 0, -1, -1, null, -1, -1);
                 LinkToTask(iTaskID, riDocID);
                 return 1;
@@ -79,7 +79,7 @@ namespace Document
         private void LinkToTask(int iTaskID, int iDocID)
         {
             if (iTaskID > 0 && iDocID > 0)
-                Db.X(oTools, "INSERT INTO WBS_OBJECTS (TASK_ID, OBJECT_ID, OBJECT_TYPE, LINK_TYPE) VALUES (@p0, @p1, @p2, 0)", iTaskID, iDocID, (int)Enumerators.Objects.Document);
+                Db.Execute(oTools, "INSERT INTO WBS_OBJECTS (TASK_ID, OBJECT_ID, OBJECT_TYPE, LINK_TYPE) VALUES (@p0, @p1, @p2, 0)", iTaskID, iDocID, (int)Enumerators.Objects.Document);
         }
 
         /// <summary>Adds a correspondence under a level: as Add with IsCorrespondence.</summary>
@@ -139,7 +139,7 @@ namespace Document
                             foreach (DataRow dr in dt.Rows)
                                 if (File.Exists(Str(dr["FilePath"])))
                                     lIds.Add(NewDocument(Str(dr["FilePath"]), iGenoKey, -1, null, dt.Columns.Contains("Subject") ? Str(dr["Subject"]) : null, -1, null));
-                roDsResult = Db.Ds(Db.Q(oTools, SelDoc + "WHERE DI.IDOC_ID IN (" + (lIds.Count == 0 ? "-1" : string.Join(",", lIds)) + ")"));
+                roDsResult = Db.AsDataSet(Db.Query(oTools, SelDoc + "WHERE DI.IDOC_ID IN (" + (lIds.Count == 0 ? "-1" : string.Join(",", lIds)) + ")"));
                 if (lIds.Count == 0) { rsErr = "No saved mail to add."; return 0; }
                 return 1;
             }
@@ -151,15 +151,15 @@ namespace Document
         /// <summary>The document's correspondence (DOC_CORRESPONDENCE.CORR_ID), made when it has none; linked below iParentCorrID when given.</summary>
         internal int NewCorrespondence(int iDocID, int iMailDirection, int iParentCorrID, int iGroupCorrID, string sGroupCaption, int iObjectType, int iObjectID)
         {
-            int iCorrID = Db.I(oTools, "SELECT CORR_ID FROM DOC_CORRESPONDENCE WHERE IDOC_ID = @p0", iDocID);
+            int iCorrID = Db.ScalarInt(oTools, "SELECT CORR_ID FROM DOC_CORRESPONDENCE WHERE IDOC_ID = @p0", iDocID);
             if (iCorrID <= 0)
             {
-                iCorrID = Db.I(oTools, "SELECT IFNULL(MAX(CORR_ID), 0) + 1 FROM DOC_CORRESPONDENCE");
-                Db.X(oTools, "INSERT INTO DOC_CORRESPONDENCE (CORR_ID, IDOC_ID, MAIL_DIRECTION, MAIL_FROM, MAIL_RECEIPT_DATE) VALUES (@p0, @p1, @p2, @p3, @p4)",
+                iCorrID = Db.ScalarInt(oTools, "SELECT IFNULL(MAX(CORR_ID), 0) + 1 FROM DOC_CORRESPONDENCE");
+                Db.Execute(oTools, "INSERT INTO DOC_CORRESPONDENCE (CORR_ID, IDOC_ID, MAIL_DIRECTION, MAIL_FROM, MAIL_RECEIPT_DATE) VALUES (@p0, @p1, @p2, @p3, @p4)",
                     iCorrID, iDocID, iMailDirection, oTools.LoginName, DateTime.Now);
             }
             if (iParentCorrID > 0 || iObjectID > 0)
-                Db.X(oTools, "INSERT INTO DOC_CORRESPONDENCE_DET (CORR_ID, PARENT_CORR_ID, GROUP_CORR_ID, GROUP_CAPTION, OBJECT_ID, OBJECT_TYPE) VALUES (@p0, @p1, @p2, @p3, @p4, @p5)",
+                Db.Execute(oTools, "INSERT INTO DOC_CORRESPONDENCE_DET (CORR_ID, PARENT_CORR_ID, GROUP_CORR_ID, GROUP_CAPTION, OBJECT_ID, OBJECT_TYPE) VALUES (@p0, @p1, @p2, @p3, @p4, @p5)",
                     iCorrID, iParentCorrID, iGroupCorrID, sGroupCaption, iObjectID, iObjectType);
             return iCorrID;
         }
@@ -184,7 +184,7 @@ namespace Document
                 if (Get_Documents(ref oDsPick, ref rsErr, false) != 1 || oDsPick.Tables[0].Rows.Count == 0) return 0;
                 int iReplyDoc = RowDocID(oDsPick.Tables[0].Rows[0]);
                 int iCorrID = NewCorrespondence(iReplyDoc, 0, iMailID > 0 ? iMailID : iParentMailID, iGroupMailID, sGroupCaption, iObjectType, iObjectID);
-                roDsReply = Db.Ds(Db.Q(oTools, "SELECT * FROM DOC_CORRESPONDENCE WHERE CORR_ID = @p0", iCorrID));
+                roDsReply = Db.AsDataSet(Db.Query(oTools, "SELECT * FROM DOC_CORRESPONDENCE WHERE CORR_ID = @p0", iCorrID));
                 return 1;
             }
             catch (Exception ex) { return Db.Fail(oTools, ex, ref rsErr, "AddExisitingCorrespondenceReply", "Document"); }
@@ -202,7 +202,7 @@ namespace Document
                 if (oDsCorr != null && oDsCorr.Tables.Count > 0 && oDsCorr.Tables[0].Rows.Count > 0) iParentCorrID = Int(oDsCorr.Tables[0].Rows[0][0]);
                 else
                 {
-                    DataTable dtPick = StandInForm.Pick("Reply to correspondence", Db.Q(oTools, "SELECT DC.CORR_ID, DI.IDOC_ID, DI.DOC_NO, DI.DOC_DESCRIPTION, DC.MAIL_FROM, DC.MAIL_RECEIPT_DATE " +
+                    DataTable dtPick = StandInForm.Pick("Reply to correspondence", Db.Query(oTools, "SELECT DC.CORR_ID, DI.IDOC_ID, DI.DOC_NO, DI.DOC_DESCRIPTION, DC.MAIL_FROM, DC.MAIL_RECEIPT_DATE " +
                         "FROM DOC_CORRESPONDENCE DC INNER JOIN DOC_INFO DI ON DI.IDOC_ID = DC.IDOC_ID ORDER BY DC.CORR_ID DESC"), false);
                     if (dtPick == null) return 0;
                     iParentCorrID = Int(dtPick.Rows[0]["CORR_ID"]);
@@ -219,7 +219,7 @@ namespace Document
         {
             try
             {
-                rbSent = Db.I(oTools, "SELECT COUNT(*) FROM CORRESPONDENCE_RECIPIENTS CR INNER JOIN DOC_CORRESPONDENCE DC ON DC.CORR_ID = CR.CORR_ID WHERE DC.IDOC_ID = @p0", iDocID) > 0;
+                rbSent = Db.ScalarInt(oTools, "SELECT COUNT(*) FROM CORRESPONDENCE_RECIPIENTS CR INNER JOIN DOC_CORRESPONDENCE DC ON DC.CORR_ID = CR.CORR_ID WHERE DC.IDOC_ID = @p0", iDocID) > 0;
                 return 1;
             }
             catch (Exception ex) { return Db.Fail(oTools, ex, ref rsErr, "CheckCorresSentForReview", "Document"); }
@@ -228,7 +228,7 @@ namespace Document
         /// <summary>True when the user is among the correspondence's addressees (MAIL_TO) or its sender.</summary>
         public bool CheckUserinToCcUsers(int iDocID, string sLoginName)
         {
-            DataTable dt = Db.Q(oTools, "SELECT MAIL_TO, MAIL_FROM FROM DOC_CORRESPONDENCE WHERE IDOC_ID = @p0", iDocID);
+            DataTable dt = Db.Query(oTools, "SELECT MAIL_TO, MAIL_FROM FROM DOC_CORRESPONDENCE WHERE IDOC_ID = @p0", iDocID);
             return dt.Rows.Cast<DataRow>().Any(dr => (Str(dr["MAIL_TO"]) + ";" + Str(dr["MAIL_FROM"])).Split(';', ',').Any(s => string.Equals(s.Trim(), sLoginName, StringComparison.OrdinalIgnoreCase)));
         }
         #endregion
@@ -242,8 +242,8 @@ namespace Document
         {
             try
             {
-                DataTable dt = StandInForm.Pick("Documents", Db.Q(oTools, SelPick + "ORDER BY DI.DOC_NO"), bMulti);
-                roDs = Db.Ds(dt ?? new DataTable());
+                DataTable dt = StandInForm.Pick("Documents", Db.Query(oTools, SelPick + "ORDER BY DI.DOC_NO"), bMulti);
+                roDs = Db.AsDataSet(dt ?? new DataTable());
                 return dt == null ? 0 : 1;
             }
             catch (Exception ex) { return Db.Fail(oTools, ex, ref rsErr, "Get_Documents", "Document"); }
@@ -254,8 +254,8 @@ namespace Document
         {
             try
             {
-                DataTable dt = StandInForm.Pick("Documents of " + sOrderNo, Db.Q(oTools, SelPick + "INNER JOIN ORDER_MASTER OM ON OM.ORDER_ID = DI.ORDER_ID WHERE OM.ORDER_NO = @p0 ORDER BY DI.DOC_NO", sOrderNo), !bFromTimesheet);
-                roDs = Db.Ds(dt ?? new DataTable());
+                DataTable dt = StandInForm.Pick("Documents of " + sOrderNo, Db.Query(oTools, SelPick + "INNER JOIN ORDER_MASTER OM ON OM.ORDER_ID = DI.ORDER_ID WHERE OM.ORDER_NO = @p0 ORDER BY DI.DOC_NO", sOrderNo), !bFromTimesheet);
+                roDs = Db.AsDataSet(dt ?? new DataTable());
                 return dt == null ? 0 : 1;
             }
             catch (Exception ex) { return Db.Fail(oTools, ex, ref rsErr, "Get_Documents", "Document"); }
@@ -266,8 +266,8 @@ namespace Document
         {
             try
             {
-                DataTable dt = StandInForm.Pick("Correspondence", Db.Q(oTools, SelPick + "WHERE DC.CORR_ID IS NOT NULL ORDER BY DI.DOC_NO"), true);
-                roDs = Db.Ds(dt ?? new DataTable());
+                DataTable dt = StandInForm.Pick("Correspondence", Db.Query(oTools, SelPick + "WHERE DC.CORR_ID IS NOT NULL ORDER BY DI.DOC_NO"), true);
+                roDs = Db.AsDataSet(dt ?? new DataTable());
                 return dt == null ? 0 : 1;
             }
             catch (Exception ex) { return Db.Fail(oTools, ex, ref rsErr, "Get_Documents", "Document"); }
@@ -280,8 +280,8 @@ namespace Document
         {
             try
             {
-                riSeriesID = Db.I(oTools, "SELECT REVISION_SERIES_ID FROM DP_LEVEL_DOC WHERE GENO_KEY = @p0", iGenoKey);
-                roDs = Db.Ds(Db.Q(oTools, "SELECT *, REV_SERIES_ID AS REVISION_SERIES_ID FROM REV_SERIES_DTL_MSTR WHERE REV_SERIES_ID = @p0 ORDER BY INTERNAL_REV_NO", riSeriesID));
+                riSeriesID = Db.ScalarInt(oTools, "SELECT REVISION_SERIES_ID FROM DP_LEVEL_DOC WHERE GENO_KEY = @p0", iGenoKey);
+                roDs = Db.AsDataSet(Db.Query(oTools, "SELECT *, REV_SERIES_ID AS REVISION_SERIES_ID FROM REV_SERIES_DTL_MSTR WHERE REV_SERIES_ID = @p0 ORDER BY INTERNAL_REV_NO", riSeriesID));
                 return 1;
             }
             catch (Exception ex) { return Db.Fail(oTools, ex, ref rsErr, "GetGenealogyRevisionSeries", "Document"); }
@@ -293,7 +293,7 @@ namespace Document
             string sErr = string.Empty;
             try
             {
-                roDs = Db.Ds(Db.Q(oTools, "SELECT *, REV_SERIES_ID AS REVISION_SERIES_ID FROM REV_SERIES_DTL_MSTR WHERE REV_SERIES_ID = (SELECT MIN(REV_SERIES_ID) FROM REV_SERIES_HDR_MST) ORDER BY INTERNAL_REV_NO"));
+                roDs = Db.AsDataSet(Db.Query(oTools, "SELECT *, REV_SERIES_ID AS REVISION_SERIES_ID FROM REV_SERIES_DTL_MSTR WHERE REV_SERIES_ID = (SELECT MIN(REV_SERIES_ID) FROM REV_SERIES_HDR_MST) ORDER BY INTERNAL_REV_NO"));
                 return 1;
             }
             catch (Exception ex) { return Db.Fail(oTools, ex, ref sErr, "DefaultRevisionSeries", "Document"); }
@@ -304,7 +304,7 @@ namespace Document
         {
             try
             {
-                roDs = Db.Ds(Db.Q(oTools, "SELECT DISTINCT FI.FILE_TYPE FROM DOC_INFO DI INNER JOIN FILE_INDEX FI ON FI.FILE_ID = DI.FILE_ID WHERE DI.GENO_KEY = @p0 AND FI.FILE_TYPE IS NOT NULL", iObjectID));
+                roDs = Db.AsDataSet(Db.Query(oTools, "SELECT DISTINCT FI.FILE_TYPE FROM DOC_INFO DI INNER JOIN FILE_INDEX FI ON FI.FILE_ID = DI.FILE_ID WHERE DI.GENO_KEY = @p0 AND FI.FILE_TYPE IS NOT NULL", iObjectID));
                 return 1;
             }
             catch (Exception ex) { return Db.Fail(oTools, ex, ref rsErr, "GetRestrictedFileTypes", "Document"); }
@@ -322,7 +322,7 @@ namespace Document
         /// <summary>Removes the association of a child document's file from its parent document.</summary>
         public int DelinkDocument(int iParentID, int iChildID, int iParentRevNo, int iChildRevNo, ref string rsErr)
         {
-            try { Db.X(oTools, "DELETE FROM DOC_INFO_ASSO WHERE LINK_OBJECT_ID = @p0 AND FILE_ID = @p1", iParentID, Int(DocRowOrThrow(iChildID)["FILE_ID"])); return 1; }
+            try { Db.Execute(oTools, "DELETE FROM DOC_INFO_ASSO WHERE LINK_OBJECT_ID = @p0 AND FILE_ID = @p1", iParentID, Int(DocRowOrThrow(iChildID)["FILE_ID"])); return 1; }
             catch (Exception ex) { return Db.Fail(oTools, ex, ref rsErr, "DelinkDocument", "Document"); }
         }
 
@@ -337,13 +337,13 @@ namespace Document
                 rbAdded = false;
                 if (oDsSelected == null || oDsSelected.Tables.Count == 0 || oDsSelected.Tables[0].Rows.Count == 0) return 0;
                 DataRow drSource = DocRowOrThrow(RowDocID(oDsSelected.Tables[0].Rows[0]));
-                DataTable dt = StandInForm.Pick("Reference documents of " + drSource["DOC_NO"], Db.Q(oTools, SelPick + "WHERE DI.ORDER_ID IS @p0 AND DI.IDOC_ID <> @p1 ORDER BY DI.DOC_NO",
+                DataTable dt = StandInForm.Pick("Reference documents of " + drSource["DOC_NO"], Db.Query(oTools, SelPick + "WHERE DI.ORDER_ID IS @p0 AND DI.IDOC_ID <> @p1 ORDER BY DI.DOC_NO",
                     drSource["ORDER_ID"], drSource["IDOC_ID"]), true);
                 if (dt == null) return 1;
                 foreach (DataRow dr in dt.Rows)
                 {
                     DataRow drFrom = eType == ReferenceAddType.Outgoing ? dr : drSource, drTo = eType == ReferenceAddType.Outgoing ? drSource : dr;
-                    Db.X(oTools, "INSERT INTO DOC_REF_DOC (IDOC_ID, DOC_INT_REV_NO, REF_IDOC_ID) VALUES (@p0, @p1, @p2)", Int(drFrom["IDOC_ID"]), Int(drFrom["INT_REV_NO"], 0), Int(drTo["IDOC_ID"]));
+                    Db.Execute(oTools, "INSERT INTO DOC_REF_DOC (IDOC_ID, DOC_INT_REV_NO, REF_IDOC_ID) VALUES (@p0, @p1, @p2)", Int(drFrom["IDOC_ID"]), Int(drFrom["INT_REV_NO"], 0), Int(drTo["IDOC_ID"]));
                     rbAdded = true;
                 }
                 return 1;
@@ -354,7 +354,7 @@ namespace Document
         /// <summary>Removes a reference (DOC_REF_DOC row) from the document.</summary>
         public int RemoveReferencedDocument(int iRefDocID, int iRefRevNo, int iDocID, int iDocRevNo, ref string rsErr)
         {
-            try { Db.X(oTools, "DELETE FROM DOC_REF_DOC WHERE IDOC_ID = @p0 AND DOC_INT_REV_NO = @p1", iRefDocID, iRefRevNo); return 1; }
+            try { Db.Execute(oTools, "DELETE FROM DOC_REF_DOC WHERE IDOC_ID = @p0 AND DOC_INT_REV_NO = @p1", iRefDocID, iRefRevNo); return 1; }
             catch (Exception ex) { return Db.Fail(oTools, ex, ref rsErr, "RemoveReferencedDocument", "Document"); }
         }
         #endregion

@@ -20,7 +20,7 @@ namespace Document
         public int GetAssociatedSchema(out DataSet roDs, out string rsErr)
         {
             rsErr = string.Empty; roDs = new DataSet();
-            try { roDs = Db.Ds(Db.Q(oTools, "SELECT * FROM DOC_INFO_ASSO WHERE 1 = 0")); return 1; }
+            try { roDs = Db.AsDataSet(Db.Query(oTools, "SELECT * FROM DOC_INFO_ASSO WHERE 1 = 0")); return 1; }
             catch (Exception ex) { return Db.Fail(oTools, ex, ref rsErr, "GetAssociatedSchema", "Document"); }
         }
 
@@ -41,7 +41,7 @@ namespace Document
         /// <summary>An association: the file is attached to the document (LINK_OBJECT_ID) at its current version.</summary>
         private void Attach(int iDocID, int iFileID, int iAssoType, string sPurpose = null)
         {
-            Db.X(oTools, "INSERT INTO DOC_INFO_ASSO (LINK_OBJECT_ID, FILE_ID, ASSOCIATION_TYPE, LINK_OBJECT_VER_NO, ASSOC_PURPOSE) VALUES (@p0, @p1, @p2, @p3, @p4)",
+            Db.Execute(oTools, "INSERT INTO DOC_INFO_ASSO (LINK_OBJECT_ID, FILE_ID, ASSOCIATION_TYPE, LINK_OBJECT_VER_NO, ASSOC_PURPOSE) VALUES (@p0, @p1, @p2, @p3, @p4)",
                 iDocID, iFileID, iAssoType, Int(DocRowOrThrow(iDocID)["VERSION_NO"], 1), sPurpose);
         }
 
@@ -66,7 +66,7 @@ namespace Document
         {
             try
             {
-                Db.X(oTools, "DELETE FROM DOC_INFO_ASSO WHERE LINK_OBJECT_ID = @p0 AND FILE_ID = @p1 AND ASSOCIATION_TYPE = @p2", iDocID, iAssociatedID, iAssoType);
+                Db.Execute(oTools, "DELETE FROM DOC_INFO_ASSO WHERE LINK_OBJECT_ID = @p0 AND FILE_ID = @p1 AND ASSOCIATION_TYPE = @p2", iDocID, iAssociatedID, iAssoType);
                 return 1;
             }
             catch (Exception ex) { return Db.Fail(oTools, ex, ref rsErr, "RemoveAssoicatedDocument", "Document"); }
@@ -75,7 +75,7 @@ namespace Document
         /// <summary>The FILE_ID of an associated file: iAssociatedID is its FILE_ID, checked against the document's associations when iDocID is given.</summary>
         private int AssoFileID(int iDocID, int iAssociatedID)
         {
-            if (Db.I(oTools, "SELECT COUNT(*) FROM DOC_INFO_ASSO WHERE FILE_ID = @p0" + (iDocID > 0 ? " AND LINK_OBJECT_ID = @p1" : ""), iAssociatedID, iDocID) == 0)
+            if (Db.ScalarInt(oTools, "SELECT COUNT(*) FROM DOC_INFO_ASSO WHERE FILE_ID = @p0" + (iDocID > 0 ? " AND LINK_OBJECT_ID = @p1" : ""), iAssociatedID, iDocID) == 0)
                 throw new Exception("The associated file " + iAssociatedID + " does not exist.");
             return iAssociatedID;
         }
@@ -109,7 +109,7 @@ namespace Document
         {
             try
             {
-                DataTable dt = Db.Q(oTools, "SELECT FILE_ID FROM DOC_INFO_ASSO WHERE LINK_OBJECT_ID = @p0 AND ASSOCIATION_TYPE IN (@p1, @p2, @p3)", iDocID,
+                DataTable dt = Db.Query(oTools, "SELECT FILE_ID FROM DOC_INFO_ASSO WHERE LINK_OBJECT_ID = @p0 AND ASSOCIATION_TYPE IN (@p1, @p2, @p3)", iDocID,
                     (int)NucleusEnumerators.Document.AssociationType.COMMENT, (int)NucleusEnumerators.Document.AssociationType.CLIENTCOMMENT, (int)NucleusEnumerators.Document.AssociationType.SQUADCHECKCOMMENT);
                 if (dt.Rows.Count == 0) { rsErr = "The document has no comments."; return -1; }
                 foreach (DataRow dr in dt.Rows)
@@ -131,7 +131,7 @@ namespace Document
             var dt = new DataTable("Table");
             foreach (string s in new[] { "GENO_KEY", "ORDER_ID", "PARENT_DOC_ID", "ATTACHMENT_COUNT", "ASSOCATION_TYPE" }) dt.Columns.Add(s, typeof(int));
             foreach (string s in new[] { "ORDER_NO", "CLIENT_REF_NO", "PARENT_DOC_NO", "ASSO_DOC_NO", "ASSO_DOC_DESC", "FILE_PATH" }) dt.Columns.Add(s, typeof(string));
-            roDs = Db.Ds(dt);
+            roDs = Db.AsDataSet(dt);
             return 1;
         }
 
@@ -159,8 +159,8 @@ namespace Document
                 foreach (DataRow dr in roDs.Tables[0].Rows)
                 {
                     int iRev = dr.Table.Columns.Contains("DOC_INT_REV_NO") ? Int(dr["DOC_INT_REV_NO"], 0) : 0;
-                    if (iOperation == 0) Db.X(oTools, "INSERT INTO DOC_REF_DOC (IDOC_ID, DOC_INT_REV_NO) VALUES (@p0, @p1)", RowDocID(dr), iRev);
-                    else Db.X(oTools, "DELETE FROM DOC_REF_DOC WHERE IDOC_ID = @p0 AND DOC_INT_REV_NO = @p1", RowDocID(dr), iRev);
+                    if (iOperation == 0) Db.Execute(oTools, "INSERT INTO DOC_REF_DOC (IDOC_ID, DOC_INT_REV_NO) VALUES (@p0, @p1)", RowDocID(dr), iRev);
+                    else Db.Execute(oTools, "DELETE FROM DOC_REF_DOC WHERE IDOC_ID = @p0 AND DOC_INT_REV_NO = @p1", RowDocID(dr), iRev);
                 }
                 return 1;
             }
@@ -176,7 +176,7 @@ namespace Document
             {
                 DataRow dr = DocRow(iDocID);
                 if (dr == null || !string.Equals(Str(dr["COUT_BY"]), oTools.LoginName, StringComparison.OrdinalIgnoreCase)) continue;
-                Db.X(oTools, "UPDATE FILE_INDEX SET COUT_BY = NULL, COUT_ON = NULL, COUT_PATH = NULL WHERE FILE_ID = @p0", Int(dr["FILE_ID"]));
+                Db.Execute(oTools, "UPDATE FILE_INDEX SET COUT_BY = NULL, COUT_ON = NULL, COUT_PATH = NULL WHERE FILE_ID = @p0", Int(dr["FILE_ID"]));
             }
         }
 
@@ -188,7 +188,7 @@ namespace Document
             {
                 frm.ShowDialog();
                 if (frm.iAssignSuccess != 1) return 0;
-                Db.X(oTools, "UPDATE DOC_INFO SET DOC_WF_TEAM_ID = @p0 WHERE IDOC_ID = @p1", frm.iWorkFlowTeamID, iDocID);
+                Db.Execute(oTools, "UPDATE DOC_INFO SET DOC_WF_TEAM_ID = @p0 WHERE IDOC_ID = @p1", frm.iWorkFlowTeamID, iDocID);
                 return 1;
             }
         }
@@ -197,7 +197,7 @@ namespace Document
         public int GetDocumentWorkspaceData(int iDocID, ref DataSet roDs, out string rsErr)
         {
             rsErr = string.Empty;
-            try { roDs = Db.Ds(Db.Q(oTools, "SELECT * FROM WBS_OBJECTS WHERE OBJECT_ID = @p0 AND OBJECT_TYPE = @p1", iDocID, (int)Enumerators.Objects.Document)); return 1; }
+            try { roDs = Db.AsDataSet(Db.Query(oTools, "SELECT * FROM WBS_OBJECTS WHERE OBJECT_ID = @p0 AND OBJECT_TYPE = @p1", iDocID, (int)Enumerators.Objects.Document)); return 1; }
             catch (Exception ex) { return Db.Fail(oTools, ex, ref rsErr, "GetDocumentWorkspaceData", "Document"); }
         }
 
@@ -207,7 +207,7 @@ namespace Document
         {
             try
             {
-                roDs = Db.Ds(Db.Q(oTools, "SELECT * FROM WBS_OBJECTS WHERE OBJECT_TYPE = @p0", (int)Enumerators.Objects.Document));
+                roDs = Db.AsDataSet(Db.Query(oTools, "SELECT * FROM WBS_OBJECTS WHERE OBJECT_TYPE = @p0", (int)Enumerators.Objects.Document));
                 return 1;
             }
             catch (Exception ex) { return Db.Fail(oTools, ex, ref rsErr, "GetDocumentWorkspaceData", "Document"); }
@@ -222,12 +222,12 @@ namespace Document
             try
             {
                 DataRow dr = DocRowOrThrow(iDocID);
-                DataTable dtTasks = Db.Q(oTools, "SELECT TASK_ID FROM WBS_OBJECTS WHERE OBJECT_ID = @p0 AND OBJECT_TYPE = @p1", iDocID, (int)Enumerators.Objects.Document);
+                DataTable dtTasks = Db.Query(oTools, "SELECT TASK_ID FROM WBS_OBJECTS WHERE OBJECT_ID = @p0 AND OBJECT_TYPE = @p1", iDocID, (int)Enumerators.Objects.Document);
                 if (dtTasks.Rows.Count == 0) return 0;
                 if (bPrompt && MessageBox.Show("Send " + dr["DOC_NO"] + " on its task?", oTools.ApplicationName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
                     return 0;
-                int iMsgID = Db.I(oTools, "SELECT IFNULL(MAX(CAST(MESSAGE_ID AS INTEGER)), 0) + 1 FROM MESSAGE_QUEUE");
-                Db.X(oTools, "INSERT INTO MESSAGE_QUEUE (MESSAGE_ID, LOGIN_NAME, SUBJECT, POPUP_MESSAGE, POPUP_STATUS, DISPLAY_MODE) VALUES (@p0, @p1, @p2, @p3, 0, 0)",
+                int iMsgID = Db.ScalarInt(oTools, "SELECT IFNULL(MAX(CAST(MESSAGE_ID AS INTEGER)), 0) + 1 FROM MESSAGE_QUEUE");
+                Db.Execute(oTools, "INSERT INTO MESSAGE_QUEUE (MESSAGE_ID, LOGIN_NAME, SUBJECT, POPUP_MESSAGE, POPUP_STATUS, DISPLAY_MODE) VALUES (@p0, @p1, @p2, @p3, 0, 0)",
                     iMsgID.ToString(), Str(dr["CREATED_BY"]), "Document " + dr["DOC_NO"],
                     oTools.LoginName + " sent the document " + dr["DOC_NO"] + " on task " + dtTasks.Rows[0]["TASK_ID"] + ".");
                 return 1;

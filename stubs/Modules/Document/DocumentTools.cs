@@ -50,7 +50,7 @@ namespace Document
         /// <summary>The document's row (DOC_INFO with its file's name, vault path and checked-out user), or null.</summary>
         internal DataRow DocRow(int iDocID)
         {
-            DataTable dt = Db.Q(oTools, SelDoc + "WHERE DI.IDOC_ID = @p0", iDocID);
+            DataTable dt = Db.Query(oTools, SelDoc + "WHERE DI.IDOC_ID = @p0", iDocID);
             return dt.Rows.Count > 0 ? dt.Rows[0] : null;
         }
 
@@ -80,10 +80,10 @@ namespace Document
         /// <summary>Stores a local file in the vault as a new FILE_INDEX row; returns its FILE_ID.</summary>
         internal int NewFile(string sLocalPath)
         {
-            int iFileID = Db.I(oTools, "SELECT IFNULL(MAX(FILE_ID), 0) + 1 FROM FILE_INDEX");
+            int iFileID = Db.ScalarInt(oTools, "SELECT IFNULL(MAX(FILE_ID), 0) + 1 FROM FILE_INDEX");
             string sName = Path.GetFileName(sLocalPath), sVault = VaultName(iFileID, sName, null);
             Db.Srv(oTools).PutFile(sLocalPath, sVault);
-            Db.X(oTools, "INSERT INTO FILE_INDEX (FILE_ID, ORIGINAL_F_NAME, VAULT_PATH, FILE_TYPE, DOC_TYPE, FILE_UPLOADED_ON) VALUES (@p0, @p1, @p2, @p3, 1, @p4)",
+            Db.Execute(oTools, "INSERT INTO FILE_INDEX (FILE_ID, ORIGINAL_F_NAME, VAULT_PATH, FILE_TYPE, DOC_TYPE, FILE_UPLOADED_ON) VALUES (@p0, @p1, @p2, @p3, 1, @p4)",
                 iFileID, sName, sVault, Path.GetExtension(sLocalPath).ToUpperInvariant(), DateTime.Now);
             return iFileID;
         }
@@ -91,7 +91,7 @@ namespace Document
         /// <summary>Copies a vault file out to a local file path; throws when the vault has no such file.</summary>
         internal string GetFileTo(int iFileID, string sTarget)
         {
-            DataTable dt = Db.Q(oTools, "SELECT ORIGINAL_F_NAME, VAULT_PATH FROM FILE_INDEX WHERE FILE_ID = @p0", iFileID);
+            DataTable dt = Db.Query(oTools, "SELECT ORIGINAL_F_NAME, VAULT_PATH FROM FILE_INDEX WHERE FILE_ID = @p0", iFileID);
             if (dt.Rows.Count == 0) throw new Exception("The file " + iFileID + " is not in the vault.");
             string sName = Str(dt.Rows[0]["ORIGINAL_F_NAME"]);
             if (Directory.Exists(sTarget) || sTarget.EndsWith(Path.DirectorySeparatorChar.ToString()) || sTarget.EndsWith("\\"))
@@ -128,7 +128,7 @@ namespace Document
         /// <summary>An OPERATION_LOG row of a document (OBJECT_TYPE 0) as the operation log report reads it: 6 check in, 7 check out.</summary>
         private void Log(int iDocID, DataRow dr, int iOperation)
         {
-            Db.X(oTools, "INSERT INTO OPERATION_LOG (LOGIN_NAME, OBJECT_ID, OBJECT_TYPE, OPERATION_TYPE, LOG_TIME, DESCRIPTION, REVISION_NO, VERSION_NO) VALUES (@p0, @p1, 0, @p2, @p3, @p4, @p5, @p6)",
+            Db.Execute(oTools, "INSERT INTO OPERATION_LOG (LOGIN_NAME, OBJECT_ID, OBJECT_TYPE, OPERATION_TYPE, LOG_TIME, DESCRIPTION, REVISION_NO, VERSION_NO) VALUES (@p0, @p1, 0, @p2, @p3, @p4, @p5, @p6)",
                 oTools.LoginName, iDocID, iOperation, DateTime.Now, Str(dr["ORIGINAL_F_NAME"]), Int(dr["INT_REV_NO"], 0), Int(dr["VERSION_NO"], 1));
         }
 
@@ -140,19 +140,19 @@ namespace Document
         internal int NewDocument(string sFile, int iGenoKey, int iOrderID, string sDocNo, string sDescr, int iFolderID, DataSet oDsInherit)
         {
             int iFileID = string.IsNullOrEmpty(sFile) ? -1 : NewFile(sFile);
-            int iDocID = Db.I(oTools, "SELECT IFNULL(MAX(IDOC_ID), 0) + 1 FROM DOC_INFO");
+            int iDocID = Db.ScalarInt(oTools, "SELECT IFNULL(MAX(IDOC_ID), 0) + 1 FROM DOC_INFO");
             if (string.IsNullOrEmpty(sDocNo)) sDocNo = "DOC-" + iDocID.ToString("00000");
             if (string.IsNullOrEmpty(sDescr)) sDescr = string.IsNullOrEmpty(sFile) ? sDocNo : Path.GetFileNameWithoutExtension(sFile);
             // Without a project given, the document belongs to the project of its level or of the nearest level above it (ORDER_MASTER.GENO_KEY).
             if (iOrderID <= 0) iOrderID = Db.ProjectOfLevel(oTools, iGenoKey);
-            Db.X(oTools, "INSERT INTO DOC_INFO (IDOC_ID, FILE_ID, GENO_KEY, ORDER_ID, DOC_NO, DOC_DESCRIPTION, INT_REV_NO, REV_NO_VALUE, VERSION_NO, DOC_STATUS, " +
+            Db.Execute(oTools, "INSERT INTO DOC_INFO (IDOC_ID, FILE_ID, GENO_KEY, ORDER_ID, DOC_NO, DOC_DESCRIPTION, INT_REV_NO, REV_NO_VALUE, VERSION_NO, DOC_STATUS, " +
                 "CREATED_BY, CREATED_ON, LAST_EDITED_BY, LAST_EDITED_ON) VALUES (@p0, @p1, @p2, @p3, @p4, @p5, 0, '0', 1, @p6, @p7, @p8, @p7, @p8)",
                 iDocID, iFileID, iGenoKey, iOrderID, sDocNo, sDescr, (int)DocumentStatus.In_Work, oTools.LoginName, DateTime.Now);
-            int iSeries = Db.I(oTools, "SELECT REVISION_SERIES_ID FROM DP_LEVEL_DOC WHERE GENO_KEY = @p0", iGenoKey);
-            Db.X(oTools, "UPDATE DOC_INFO SET USER_REV_SERIES_ID = @p0, USER_REV_NO_INDEX = 0, USER_REV_NO_VALUE = @p1 WHERE IDOC_ID = @p2", iSeries, RevLabel(iSeries, 0), iDocID);
+            int iSeries = Db.ScalarInt(oTools, "SELECT REVISION_SERIES_ID FROM DP_LEVEL_DOC WHERE GENO_KEY = @p0", iGenoKey);
+            Db.Execute(oTools, "UPDATE DOC_INFO SET USER_REV_SERIES_ID = @p0, USER_REV_NO_INDEX = 0, USER_REV_NO_VALUE = @p1 WHERE IDOC_ID = @p2", iSeries, RevLabel(iSeries, 0), iDocID);
             if (oDsInherit != null && oDsInherit.Tables.Count > 0 && oDsInherit.Tables[0].Columns.Contains("PROPERTY_NAME"))
             {
-                var lCols = new HashSet<string>(Db.Q(oTools, "SELECT * FROM DOC_INFO WHERE 1 = 0").Columns.Cast<DataColumn>().Select(c => c.ColumnName), StringComparer.OrdinalIgnoreCase);
+                var lCols = new HashSet<string>(Db.Query(oTools, "SELECT * FROM DOC_INFO WHERE 1 = 0").Columns.Cast<DataColumn>().Select(c => c.ColumnName), StringComparer.OrdinalIgnoreCase);
                 foreach (DataRow dr in oDsInherit.Tables[0].Rows)
                 {
                     string sCol = Str(dr["PROPERTY_NAME"]), sKey = oDsInherit.Tables[0].Columns.Contains("PROPERTY_KEY_VALUE") ? Str(dr["PROPERTY_KEY_VALUE"]) : "";
@@ -160,11 +160,11 @@ namespace Document
                     if (sCol == "ORDER_NO") { sCol = "ORDER_ID"; sVal = sKey; }
                     else if (sCol == "GENEALOGY_STRING") { sCol = "GENO_KEY"; sVal = sKey; }
                     if (sCol == "IDOC_ID" || sCol == "FILE_ID" || !lCols.Contains(sCol) || sVal.Length == 0) continue;
-                    Db.X(oTools, "UPDATE DOC_INFO SET " + sCol + " = @p0 WHERE IDOC_ID = @p1", sVal, iDocID);
+                    Db.Execute(oTools, "UPDATE DOC_INFO SET " + sCol + " = @p0 WHERE IDOC_ID = @p1", sVal, iDocID);
                 }
             }
             if (iFolderID > 0)
-                Db.X(oTools, "INSERT INTO EXPLORER_FOLDER_OBJECTS (FOLDER_ID, OBJECT_ID, OBJECT_TYPE, ADDED_BY, ADDED_ON) VALUES (@p0, @p1, @p2, @p3, @p4)",
+                Db.Execute(oTools, "INSERT INTO EXPLORER_FOLDER_OBJECTS (FOLDER_ID, OBJECT_ID, OBJECT_TYPE, ADDED_BY, ADDED_ON) VALUES (@p0, @p1, @p2, @p3, @p4)",
                     iFolderID, iDocID, (int)Enumerators.Objects.Document, oTools.LoginName, DateTime.Now);
             return iDocID;
         }
@@ -172,7 +172,7 @@ namespace Document
         /// <summary>The revision label of index iIndex in the series (REV_SERIES_DTL_MSTR.EXTERNAL_REV_NO), else the index itself.</summary>
         private string RevLabel(int iSeries, int iIndex)
         {
-            object o = Db.S(oTools, "SELECT EXTERNAL_REV_NO FROM REV_SERIES_DTL_MSTR WHERE REV_SERIES_ID = @p0 AND INTERNAL_REV_NO = @p1", iSeries, iIndex);
+            object o = Db.Scalar(oTools, "SELECT EXTERNAL_REV_NO FROM REV_SERIES_DTL_MSTR WHERE REV_SERIES_ID = @p0 AND INTERNAL_REV_NO = @p1", iSeries, iIndex);
             return o == null || o == DBNull.Value || o.ToString().Length == 0 ? iIndex.ToString() : o.ToString();
         }
 
@@ -189,7 +189,7 @@ namespace Document
         {
             try
             {
-                roDs = Db.Ds(Db.Q(oTools, SelDoc + "WHERE DI.IDOC_ID = @p0", iDocID));
+                roDs = Db.AsDataSet(Db.Query(oTools, SelDoc + "WHERE DI.IDOC_ID = @p0", iDocID));
                 if (roDs.Tables[0].Rows.Count == 0) { rsErr = "The document " + iDocID + " does not exist."; return 0; }
                 return 1;
             }
@@ -205,8 +205,8 @@ namespace Document
             try
             {
                 var lIds = oDsInput == null || oDsInput.Tables.Count == 0 ? new List<int>() : oDsInput.Tables[0].Rows.Cast<DataRow>().Select(RowDocID).Where(i => i > 0).Distinct().ToList();
-                DataTable dt = Db.Q(oTools, SelDoc + "WHERE DI.IDOC_ID IN (" + (lIds.Count == 0 ? "-1" : string.Join(",", lIds)) + ")");
-                roDs = Db.Ds(dt);
+                DataTable dt = Db.Query(oTools, SelDoc + "WHERE DI.IDOC_ID IN (" + (lIds.Count == 0 ? "-1" : string.Join(",", lIds)) + ")");
+                roDs = Db.AsDataSet(dt);
                 return 1;
             }
             catch (Exception ex) { return Db.Fail(oTools, ex, ref rsErr, "Get_DocumentDetails", "Document"); }
@@ -236,7 +236,7 @@ namespace Document
         /// <summary>The document's DOC_STATUS, or -1.</summary>
         public int GetDocStatus(int iDocID, ref string rsErr)
         {
-            try { return Db.I(oTools, "SELECT DOC_STATUS FROM DOC_INFO WHERE IDOC_ID = @p0", iDocID); }
+            try { return Db.ScalarInt(oTools, "SELECT DOC_STATUS FROM DOC_INFO WHERE IDOC_ID = @p0", iDocID); }
             catch (Exception ex) { return Db.Fail(oTools, ex, ref rsErr, "GetDocStatus", "Document"); }
         }
 
@@ -245,9 +245,9 @@ namespace Document
         {
             try
             {
-                return Db.I(oTools, "SELECT COUNT(*) FROM WBS_OBJECTS WHERE OBJECT_ID = @p0 AND OBJECT_TYPE = @p1", iDocID, (int)Enumerators.Objects.Document) > 0
+                return Db.ScalarInt(oTools, "SELECT COUNT(*) FROM WBS_OBJECTS WHERE OBJECT_ID = @p0 AND OBJECT_TYPE = @p1", iDocID, (int)Enumerators.Objects.Document) > 0
                     || IsDocLinkedToOtherTransmittal(iDocID, ref rsErr) == 1
-                    || Db.I(oTools, "SELECT COUNT(*) FROM PART_DOCUMENTS WHERE IDOC_ID = @p0", iDocID) > 0;
+                    || Db.ScalarInt(oTools, "SELECT COUNT(*) FROM PART_DOCUMENTS WHERE IDOC_ID = @p0", iDocID) > 0;
             }
             catch (Exception ex) { Db.Fail(oTools, ex, ref rsErr, "IsDocLinkedToOtherObjects", "Document"); return false; }
         }
@@ -255,7 +255,7 @@ namespace Document
         /// <summary>1 when the document is on a transmittal, 0 when not, -1 on failure.</summary>
         public int IsDocLinkedToOtherTransmittal(int iDocID, ref string rsErr)
         {
-            try { return Db.I(oTools, "SELECT COUNT(*) FROM TRANS_DOC_DET WHERE IDOC_ID = @p0", iDocID) > 0 ? 1 : 0; }
+            try { return Db.ScalarInt(oTools, "SELECT COUNT(*) FROM TRANS_DOC_DET WHERE IDOC_ID = @p0", iDocID) > 0 ? 1 : 0; }
             catch (Exception ex) { return Db.Fail(oTools, ex, ref rsErr, "IsDocLinkedToOtherTransmittal", "Document"); }
         }
 
@@ -266,7 +266,7 @@ namespace Document
             {
                 var oSec = new WSecurity.CSecurity(ref oTools);
                 string sErr = string.Empty;
-                foreach (DataRow dr in Db.Q(oTools, "SELECT GENO_KEY FROM GENEALOGY WHERE OBJECT = @p0", (int)Enumerators.Objects.Document).Rows)
+                foreach (DataRow dr in Db.Query(oTools, "SELECT GENO_KEY FROM GENEALOGY WHERE OBJECT = @p0", (int)Enumerators.Objects.Document).Rows)
                     if (oSec.SM_CheckGenealogySecurity(NucleusEnumerators.Nucleus_Objects.Document, Int(dr["GENO_KEY"]), sLoginName, WSecurity.CSecurity.SecurityAccess.Add, ref sErr))
                         return 1;
                 rsErr = "You may not add documents to any level." + (sErr.Length > 0 ? " " + sErr : "");
@@ -284,7 +284,7 @@ namespace Document
             string sErr = string.Empty;
             try
             {
-                bool bNeeds = Db.I(oTools, "SELECT COUNT(*) FROM DP_LEVEL_PROJECT WHERE GENO_KEY = @p0", iGenoKey) > 0;
+                bool bNeeds = Db.ScalarInt(oTools, "SELECT COUNT(*) FROM DP_LEVEL_PROJECT WHERE GENO_KEY = @p0", iGenoKey) > 0;
                 DataRow dr = DocRow(oTools.iDOCID_COPY);
                 riFlag = bNeeds && (dr == null || Int(dr["ORDER_ID"]) <= 0) ? 1 : 0;
                 return 1;
@@ -298,7 +298,7 @@ namespace Document
             string sErr = string.Empty;
             try
             {
-                DataTable dt = Db.Q(oTools, "SELECT GENO_CORRES, CORR_SOURCE FROM DP_LEVEL_DOC WHERE GENO_KEY = @p0", iGenoKey);
+                DataTable dt = Db.Query(oTools, "SELECT GENO_CORRES, CORR_SOURCE FROM DP_LEVEL_DOC WHERE GENO_KEY = @p0", iGenoKey);
                 rbIncoming = dt.Rows.Count > 0 && Int(dt.Rows[0]["GENO_CORRES"], 0) > 0 && Int(dt.Rows[0]["CORR_SOURCE"], 0) == 0;
                 return (int)Enumerators.EntLayer.NoErrors;
             }
@@ -344,10 +344,10 @@ namespace Document
                 if (MessageBox.Show("Check out " + dr["DOC_NO"] + " (" + dr["ORIGINAL_F_NAME"] + ")?", oTools.ApplicationName, MessageBoxButtons.OKCancel, MessageBoxIcon.Question) != DialogResult.OK)
                 { bCheckOutCancelled = true; return 1; }
                 string sLocal = GetFileTo(Int(dr["FILE_ID"]), WorkFolder(iDocID) + Path.DirectorySeparatorChar);
-                Db.X(oTools, "UPDATE FILE_INDEX SET COUT_BY = @p0, COUT_ON = @p1, COUT_PATH = @p2 WHERE FILE_ID = @p3", oTools.LoginName, DateTime.Now, WorkFolder(iDocID), Int(dr["FILE_ID"]));
-                Db.X(oTools, "UPDATE DOC_INFO SET LAST_EDITED_BY = @p0, LAST_EDITED_ON = @p1 WHERE IDOC_ID = @p2", oTools.LoginName, DateTime.Now, iDocID);
+                Db.Execute(oTools, "UPDATE FILE_INDEX SET COUT_BY = @p0, COUT_ON = @p1, COUT_PATH = @p2 WHERE FILE_ID = @p3", oTools.LoginName, DateTime.Now, WorkFolder(iDocID), Int(dr["FILE_ID"]));
+                Db.Execute(oTools, "UPDATE DOC_INFO SET LAST_EDITED_BY = @p0, LAST_EDITED_ON = @p1 WHERE IDOC_ID = @p2", oTools.LoginName, DateTime.Now, iDocID);
                 Log(iDocID, dr, 7);
-                roDsWS = Db.Ds(Db.Q(oTools, SelDoc + "WHERE DI.IDOC_ID = @p0", iDocID));
+                roDsWS = Db.AsDataSet(Db.Query(oTools, SelDoc + "WHERE DI.IDOC_ID = @p0", iDocID));
                 try { Open(sLocal, false); } catch { }
                 return 1;
             }
@@ -369,7 +369,7 @@ namespace Document
                 if (!string.Equals(sBy, oTools.LoginName, StringComparison.OrdinalIgnoreCase)) { rsErr = "The document is checked out by " + sBy + "."; return -1; }
                 int iRet = CheckIn(dr, null, ref rsErr);
                 if (iRet == 0) { bCheckOutCancelled = true; iRet = 1; }
-                roDs = Db.Ds(Db.Q(oTools, SelDoc + "WHERE DI.IDOC_ID = @p0", iDocID));
+                roDs = Db.AsDataSet(Db.Query(oTools, SelDoc + "WHERE DI.IDOC_ID = @p0", iDocID));
                 return iRet;
             }
             catch (Exception ex) { return Db.Fail(oTools, ex, ref rsErr, "Check_In_Out", "Document"); }
@@ -404,8 +404,8 @@ namespace Document
             int iFileID = Int(dr["FILE_ID"]);
             string sName = Str(dr["ORIGINAL_F_NAME"]);
             Db.Srv(oTools).PutFile(sFile, VaultName(iFileID, sName, Str(dr["VAULT_PATH"])));
-            Db.X(oTools, "UPDATE FILE_INDEX SET COUT_BY = NULL, COUT_ON = NULL, COUT_PATH = NULL, FILE_UPLOADED_ON = @p0 WHERE FILE_ID = @p1", DateTime.Now, iFileID);
-            Db.X(oTools, "UPDATE DOC_INFO SET VERSION_NO = IFNULL(VERSION_NO, 0) + 1, LAST_EDITED_BY = @p0, LAST_EDITED_ON = @p1 WHERE IDOC_ID = @p2",
+            Db.Execute(oTools, "UPDATE FILE_INDEX SET COUT_BY = NULL, COUT_ON = NULL, COUT_PATH = NULL, FILE_UPLOADED_ON = @p0 WHERE FILE_ID = @p1", DateTime.Now, iFileID);
+            Db.Execute(oTools, "UPDATE DOC_INFO SET VERSION_NO = IFNULL(VERSION_NO, 0) + 1, LAST_EDITED_BY = @p0, LAST_EDITED_ON = @p1 WHERE IDOC_ID = @p2",
                 oTools.LoginName, DateTime.Now, iDocID);
             Log(iDocID, DocRow(iDocID), 6);
             return 1;
@@ -430,9 +430,9 @@ namespace Document
                 foreach (DataRow dr in oDs.Tables[0].Rows)
                 {
                     int iFileID = dr.Table.Columns.Contains("FILE_ID") ? Int(dr["FILE_ID"]) : Int(DocRowOrThrow(RowDocID(dr))["FILE_ID"]);
-                    dtJobs.Merge(Db.Q(oTools, "SELECT FILE_ID, ORIGINAL_F_NAME, @p0 AS CLIENT_FILE_PATH, 2 AS FILE_OPERATION_TYPE, 0 AS TO_BE_WATCHED FROM FILE_INDEX WHERE FILE_ID = @p1", sFolder, iFileID));
+                    dtJobs.Merge(Db.Query(oTools, "SELECT FILE_ID, ORIGINAL_F_NAME, @p0 AS CLIENT_FILE_PATH, 2 AS FILE_OPERATION_TYPE, 0 AS TO_BE_WATCHED FROM FILE_INDEX WHERE FILE_ID = @p1", sFolder, iFileID));
                 }
-                oTools.oIShowObj.ShowDownload(ref oTools, Db.Ds(dtJobs));
+                oTools.oIShowObj.ShowDownload(ref oTools, Db.AsDataSet(dtJobs));
                 return 1;
             }
             catch (Exception ex) { return Db.Fail(oTools, ex, ref rsErr, "CopyOut", "Document"); }
@@ -447,7 +447,7 @@ namespace Document
                 DataTable dt = new DataTable();
                 dt.Columns.Add("FILE_ID", typeof(int));
                 dt.Rows.Add(Int(dr["FILE_ID"]));
-                return CopyOut(Db.Ds(dt), ref rsErr);
+                return CopyOut(Db.AsDataSet(dt), ref rsErr);
             }
             catch (Exception ex) { return Db.Fail(oTools, ex, ref rsErr, "Copy", "Document"); }
         }
@@ -468,9 +468,9 @@ namespace Document
                 string[] a = PickFiles(false, "Replace the file of " + dr["DOC_NO"]);
                 if (a == null) { bReplaceCancelled = true; return 1; }
                 int iFileID = NewFile(a[0]);
-                Db.X(oTools, "UPDATE DOC_INFO SET FILE_ID = @p0, VERSION_NO = IFNULL(VERSION_NO, 0) + 1, LAST_EDITED_BY = @p1, LAST_EDITED_ON = @p2 WHERE IDOC_ID = @p3",
+                Db.Execute(oTools, "UPDATE DOC_INFO SET FILE_ID = @p0, VERSION_NO = IFNULL(VERSION_NO, 0) + 1, LAST_EDITED_BY = @p1, LAST_EDITED_ON = @p2 WHERE IDOC_ID = @p3",
                     iFileID, oTools.LoginName, DateTime.Now, iDocID);
-                roDs = Db.Ds(Db.Q(oTools, SelDoc + "WHERE DI.IDOC_ID = @p0", iDocID));
+                roDs = Db.AsDataSet(Db.Query(oTools, SelDoc + "WHERE DI.IDOC_ID = @p0", iDocID));
                 return 1;
             }
             catch (Exception ex) { return Db.Fail(oTools, ex, ref rsErr, "Replace_Doc", "Document"); }
@@ -488,10 +488,10 @@ namespace Document
                 if (!MayModify(iDocID, ref rsErr)) return -1;
                 if (Str(dr["COUT_BY"]).Length > 0) { rsErr = "The document is checked out by " + dr["COUT_BY"] + "; check it in first."; return -1; }
                 int iRev = Int(dr["INT_REV_NO"], 0);
-                Db.X(oTools, "INSERT INTO DOC_INFO_REV (IDOC_ID, INT_REV_NO, REV_NO_VALUE, FILE_ID, VERSION_NO) VALUES (@p0, @p1, @p2, @p3, @p4)",
+                Db.Execute(oTools, "INSERT INTO DOC_INFO_REV (IDOC_ID, INT_REV_NO, REV_NO_VALUE, FILE_ID, VERSION_NO) VALUES (@p0, @p1, @p2, @p3, @p4)",
                     iDocID, iRev, Str(dr["REV_NO_VALUE"]), Int(dr["FILE_ID"]), Int(dr["VERSION_NO"], 1));
                 int iIndex = Int(dr["USER_REV_NO_INDEX"], iRev) + 1;
-                Db.X(oTools, "UPDATE DOC_INFO SET INT_REV_NO = @p0, REV_NO_VALUE = @p1, USER_REV_NO_INDEX = @p2, USER_REV_NO_VALUE = @p3, VERSION_NO = 1, DOC_STATUS = @p4, " +
+                Db.Execute(oTools, "UPDATE DOC_INFO SET INT_REV_NO = @p0, REV_NO_VALUE = @p1, USER_REV_NO_INDEX = @p2, USER_REV_NO_VALUE = @p3, VERSION_NO = 1, DOC_STATUS = @p4, " +
                     "LAST_EDITED_BY = @p5, LAST_EDITED_ON = @p6 WHERE IDOC_ID = @p7", iRev + 1, (iRev + 1).ToString(), iIndex, RevLabel(Int(dr["USER_REV_SERIES_ID"]), iIndex),
                     (int)DocumentStatus.In_Work, oTools.LoginName, DateTime.Now, iDocID);
                 return 1;
@@ -510,7 +510,7 @@ namespace Document
                 DataRow dr = DocRowOrThrow(iDocID);
                 if (!MayModify(iDocID, ref rsErr)) return -1;
                 if (Str(dr["COUT_BY"]).Length > 0) { rsErr = "The document " + dr["DOC_NO"] + " is checked out by " + dr["COUT_BY"] + "."; return -1; }
-                Db.X(oTools, "UPDATE DOC_INFO SET DOC_STATUS = @p0, RELEASED_BY = @p1, RELEASED_ON = @p2 WHERE IDOC_ID = @p3", (int)DocumentStatus.Released, oTools.LoginName, DateTime.Now, iDocID);
+                Db.Execute(oTools, "UPDATE DOC_INFO SET DOC_STATUS = @p0, RELEASED_BY = @p1, RELEASED_ON = @p2 WHERE IDOC_ID = @p3", (int)DocumentStatus.Released, oTools.LoginName, DateTime.Now, iDocID);
                 return 1;
             }
             catch (Exception ex) { return Db.Fail(oTools, ex, ref rsErr, "Release", "Document"); }
@@ -531,8 +531,8 @@ namespace Document
                 if (sMode == "check") return 1;
                 if (bPrompt && MessageBox.Show("Remove the document " + dr["DOC_NO"] + "?", oTools.ApplicationName, MessageBoxButtons.YesNo, MessageBoxIcon.Question) != DialogResult.Yes)
                     return 0;
-                Db.X(oTools, "DELETE FROM EXPLORER_FOLDER_OBJECTS WHERE OBJECT_ID = @p0 AND OBJECT_TYPE = @p1", iDocID, (int)Enumerators.Objects.Document);
-                Db.X(oTools, "DELETE FROM DOC_INFO WHERE IDOC_ID = @p0", iDocID);
+                Db.Execute(oTools, "DELETE FROM EXPLORER_FOLDER_OBJECTS WHERE OBJECT_ID = @p0 AND OBJECT_TYPE = @p1", iDocID, (int)Enumerators.Objects.Document);
+                Db.Execute(oTools, "DELETE FROM DOC_INFO WHERE IDOC_ID = @p0", iDocID);
                 return 1;
             }
             catch (Exception ex) { return Db.Fail(oTools, ex, ref rsErr, "Remove", "Document"); }
@@ -575,7 +575,7 @@ namespace Document
                 DataRow dr = DocRowOrThrow(iDocID);
                 if (iRevNo >= 0 && iRevNo != Int(dr["INT_REV_NO"], 0))
                 {
-                    int iFileID = Db.I(oTools, "SELECT FILE_ID FROM DOC_INFO_REV WHERE IDOC_ID = @p0 AND INT_REV_NO = @p1", iDocID, iRevNo);
+                    int iFileID = Db.ScalarInt(oTools, "SELECT FILE_ID FROM DOC_INFO_REV WHERE IDOC_ID = @p0 AND INT_REV_NO = @p1", iDocID, iRevNo);
                     if (iFileID > 0) dr["FILE_ID"] = iFileID;
                 }
                 Open(ViewCopy(dr), false);
@@ -673,7 +673,7 @@ namespace Document
                 }
                 catch (Exception ex) { iRet = -1; dt.Rows.Add(iDocID, "", ex.Message); rsErr += ex.Message + Environment.NewLine; }
             }
-            rdsResult = Db.Ds(dt);
+            rdsResult = Db.AsDataSet(dt);
             return iRet;
         }
         #endregion

@@ -23,9 +23,9 @@ namespace Factory_Order
 
         public new DialogResult ShowDialog()
         {
-            DataTable dtPick = StandInForm.Pick(Text, Db.Q(oTools, "SELECT FO.FO_ID, FO.FO_NO, FO.FO_STATUS, OM.ORDER_NO, FO.CREATED_BY, FO.CREATED_ON, FO.RELEASED_ON " +
+            DataTable dtPick = StandInForm.Pick(Text, Db.Query(oTools, "SELECT FO.FO_ID, FO.FO_NO, FO.FO_STATUS, OM.ORDER_NO, FO.CREATED_BY, FO.CREATED_ON, FO.RELEASED_ON " +
                 "FROM FO_HDR FO LEFT JOIN ORDER_MASTER OM ON OM.ORDER_ID = FO.ORDER_ID ORDER BY FO.FO_NO"), false);
-            coDsSearchResults = dtPick == null ? null : Db.Ds(dtPick);
+            coDsSearchResults = dtPick == null ? null : Db.AsDataSet(dtPick);
             return DialogResult = dtPick == null ? DialogResult.Cancel : DialogResult.OK;
         }
     }
@@ -39,7 +39,7 @@ namespace Factory_Order
         /// <summary>Opens the factory order's window.</summary>
         public void cFactoryOrder_open(int iFOID)
         {
-            var frm = new frmNewFO(ref oTools, ref iFOID) { Text = "Factory Order-" + Db.S(oTools, "SELECT FO_NO FROM FO_HDR WHERE FO_ID = @p0", iFOID) };
+            var frm = new frmNewFO(ref oTools, ref iFOID) { Text = "Factory Order-" + Db.Scalar(oTools, "SELECT FO_NO FROM FO_HDR WHERE FO_ID = @p0", iFOID) };
             frm.Show();
         }
     }

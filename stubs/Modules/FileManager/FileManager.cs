@@ -66,15 +66,15 @@ namespace FileManager
 
         public new DialogResult ShowDialog()
         {
-            DataTable dtPick = StandInForm.Pick(Text, Db.Q(oTools, "SELECT FOLDER_ID, FOLDER_NAME, FOLDER_STRING FROM EXPLORER_FOLDER WHERE LOGIN_NAME = @p0 AND (FOLDER_TYPE = @p1 OR @p1 < 0) ORDER BY FOLDER_STRING, FOLDER_NAME",
+            DataTable dtPick = StandInForm.Pick(Text, Db.Query(oTools, "SELECT FOLDER_ID, FOLDER_NAME, FOLDER_STRING FROM EXPLORER_FOLDER WHERE LOGIN_NAME = @p0 AND (FOLDER_TYPE = @p1 OR @p1 < 0) ORDER BY FOLDER_STRING, FOLDER_NAME",
                 oTools.LoginName, getFolderType), false);
             if (dtPick == null) return DialogResult = DialogResult.Cancel;
             int iFolderID = Document.DocumentTools.Int(dtPick.Rows[0]["FOLDER_ID"]);
             foreach (DataRow dr in (dtObjects ?? new DataTable()).Rows)
             {
                 int iID = Document.DocumentTools.RowDocID(dr);
-                if (Db.I(oTools, "SELECT COUNT(*) FROM EXPLORER_FOLDER_OBJECTS WHERE FOLDER_ID = @p0 AND OBJECT_ID = @p1 AND OBJECT_TYPE = @p2", iFolderID, iID, getFolderType) == 0)
-                    Db.X(oTools, "INSERT INTO EXPLORER_FOLDER_OBJECTS (FOLDER_ID, OBJECT_ID, OBJECT_TYPE, ADDED_BY, ADDED_ON) VALUES (@p0, @p1, @p2, @p3, @p4)",
+                if (Db.ScalarInt(oTools, "SELECT COUNT(*) FROM EXPLORER_FOLDER_OBJECTS WHERE FOLDER_ID = @p0 AND OBJECT_ID = @p1 AND OBJECT_TYPE = @p2", iFolderID, iID, getFolderType) == 0)
+                    Db.Execute(oTools, "INSERT INTO EXPLORER_FOLDER_OBJECTS (FOLDER_ID, OBJECT_ID, OBJECT_TYPE, ADDED_BY, ADDED_ON) VALUES (@p0, @p1, @p2, @p3, @p4)",
                         iFolderID, iID, getFolderType, oTools.LoginName, DateTime.Now);
             }
             return DialogResult = DialogResult.OK;

@@ -34,7 +34,7 @@ namespace LevelManager
         public int MakeCacheDirty()
         {
             string sErr = string.Empty;
-            try { Db.X(oTools, "UPDATE CONFIG_GENO SET CACHE_DIRTY = IFNULL(CACHE_DIRTY, 0) + 1"); return 1; }
+            try { Db.Execute(oTools, "UPDATE CONFIG_GENO SET CACHE_DIRTY = IFNULL(CACHE_DIRTY, 0) + 1"); return 1; }
             catch (Exception ex) { return Db.Fail(oTools, ex, ref sErr, "MakeCacheDirty", "LevelManager"); }
         }
 
@@ -44,7 +44,7 @@ namespace LevelManager
             string sErr = string.Empty;
             try
             {
-                Db.X(oTools, "DELETE FROM SHORTCUTS WHERE OBJECT = @p0 AND OBJECT_ID = @p1 AND LOGIN_NAME = @p2", (int)eObject, iObjectID, oTools.LoginName);
+                Db.Execute(oTools, "DELETE FROM SHORTCUTS WHERE OBJECT = @p0 AND OBJECT_ID = @p1 AND LOGIN_NAME = @p2", (int)eObject, iObjectID, oTools.LoginName);
                 return 1;
             }
             catch (Exception ex) { MessageBox.Show(ex.Message, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning); return Db.Fail(oTools, ex, ref sErr, "DeleteShortCutFromWrenchDesktop", "LevelManager"); }
@@ -92,15 +92,15 @@ namespace LevelManager
             {
                 if (txtDesc.Text.Trim().Length == 0) { MessageBox.Show("Enter the level's description.", Text); return; }
                 int iCode = int.Parse(numCode.Text);
-                if (Db.I(oTools, "SELECT COUNT(*) FROM GENEALOGY WHERE PARENT_GENO_KEY = @p0 AND LEVEL_CODE = @p1", iParentKey, iCode) > 0)
+                if (Db.ScalarInt(oTools, "SELECT COUNT(*) FROM GENEALOGY WHERE PARENT_GENO_KEY = @p0 AND LEVEL_CODE = @p1", iParentKey, iCode) > 0)
                 { MessageBox.Show("The level code already exists under this level.", Text); return; }
-                DataTable dtParent = Db.Q(oTools, "SELECT LEVEL_NUMBER, OBJECT FROM GENEALOGY WHERE GENO_KEY = @p0", iParentKey);
+                DataTable dtParent = Db.Query(oTools, "SELECT LEVEL_NUMBER, OBJECT FROM GENEALOGY WHERE GENO_KEY = @p0", iParentKey);
                 int iLevel = dtParent.Rows.Count > 0 ? Document.DocumentTools.Int(dtParent.Rows[0]["LEVEL_NUMBER"], 0) + 1 : 1;
                 int iObject = dtParent.Rows.Count > 0 ? Document.DocumentTools.Int(dtParent.Rows[0]["OBJECT"], (int)Object) : (int)Object;
-                riGENO_KEY = Db.I(oTools, "SELECT IFNULL(MAX(GENO_KEY), 0) + 1 FROM GENEALOGY");
-                Db.X(oTools, "INSERT INTO GENEALOGY (GENO_KEY, PARENT_GENO_KEY, LEVEL_NUMBER, LEVEL_CODE, LEVEL_DESCRIPTION, OBJECT) VALUES (@p0, @p1, @p2, @p3, @p4, @p5)",
+                riGENO_KEY = Db.ScalarInt(oTools, "SELECT IFNULL(MAX(GENO_KEY), 0) + 1 FROM GENEALOGY");
+                Db.Execute(oTools, "INSERT INTO GENEALOGY (GENO_KEY, PARENT_GENO_KEY, LEVEL_NUMBER, LEVEL_CODE, LEVEL_DESCRIPTION, OBJECT) VALUES (@p0, @p1, @p2, @p3, @p4, @p5)",
                     riGENO_KEY, iParentKey, iLevel, iCode, txtDesc.Text.Trim(), iObject);
-                int iPattern = Db.I(oTools, "SELECT GEN_STR_DISP_PATTERN FROM GENEALOGY_VIEW_SETTINGS WHERE OBJECT = @p0", iObject);
+                int iPattern = Db.ScalarInt(oTools, "SELECT GEN_STR_DISP_PATTERN FROM GENEALOGY_VIEW_SETTINGS WHERE OBJECT = @p0", iObject);
                 string[] aRes = new string[1]; string sErr = string.Empty;
                 if (oTools.ExecuteSQL(oTools.Native, "EXEC UPDATE_OBJ_GENO_STR @p0, @p1, @p2", new object[] { iObject, iParentKey, Math.Max(iPattern, 0) }, ref aRes[0], ref sErr) != 1)
                     throw new Exception(sErr);
@@ -113,7 +113,7 @@ namespace LevelManager
         /// <summary>The display style (GEN_STR_DISP_STYLE_CODE) the levels of that object use; riStyle is kept when none has one.</summary>
         public int GetDisplayStyle(ref int riStyle, int iObject)
         {
-            int iStyle = Db.I(oTools, "SELECT GEN_STR_DISP_STYLE_CODE FROM GENEALOGY WHERE OBJECT = @p0 AND GEN_STR_DISP_STYLE_CODE IS NOT NULL LIMIT 1", iObject);
+            int iStyle = Db.ScalarInt(oTools, "SELECT GEN_STR_DISP_STYLE_CODE FROM GENEALOGY WHERE OBJECT = @p0 AND GEN_STR_DISP_STYLE_CODE IS NOT NULL LIMIT 1", iObject);
             if (iStyle >= 0) riStyle = iStyle;
             return 1;
         }

@@ -37,11 +37,11 @@ namespace Mail
             {
                 int iInterval;
                 if (!int.TryParse(txtMailInterval.Text.Trim(), out iInterval) || iInterval < 0) { MessageBox.Show("Enter a number of minutes (0: never).", Text); return; }
-                SrvDb.X(oSession, "UPDATE USER_MSTR SET MAIL_INTERVAL = @p0 WHERE LOGIN_NAME = @p1", iInterval, sCurrentLoginName);
+                SrvDb.Execute(oSession, "UPDATE USER_MSTR SET MAIL_INTERVAL = @p0 WHERE LOGIN_NAME = @p1", iInterval, sCurrentLoginName);
                 oSession.iMailIntervel = iInterval;
                 DialogResult = DialogResult.OK;
             };
-            Load += (s, e) => txtMailInterval.Text = Math.Max(0, SrvDb.I(SrvDb.S(oSession, "SELECT MAIL_INTERVAL FROM USER_MSTR WHERE LOGIN_NAME = @p0", sCurrentLoginName))).ToString();
+            Load += (s, e) => txtMailInterval.Text = Math.Max(0, SrvDb.ToInt(SrvDb.Scalar(oSession, "SELECT MAIL_INTERVAL FROM USER_MSTR WHERE LOGIN_NAME = @p0", sCurrentLoginName))).ToString();
             Controls.Add(txtMailInterval);
             Controls.Add(new Label { Text = "Check mail every (minutes; 0: never)", Dock = DockStyle.Top });
             Controls.Add(btnSave);

@@ -59,7 +59,7 @@ namespace MultiThreadControl
                 if (Directory.Exists(sTarget) || (sTarget.Length > 0 && Path.GetExtension(sTarget).Length == 0)) sTarget = Path.Combine(sTarget, sName);
                 string sErr = string.Empty;
                 Tools oT = oTools;
-                bOk = new Utilities.DocumentTools(ref oT).Copy_File(SrvDb.I(Col(r, "FILE_ID")), ref sTarget, ref sErr) == 1;
+                bOk = new Utilities.DocumentTools(ref oT).Copy_File(SrvDb.ToInt(Col(r, "FILE_ID")), ref sTarget, ref sErr) == 1;
                 sState = bOk ? "Copied" : "Failed: " + sErr;
             }
             catch (Exception ex) { sState = "Failed: " + ex.Message; }

@@ -30,7 +30,7 @@ namespace PartMaster
         public frmPartSearch(ref Tools roTools, int iSearchAndSelect) : this(ref roTools, iSearchAndSelect, string.Empty) { }
         public frmPartSearch(ref Tools roTools, int iSearchAndSelect, string sCriteria) : this(roTools, "Part Search",
             "SELECT PART_ID, PART_NO, PART_DESC, INT_REV_NO, PART_STATUS, GENO_KEY, PART_ID AS ITEM_ID, PART_NO AS ITEM_NO FROM PART_MASTER WHERE PART_NO LIKE @p0 ORDER BY PART_NO", sCriteria) { }
-        protected frmPartSearch(Tools oTools, string sTitle, string sSql, string sCriteria) : base(sTitle, SrvDb.Q(oTools, sSql, "%" + (sCriteria ?? "") + "%"), true) { }
+        protected frmPartSearch(Tools oTools, string sTitle, string sSql, string sCriteria) : base(sTitle, SrvDb.Query(oTools, sSql, "%" + (sCriteria ?? "") + "%"), true) { }
 
         protected override void OnFormClosing(FormClosingEventArgs e)
         {

@@ -21,15 +21,15 @@ namespace Reports
         {
             try
             {
-                DataTable oDt = SrvDb.Q(oTools, "SELECT RDL_FILE_ID, RDL_FILE_NAME, "
+                DataTable oDt = SrvDb.Query(oTools, "SELECT RDL_FILE_ID, RDL_FILE_NAME, "
                     + "(SELECT COUNT(*) FROM REPORT_VIEW_USERS WHERE VIEW_ID = @p0) + (SELECT COUNT(*) FROM REPORT_VIEW_GROUPS WHERE VIEW_ID = @p0) AS N_SHARED, "
                     + "(SELECT COUNT(*) FROM REPORT_VIEW_USERS WHERE VIEW_ID = @p0 AND LOGIN_NAME = @p1) + (SELECT COUNT(*) FROM REPORT_VIEW_GROUPS G INNER JOIN USERS_IN_GROUP U ON U.GROUP_CODE = G.GROUP_CODE WHERE G.VIEW_ID = @p0 AND U.LOGIN_NAME = @p1) AS N_MINE "
                     + "FROM REPORT_CONFIG_VIEW WHERE VIEW_ID = @p0", iViewID ?? -1, oTools.LoginName);
                 if (oDt.Rows.Count == 0) { sErr = "The report view does not exist."; return -1; }
                 DataRow r = oDt.Rows[0];
-                if (SrvDb.I(r["N_SHARED"]) > 0 && SrvDb.I(r["N_MINE"]) < 1) { sErr = "You have no access to this report."; return -1; }
-                SrvDb.X(oTools, "INSERT INTO PDF_CONVERSION_REQUEST (LOGIN_NAME, OBJECT_TYPE, QUEUE_ID, STATUS, FILE_ID, ORIGINAL_FILENAME) "
-                    + "SELECT @p0, 16, COALESCE(MAX(QUEUE_ID), 0) + 1, 1, @p1, @p2 FROM PDF_CONVERSION_REQUEST", oTools.LoginName, SrvDb.I(r["RDL_FILE_ID"]), SrvDb.Str(r["RDL_FILE_NAME"]));
+                if (SrvDb.ToInt(r["N_SHARED"]) > 0 && SrvDb.ToInt(r["N_MINE"]) < 1) { sErr = "You have no access to this report."; return -1; }
+                SrvDb.Execute(oTools, "INSERT INTO PDF_CONVERSION_REQUEST (LOGIN_NAME, OBJECT_TYPE, QUEUE_ID, STATUS, FILE_ID, ORIGINAL_FILENAME) "
+                    + "SELECT @p0, 16, COALESCE(MAX(QUEUE_ID), 0) + 1, 1, @p1, @p2 FROM PDF_CONVERSION_REQUEST", oTools.LoginName, SrvDb.ToInt(r["RDL_FILE_ID"]), SrvDb.Str(r["RDL_FILE_NAME"]));
                 oTools.bStopReportChecking = false;
                 return 1;
             }
@@ -39,7 +39,7 @@ namespace Reports
         public int ViewRdlFiles(string sFileId, string sFileName)
         {
             string sErr = string.Empty;
-            int iRet = new Utilities.DocumentTools(ref oTools).View_File(SrvDb.I(sFileId), ref sErr);
+            int iRet = new Utilities.DocumentTools(ref oTools).View_File(SrvDb.ToInt(sFileId), ref sErr);
             if (iRet != 1) MessageBox.Show(sErr, sFileName);
             return iRet;
         }
@@ -59,7 +59,7 @@ namespace Reports.CustomReports
         /// <summary>All project ids, comma separated.</summary>
         public int Get_All_Projects(ref string sSelected, string sErr)
         {
-            try { sSelected = string.Join(",", SrvDb.Q(oTools, "SELECT ORDER_ID FROM ORDER_MASTER ORDER BY ORDER_ID").AsEnumerable().Select(r => SrvDb.Str(r[0]))); return 1; }
+            try { sSelected = string.Join(",", SrvDb.Query(oTools, "SELECT ORDER_ID FROM ORDER_MASTER ORDER BY ORDER_ID").AsEnumerable().Select(r => SrvDb.Str(r[0]))); return 1; }
             catch { return -1; }
         }
     }

@@ -60,7 +60,7 @@ namespace Search
         {
             int iRet = Pick("Transmittals", false, ref oDs, ref sErr, "SELECT TRANS_ID, TRANS_REF_NO, TRANS_DESC, TRANS_STATUS, CREATED_BY, CREATED_ON FROM TRANSMITTAL_MST ORDER BY TRANS_ID DESC");
             if (iRet == 1 && oDs.Tables[0].Rows.Count > 0)
-                new Transmittal.frmTransmittal(ref oTools, SrvDb.I(oDs.Tables[0].Rows[0]["TRANS_ID"])) { MdiParent = oMdiParent }.Show();
+                new Transmittal.frmTransmittal(ref oTools, SrvDb.ToInt(oDs.Tables[0].Rows[0]["TRANS_ID"])) { MdiParent = oMdiParent }.Show();
             return iRet;
         }
 
@@ -68,7 +68,7 @@ namespace Search
         {
             DataSet oDs = null;
             int iRet = Pick("Change Request Categories", false, ref oDs, ref sErr, "SELECT CATEGORY_ID FROM CR_CATEGORY_MSTR");
-            if (iRet == 1 && oDs.Tables[0].Rows.Count > 0) { iCategoryId = SrvDb.I(oDs.Tables[0].Rows[0][0]); sCategory = iCategoryId.ToString(); }
+            if (iRet == 1 && oDs.Tables[0].Rows.Count > 0) { iCategoryId = SrvDb.ToInt(oDs.Tables[0].Rows[0][0]); sCategory = iCategoryId.ToString(); }
             return iRet;
         }
 
@@ -82,7 +82,7 @@ namespace Search
             if (iRet == 1 && oDs.Tables[0].Rows.Count > 0)
             {
                 oDt = oDs.Tables[0];
-                iGenoKey = SrvDb.I(oDt.Rows[0]["GENO_KEY"]);
+                iGenoKey = SrvDb.ToInt(oDt.Rows[0]["GENO_KEY"]);
                 sGenoName = SrvDb.Str(oDt.Rows[0]["GEN_STR_DISP_STYLE_CODE"]);
             }
             return iRet;
@@ -95,12 +95,12 @@ namespace Search
             int iRet = Pick("Projects", true, ref oDs, ref sErr, sOrders + " ORDER BY ORDER_NO");
             bAssign = iRet == 1;
             if (iRet != 1) { oDs = oOld; return iRet; }
-            var aNew = oDs.Tables[0].AsEnumerable().Select(r => SrvDb.I(r["ORDER_ID"])).ToList();
+            var aNew = oDs.Tables[0].AsEnumerable().Select(r => SrvDb.ToInt(r["ORDER_ID"])).ToList();
             odsProjectdelete = new DataSet();
             DataTable oDel = oDs.Tables[0].Clone();
             if (oOld != null && oOld.Tables.Count > 0 && oOld.Tables[0].Columns.Contains("ORDER_ID"))
                 foreach (DataRow r in oOld.Tables[0].Rows)
-                    if (!aNew.Contains(SrvDb.I(r["ORDER_ID"]))) { DataRow d = oDel.NewRow(); d["ORDER_ID"] = r["ORDER_ID"]; d["ORDER_NO"] = r["ORDER_NO"]; oDel.Rows.Add(d); }
+                    if (!aNew.Contains(SrvDb.ToInt(r["ORDER_ID"]))) { DataRow d = oDel.NewRow(); d["ORDER_ID"] = r["ORDER_ID"]; d["ORDER_NO"] = r["ORDER_NO"]; oDel.Rows.Add(d); }
             odsProjectdelete.Tables.Add(oDel);
             sSelectedOrderIds = string.Join(",", aNew);
             return 1;
@@ -149,7 +149,7 @@ namespace Search
             }
         }
         /// <summary>The project types given (ORDER_TYPE_ID values), bound as @p0, @p1, ...</summary>
-        protected override object[] Args { get { return (sProjectTypeID ?? "").Split(',').Select(s => SrvDb.I(s)).Where(i => i >= 0).Cast<object>().ToArray(); } }
+        protected override object[] Args { get { return (sProjectTypeID ?? "").Split(',').Select(s => SrvDb.ToInt(s)).Where(i => i >= 0).Cast<object>().ToArray(); } }
         protected override void Picked(DataSet oDs) { oDsSearchResult = oDs; bIsSelected = true; }
     }
 
@@ -193,7 +193,7 @@ namespace Search
             oDsSelected = oDs;
             DataTable oDt = oDs.Tables[0];
             if (oDt.Rows.Count == 0) return;
-            iOriginType = SrvDb.I(oDt.Rows[0]["ORIGIN_TYPE"]);
+            iOriginType = SrvDb.ToInt(oDt.Rows[0]["ORIGIN_TYPE"]);
             sOriginCode = SrvDb.Str(oDt.Rows[0]["ORIGIN_CODE"]);
             sOriginName = SrvDb.Str(oDt.Rows[0]["ORIGIN_NAME"]);
             sSelOriginNames = string.Join(",", oDt.AsEnumerable().Select(r => SrvDb.Str(r["ORIGIN_NAME"])));
@@ -220,10 +220,10 @@ namespace Search
             DataTable oDt = coDs != null && coDs.Tables.Count > 0 ? coDs.Tables[0].Copy() : new DataTable();
             foreach (string c in new[] { "USER_ID", "LOGIN_NAME", "USER_NAME", "CAN_MANAGE", "ROW_STATUS" })
                 if (!oDt.Columns.Contains(c)) oDt.Columns.Add(c, c == "USER_ID" || c == "CAN_MANAGE" ? typeof(int) : typeof(string));
-            var lPicked = oDs.Tables[0].AsEnumerable().Select(r => SrvDb.I(r["USER_ID"])).ToList();
-            foreach (DataRow r in oDt.Rows) r["ROW_STATUS"] = !lPicked.Contains(SrvDb.I(r["USER_ID"])) ? "D" : SrvDb.Str(r["ROW_STATUS"]) == "D" ? "O" : r["ROW_STATUS"];
+            var lPicked = oDs.Tables[0].AsEnumerable().Select(r => SrvDb.ToInt(r["USER_ID"])).ToList();
+            foreach (DataRow r in oDt.Rows) r["ROW_STATUS"] = !lPicked.Contains(SrvDb.ToInt(r["USER_ID"])) ? "D" : SrvDb.Str(r["ROW_STATUS"]) == "D" ? "O" : r["ROW_STATUS"];
             foreach (DataRow p in oDs.Tables[0].Rows)
-                if (!oDt.AsEnumerable().Any(r => SrvDb.I(r["USER_ID"]) == SrvDb.I(p["USER_ID"])))
+                if (!oDt.AsEnumerable().Any(r => SrvDb.ToInt(r["USER_ID"]) == SrvDb.ToInt(p["USER_ID"])))
                 {
                     DataRow n = oDt.NewRow();
                     n["USER_ID"] = p["USER_ID"]; n["LOGIN_NAME"] = p["LOGIN_NAME"]; n["USER_NAME"] = p["USER_NAME"]; n["CAN_MANAGE"] = 0; n["ROW_STATUS"] = "A";

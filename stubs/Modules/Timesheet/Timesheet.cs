@@ -26,7 +26,7 @@ namespace Timesheet
             if (SrvDb.Pick(oTools, Text, false, ref oDs, ref sErr, "SELECT VIEW_ID, VIEW_NAME FROM CUSTOM_VIEWS WHERE OBJECT_TYPE IN (@p0, @p1) AND (LOGIN_NAME = @p2 OR IS_PUBLIC = 1)", iForm1, iForm2, oTools.LoginName) == 1
                 && oDs.Tables[0].Rows.Count > 0)
             {
-                iSelViewID = SrvDb.I(oDs.Tables[0].Rows[0]["VIEW_ID"]);
+                iSelViewID = SrvDb.ToInt(oDs.Tables[0].Rows[0]["VIEW_ID"]);
                 sViewName = SrvDb.Str(oDs.Tables[0].Rows[0]["VIEW_NAME"]);
             }
             BeginInvoke(new MethodInvoker(Close));

@@ -70,9 +70,9 @@ namespace Utilities
                 oTools.sLogin_ID = sLoginId;
                 oTools.LoginName = sLoginId.Trim().ToUpper();
                 oTools.Password = sPassword;
-                DataTable oDt = SrvDb.Q(oTools, "SELECT USER_NAME, MAIL_INTERVAL FROM USER_MSTR WHERE LOGIN_NAME = @p0", sLoginId);
+                DataTable oDt = SrvDb.Query(oTools, "SELECT USER_NAME, MAIL_INTERVAL FROM USER_MSTR WHERE LOGIN_NAME = @p0", sLoginId);
                 oTools.UserName = oDt.Rows.Count > 0 && SrvDb.Str(oDt.Rows[0][0]).Length > 0 ? SrvDb.Str(oDt.Rows[0][0]) : (sUserName ?? sLoginId);
-                oTools.iMailIntervel = oDt.Rows.Count > 0 ? Math.Max(0, SrvDb.I(oDt.Rows[0][1])) : 0;   // the login's mail check interval (mail configuration)
+                oTools.iMailIntervel = oDt.Rows.Count > 0 ? Math.Max(0, SrvDb.ToInt(oDt.Rows[0][1])) : 0;   // the login's mail check interval (mail configuration)
                 oTools.LoginSuccessStatus = true;
                 // The licence answer: refused or expired (this server grants none) is a trial.
                 oTools.DemoLicence = new Nucleus_GateWay.cAccessControl(ref oTools).GetLicenseDetails(ref oDsLicence, ref sLicence) != RC.Success;
@@ -107,7 +107,7 @@ namespace Utilities
                 using (SHA256 oSha = SHA256.Create())
                 {
                     string sHash = string.Concat(oSha.ComputeHash(Encoding.UTF8.GetBytes(txtNew.Text)).Select(b => b.ToString("x2")));
-                    SrvDb.X(oTools, "UPDATE USER_MSTR SET PASSWORD = @p0, TEMP_PASSWORD = NULL WHERE LOGIN_NAME = @p1", sHash, sLoginName);
+                    SrvDb.Execute(oTools, "UPDATE USER_MSTR SET PASSWORD = @p0, TEMP_PASSWORD = NULL WHERE LOGIN_NAME = @p1", sHash, sLoginName);
                 }
                 oTools.Password = txtNew.Text;
                 DialogResult = DialogResult.OK;
@@ -223,7 +223,7 @@ namespace Utilities
             if (iRet == 1 && oDs.Tables[0].Rows.Count > 0)
             {
                 DataRow r = oDs.Tables[0].Rows[0];
-                iView_ID = SrvDb.I(r["VIEW_ID"]); iFileID = SrvDb.I(r["FILE_ID"]); ViewName = SrvDb.Str(r["VIEW_NAME"]);
+                iView_ID = SrvDb.ToInt(r["VIEW_ID"]); iFileID = SrvDb.ToInt(r["FILE_ID"]); ViewName = SrvDb.Str(r["VIEW_NAME"]);
                 OperationStatus = 1;
             }
             BeginInvoke(new MethodInvoker(Close));
@@ -275,7 +275,7 @@ namespace Utilities
     {
         internal static string CopyOut(Tools oTools, int iFileID, string sTarget)
         {
-            DataTable oDt = SrvDb.Q(oTools, "SELECT VAULT_PATH, ORIGINAL_F_NAME FROM FILE_INDEX WHERE FILE_ID = @p0", iFileID);
+            DataTable oDt = SrvDb.Query(oTools, "SELECT VAULT_PATH, ORIGINAL_F_NAME FROM FILE_INDEX WHERE FILE_ID = @p0", iFileID);
             if (oDt.Rows.Count == 0) throw new Exception("The file " + iFileID + " is not in the vault.");
             string sName = SrvDb.Str(oDt.Rows[0]["ORIGINAL_F_NAME"]);
             if (sName.Length == 0) sName = iFileID.ToString();
@@ -289,10 +289,10 @@ namespace Utilities
 
         internal static int Add(Tools oTools, string sPath, int iDocType)
         {
-            int iFileID = SrvDb.I(SrvDb.S(oTools, "SELECT COALESCE(MAX(FILE_ID), 0) + 1 FROM FILE_INDEX"));
+            int iFileID = SrvDb.ToInt(SrvDb.Scalar(oTools, "SELECT COALESCE(MAX(FILE_ID), 0) + 1 FROM FILE_INDEX"));
             string sVault = "Files/" + iFileID + "/" + Path.GetFileName(sPath);
             SrvDb.Srv(oTools).PutFile(sPath, sVault);
-            SrvDb.X(oTools, "INSERT INTO FILE_INDEX (FILE_ID, ORIGINAL_F_NAME, FILE_TYPE, DOC_TYPE, VAULT_PATH, FILE_UPLOADED_ON, SERVER_ID, IS_ENCRYPTED) VALUES (@p0, @p1, @p2, @p3, @p4, @p5, @p6, 0)",
+            SrvDb.Execute(oTools, "INSERT INTO FILE_INDEX (FILE_ID, ORIGINAL_F_NAME, FILE_TYPE, DOC_TYPE, VAULT_PATH, FILE_UPLOADED_ON, SERVER_ID, IS_ENCRYPTED) VALUES (@p0, @p1, @p2, @p3, @p4, @p5, @p6, 0)",
                 iFileID, Path.GetFileName(sPath), Path.GetExtension(sPath).ToUpper(), iDocType, sVault, DateTime.Now, oTools.ServerID);
             return iFileID;
         }
@@ -341,7 +341,7 @@ namespace Utilities
         /// <summary>Copies out the file of a referenced document to rsTargetPath.</summary>
         public int Copy_Referenced(int iDocId, int iRevNo, ref string rsTargetPath, ref string rsErr)
         {
-            int iFileID = SrvDb.I(SrvDb.S(oTools, "SELECT FILE_ID FROM DOC_INFO WHERE IDOC_ID = @p0", iDocId));
+            int iFileID = SrvDb.ToInt(SrvDb.Scalar(oTools, "SELECT FILE_ID FROM DOC_INFO WHERE IDOC_ID = @p0", iDocId));
             if (iFileID < 1) { rsErr = "The document has no file."; return -1; }
             return Copy_File(iFileID, ref rsTargetPath, ref rsErr);
         }
@@ -358,7 +358,7 @@ namespace Utilities
         /// <summary>1 when the document is not checked out, else -1 with who has it.</summary>
         public int ValidateDocAlreadyCheckout(int iDocId, ref string rsErr)
         {
-            string sBy = SrvDb.Str(SrvDb.S(oTools, "SELECT F.COUT_BY FROM DOC_INFO D INNER JOIN FILE_INDEX F ON F.FILE_ID = D.FILE_ID WHERE D.IDOC_ID = @p0", iDocId));
+            string sBy = SrvDb.Str(SrvDb.Scalar(oTools, "SELECT F.COUT_BY FROM DOC_INFO D INNER JOIN FILE_INDEX F ON F.FILE_ID = D.FILE_ID WHERE D.IDOC_ID = @p0", iDocId));
             if (sBy.Length == 0) return 1;
             rsErr = "The document is checked out by " + sBy + ".";
             return -1;
@@ -369,7 +369,7 @@ namespace Utilities
         {
             try
             {
-                int n = iFlag == (int)DocumentFlags.Part ? SrvDb.I(SrvDb.S(oTools, "SELECT COUNT(*) FROM PART_DOCUMENTS WHERE PART_ID = @p0", iId)) : 0;
+                int n = iFlag == (int)DocumentFlags.Part ? SrvDb.ToInt(SrvDb.Scalar(oTools, "SELECT COUNT(*) FROM PART_DOCUMENTS WHERE PART_ID = @p0", iId)) : 0;
                 if (n > 0) rsMsg = "The part has " + n + " linked document(s); " + sAction + " affects them.";
                 return n;
             }
@@ -407,9 +407,9 @@ namespace Utilities
         {
             try
             {
-                DataTable oDt = SrvDb.Q(oTools, "SELECT IDOC_ID, DOC_NO, DOC_DESCRIPTION FROM DOC_INFO WHERE CLIENT_REF = @p0 ORDER BY IDOC_ID DESC", sClientRef ?? string.Empty);
+                DataTable oDt = SrvDb.Query(oTools, "SELECT IDOC_ID, DOC_NO, DOC_DESCRIPTION FROM DOC_INFO WHERE CLIENT_REF = @p0 ORDER BY IDOC_ID DESC", sClientRef ?? string.Empty);
                 if (oDt.Rows.Count == 0) { rsErr = "No document has the client reference " + sClientRef + "."; return -1; }
-                riDocId = SrvDb.I(oDt.Rows[0][0]); rsDocNo = SrvDb.Str(oDt.Rows[0][1]); rsDocDescr = SrvDb.Str(oDt.Rows[0][2]);
+                riDocId = SrvDb.ToInt(oDt.Rows[0][0]); rsDocNo = SrvDb.Str(oDt.Rows[0][1]); rsDocDescr = SrvDb.Str(oDt.Rows[0][2]);
                 return 1;
             }
             catch (Exception ex) { rsErr = ex.Message; return -1; }
@@ -418,15 +418,15 @@ namespace Utilities
         /// <summary>The genealogy where client comments of the genealogy go: its parent's key (itself when it has none).</summary>
         public void GetClientCommentGenealogy(int iGenoKey, ref int riKey)
         {
-            int iParent = SrvDb.I(SrvDb.S(oTools, "SELECT PARENT_GENO_KEY FROM GENEALOGY WHERE GENO_KEY = @p0", iGenoKey));
+            int iParent = SrvDb.ToInt(SrvDb.Scalar(oTools, "SELECT PARENT_GENO_KEY FROM GENEALOGY WHERE GENO_KEY = @p0", iGenoKey));
             riKey = iParent > 0 ? iParent : iGenoKey;
         }
 
         public void GetFileType(int iDocId, ref int riDocType, ref string rsFileFormat, ref string rsVersion, ref int riIdino)
         {
-            DataTable oDt = SrvDb.Q(oTools, "SELECT F.DOC_TYPE, F.FILE_TYPE, D.INT_REV_NO FROM DOC_INFO D LEFT JOIN FILE_INDEX F ON F.FILE_ID = D.FILE_ID WHERE D.IDOC_ID = @p0", iDocId);
+            DataTable oDt = SrvDb.Query(oTools, "SELECT F.DOC_TYPE, F.FILE_TYPE, D.INT_REV_NO FROM DOC_INFO D LEFT JOIN FILE_INDEX F ON F.FILE_ID = D.FILE_ID WHERE D.IDOC_ID = @p0", iDocId);
             if (oDt.Rows.Count == 0) return;
-            riDocType = SrvDb.I(oDt.Rows[0][0]); rsFileFormat = SrvDb.Str(oDt.Rows[0][1]); rsVersion = SrvDb.Str(oDt.Rows[0][2]); riIdino = iDocId;
+            riDocType = SrvDb.ToInt(oDt.Rows[0][0]); rsFileFormat = SrvDb.Str(oDt.Rows[0][1]); rsVersion = SrvDb.Str(oDt.Rows[0][2]); riIdino = iDocId;
         }
 
         /// <summary>The key column's values of the grid's selected rows (the rows of a selected group included), in oDs's first table.</summary>
@@ -457,7 +457,7 @@ namespace Utilities
         /// <summary>1 in riStatus when the genealogy is a document level (DP_LEVEL_DOC), whose documents may be converted; 0 when not.</summary>
         public int Get_SpecterFileDisposition_Status(int iGenoKey, ref int riStatus, ref string rsReturn)
         {
-            try { riStatus = SrvDb.I(SrvDb.S(oTools, "SELECT COUNT(*) FROM DP_LEVEL_DOC WHERE GENO_KEY = @p0", iGenoKey)) > 0 ? 1 : 0; return 1; }
+            try { riStatus = SrvDb.ToInt(SrvDb.Scalar(oTools, "SELECT COUNT(*) FROM DP_LEVEL_DOC WHERE GENO_KEY = @p0", iGenoKey)) > 0 ? 1 : 0; return 1; }
             catch (Exception ex) { rsReturn = ex.Message; return -1; }
         }
 
@@ -466,7 +466,7 @@ namespace Utilities
         {
             try
             {
-                SrvDb.X(oTools, "INSERT INTO PDF_CONVERSION_REQUEST (QUEUE_ID, LOGIN_NAME, OBJECT_TYPE) VALUES ((SELECT COALESCE(MAX(QUEUE_ID), 0) + 1 FROM PDF_CONVERSION_REQUEST), @p0, @p1)", oTools.LoginName, (int)Shared.Enumerators.Objects.Document);
+                SrvDb.Execute(oTools, "INSERT INTO PDF_CONVERSION_REQUEST (QUEUE_ID, LOGIN_NAME, OBJECT_TYPE) VALUES ((SELECT COALESCE(MAX(QUEUE_ID), 0) + 1 FROM PDF_CONVERSION_REQUEST), @p0, @p1)", oTools.LoginName, (int)Shared.Enumerators.Objects.Document);
                 rsReturn = "The PDF conversion of the document is requested.";
                 return 1;
             }
@@ -489,7 +489,7 @@ namespace Utilities
             {
                 if (iOperation == (int)Shared.PFObjects.DELINK)
                     foreach (DataRow r in oDt.Rows)
-                        SrvDb.X(oTools, "DELETE FROM EXPLORER_FOLDER_OBJECTS WHERE FOLDER_ID = @p0 AND OBJECT_ID = @p1", iFolderKey, SrvDb.I(r["OBJECT_ID"]));
+                        SrvDb.Execute(oTools, "DELETE FROM EXPLORER_FOLDER_OBJECTS WHERE FOLDER_ID = @p0 AND OBJECT_ID = @p1", iFolderKey, SrvDb.ToInt(r["OBJECT_ID"]));
                 Shared.UIOperations.ExplorerViewOperations(Shared.UIOperations.ExpViewOprTypes.Refresh);   // the folder's list shows the change
                 return 1;
             }
@@ -501,8 +501,8 @@ namespace Utilities
         {
             try
             {
-                if (SrvDb.I(SrvDb.S(oTools, "SELECT COUNT(*) FROM EXPLORER_FOLDER_OBJECTS WHERE FOLDER_ID = @p0 AND OBJECT_ID = @p1 AND OBJECT_TYPE = @p2", iFolderID, iObjectID, iCategory)) > 0) return 0;
-                return SrvDb.X(oTools, "INSERT INTO EXPLORER_FOLDER_OBJECTS (FOLDER_ID, OBJECT_ID, OBJECT_TYPE, ADDED_BY, ADDED_ON) VALUES (@p0, @p1, @p2, @p3, @p4)",
+                if (SrvDb.ToInt(SrvDb.Scalar(oTools, "SELECT COUNT(*) FROM EXPLORER_FOLDER_OBJECTS WHERE FOLDER_ID = @p0 AND OBJECT_ID = @p1 AND OBJECT_TYPE = @p2", iFolderID, iObjectID, iCategory)) > 0) return 0;
+                return SrvDb.Execute(oTools, "INSERT INTO EXPLORER_FOLDER_OBJECTS (FOLDER_ID, OBJECT_ID, OBJECT_TYPE, ADDED_BY, ADDED_ON) VALUES (@p0, @p1, @p2, @p3, @p4)",
                     iFolderID, iObjectID, iCategory, oTools.LoginName, DateTime.Now);
             }
             catch (Exception ex) { rsErr = ex.Message; return -1; }
@@ -515,7 +515,7 @@ namespace Utilities
             foreach (object o in aItemIds)
             {
                 string sErr = string.Empty, sPath = string.Empty;
-                int iDoc = SrvDb.I(o), iOk = Copy_Referenced(iDoc, -1, ref sPath, ref sErr) == 1 ? 1 : 0;
+                int iDoc = SrvDb.ToInt(o), iOk = Copy_Referenced(iDoc, -1, ref sPath, ref sErr) == 1 ? 1 : 0;
                 if (iOk == 1) try { Document.DocumentTools.PrintFile(sPath); } catch (Exception ex) { iOk = 0; rsErr = ex.Message; }
                 oDt.Rows.Add(iDoc, iOk);
             }
@@ -526,11 +526,11 @@ namespace Utilities
         /// <summary>Moves the saved menu items to their configured order (the menu keeps its items otherwise).</summary>
         public void CorrectMenuPosition(ref ContextMenuStrip cmnu, string sFormName, string sMenuName, string sProject, Shared.Enumerators.ConfigureDetail eDetail)
         {
-            DataTable oDt = SrvDb.Q(oTools, "SELECT MENU_ITEM_NAME, MENU_ORDER FROM MENU_ITEM_DETAILS WHERE COALESCE(VISIBLE, 1) = 1 ORDER BY MENU_ORDER");
+            DataTable oDt = SrvDb.Query(oTools, "SELECT MENU_ITEM_NAME, MENU_ORDER FROM MENU_ITEM_DETAILS WHERE COALESCE(VISIBLE, 1) = 1 ORDER BY MENU_ORDER");
             foreach (DataRow r in oDt.Rows)
             {
                 ToolStripItem o = cmnu.Items.Cast<ToolStripItem>().FirstOrDefault(x => x.Name == SrvDb.Str(r["MENU_ITEM_NAME"]));
-                int iPos = iExplorerDocMenuCnt + SrvDb.I(r["MENU_ORDER"]);
+                int iPos = iExplorerDocMenuCnt + SrvDb.ToInt(r["MENU_ORDER"]);
                 if (o != null && iPos >= 0 && iPos < cmnu.Items.Count) { cmnu.Items.Remove(o); cmnu.Items.Insert(iPos, o); }
             }
         }
@@ -549,7 +549,7 @@ namespace Utilities
             try
             {
                 DataTable oDt = eFolder == Shared.Enumerators.Mail.GetMailParameters.GETINBOX
-                    ? SrvDb.Q(oTools, "SELECT MESSAGE_ID, SUBJECT, POPUP_MESSAGE, POPUP_STATUS, DISPLAY_MODE FROM MESSAGE_QUEUE WHERE LOGIN_NAME = @p0", sLoginName)
+                    ? SrvDb.Query(oTools, "SELECT MESSAGE_ID, SUBJECT, POPUP_MESSAGE, POPUP_STATUS, DISPLAY_MODE FROM MESSAGE_QUEUE WHERE LOGIN_NAME = @p0", sLoginName)
                     : new DataTable();
                 oDt.TableName = eFolder.ToString();
                 string sDir = Path.Combine(string.IsNullOrEmpty(oTools.LocalUserAppDataPath) ? Path.GetTempPath() : oTools.LocalUserAppDataPath, "Mail", sLoginName);
@@ -592,7 +592,7 @@ namespace Utilities
         {
             try
             {
-                if (SrvDb.X(oTools, "UPDATE PART_MASTER SET INT_REV_NO = COALESCE(INT_REV_NO, 0) + 1, IS_UNDER_REV = 1, REVISED_BY = @p1, REVISED_ON = @p2 WHERE PART_ID = @p0",
+                if (SrvDb.Execute(oTools, "UPDATE PART_MASTER SET INT_REV_NO = COALESCE(INT_REV_NO, 0) + 1, IS_UNDER_REV = 1, REVISED_BY = @p1, REVISED_ON = @p2 WHERE PART_ID = @p0",
                     iPartId, oTools.LoginName, DateTime.Now) < 1) { rsErr = "The part " + iPartId + " does not exist."; return WBizLogics.CEnum.ReturnCodes.FAIL; }
                 return WBizLogics.CEnum.ReturnCodes.SUCCESS;
             }
@@ -604,7 +604,7 @@ namespace Utilities
         {
             try
             {
-                SrvDb.X(oTools, "INSERT INTO CUSTOM_PART_CHAR_DETAILS (OBJECT_ID, OBJECT_REV_NO, OBJECT_TYPE) SELECT OBJECT_ID, @p1, OBJECT_TYPE FROM CUSTOM_PART_CHAR_DETAILS "
+                SrvDb.Execute(oTools, "INSERT INTO CUSTOM_PART_CHAR_DETAILS (OBJECT_ID, OBJECT_REV_NO, OBJECT_TYPE) SELECT OBJECT_ID, @p1, OBJECT_TYPE FROM CUSTOM_PART_CHAR_DETAILS "
                     + "WHERE OBJECT_ID = @p0 AND OBJECT_REV_NO = @p1 - 1 AND NOT EXISTS (SELECT 1 FROM CUSTOM_PART_CHAR_DETAILS WHERE OBJECT_ID = @p0 AND OBJECT_REV_NO = @p1)", iPartId, iRevNo);
                 return 1;
             }
@@ -635,16 +635,16 @@ namespace Utilities
         /// <summary>The task (WBS_OBJECTS) that holds the object: its id and number.</summary>
         public int Get_Task_ID(int iObjectId, NucleusEnumerators.Nucleus_Objects eObject, ref int riTaskId, ref string rsTaskNo)
         {
-            DataTable oDt = SrvDb.Q(oTools, "SELECT O.TASK_ID, D.TASK_CODE FROM WBS_OBJECTS O LEFT JOIN WBS_DETAILS D ON D.TASK_ID = O.TASK_ID WHERE O.OBJECT_ID = @p0 AND O.OBJECT_TYPE = @p1", iObjectId, (int)eObject);
+            DataTable oDt = SrvDb.Query(oTools, "SELECT O.TASK_ID, D.TASK_CODE FROM WBS_OBJECTS O LEFT JOIN WBS_DETAILS D ON D.TASK_ID = O.TASK_ID WHERE O.OBJECT_ID = @p0 AND O.OBJECT_TYPE = @p1", iObjectId, (int)eObject);
             if (oDt.Rows.Count == 0) return 0;
-            riTaskId = SrvDb.I(oDt.Rows[0][0]); rsTaskNo = SrvDb.Str(oDt.Rows[0][1]);
+            riTaskId = SrvDb.ToInt(oDt.Rows[0][0]); rsTaskNo = SrvDb.Str(oDt.Rows[0][1]);
             return 1;
         }
 
         /// <summary>The file of the task's (or document's) first document.</summary>
         public void ViewDocuments(int iMode, int iObjId, ref int riFileId)
         {
-            riFileId = SrvDb.I(SrvDb.S(oTools, "SELECT D.FILE_ID FROM WBS_OBJECTS O INNER JOIN DOC_INFO D ON D.IDOC_ID = O.OBJECT_ID WHERE O.TASK_ID = @p0 AND O.OBJECT_TYPE = 0 ORDER BY D.IDOC_ID", iObjId));
+            riFileId = SrvDb.ToInt(SrvDb.Scalar(oTools, "SELECT D.FILE_ID FROM WBS_OBJECTS O INNER JOIN DOC_INFO D ON D.IDOC_ID = O.OBJECT_ID WHERE O.TASK_ID = @p0 AND O.OBJECT_TYPE = 0 ORDER BY D.IDOC_ID", iObjId));
         }
 
         public void DoubleClickCachedOperation(ref int riOption, ref string rsErr) { riOption = iCachedOption; }

@@ -34,20 +34,20 @@ namespace WBizLogics
     {
         DataRow Hdr(int iBomId)
         {
-            DataTable oDt = SrvDb.Q(null, "SELECT BH.BOM_ID, BH.BOM_CATEGORY_ID, BH.PARENT_PART_ID, PM.PART_NO, PM.GENO_KEY FROM BOM_HDR BH LEFT JOIN PART_MASTER PM ON PM.PART_ID = BH.PARENT_PART_ID WHERE BH.BOM_ID = @p0", iBomId);
+            DataTable oDt = SrvDb.Query(null, "SELECT BH.BOM_ID, BH.BOM_CATEGORY_ID, BH.PARENT_PART_ID, PM.PART_NO, PM.GENO_KEY FROM BOM_HDR BH LEFT JOIN PART_MASTER PM ON PM.PART_ID = BH.PARENT_PART_ID WHERE BH.BOM_ID = @p0", iBomId);
             if (oDt.Rows.Count == 0) throw new Exception("The BOM " + iBomId + " does not exist.");
             return oDt.Rows[0];
         }
 
         public CEnum.ReturnCodes GetBOMCategoryGenoKey(int iBomId, ref int iCategory, ref int iGenoKey, ref string sErr)
         {
-            try { DataRow r = Hdr(iBomId); iCategory = SrvDb.I(r["BOM_CATEGORY_ID"]); iGenoKey = SrvDb.I(r["GENO_KEY"]); return CEnum.ReturnCodes.SUCCESS; }
+            try { DataRow r = Hdr(iBomId); iCategory = SrvDb.ToInt(r["BOM_CATEGORY_ID"]); iGenoKey = SrvDb.ToInt(r["GENO_KEY"]); return CEnum.ReturnCodes.SUCCESS; }
             catch (Exception ex) { sErr = ex.Message; return CEnum.ReturnCodes.ERR; }
         }
 
         public CEnum.ReturnCodes GetPartIDByBOM(int iBomId, ref int iPartId, ref string sPartNo, ref string sErr)
         {
-            try { DataRow r = Hdr(iBomId); iPartId = SrvDb.I(r["PARENT_PART_ID"]); sPartNo = SrvDb.Str(r["PART_NO"]); return CEnum.ReturnCodes.SUCCESS; }
+            try { DataRow r = Hdr(iBomId); iPartId = SrvDb.ToInt(r["PARENT_PART_ID"]); sPartNo = SrvDb.Str(r["PART_NO"]); return CEnum.ReturnCodes.SUCCESS; }
             catch (Exception ex) { sErr = ex.Message; return CEnum.ReturnCodes.ERR; }
         }
 
@@ -55,7 +55,7 @@ namespace WBizLogics
         public CEnum.ReturnCodes GetPartDetailsByBOM(int iBomId, out int iBOM_ID, out int iPartId, out string sCategory, out string sErr)
         {
             iBOM_ID = iPartId = -1; sCategory = sErr = string.Empty;
-            try { DataRow r = Hdr(iBomId); iBOM_ID = iBomId; iPartId = SrvDb.I(r["PARENT_PART_ID"]); sCategory = SrvDb.Str(r["BOM_CATEGORY_ID"]); return CEnum.ReturnCodes.SUCCESS; }
+            try { DataRow r = Hdr(iBomId); iBOM_ID = iBomId; iPartId = SrvDb.ToInt(r["PARENT_PART_ID"]); sCategory = SrvDb.Str(r["BOM_CATEGORY_ID"]); return CEnum.ReturnCodes.SUCCESS; }
             catch (Exception ex) { sErr = ex.Message; return CEnum.ReturnCodes.ERR; }
         }
 
@@ -63,7 +63,7 @@ namespace WBizLogics
         public CEnum.ReturnCodes GetPartGenokeyByBOM(int iBomId, out int iGenoKey, out string sCategory, out string sErr)
         {
             iGenoKey = -1; sCategory = sErr = string.Empty;
-            try { DataRow r = Hdr(iBomId); iGenoKey = SrvDb.I(r["GENO_KEY"]); sCategory = SrvDb.Str(r["BOM_CATEGORY_ID"]); return CEnum.ReturnCodes.SUCCESS; }
+            try { DataRow r = Hdr(iBomId); iGenoKey = SrvDb.ToInt(r["GENO_KEY"]); sCategory = SrvDb.Str(r["BOM_CATEGORY_ID"]); return CEnum.ReturnCodes.SUCCESS; }
             catch (Exception ex) { sErr = ex.Message; return CEnum.ReturnCodes.ERR; }
         }
 
@@ -72,7 +72,7 @@ namespace WBizLogics
         {
             try
             {
-                int i = SrvDb.I(SrvDb.S(null, "SELECT GENO_KEY FROM GENEALOGY WHERE OBJECT = @p0 ORDER BY CASE WHEN LEVEL_CODE = @p1 THEN 0 ELSE 1 END, LEVEL_NUMBER, GENO_KEY", (int)Enumerators.Objects.BOM, eCategory.ToString()));
+                int i = SrvDb.ToInt(SrvDb.Scalar(null, "SELECT GENO_KEY FROM GENEALOGY WHERE OBJECT = @p0 ORDER BY CASE WHEN LEVEL_CODE = @p1 THEN 0 ELSE 1 END, LEVEL_NUMBER, GENO_KEY", (int)Enumerators.Objects.BOM, eCategory.ToString()));
                 if (i < 1) { sErr = "No genealogy level holds BOMs of the category " + eCategory + "."; return -1; }
                 iGenoKey = i;
                 return 1;
@@ -108,7 +108,7 @@ namespace WBizLogics
         public Tools OTools;
         public int GetOutboxCount(string sLoginName)
         {
-            try { return SrvDb.I(SrvDb.S(OTools, "SELECT COUNT(*) FROM WF_RUN_ROUTING_HISTORY WHERE SENT_BY = @p0 AND STATUS = 0", sLoginName)); }
+            try { return SrvDb.ToInt(SrvDb.Scalar(OTools, "SELECT COUNT(*) FROM WF_RUN_ROUTING_HISTORY WHERE SENT_BY = @p0 AND STATUS = 0", sLoginName)); }
             catch { return 0; }
         }
     }

@@ -60,7 +60,7 @@ namespace WSecurity
         {
             try
             {
-                if (SrvDb.I(SrvDb.S(oTools, "SELECT COUNT(*) FROM USER_MSTR WHERE LOGIN_NAME = @p0", sLoginName ?? string.Empty)) < 1)
+                if (SrvDb.ToInt(SrvDb.Scalar(oTools, "SELECT COUNT(*) FROM USER_MSTR WHERE LOGIN_NAME = @p0", sLoginName ?? string.Empty)) < 1)
                 {
                     sErr = "The user " + sLoginName + " is not known.";
                     return false;
@@ -72,15 +72,15 @@ namespace WSecurity
                     if (!IsRead(eAccess)) sErr = "Only the administrators have " + eAccess + " access to this object type.";
                     return IsRead(eAccess);
                 }
-                int iOrderId = sProjectSql != null ? SrvDb.I(SrvDb.S(oTools, sProjectSql, iId)) : Db.ProjectOfLevel(oTools, SrvDb.I(SrvDb.S(oTools, sLevelSql, iId)));
+                int iOrderId = sProjectSql != null ? SrvDb.ToInt(SrvDb.Scalar(oTools, sProjectSql, iId)) : Db.ProjectOfLevel(oTools, SrvDb.ToInt(SrvDb.Scalar(oTools, sLevelSql, iId)));
                 if (iOrderId <= 0) return true;
-                DataTable oDt = SrvDb.Q(oTools, "SELECT (SELECT COUNT(*) FROM ORDER_RESOURCES WHERE ORDER_ID = @p0) AS N_RES, "
+                DataTable oDt = SrvDb.Query(oTools, "SELECT (SELECT COUNT(*) FROM ORDER_RESOURCES WHERE ORDER_ID = @p0) AS N_RES, "
                     + "(SELECT COUNT(*) FROM ORDER_RESOURCES WHERE ORDER_ID = @p0 AND LOGIN_NAME = @p1) AS IS_RES, "
                     + "(SELECT COUNT(*) FROM ORDER_VIEW_RESOURCES WHERE ORDER_ID = @p0 AND LOGIN_NAME = @p1) AS IS_VIEW, "
                     + "(SELECT COUNT(*) FROM ORDER_MASTER WHERE ORDER_ID = @p0 AND ORDER_VIEW_ALL_RESOURCES = 1) AS VIEW_ALL", iOrderId, sLoginName);
                 DataRow r = oDt.Rows[0];
-                bool bOk = SrvDb.I(r["N_RES"]) == 0 || SrvDb.I(r["IS_RES"]) > 0
-                    || (IsRead(eAccess) && (SrvDb.I(r["IS_VIEW"]) > 0 || SrvDb.I(r["VIEW_ALL"]) > 0));
+                bool bOk = SrvDb.ToInt(r["N_RES"]) == 0 || SrvDb.ToInt(r["IS_RES"]) > 0
+                    || (IsRead(eAccess) && (SrvDb.ToInt(r["IS_VIEW"]) > 0 || SrvDb.ToInt(r["VIEW_ALL"]) > 0));
                 if (!bOk) sErr = "You have no " + eAccess + " access to this project's objects.";
                 return bOk;
             }
@@ -91,7 +91,7 @@ namespace WSecurity
         /// CAN_MANAGE, for an access other than reading).</summary>
         bool CheckFolder(int iFolderId, string sLoginName, SecurityAccess eAccess, ref string sErr)
         {
-            bool bAllowed = SrvDb.I(SrvDb.S(oTools, "SELECT (SELECT COUNT(*) FROM EXPLORER_FOLDER WHERE FOLDER_ID = @p0 AND LOGIN_NAME = @p1) "
+            bool bAllowed = SrvDb.ToInt(SrvDb.Scalar(oTools, "SELECT (SELECT COUNT(*) FROM EXPLORER_FOLDER WHERE FOLDER_ID = @p0 AND LOGIN_NAME = @p1) "
                 + "+ (SELECT COUNT(*) FROM PUBLISH_FOLDER_USER WHERE FOLDER_ID = @p0 AND LOGIN_NAME = @p1 AND (@p2 = 1 OR CAN_MANAGE = 1)) "
                 + "+ (SELECT COUNT(*) FROM PUBLISH_FOLDER_GROUP P INNER JOIN USERS_IN_GROUP G ON G.GROUP_CODE = P.GROUP_CODE "
                 + "WHERE P.FOLDER_ID = @p0 AND G.LOGIN_NAME = @p1 AND (@p2 = 1 OR P.CAN_MANAGE = 1))", iFolderId, sLoginName, IsRead(eAccess) ? 1 : 0)) > 0;
@@ -120,7 +120,7 @@ namespace WSecurity
         {
             try
             {
-                return SrvDb.I(SrvDb.S(oTools, "SELECT COUNT(*) FROM USERS_IN_GROUP WHERE GROUP_CODE = '1' AND LOGIN_NAME = @p0", sLoginName ?? string.Empty)) > 0 ? 1 : 0;
+                return SrvDb.ToInt(SrvDb.Scalar(oTools, "SELECT COUNT(*) FROM USERS_IN_GROUP WHERE GROUP_CODE = '1' AND LOGIN_NAME = @p0", sLoginName ?? string.Empty)) > 0 ? 1 : 0;
             }
             catch (Exception ex) { sErr = ex.Message; return -1; }
         }

@@ -24,12 +24,12 @@ namespace WorkBreakdown
             if (oDs == null || oDs.Tables.Count == 0) return new int[0];
             DataTable oDt = oDs.Tables[0];
             string sCol = new[] { "TASK_ID", "ITEM_ID", "OBJECT_ID" }.FirstOrDefault(c => oDt.Columns.Contains(c));
-            return sCol == null ? new int[0] : oDt.AsEnumerable().Where(r => r.RowState != DataRowState.Deleted).Select(r => SrvDb.I(r[sCol])).Where(i => i > 0).ToList();
+            return sCol == null ? new int[0] : oDt.AsEnumerable().Where(r => r.RowState != DataRowState.Deleted).Select(r => SrvDb.ToInt(r[sCol])).Where(i => i > 0).ToList();
         }
 
         int Each(DataSet oDs, ref string sErr, string sSql, params object[] a)
         {
-            try { int n = 0; foreach (int iTask in TaskIds(oDs)) n += SrvDb.X(oTools, sSql, new object[] { iTask }.Concat(a).ToArray()); return 1; }
+            try { int n = 0; foreach (int iTask in TaskIds(oDs)) n += SrvDb.Execute(oTools, sSql, new object[] { iTask }.Concat(a).ToArray()); return 1; }
             catch (Exception ex) { sErr = ex.Message; return -1; }
         }
 
@@ -62,7 +62,7 @@ namespace WorkBreakdown
         public void BypassTasks(string[] aTaskIds, bool bAsk, int iCalledFor)
         {
             if (bAsk && MessageBox.Show("Bypass the workflow of " + aTaskIds.Length + " task(s)?", oTools.ApplicationName, MessageBoxButtons.YesNo) != DialogResult.Yes) return;
-            foreach (string s in aTaskIds) SrvDb.X(oTools, "UPDATE WF_RUN SET STATUS = 1 WHERE OBJECT_ID = @p0 AND OBJECT_TYPE = 'TSK'", SrvDb.I(s));
+            foreach (string s in aTaskIds) SrvDb.Execute(oTools, "UPDATE WF_RUN SET STATUS = 1 WHERE OBJECT_ID = @p0 AND OBJECT_TYPE = 'TSK'", SrvDb.ToInt(s));
         }
 
         /// <summary>Closes the tasks' open runs.</summary>
@@ -117,13 +117,13 @@ namespace WorkBreakdown
                 oDs.ReadXml(sClipFile);
                 foreach (int iTask in TaskIds(oDs))
                 {
-                    DataTable oDt = SrvDb.Q(oTools, "SELECT * FROM WBS_DETAILS WHERE TASK_ID = @p0", iTask);
+                    DataTable oDt = SrvDb.Query(oTools, "SELECT * FROM WBS_DETAILS WHERE TASK_ID = @p0", iTask);
                     if (oDt.Rows.Count == 0) continue;
                     DataRow r = oDt.Rows[0];
-                    r["TASK_ID"] = SrvDb.I(SrvDb.S(oTools, "SELECT COALESCE(MAX(TASK_ID), 0) + 1 FROM WBS_DETAILS"));
+                    r["TASK_ID"] = SrvDb.ToInt(SrvDb.Scalar(oTools, "SELECT COALESCE(MAX(TASK_ID), 0) + 1 FROM WBS_DETAILS"));
                     if (iWBS_ID > 0) r["WBS_ID"] = iWBS_ID;
                     var aCols = oDt.Columns.Cast<DataColumn>().ToList();
-                    SrvDb.X(oTools, "INSERT INTO WBS_DETAILS (" + string.Join(",", aCols.Select(c => c.ColumnName)) + ") VALUES (" + string.Join(",", aCols.Select((c, i) => "@p" + i)) + ")", r.ItemArray);
+                    SrvDb.Execute(oTools, "INSERT INTO WBS_DETAILS (" + string.Join(",", aCols.Select(c => c.ColumnName)) + ") VALUES (" + string.Join(",", aCols.Select((c, i) => "@p" + i)) + ")", r.ItemArray);
                 }
                 return 1;
             }
@@ -137,7 +137,7 @@ namespace WorkBreakdown
             int iRet = SrvDb.Pick(oTools, "Related Item: " + sItemDesc + " " + sOrderDesc, true, ref oPick, ref sErr, "SELECT IDOC_ID, DOC_NO, DOC_DESCRIPTION FROM DOC_INFO WHERE ORDER_ID = @p0 ORDER BY DOC_NO", iOrderId);
             if (iRet != 1) return iRet;
             foreach (DataRow r in oPick.Tables[0].Rows)
-                if (Each(oDs, ref sErr, "INSERT INTO WBS_OBJECTS (TASK_ID, OBJECT_ID, OBJECT_TYPE, LINK_TYPE) VALUES (@p0, @p1, @p2, 1)", SrvDb.I(r["IDOC_ID"]), (int)Enumerators.Objects.Document) != 1) return -1;
+                if (Each(oDs, ref sErr, "INSERT INTO WBS_OBJECTS (TASK_ID, OBJECT_ID, OBJECT_TYPE, LINK_TYPE) VALUES (@p0, @p1, @p2, 1)", SrvDb.ToInt(r["IDOC_ID"]), (int)Enumerators.Objects.Document) != 1) return -1;
             return 1;
         }
 
@@ -153,13 +153,13 @@ namespace WorkBreakdown
             ref decimal dBudgetCost, ref decimal dBudgetHrs, ref decimal dLeadTime, ref DataSet oDsResources, ref DataSet oDsResGroups, ref DataSet oDsCopyTaskRes, ref string sErr)
         {
             SrvDb.Fill(oTools, ref oDsResources, ref sErr, "SELECT DISTINCT L.LOGIN_NAME, U.USER_NAME FROM WF_RUN R INNER JOIN WF_RUN_STAGE_RES_LIST L ON L.RUN_ID = R.RUN_ID LEFT JOIN USER_MSTR U ON U.LOGIN_NAME = L.LOGIN_NAME WHERE R.WF_TEAM_ID = @p0", iWFTeamId);
-            dLeadTime = SrvDb.I(SrvDb.S(oTools, "SELECT COALESCE(SUM(TIME_ALLOT), 0) FROM WF_TEAM_STAGE_DET WHERE WF_TEAM_ID = @p0", iWFTeamId));
+            dLeadTime = SrvDb.ToInt(SrvDb.Scalar(oTools, "SELECT COALESCE(SUM(TIME_ALLOT), 0) FROM WF_TEAM_STAGE_DET WHERE WF_TEAM_ID = @p0", iWFTeamId));
         }
 
         /// <summary>The tasks' routings (WF_RUN_ROUTING_HISTORY of their runs) with SEQUENCE and ROUTE_SUB_TYPE; the row count.</summary>
         public int GetWorkFolwDetails(List<string> lTasks, ref DataSet oDs, ref string sErr)
         {
-            string sIds = string.Join(",", lTasks.Select(s => SrvDb.I(s)));
+            string sIds = string.Join(",", lTasks.Select(s => SrvDb.ToInt(s)));
             if (sIds.Length == 0) return 0;
             int iRet = SrvDb.Fill(oTools, ref oDs, ref sErr, "SELECT R.OBJECT_ID AS TASK_ID, H.RUN_ID, H.ROUTING_ID, H.ROUTING_ID AS SEQUENCE, H.ROUTE_SUB_TYPE, H.SENT_BY FROM WF_RUN R INNER JOIN WF_RUN_ROUTING_HISTORY H ON H.RUN_ID = R.RUN_ID WHERE R.OBJECT_TYPE = 'TSK' AND R.OBJECT_ID IN (" + sIds + ")");
             return iRet == 1 ? oDs.Tables[0].Rows.Count : iRet;
@@ -168,7 +168,7 @@ namespace WorkBreakdown
         public int SetRuleset(int iTaskId, out string sErr)
         {
             sErr = string.Empty;
-            try { SrvDb.X(oTools, "INSERT INTO WBS_TASK_RULE_SET (TASK_ID, TASK_REV_NO) SELECT TASK_ID, COALESCE(TASK_REVNO, 0) FROM WBS_DETAILS WHERE TASK_ID = @p0", iTaskId); return 1; }
+            try { SrvDb.Execute(oTools, "INSERT INTO WBS_TASK_RULE_SET (TASK_ID, TASK_REV_NO) SELECT TASK_ID, COALESCE(TASK_REVNO, 0) FROM WBS_DETAILS WHERE TASK_ID = @p0", iTaskId); return 1; }
             catch (Exception ex) { sErr = ex.Message; return -1; }
         }
 
@@ -218,7 +218,7 @@ namespace WorkBreakdown
             sErr = string.Empty;
             try
             {
-                SrvDb.X(oTools, "UPDATE DOC_INFO SET GENO_KEY = (SELECT DOC_GENO_KEY FROM WBS_DETAILS WHERE TASK_ID = @p0) WHERE IDOC_ID IN (SELECT OBJECT_ID FROM WBS_OBJECTS WHERE TASK_ID = @p0 AND OBJECT_TYPE = 0) "
+                SrvDb.Execute(oTools, "UPDATE DOC_INFO SET GENO_KEY = (SELECT DOC_GENO_KEY FROM WBS_DETAILS WHERE TASK_ID = @p0) WHERE IDOC_ID IN (SELECT OBJECT_ID FROM WBS_OBJECTS WHERE TASK_ID = @p0 AND OBJECT_TYPE = 0) "
                     + "AND (SELECT DOC_GENO_KEY FROM WBS_DETAILS WHERE TASK_ID = @p0) IS NOT NULL", iTaskId);
                 return 1;
             }
@@ -257,7 +257,7 @@ namespace WorkBreakdown
             base.OnLoad(e);
             if (eOperationMode == OperationMode.AddTask) AddTaskName();
             SetArgs(eOperationMode, iTask_ID > 0 ? (object)("Task " + iTask_ID) : ODsTasks);
-            SaveRecentItem(oTools, SrvDb.I(SrvDb.S(oTools, "SELECT WBS_ID FROM WBS_DETAILS WHERE TASK_ID = @p0", iTask_ID)), 2, "WBS", "SELECT WBS_NAME FROM WBS_HEADER WHERE WBS_ID = @p0");
+            SaveRecentItem(oTools, SrvDb.ToInt(SrvDb.Scalar(oTools, "SELECT WBS_ID FROM WBS_DETAILS WHERE TASK_ID = @p0", iTask_ID)), 2, "WBS", "SELECT WBS_NAME FROM WBS_HEADER WHERE WBS_ID = @p0");
         }
 
         /// <summary>A box for the new task's name; Add makes it a task of the work breakdown IWBS_ID at level iTasklevel and closes.</summary>
@@ -268,8 +268,8 @@ namespace WorkBreakdown
             btnAdd.Click += (s, e) =>
             {
                 if (txtName.Text.Trim().Length == 0) return;
-                iTask_ID = SrvDb.I(SrvDb.S(oTools, "SELECT COALESCE(MAX(TASK_ID), 0) + 1 FROM WBS_DETAILS"));
-                SrvDb.X(oTools, "INSERT INTO WBS_DETAILS (TASK_ID, WBS_ID, TASK_NAME, TASK_LEVEL, TASK_REVNO, STATUS, PERCENT_COMPLETED) VALUES (@p0, @p1, @p2, @p3, 0, 0, 0)",
+                iTask_ID = SrvDb.ToInt(SrvDb.Scalar(oTools, "SELECT COALESCE(MAX(TASK_ID), 0) + 1 FROM WBS_DETAILS"));
+                SrvDb.Execute(oTools, "INSERT INTO WBS_DETAILS (TASK_ID, WBS_ID, TASK_NAME, TASK_LEVEL, TASK_REVNO, STATUS, PERCENT_COMPLETED) VALUES (@p0, @p1, @p2, @p3, 0, 0, 0)",
                     iTask_ID, IWBS_ID, txtName.Text.Trim(), iTasklevel);
                 DialogResult = DialogResult.OK;
             };
@@ -292,7 +292,7 @@ namespace WorkBreakdown
         /// <summary>A new work breakdown: it needs a project to belong to (bActive false with sErr when there is none).</summary>
         public frmWBSMain(ref Tools oTools, ref bool bActive, ref string sErr) : base("Work Breakdown")
         {
-            bActive = SrvDb.I(SrvDb.S(oTools, "SELECT COUNT(*) FROM ORDER_MASTER")) > 0;
+            bActive = SrvDb.ToInt(SrvDb.Scalar(oTools, "SELECT COUNT(*) FROM ORDER_MASTER")) > 0;
             if (!bActive) sErr = "There is no project yet to create a work breakdown for.";
         }
 

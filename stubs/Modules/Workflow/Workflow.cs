@@ -23,13 +23,13 @@ namespace Workflow
 
         DataTable OpenRun(int iObjectId, string sObjectType)
         {
-            return SrvDb.Q(oTools, "SELECT RUN_ID, WF_TEAM_ID, GUIDED_UNGUIDED FROM WF_RUN WHERE OBJECT_ID = @p0 AND OBJECT_TYPE = @p1 AND COALESCE(STATUS, 0) = 0 ORDER BY RUN_ID DESC", iObjectId, sObjectType);
+            return SrvDb.Query(oTools, "SELECT RUN_ID, WF_TEAM_ID, GUIDED_UNGUIDED FROM WF_RUN WHERE OBJECT_ID = @p0 AND OBJECT_TYPE = @p1 AND COALESCE(STATUS, 0) = 0 ORDER BY RUN_ID DESC", iObjectId, sObjectType);
         }
 
         /// <summary>1 when the object has an open run (bHasPrimary, its RUN_ID), 0 when not, -1 on error.</summary>
         public int HasWorkFlow(int iObjectId, string sObjectType, ref bool bHasPrimary, ref int iRunId, ref string sErr)
         {
-            try { DataTable oDt = OpenRun(iObjectId, sObjectType); bHasPrimary = oDt.Rows.Count > 0; iRunId = bHasPrimary ? SrvDb.I(oDt.Rows[0]["RUN_ID"]) : -1; return bHasPrimary ? 1 : 0; }
+            try { DataTable oDt = OpenRun(iObjectId, sObjectType); bHasPrimary = oDt.Rows.Count > 0; iRunId = bHasPrimary ? SrvDb.ToInt(oDt.Rows[0]["RUN_ID"]) : -1; return bHasPrimary ? 1 : 0; }
             catch (Exception ex) { sErr = ex.Message; return -1; }
         }
 
@@ -42,7 +42,7 @@ namespace Workflow
                 if (oDt.Rows.Count == 0) return 1;
                 bHasFlow = true;
                 bIsGuided = SrvDb.Str(oDt.Rows[0]["GUIDED_UNGUIDED"]).StartsWith("G", StringComparison.OrdinalIgnoreCase);
-                iCurrentStage = SrvDb.I(SrvDb.S(oTools, "SELECT STAGE_ID FROM WF_RUN_STAGE_STATUS WHERE RUN_ID = @p0 AND STATUS = 0", SrvDb.I(oDt.Rows[0]["RUN_ID"])));
+                iCurrentStage = SrvDb.ToInt(SrvDb.Scalar(oTools, "SELECT STAGE_ID FROM WF_RUN_STAGE_STATUS WHERE RUN_ID = @p0 AND STATUS = 0", SrvDb.ToInt(oDt.Rows[0]["RUN_ID"])));
                 return 1;
             }
             catch (Exception ex) { sErr = ex.Message; return -1; }
@@ -51,7 +51,7 @@ namespace Workflow
         public int GetTeamId(int iObjectId, string sObjectType, out int iWfTeamId, out string sErr)
         {
             iWfTeamId = -1; sErr = string.Empty;
-            try { DataTable oDt = OpenRun(iObjectId, sObjectType); if (oDt.Rows.Count == 0) return 0; iWfTeamId = SrvDb.I(oDt.Rows[0]["WF_TEAM_ID"]); return 1; }
+            try { DataTable oDt = OpenRun(iObjectId, sObjectType); if (oDt.Rows.Count == 0) return 0; iWfTeamId = SrvDb.ToInt(oDt.Rows[0]["WF_TEAM_ID"]); return 1; }
             catch (Exception ex) { sErr = ex.Message; return -1; }
         }
 
@@ -59,7 +59,7 @@ namespace Workflow
         public int GetWorkFlowDetails(string sObjectType, ref List<string> lObjectIds, out bool bIsError, out string sErr)
         {
             bIsError = false; sErr = string.Empty;
-            try { lObjectIds = lObjectIds.Where(s => OpenRun(SrvDb.I(s), sObjectType).Rows.Count > 0).ToList(); return lObjectIds.Count; }
+            try { lObjectIds = lObjectIds.Where(s => OpenRun(SrvDb.ToInt(s), sObjectType).Rows.Count > 0).ToList(); return lObjectIds.Count; }
             catch (Exception ex) { bIsError = true; sErr = ex.Message; return -1; }
         }
 
@@ -68,7 +68,7 @@ namespace Workflow
         {
             try
             {
-                bAccess = SrvDb.I(SrvDb.S(oTools, "SELECT COUNT(*) FROM WF_RUN R INNER JOIN WF_RUN_STAGE_STATUS S ON S.RUN_ID = R.RUN_ID AND S.STATUS = 0 "
+                bAccess = SrvDb.ToInt(SrvDb.Scalar(oTools, "SELECT COUNT(*) FROM WF_RUN R INNER JOIN WF_RUN_STAGE_STATUS S ON S.RUN_ID = R.RUN_ID AND S.STATUS = 0 "
                     + "INNER JOIN WF_RUN_STAGE_RES_LIST L ON L.RUN_ID = R.RUN_ID AND L.STAGE_ID = S.STAGE_ID WHERE R.OBJECT_ID = @p0 AND R.OBJECT_TYPE = @p1 AND COALESCE(R.STATUS, 0) = 0 AND L.LOGIN_NAME = @p2",
                     iObjectId, sObjectType, oTools.LoginName)) > 0;
                 return 1;
@@ -79,7 +79,7 @@ namespace Workflow
         /// <summary>Tells the project's resources (ORDER_RESOURCES) about the object, in MESSAGE_QUEUE.</summary>
         public void SendNotification(int iOrderId, int iGenoKey, int iObjectId, NO eObject)
         {
-            SrvDb.X(oTools, "INSERT INTO MESSAGE_QUEUE (LOGIN_NAME, MESSAGE_ID, SUBJECT, POPUP_MESSAGE, POPUP_STATUS, DISPLAY_MODE) "
+            SrvDb.Execute(oTools, "INSERT INTO MESSAGE_QUEUE (LOGIN_NAME, MESSAGE_ID, SUBJECT, POPUP_MESSAGE, POPUP_STATUS, DISPLAY_MODE) "
                 + "SELECT LOGIN_NAME, @p1, @p2, @p3, 0, 0 FROM ORDER_RESOURCES WHERE ORDER_ID = @p0 AND LOGIN_NAME <> @p4",
                 iOrderId, Guid.NewGuid().ToString(), "Notification", eObject + " " + iObjectId + " notified by " + oTools.LoginName, oTools.LoginName);
         }
@@ -89,7 +89,7 @@ namespace Workflow
         {
             string[] aO = sOrderIds.Split(','), aG = sGenoKeys.Split(','), aI = sObjectIds.Split(',');
             for (int i = 0; i < aI.Length; i++)
-                if (aI[i].Trim().Length > 0) SendNotification(SrvDb.I(i < aO.Length ? aO[i] : null), SrvDb.I(i < aG.Length ? aG[i] : null), SrvDb.I(aI[i]), eObject);
+                if (aI[i].Trim().Length > 0) SendNotification(SrvDb.ToInt(i < aO.Length ? aO[i] : null), SrvDb.ToInt(i < aG.Length ? aG[i] : null), SrvDb.ToInt(aI[i]), eObject);
         }
 
         /// <summary>Tells the creators of the documents (OBJECT_ID) that a client comment came in.</summary>
@@ -98,8 +98,8 @@ namespace Workflow
             try
             {
                 foreach (DataRow r in oDtObjects.Rows)
-                    SrvDb.X(oTools, "INSERT INTO MESSAGE_QUEUE (LOGIN_NAME, MESSAGE_ID, SUBJECT, POPUP_MESSAGE, POPUP_STATUS, DISPLAY_MODE) SELECT CREATED_BY, @p1, @p2, @p3, 0, 0 FROM DOC_INFO WHERE IDOC_ID = @p0",
-                        SrvDb.I(r["OBJECT_ID"]), Guid.NewGuid().ToString(), "Client comment", "A client comment was received for document " + r["OBJECT_ID"] + ".");
+                    SrvDb.Execute(oTools, "INSERT INTO MESSAGE_QUEUE (LOGIN_NAME, MESSAGE_ID, SUBJECT, POPUP_MESSAGE, POPUP_STATUS, DISPLAY_MODE) SELECT CREATED_BY, @p1, @p2, @p3, 0, 0 FROM DOC_INFO WHERE IDOC_ID = @p0",
+                        SrvDb.ToInt(r["OBJECT_ID"]), Guid.NewGuid().ToString(), "Client comment", "A client comment was received for document " + r["OBJECT_ID"] + ".");
                 return 1;
             }
             catch (Exception ex) { sErr = ex.Message; return -1; }
@@ -117,7 +117,7 @@ namespace Workflow
 
         int PickTeams(bool bMulti, ref DataSet oDs, ref string sErr)
         {
-            object[] aIds = (WFT_IDs ?? "").Split(',').Select(s => SrvDb.I(s)).Where(i => i > 0).Cast<object>().ToArray();
+            object[] aIds = (WFT_IDs ?? "").Split(',').Select(s => SrvDb.ToInt(s)).Where(i => i > 0).Cast<object>().ToArray();
             string sIds = string.Join(",", aIds.Select((o, i) => "@p" + i));
             return SrvDb.Pick(oTools, "Workflow Teams", bMulti, ref oDs, ref sErr, "SELECT WF_TEAM_ID, WF_TEAM_NAME FROM WF_TEAM_MST"
                 + (sIds.Length > 0 ? " WHERE WF_TEAM_ID IN (" + sIds + ")" : "") + " ORDER BY WF_TEAM_NAME", aIds);
@@ -169,10 +169,10 @@ namespace Workflow
                 if (sCol == null) { sErr = "The objects to route are not identified."; return -1; }
                 foreach (DataRow r in oDt.Rows)
                 {
-                    int iId = SrvDb.I(r[sCol]);
-                    int iRun = SrvDb.I(SrvDb.S(oTools, "SELECT RUN_ID FROM WF_RUN WHERE OBJECT_ID = @p0 AND OBJECT_TYPE = @p1 AND COALESCE(STATUS, 0) = 0", iId, sObjectType));
+                    int iId = SrvDb.ToInt(r[sCol]);
+                    int iRun = SrvDb.ToInt(SrvDb.Scalar(oTools, "SELECT RUN_ID FROM WF_RUN WHERE OBJECT_ID = @p0 AND OBJECT_TYPE = @p1 AND COALESCE(STATUS, 0) = 0", iId, sObjectType));
                     if (iRun < 1) { oErr.Rows.Add(iId, "The object has no workflow."); continue; }
-                    SrvDb.X(oTools, "INSERT INTO WF_RUN_ROUTING_HISTORY (RUN_ID, ROUTING_ID, SENT_BY, STATUS, ROUTE_SUB_TYPE) VALUES (@p0, (SELECT COALESCE(MAX(ROUTING_ID), 0) + 1 FROM WF_RUN_ROUTING_HISTORY), @p1, 0, @p2)",
+                    SrvDb.Execute(oTools, "INSERT INTO WF_RUN_ROUTING_HISTORY (RUN_ID, ROUTING_ID, SENT_BY, STATUS, ROUTE_SUB_TYPE) VALUES (@p0, (SELECT COALESCE(MAX(ROUTING_ID), 0) + 1 FROM WF_RUN_ROUTING_HISTORY), @p1, 0, @p2)",
                         iRun, oTools.LoginName, (int)Enumerators.RouteSubType.PENDING);
                 }
                 oDsErrors = new DataSet(); oDsErrors.Tables.Add(oErr);
