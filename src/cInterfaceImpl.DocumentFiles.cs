@@ -641,7 +641,7 @@ namespace WelleRa
             Workflow.CommonSearch oCommonSearch = new Workflow.CommonSearch(ref oTools);
             try
             {
-                oCommonSearch.ICalledFrom = (int)iCalledFrom;
+                oCommonSearch.ICalledFrom = iCalledFrom;
                 // ICalledFrom must be set before Get_WFTeam, because the search reads it during
                 // the call. The design name it returns in sDesign is discarded.
                 functionReturnValue = oCommonSearch.Get_WFTeam(out oDsSearch, ref sDesign, bDocument, out sErr, iWFTeamId, bSelMultiple);

@@ -644,7 +644,7 @@ namespace WelleRa
             string sErrDesc = string.Empty;
             DataSet oDS = new DataSet();
             Nucleus_GateWay.cUtilities oNUtilities = new Nucleus_GateWay.cUtilities(ref this.oTools);
-            NucleusEnumerators.ReturnCode_Nucleus retCode = (NucleusEnumerators.ReturnCode_Nucleus)(-1);
+            NucleusEnumerators.ReturnCode_Nucleus retCode = NucleusEnumerators.ReturnCode_Nucleus.Fail;
             try
             {
                 // Cache type 44 with expiration not required, looked up by the fixed cache name

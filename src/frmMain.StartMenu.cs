@@ -34,9 +34,9 @@ namespace WelleRa
                 // it entirely.
                 if (iRetVal < 1)
                 {
-                    // The object is passed as the raw cast (Nucleus_Objects)16. Insert access is
+                    // The object is the report view (Nucleus_Objects.ReportView). Insert access is
                     // what gates the report window.
-                    bool bSecurity =oSec.SM_CheckSecurity((Shared.NucleusEnumerators.Nucleus_Objects)16, -1, oTools.LoginName, WSecurity.CSecurity.SecurityAccess.Insert, ref sErr);
+                    bool bSecurity =oSec.SM_CheckSecurity(Shared.NucleusEnumerators.Nucleus_Objects.ReportView, -1, oTools.LoginName, WSecurity.CSecurity.SecurityAccess.Insert, ref sErr);
                     if (bSecurity == false)
                     {
                         // An empty sErr with a false result returns without any message, so the
@@ -600,7 +600,7 @@ namespace WelleRa
                 iRetVal = oSecTools.GetAdminAccess(oTools.LoginName, ref sTemp);
                 if (iRetVal < 1)
                 {
-                    bool bSecurity =oSec.SM_CheckSecurity((Shared.NucleusEnumerators.Nucleus_Objects)16, -1, oTools.LoginName,WSecurity.CSecurity.SecurityAccess.Insert, ref sErr);
+                    bool bSecurity =oSec.SM_CheckSecurity(Shared.NucleusEnumerators.Nucleus_Objects.ReportView, -1, oTools.LoginName,WSecurity.CSecurity.SecurityAccess.Insert, ref sErr);
                     if (bSecurity == false)
                     {
                         if (sErr != string.Empty)

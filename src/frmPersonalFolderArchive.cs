@@ -425,7 +425,7 @@ namespace WelleRa
                     int[] iRowIndex = grvSelectedColumn.GetSelectedRows();
                     // Negative handles are not data rows, such as the auto-filter row this view
                     // shows. Only the first handle is checked.
-                    if ((int)iRowIndex[0] < 0) return;
+                    if (iRowIndex[0] < 0) return;
 
                     for (int i = 0; i < iRowIndex.Length; i++)
                     {
@@ -515,7 +515,7 @@ namespace WelleRa
                 if (grvUnselectedColumn.SelectedRowsCount > 0)
                 {
                     int[] iRowIndex = grvUnselectedColumn.GetSelectedRows();
-                    if ((int)iRowIndex[0] < 0) return;
+                    if (iRowIndex[0] < 0) return;
 
                     int iSelectedRows;
 

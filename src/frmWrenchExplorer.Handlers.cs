@@ -289,7 +289,7 @@ namespace WelleRa
             oDt.ImportRow(oDr);
             oDs.Tables.Add(oDt);
             bool bAdded = false;
-            if (new Document.DocumentTools(ref oTools).AddReference(oDs, (Document.DocumentTools.ReferenceAddType)0, ref bAdded, ref sErr) != 1)
+            if (new Document.DocumentTools(ref oTools).AddReference(oDs, Document.DocumentTools.ReferenceAddType.Incoming, ref bAdded, ref sErr) != 1)
             {
                 MessageBox.Show(sErr, oTools.ApplicationName, MessageBoxButtons.OK, MessageBoxIcon.Warning);
             }

@@ -435,7 +435,7 @@ namespace WrenchENT.Tests
             string sFields = string.Empty, sErr = string.Empty;
             int iRows = 100;
             DataSet oDs = null;
-            Assert.Equal(1, new FrameworkTools(ref oTools).GetObjectPersonalFolderDetails(5, NucleusEnumerators.Nucleus_Objects.Document, "", ref sFields, 1, ref iRows, "", ref oDs, ref sErr));
+            Assert.Equal(1, new FrameworkTools(ref oTools).GetObjectPersonalFolderDetails(5, NucleusEnumerators.Nucleus_Objects.Document, "", ref sFields, (int)Enumerators.EnumExplorerView.Details, ref iRows, "", ref oDs, ref sErr));
             Assert.Equal("A-100", string.Join(",", oDs.Tables[0].Rows.Cast<DataRow>().Select(r => r["ITEM_NO"])));
         }
 
@@ -454,7 +454,7 @@ namespace WrenchENT.Tests
             string sFields = string.Empty, sErr = string.Empty;
             int iRows = 100;
             DataSet oDs = null;
-            Assert.Equal(1, new FrameworkTools(ref oTools).GetObjectPersonalFolderDetails(5, NucleusEnumerators.Nucleus_Objects.Document, "", ref sFields, 1, ref iRows, "", ref oDs, ref sErr));
+            Assert.Equal(1, new FrameworkTools(ref oTools).GetObjectPersonalFolderDetails(5, NucleusEnumerators.Nucleus_Objects.Document, "", ref sFields, (int)Enumerators.EnumExplorerView.Details, ref iRows, "", ref oDs, ref sErr));
             Assert.Equal("B-200", string.Join(",", oDs.Tables[0].Rows.Cast<DataRow>().Select(r => r["ITEM_NO"])));
         }
 

@@ -434,8 +434,8 @@ namespace WrenchENT.Tests
                     string sList = eType == Enumerators.Objects.Document ? "ITEM_NO,ITEM_DESCR,REV_NO_VALUE,COUT_STATUS,COUT_BY,FILE_TYPE,ORIGINAL_F_NAME,LAST_EDITED_ON" : "";
                     int iRows = 0;
                     sErr = "";
-                    oFT.GetFieldstoDisplay(ref sList, (NucleusEnumerators.Nucleus_Objects)(int)eType, (int)eView, ref iRows, "");
-                    if (oFT.GetExplorerObjectDetailsNucleus(iLevel, (NucleusEnumerators.Nucleus_Objects)(int)eType, "", ref sList, (int)eView, ref iRows, "", ref oDs, ref sErr) < 0)
+                    oFT.GetFieldstoDisplay(ref sList, (NucleusEnumerators.Nucleus_Objects)eType, (int)eView, ref iRows, "");
+                    if (oFT.GetExplorerObjectDetailsNucleus(iLevel, (NucleusEnumerators.Nucleus_Objects)eType, "", ref sList, (int)eView, ref iRows, "", ref oDs, ref sErr) < 0)
                         lFailed.Add("Gateway " + eType + "/" + eView + ": " + sErr);
                 }
             }

@@ -322,7 +322,7 @@ namespace DevExpress.XtraGrid.Views.Base
             Quiet(() => { dgv.DataSource = oList; ApplySort(); ApplyFilter(); LayoutChanged(); }, true);
         }
         /// <summary>The list the view shows: a bound table's (or data set's first table's) DataView.</summary>
-        public override object DataSource { get => (object)oDataView ?? base.DataSource; protected set => base.DataSource = value; }
+        public override object DataSource { get => oDataView ?? base.DataSource; protected set => base.DataSource = value; }
         /// <summary>Creates a column for each field of the data source.</summary>
         public void PopulateColumns()
         {
