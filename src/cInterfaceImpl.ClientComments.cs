@@ -361,7 +361,6 @@ namespace WelleRa
                     frmHComments.sComment = sComm;
                 }
 
-                // FixFor-44102.
                 // Remarks type set to true if remarks button in correspondence workspace is clicked
                 if (bRemarks)
                 {
@@ -438,7 +437,7 @@ namespace WelleRa
             System.Data.DataSet oDSInput = null;
             string sRtrVal = string.Empty;
             System.Data.DataRow drrow = null;
-            //FixFor#28917 - Adding Additional input.
+            //Adding Additional input.
             Document.DocumentTools oDocumentTools = new Document.DocumentTools(ref oTools);
             Utilities.DocumentTools ofrmDMC = new Utilities.DocumentTools(ref oTools);
 
@@ -474,7 +473,7 @@ namespace WelleRa
                     // returns -1.
                     sRemarks = oDsAssignedValues.Tables[0].Rows[0]["ORDER_NO"].ToString();
                 }
-                //FixFor#28917 - Getting Genealogy key from ClientCommentGenealogy table
+                //Getting Genealogy key from ClientCommentGenealogy table
                 Utilities.DocumentTools oUtilityDocumentTools = new Utilities.DocumentTools(ref oTools);
                 // When GENO_KEY does not parse, TryParse sets iGenoKey to 0, overwriting the
                 // initial -1.
@@ -482,7 +481,7 @@ namespace WelleRa
                 oUtilityDocumentTools.GetClientCommentGenealogy(iGenoKey, ref iClientCommentGenealogyKey);
 
                 oDsPassed.Tables[0].Rows.Add();
-                //FixFor#28917 - Setting Genealogy key in input.
+                //Setting Genealogy key in input.
                 if (iClientCommentGenealogyKey > 0)
                 {
                     oDsPassed.Tables[0].Rows[0]["GENO_KEY"] = iClientCommentGenealogyKey;
@@ -504,7 +503,7 @@ namespace WelleRa
                 oDsPassed.Tables[0].Rows[0]["PARENT_DOC_NO"] = oDsPassedDetails.Tables[0].Rows[0]["DOC_NO"].ToString();
                 iClientComment = iClientComment + 1;
                 oDsPassed.Tables[0].Rows[0]["ATTACHMENT_COUNT"] = iClientComment;
-                //FixFor#28917 - Need not check client comment, if part of multiple.
+                //Need not check client comment, if part of multiple.
                 if (oDsPassedDetails.Tables[0].Columns.Contains("CLIENT_REF"))
                 {
                     iReturn = ofrmDMC.GetClientCommentDocNo(oDsPassedDetails.Tables[0].Rows[0]["CLIENT_REF"].ToString(), sRemarks, ref iClientComment, ref sDocNo, ref sDocDescr, ref sErr);
@@ -649,7 +648,7 @@ namespace WelleRa
                             Newrow = null;
                         }
                     }
-                    //FixFor#28917 - Initially it is given as 1 in addin and then checking it when associating documnet. If final document fails to associate then come out of the count.
+                    //Initially it is given as 1 in addin and then checking it when associating documnet. If final document fails to associate then come out of the count.
                     if (oDs == null || oDs.Tables.Count == 0 || oDs.Tables[0].Rows.Count == 0)
                     {
                         iClientComment -= 1;
@@ -828,7 +827,7 @@ namespace WelleRa
             }
         }
 
-        // Function to validate whether the document file is in use logically. To move doc file from temp location if it is in use-- FixFor #48454
+        // Function to validate whether the document file is in use logically. To move doc file from temp location if it is in use
         public bool FileInUse(string path)
         {
             bool bIsInUse = false;

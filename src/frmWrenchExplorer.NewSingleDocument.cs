@@ -818,7 +818,7 @@ namespace WelleRa
                         string[] sSelectCommands = new string[1];
                         DataSet oDs = new DataSet();
                         bIsFromPersonalFolder = true;
-                        FetchGenealogyInfo2Search_New(); // Bug: 000261
+                        FetchGenealogyInfo2Search_New();
                         if (iFolderID > 0)
                         {
                             DevExpress.XtraTreeList.Nodes.TreeListNode tlnFolder = xtlExplorer.FindNodeByFieldValue("GENO_KEY", iGeno_Key);
@@ -890,7 +890,6 @@ namespace WelleRa
                                 oF2.bOrderFromPFExist = true;
                             }
                             oF2.PFProperties2Inherit = oDsPFProperties2Inherit;
-                            // Bug: 051795
                             oF2.CallingFromWorksspace = 1;
                             // The first pending file, if any, is attached to the new
                             // correspondence.
@@ -904,20 +903,17 @@ namespace WelleRa
                         {
                             Document.frmAddDocument oForm = new Document.frmAddDocument(ref oTools);
                             oForm.FolderID = iFolderID;
-                            // Bug 156
                             if (iID > 0)
                             {
                                 oForm.DocGenKey = iID;
                                 oForm.bGenoFromPFExist = true;
                             }
-                            // Begin Bug 157
                             if (OrderID > 0)
                             {
                                 oForm.OrderID = OrderID;
                                 oForm.OrderNo = OrderNo;
                                 oForm.bOrderFromPFExist = true;
                             }
-                            // End Bug 157
                             oForm.PFProperties2Inherit = oDsPFProperties2Inherit;
                             oForm.CallingFromWorksspace = 1;
                             oForm.BringToFront();

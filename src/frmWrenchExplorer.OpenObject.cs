@@ -121,7 +121,7 @@ namespace WelleRa
                         // than 1 aborts through the exception, and the empty catch swallows it, so
                         // no window opens.
                         iRet = oBOMUtilities.GetLastCachedBOMView(ref iBOMResult, ref serror_message);
-                        if (iRet != 1) throw new Exception(serror_message);//Bug Id: 20246
+                        if (iRet != 1) throw new Exception(serror_message);
                         //code added for usability enhancement -5 for checking lastly viewed bomview
                         if (iBOMResult == -1)
                         {
@@ -499,7 +499,6 @@ namespace WelleRa
                 }
                 else
                 {
-                    //issue id 82438
 
                     if (eObjecttype == Shared.Enumerators.Objects.Document || eObjecttype == Shared.Enumerators.Objects.Project)
                     {
@@ -511,7 +510,7 @@ namespace WelleRa
                         {
                             oDocTools.GetCachedOperation(ref iOperation ,ref serror_message);
                         }
-                        #region Bug 64897 (BugId:65703 Covered by this)
+                        #region Spec viewer for sub categories
                         // Operation 3, the spec viewer, does not apply to sub categories 1 to 4.
                         // Those are reset to 0, so the user is asked below.
                         if (iOperation == 3)
@@ -702,7 +701,6 @@ namespace WelleRa
                                             }
                                             else
                                             {
-                                                //issue id 73568 	03-09-10
                                                 WSecurity.Tools oWTools = new WSecurity.Tools(ref this.oTools);
                                                 WSecurity.CSecurity oCorrSecurity = new WSecurity.CSecurity(ref oTools);
                                                 bool bAccessFlag = false;
@@ -863,7 +861,6 @@ namespace WelleRa
                                             }
                                             else
                                             {
-                                                //issue id 73568 	03-09-10
                                                 WSecurity.Tools oWTools = new WSecurity.Tools(ref this.oTools);
                                                 bool bAccessFlag = false;
                                                 if (oCsecurity == null)
@@ -894,7 +891,7 @@ namespace WelleRa
                                     break;
                             }
                         }
-                        //26-Feb-2013 Spec viewer option added for Bugid 62337
+                        //26-Feb-2013 Spec viewer option added
                         else if (iOperation == 3)
                         {
                             // Operation 3 opens the spec viewer for the revision captured from

@@ -13,7 +13,7 @@ using Xunit.Abstractions;
 
 namespace WrenchENT.Tests
 {
-    /// <summary>Jobs 10 to 13: document lifecycle, personal folders, folder rules and inherited properties, on a fresh server.</summary>
+    /// <summary>Document lifecycle, personal folders, folder rules and inherited properties, on a fresh server.</summary>
     public class DocumentJobTests : IDisposable
     {
         readonly List<string> lstModals = new List<string>();
@@ -163,7 +163,7 @@ namespace WrenchENT.Tests
             throw new Exception("The grid has no row of document " + iDocId);
         }
 
-        // ---- Job 10: document lifecycle ----------------------------------------------------------------------------
+        // ---- Document lifecycle ----------------------------------------------------------------------------------------
 
         [Fact]
         public void Check_out_then_check_in_from_the_explorer_makes_the_edited_work_copy_the_next_version_then_release()
@@ -265,7 +265,7 @@ namespace WrenchENT.Tests
             Assert.Equal("C-1.txt=one,C-2.txt=two", string.Join(",", Directory.GetFiles(sPickFolder).OrderBy(x => x).Select(x => Path.GetFileName(x) + "=" + File.ReadAllText(x))));
         }
 
-        // ---- Job 11: personal folders ------------------------------------------------------------------------------
+        // ---- Personal folders ------------------------------------------------------------------------------------------
 
         [Fact]
         public void Personal_folder_made_renamed_filled_emptied_and_deleted_from_the_explorer()
@@ -412,7 +412,7 @@ namespace WrenchENT.Tests
             Assert.Equal("7", Rows(oTools, "SELECT LOV_ID FROM PF_CUSTOM_LOV_LINK WHERE FOLDER_ID = 5"));
         }
 
-        // ---- Job 12: folder rules ----------------------------------------------------------------------------------
+        // ---- Folder rules ----------------------------------------------------------------------------------------------
 
         [Fact]
         public void Folder_rule_saved_in_the_rule_editor_makes_the_folder_list_what_it_selects()
@@ -496,7 +496,7 @@ namespace WrenchENT.Tests
             Assert.Equal("[DOC_INFO.DOC_NO] Like 'B%'|[DOC_INFO.DOC_NO] Like 'B%'", Rows(oTools, "SELECT ORG_CONDITION FROM EXPLORER_FOLDER ORDER BY FOLDER_ID"));
         }
 
-        // ---- Job 13: inherited properties --------------------------------------------------------------------------
+        // ---- Inherited properties --------------------------------------------------------------------------------------
 
         [Fact]
         public void Values_saved_in_the_inherit_rule_fill_a_document_added_into_the_folder()

@@ -12,7 +12,7 @@ using Xunit;
 
 namespace WrenchENT.Tests
 {
-    /// <summary>Jobs 7, 8 and 9: the explorer (frmWrenchExplorer) browsing, opening and creating, on a fresh server.</summary>
+    /// <summary>The explorer (frmWrenchExplorer) browsing, opening and creating, on a fresh server.</summary>
     public class ExplorerJobTests : IDisposable
     {
         readonly List<string> lstModals = new List<string>();
@@ -404,7 +404,7 @@ namespace WrenchENT.Tests
         }
 
         /// <summary>
-        /// Issue 5: FrameworkTools' explorer SQL (GetObjectTypeSQL) and the gateway's lists of a level (GetFieldstoDisplay, then
+        /// FrameworkTools' explorer SQL (GetObjectTypeSQL) and the gateway's lists of a level (GetFieldstoDisplay, then
         /// GetExplorerObjectDetailsNucleus) run for every object type the explorer lists and every view, on a fresh database.
         /// </summary>
         [Fact]

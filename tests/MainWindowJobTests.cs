@@ -13,7 +13,7 @@ using Xunit;
 namespace WrenchENT.Tests
 {
     /// <summary>
-    /// Jobs 4 (main window), 5 (about, help), 6 (background work) and 18 (services for modules),
+    /// The main window, about and help, background work and the services for modules,
     /// driven through frmMain's handlers, cInterfaceImpl and COutbox on a fresh server.
     /// </summary>
     public class MainWindowJobTests : IDisposable

@@ -14,7 +14,7 @@ using Xunit;
 
 namespace WrenchENT.Tests
 {
-    /// <summary>Jobs 14-17: personal-folder archive, task menu, log reports, document web link.</summary>
+    /// <summary>Personal-folder archive, task menu, log reports, document web link.</summary>
     public class ReportJobTests
     {
         const BindingFlags Any = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Static;

@@ -15,7 +15,7 @@ using Xunit;
 namespace WrenchENT.Tests
 {
     /// <summary>
-    /// Jobs 1-3 and 19 (start, session, settings and messages, trial notice) through frmMain's own start
+    /// The start, session, settings and messages, and the trial notice, through frmMain's own start
     /// path: frmMain_Load reads WrenchConfig.xml beside the program (Application.StartupPath: the tests run
     /// xunit.console from the tests' output folder, see run-tests.sh), connects to a fresh server, checks
     /// for updates and shows the login, which a timer answers as a user would.
@@ -134,7 +134,7 @@ namespace WrenchENT.Tests
         DataTable Sessions() { return Db.Query("SELECT SESSION_TOKEN, LOGOUT_ON FROM USER_LOG WHERE LOGIN_NAME = @p0 COLLATE NOCASE ORDER BY 1", "admin"); }
         static bool Open(DataRow r) { return r["LOGOUT_ON"] == DBNull.Value || Convert.ToDateTime(r["LOGOUT_ON"]).Year <= 1900; }
 
-        // Job 1: the start shows the login, then the main window with the explorer: the tree holds the
+        // The start shows the login, then the main window with the explorer: the tree holds the
         // seeded levels and the grid the objects of the focused level; the loading window goes away
         // (the welcome window hidden, so nothing shows it before it is closed).
         [Fact]
@@ -164,7 +164,7 @@ namespace WrenchENT.Tests
             Assert.False(Get<ToolStripItem>(oMain, "tslOutBoxImage").Available);   // nothing pending in the outbox
         }
 
-        // Job 6: a login with a pending outbox item shows the outbox indicator, until a module's request hides it;
+        // A login with a pending outbox item shows the outbox indicator, until a module's request hides it;
         // the user's mail check interval (mail configuration) starts the mail timer.
         [Fact]
         public void Background_LoginShowsPendingOutboxAndStartsTheMailTimer()
@@ -185,7 +185,7 @@ namespace WrenchENT.Tests
             finally { Db.Execute("DELETE FROM WF_RUN_ROUTING_HISTORY"); }   // so that the exit asks nothing
         }
 
-        // Job 2: a wrong password is refused, log off and on again, an expired session is renewed
+        // A wrong password is refused, log off and on again, an expired session is renewed
         // through frmRelogin; exit asks about the outbox (cancel keeps the session), then signs out and
         // empties the temp folder.
         [Fact]
@@ -224,7 +224,7 @@ namespace WrenchENT.Tests
             Assert.Equal(MainTools.sToken, fPost());
             Assert.Equal(1, Sessions().Rows.Cast<DataRow>().Count(Open));
 
-            string sTemp = Path.Combine(Path.GetTempPath(), "WRENCHTEMP", "job2-" + Guid.NewGuid().ToString("N"));
+            string sTemp = Path.Combine(Path.GetTempPath(), "WRENCHTEMP", "session-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(sTemp);
             File.WriteAllText(Path.Combine(sTemp, "a.txt"), "x");
             File.WriteAllText(sTemp + ".txt", "x");
@@ -240,7 +240,7 @@ namespace WrenchENT.Tests
             Assert.False(Directory.Exists(sTemp) || File.Exists(sTemp + ".txt"));
         }
 
-        // Job 3: LocaliseSettings builds Localization.XML and MessageMap.xml (the messages) from the database and applies
+        // LocaliseSettings builds Localization.XML and MessageMap.xml (the messages) from the database and applies
         // the integration settings; the start-up message is shown and marked read; the welcome's
         // "don't show again" is saved, and the tour from the menu shows it.
         [Fact]
@@ -248,7 +248,7 @@ namespace WrenchENT.Tests
         {
             Db.Execute("INSERT INTO MESSAGE_QUEUE (MESSAGE_ID, LOGIN_NAME, SUBJECT, POPUP_MESSAGE, POPUP_STATUS, DISPLAY_MODE) VALUES (7, @p0, 'Hello', 'Read me', 0, 0)", "ADMIN");
             Db.Execute("UPDATE CONFIG_INTEGRATION SET INTEGRATE_BOM = 1");
-            Db.Execute("INSERT INTO LOC_MESSAGE_MASTER (MESSAGE_ID, MESSAGE) VALUES ('M_JOB3', 'Job 3')");
+            Db.Execute("INSERT INTO LOC_MESSAGE_MASTER (MESSAGE_ID, MESSAGE) VALUES ('M_TEST', 'Test message')");
             Db.Execute("UPDATE SYS_CONFIG SET LOCALIZATION_INDEX_VERSION = 2");
             string sShown = null;
             Answer("frmMessage", f => { sShown = f.Controls.OfType<TextBox>().First().Text; ((Button)f.AcceptButton).PerformClick(); });
@@ -275,7 +275,7 @@ namespace WrenchENT.Tests
             string sMap = Path.Combine(sDir, "MessageMap.xml");
             DataSet oDs = new DataSet();
             oDs.ReadXml(sMap);
-            Assert.Equal("Job 3", oDs.Tables[0].Select("MESSAGE_ID = 'M_JOB3'")[0]["MESSAGE"]);
+            Assert.Equal("Test message", oDs.Tables[0].Select("MESSAGE_ID = 'M_TEST'")[0]["MESSAGE"]);
             Assert.Equal("Do you want to delete the shortcut?", WMsg.MsgManager.GetMessage("M_8084"));
             File.SetLastWriteTimeUtc(sMap, new DateTime(2000, 1, 1));
             Call(oMain, "LocaliseSettings");
@@ -283,7 +283,7 @@ namespace WrenchENT.Tests
             Assert.True(File.Exists(Path.Combine(sDir, "Localization.XML")));
         }
 
-        // Job 19: after the login the start shows the trial notice (the licence part refuses, so it is a
+        // After the login the start shows the trial notice (the licence part refuses, so it is a
         // trial) with the organisation, "TRIAL LICENSE" and no expiry date; OK is held, then closes it.
         [Fact]
         public void TrialNotice_ShownAfterLoginWithOrganisationAndHoldsOk()
