@@ -145,7 +145,7 @@ namespace WelleRa
                         // MAX(TABLE_ID) is null or not numeric, the conversion throws and the
                         // catch below ends the method.
                         Int32 iMaxTableID = Convert.ToInt32(oDsCustom.Tables[0].Compute("MAX(TABLE_ID)", "").ToString());
-                        for (int iCnt = 1; iCnt <= iMaxTableID && sJoinQuery == string.Empty; iCnt++)
+                        if (iMaxTableID >= 1)
                         {
                             switch (eObject)
                             {
