@@ -594,7 +594,7 @@ namespace WelleRa
                             " END OPERATION " +
                             " , LOG_TIME, DESCRIPTION, UM.USER_NAME, DI.REV_NO_VALUE, OL.VERSION_NO " +
                             " FROM OPERATION_LOG OL  " +
-                            " INNER JOIN DOC_INFO_REV DI ON DI.IDOC_ID = OL.OBJECT_ID AND DI.REV_NO_VALUE = OL.REVISION_NO" +
+                            " INNER JOIN DOC_INFO_REV DI ON DI.IDOC_ID = OL.OBJECT_ID AND DI.INT_REV_NO = OL.REVISION_NO" +
                             " INNER JOIN USER_MSTR UM ON UM.LOGIN_NAME = OL.LOGIN_NAME ";
 
                 // Repeats the project join for the DOC_INFO_REV branch. Without it, the second

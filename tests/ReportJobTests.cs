@@ -303,6 +303,13 @@ namespace WrenchENT.Tests
                 string sRevField = Field<DevExpress.XtraGrid.Columns.GridColumn>(oReport, "gcRevNo").FieldName;   // the Revision column shows the query's revision
                 Assert.Equal(sDocNo + ";0;admin;Check Out;a.txt", string.Join("|", oDt.Rows.Cast<DataRow>().Select(r => r["DOC_NO"] + ";" + r[sRevField] + ";" + r["LOGIN_NAME"] + ";" + r["OPERATION"] + ";" + r["DESCRIPTION"])));
                 Modal(() => Call(oReport, "btnExport_Click", null, EventArgs.Empty), SaveAs(sFile));
+                // once revised, the operation is listed under the earlier revision's label, kept in DOC_INFO_REV with its number
+                Assert.Equal(1, oDoc.Revise(aDocs[0], ref sErr));
+                string[] aRes = null;
+                Assert.Equal(1, oTools.ExecuteSQL(oTools.Native, new[] { "*,UPDATE DOC_INFO_REV SET REV_NO_VALUE = 'A', DOC_NO = N'" + sDocNo + "' WHERE IDOC_ID = " + aDocs[0] }, ref aRes, ref sErr));
+                Assert.Empty(Modal(() => Call(oReport, "tsbtnGenerate_Click", null, EventArgs.Empty)));
+                oDt = ((DataView)Field<DevExpress.XtraGrid.GridControl>(oReport, "grdLog").DataSource).ToTable();
+                Assert.Equal(sDocNo + ";A;Check Out", string.Join("|", oDt.Rows.Cast<DataRow>().Select(r => r["DOC_NO"] + ";" + r[sRevField] + ";" + r["OPERATION"])));
             }
             string sXml = File.ReadAllText(sFile);
             Assert.Contains(sDocNo, sXml);
