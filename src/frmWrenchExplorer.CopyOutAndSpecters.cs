@@ -427,14 +427,6 @@ namespace WelleRa
                 objfrmConfigureDetails.ShowDialog();
                 // Counts how many times the task menu was configured in this form's lifetime.
                 iNoOfTimesTsk = iNoOfTimesTsk + 1;
-                
-                cmnuTask.Visible = false;
-                // Every item is made visible again after the dialog, including those hidden above.
-                for (int i = 0; i < cmnuTask.Items.Count ;i++)
-                {
-                    cmnuTask.Items[i].Visible = true;
-                }
-                cmnuTask.Hide();
             }
             catch (Exception Ex)
             {
@@ -443,6 +435,17 @@ namespace WelleRa
                     oTools.ErrorLog(Ex.ToString(), Ex.Message, "tsmTskConfigureMenu_Click", this.Name, "Framework");
                 }
                 catch { }
+            }
+            finally
+            {
+                cmnuTask.Visible = false;
+                // Every item is made visible again after the dialog, and on the early returns,
+                // including those hidden above.
+                for (int i = 0; i < cmnuTask.Items.Count ;i++)
+                {
+                    cmnuTask.Items[i].Visible = true;
+                }
+                cmnuTask.Hide();
             }
         }
 

@@ -405,6 +405,9 @@ namespace WrenchENT.Tests
                 Assert.Empty(Menu(oExplorer, "tsmDeleteTask_Click", 3));
                 Assert.Empty(Menu(oExplorer, "tsmReviseTask_Click", 1));
                 Assert.Equal(new[] { "Spectre" }, Menu(oExplorer, "tsmViewSpecter_Click", f => { lstSpecter.Add(f.Controls.OfType<TextBox>().First().Text); f.Close(); }, 2).ToArray());
+                // Configure Menu with no saved layout opens nothing and leaves the task menu's later entries on
+                Assert.Empty(Modal(() => Call(oExplorer, "tsmTskConfigureMenu_Click", null, EventArgs.Empty)));
+                Assert.All(Field<ContextMenuStrip>(oExplorer, "cmnuTask").Items.Cast<ToolStripItem>().Skip(9), i => Assert.True(i.Available, i.Name));
             }
             Assert.Equal("Spectre\r\nArgument 1: 1\r\nArgument 2: 2".Replace("\r\n", Environment.NewLine), lstSpecter.Single());
             Assert.Equal("1;1", TestServer.Rows(Q(oTools, "SELECT OBJECT_ID, STATUS FROM WF_RUN WHERE OBJECT_TYPE = 'TSK'")));
