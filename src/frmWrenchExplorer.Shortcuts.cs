@@ -59,10 +59,9 @@ namespace WelleRa
                 {
                     iObject[irow] = Convert.ToInt32(drSelectedRows[irow]["OBJECT"].ToString());
                     iLevel[irow] = Convert.ToInt32(drSelectedRows[irow]["LEVEL_NUMBER"].ToString());
-                    // Only rows with LEVEL_NUMBER -999 carry an ITEM_ID here; every other row
-                    // keeps the default id 0 for the delete call and the local lookup.
-                    if (iLevel[irow] == -999)
-                        iItemID[irow] = Convert.ToInt32(drSelectedRows[irow]["ITEM_ID"].ToString());
+                    // Every row carries its object's id in ITEM_ID, item rows (LEVEL_NUMBER -999)
+                    // and folder rows alike; it goes to the delete call and the local lookup.
+                    iItemID[irow] = Convert.ToInt32(drSelectedRows[irow]["ITEM_ID"].ToString());
                 }
 
                 LevelTools oLevelTools = new LevelTools(ref oTools);

@@ -403,6 +403,32 @@ namespace WrenchENT.Tests
             Assert.Equal("PRJ-->DOC-->7", oNew["GENEALOGY_STRING"]);
         }
 
+        [Fact]
+        public void Shortcut_to_a_folder_made_from_the_tree_shows_on_the_desktop_and_delete_shortcut_on_the_folder_row_removes_it()
+        {
+            Tools oTools = TestServer.NewTools();
+            string[] aRes = null;
+            string sErr = "";
+            Assert.Equal(1, oTools.ExecuteSQL(oTools.Native, "*,INSERT INTO EXPLORER_FOLDER (FOLDER_ID, PARENT_FOLDER_ID, FOLDER_NAME, LOGIN_NAME) VALUES (100, 0, 'Mine', 'admin')", ref aRes, ref sErr));
+            frmWrenchExplorer frm = NewExplorer(out oTools, oTools.ServerURL);
+            Focus(frm, 100);
+            Call(frm, "tsmiPCreateShortcut_Click", frm, EventArgs.Empty);
+            Focus(frm, 1);
+            Assert.Contains("Shortcut to Mine", TestServer.Rows(Rows(Grid(frm)).DefaultView.ToTable(false, "ITEM_DESCR")));
+            // Smart Folders lists the folder; its row's menu offers Delete Shortcut, answered Yes
+            Focus(frm, 3);
+            var gv = Grid(frm);
+            gv.ClearSelection();
+            gv.SelectRow(Enumerable.Range(0, gv.RowCount).Single(h => gv.GetDataRow(h)["ITEM_ID"].ToString() == "100"));
+            Call(frm, "cmnuProjs_Opening", frm, new System.ComponentModel.CancelEventArgs());
+            Assert.True(Get<ToolStripMenuItem>(frm, "tsmDeleteShortcut").Available);
+            fnModal = f => { Button b = f.Controls.OfType<Button>().FirstOrDefault(x => x.Text.Replace("&", "") == "Yes"); if (b != null) b.PerformClick(); return b != null; };
+            Call(frm, "tsmDeleteShortcut_Click", frm, EventArgs.Empty);
+            DataSet oDs = null;
+            Assert.Equal(1, oTools.GetData(oTools.Native, new[] { "*,SELECT OBJECT_ID FROM SHORTCUTS" }, ref oDs, ref sErr));
+            Assert.Equal(0, oDs.Tables[0].Rows.Count);
+        }
+
         /// <summary>
         /// FrameworkTools' explorer SQL (GetObjectTypeSQL) and the gateway's lists of a level (GetFieldstoDisplay, then
         /// GetExplorerObjectDetailsNucleus) run for every object type the explorer lists and every view, on a fresh database.
