@@ -251,7 +251,7 @@ namespace WelleRa
                                                 // If will go here when user has selected both or attachments only
                                                 DataSet dsTemp = new DataSet();
                                                 docTools = new DocumentTools(ref oTools);
-                                                iRet = docTools.AddMailAttachmentAsSeperateDocs(this, DocGenKey, iDragDropOption, oDsMails, ref dsTemp, WBizLogics.CEnum.MultipleDocumentAccessMode.NORMALPROCESS, ref sErr);
+                                                iRet = docTools.AddMailAttachmentAsSeperateDocs(this, DocGenKey, iDragDropOption, oDs, ref dsTemp, WBizLogics.CEnum.MultipleDocumentAccessMode.NORMALPROCESS, ref sErr);
                                                 return iRet;
                                             }
                                             else if (!isCheckAccess)
@@ -662,7 +662,7 @@ namespace WelleRa
                         // Fields that are no longer in the view are skipped.
                         if (gvColumn != null)
                         {
-                            if (oDS.Tables[0].Columns.Contains("FieldName"))
+                            if (oDS.Tables.Count > 0 && oDS.Tables[0].Columns.Contains("FieldName"))
                             {
                                 oDr = oDS.Tables[0].Select("FieldName='" + oTools.CompileSQL(gc.FieldName) + "'");
 
