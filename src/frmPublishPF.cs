@@ -471,8 +471,9 @@ namespace WelleRa
 
         /// <summary>
         /// Edits the origin restrictions of the selected project. Origins picked but not yet listed
-        /// for that ORDER_ID get a new row with ROW_STATUS 'A'. Listed origins that were not picked
-        /// are marked 'D'. An empty pick marks every origin of that project 'D'.
+        /// for that ORDER_ID get a new row with ROW_STATUS 'A', and listed ones marked 'D' go back
+        /// to 'A'. Listed origins that were not picked are marked 'D'. An empty pick marks every
+        /// origin of that project 'D'.
         /// </summary>
         private void rpiHLEOrginName_Click(object sender, EventArgs e)
         {
@@ -549,6 +550,11 @@ namespace WelleRa
                             drow["ROW_STATUS"] = "A";
 
                             oDsRestrictedOrgin.Tables[0].Rows.Add(drow);
+                        }
+                        else if (dr != null && dr[0]["ROW_STATUS"].ToString() == "D")
+                        {
+                            // An origin removed earlier and picked again is published again.
+                            dr[0]["ROW_STATUS"] = "A";
                         }
                     }
 
