@@ -1120,6 +1120,8 @@ namespace WelleRa
             iRet = oTools.GetData(oTools.Native, sResource, ref oDs, ref sErr);
             
             ShowTransmittal();
+            // The window is shown before the record is loaded into it, as cInterfaceImpl does.
+            oTransmittal.ShowTransmittal(iTransId);
         }
 
         public void ShowDcn(int iDcnId)

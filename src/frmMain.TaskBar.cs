@@ -33,7 +33,7 @@ namespace WelleRa
         public void ShowPrint(int iPrintId)
         {
             int iReturn = -1;
-            int iDocId = 0;
+            int iDocId = iPrintId;
             int iTranHistId = 0;
             string sError = "";
             try
