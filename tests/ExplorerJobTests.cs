@@ -477,12 +477,10 @@ namespace WrenchENT.Tests
             Assert.True(oDsCust.Tables[0].Columns.Contains("COLOUR"));
             // The explorer adds the characteristic's column to a document level's grid; a saved custom view picked takes it out again
             Assert.Equal(1, oTools.ExecuteSQL(oTools.Native, "*,INSERT INTO CUSTOM_VIEWS (FILE_ID, VIEW_NAME, VIEW_TYPE) VALUES (50, 'Mine', 0)", ref aRes, ref sErr));
-            Tools oExplTools;
-            frmWrenchExplorer frm = NewExplorer(out oExplTools, oTools.ServerURL);
+            frmWrenchExplorer frm = NewExplorer(out oTools, oTools.ServerURL);
             Focus(frm, 2);
             Assert.NotNull(Grid(frm).Columns.ColumnByFieldName("COLOUR"));
-            object[] aArgs = { 50, "" };
-            frm.GetType().GetMethod("LoadViewFromCache", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(frm, aArgs);
+            Call(frm, "LoadViewFromCache", 50, "");
             Assert.Null(Grid(frm).Columns.ColumnByFieldName("COLOUR"));
         }
     }
